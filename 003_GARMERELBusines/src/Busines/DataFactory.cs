@@ -1,0 +1,57 @@
+using PDA_Service.DataBase.DataBase.SqlServer;
+
+
+using GARMEREL.DataBase;
+
+using GARMEREL.Common.DotNetConfig;
+
+
+
+namespace GARMEREL.Busines
+{
+    /// <summary>
+
+    /// 需要引用不同数据库的，继承这个基类  里面整合了通用的一些方法
+
+    /// </summary>
+
+    public class DataFactory
+
+    {
+        /// <summary>
+        ///  默认连接配置   返回DbHelper对象
+        /// </summary>
+        /// <returns></returns>
+        public static IDbHelper SqlDataBase()
+        {
+            return new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper(ConfigHelper.GetAppSettings("SqlServer_RM_DB"));
+        }
+        /// <summary>
+        /// 自定义连接字符串
+        /// </summary>
+        /// <param name="server">数据库连接字符</param>
+        /// <returns></returns>
+        public static IDbHelper SqlDataBase(string server)
+        {
+            return new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper(server);
+        }
+        /// <summary>
+        ///  Oracle
+
+        /// </summary>
+
+        public static IDbHelper OracleDataBase()
+        {
+            return new PDA_Service.DataBase.DataBase.Oracle.OracleHelper(ConfigHelper.GetAppSettings("Oacle_RM_DB"));
+        }
+        /// <summary>
+        /// 自定义连接字符串
+        /// </summary>
+        /// <param name="server">数据库连接字符串</param>
+        /// <returns></returns>
+        public static IDbHelper OracleDataBase(string server)
+        {
+            return new PDA_Service.DataBase.DataBase.Oracle.OracleHelper(server);
+        }
+    }
+}

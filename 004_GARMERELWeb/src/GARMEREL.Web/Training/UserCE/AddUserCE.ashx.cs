@@ -1,0 +1,67 @@
+using System;
+using System.Web;
+
+using GARMEREL.Busines.IDAO;
+using GARMEREL.Busines.DAL;
+
+using GARMEREL.Busines;
+using GARMEREL.Common.DotNetCode;
+using GARMEREL.Common;
+using GARMEREL.Common.DotNetEncrypt;
+namespace GARMEREL.Web.Training.UserCE
+{
+    /// <summary>
+    /// AddUserCE 的摘要说明
+    /// </summary>
+    public class AddUserCE : IHttpHandler
+    {
+
+        public void ProcessRequest(HttpContext context)
+        {
+            CalroTra.Dal.ADOTKS_UserRightCE UserRightBLL = new CalroTra.Dal.ADOTKS_UserRightCE();
+            string id = context.Request["key"];
+            string userkey = context.Request["userkey"];
+
+            string status = context.Request["status"];
+
+            if (userkey != null && userkey != "" && id!=null && id!="")
+            {
+
+                
+
+                UserRightBLL.Delete(userkey, Convert.ToInt32(status));
+                
+                string[] dataId = id.Split(',');
+                //增加
+                for(int i=0;i<dataId.Length;i++)
+                {
+                    CalroTra.Models.PRINOVIO_UserRightCE model = new CalroTra.Models.PRINOVIO_UserRightCE();
+                    model.URC_ID = CommonHelper.GetGuid;
+                    model.Deletemark = 1;
+                    model.User_ID = userkey;
+                    model.CEId = dataId[i];
+                    model.Status = Convert.ToInt32(status);
+
+                    if (UserRightBLL.Add(model) < 0)
+                    {
+                        context.Response.Write("-1");
+                        context.Response.End();
+
+
+                    }
+
+                }
+                context.Response.Write("1");
+                context.Response.End();
+            }
+        }
+
+        public bool IsReusable
+        {
+            get
+            {
+                return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+using GARMEREL.Common.DotNetBean;
+using System.Text;
+using System.IO;
+using GARMEREL.Common.DotNetJson;
+using System.Data.SqlClient;
+using GARMEREL.Common.DotNetData;
+using GARMEREL.Common.DotNetCode;
+using GARMEREL.Common.DotNetUI;
+using GARMEREL.Busines;
+using GARMEREL.Common.DotNetConfig;
+using GARMEREL.Common.DotNetIO;
+using GARMEREL.Common.DotNetMedia;
+using CalroTra.Models;
+using CalroTra.Dal;
+using GARMEREL.Common.DotNetCookie;
+using GARMEREL.Busines.DAL;
+
+namespace GARMEREL.Web.Training.TrainingTest.gs
+{
+    public class Mathtohtml : IHttpHandler
+    {
+
+        public void ProcessRequest(HttpContext context)
+        {
+            context.Response.ContentType = "text/plain";
+            if (context.Request.Form["math"] != null)
+            {
+                string fileName = "math_" + System.DateTime.Now.ToString("yyyyMMddHHmmssffff") + ".html";
+                string str = "<html><head><link href=\"../../Training/TrainingTest/gs/mathquill-0.9.1/mathquill.css\" rel=\"stylesheet\" type=\"text/css\" /></head><body><p><span class=\"mathquill-rendered-math\" style=\"font-size:20px;\">" + context.Request.Form["math"].ToString() + "</span></p></body></html>";
+
+                string folderName = context.Server.MapPath("~/Resources/math/");
+                if (!System.IO.Directory.Exists(folderName))
+                {
+                    try { System.IO.Directory.CreateDirectory(folderName); }
+                    catch (Exception) { context.Response.Write("创建文件夹失败"); return; }
+                }
+                if (GARMEREL.Common.DotNetFile.DirFileHelper.CreateTxtFile(str, folderName + fileName, System.Text.Encoding.UTF8, false) < 0)
+                {
+                    context.Response.Write("创建文件失败");
+                }
+                else
+                {
+                    context.Response.Write(fileName);
+                }
+            }
+            else
+            {
+                context.Response.Write("参数错误");
+            }
+        }
+
+        public bool IsReusable
+        {
+            get
+            {
+                return false;
+            }
+        }
+    }
+}

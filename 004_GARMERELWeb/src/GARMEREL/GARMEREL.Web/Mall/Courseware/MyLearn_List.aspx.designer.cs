@@ -1,0 +1,7 @@
+namespace GARMEREL.Web.Mall.Courseware
+{
+    public partial class MyLearn_List
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,54 @@
+using System.Web;
+using System.Web.SessionState;
+using GARMEREL.Common.DotNetBean;
+using CalroTra.Dal;
+using GARMEREL.Common.DotNetUI;
+using GARMEREL.Busines.BizFactory;
+using GARMEREL.Busines;
+using CalroTra.Linq2SqlBase;
+
+
+namespace GARMEREL.Web.Mall
+{
+    public class Mall_HeadLoginStatus : IHttpHandler, IRequiresSessionState
+    {
+        SessionUser user = RequestSession.GetSessionUser();
+        public void ProcessRequest(HttpContext context)
+        {
+            context.Response.ContentType = "text/plain";
+
+
+            string id = context.Request["id"];
+            if (id == "1")
+            {
+                RequestSession.DelSessionUser();
+                context.Session.Clear();
+
+                context.Response.Redirect("/");
+                context.Response.End();
+            }
+            else
+            {
+                if (user != null)
+                {
+                    context.Response.Write(user.UserName.ToString());
+                    context.Response.End();
+                }
+                else
+                {
+                    context.Response.Write("end");
+                    context.Response.End();
+                }
+
+            }
+        }
+
+        public bool IsReusable
+        {
+            get
+            {
+                return false;
+            }
+        }
+    }
+}

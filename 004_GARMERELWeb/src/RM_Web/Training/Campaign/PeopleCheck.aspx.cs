@@ -1,0 +1,248 @@
+using System;
+using System.Collections;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Xml.Linq;
+using System.Runtime.Serialization.Json;
+
+using System.Security.Principal;
+using System.Collections.Generic;
+
+using System.Drawing.Imaging;
+using System.Data.SqlClient;
+using ThoughtWorks.QRCode.Codec;
+using GARMEREL.Common.DotNetCode;
+using Senparc.Weixin.MP.TenPayLibV3;
+
+using CalroTra.Bll;
+using GARMEREL.Common.DotNetBean;
+using CalroTra.Dal;
+using CalroTra.Models;
+using CalroTra.BllWxApi.GetWxUsersInfo;
+using GARMEREL.Member.Sys;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+using System.Web.Services;
+using GARMEREL.Common.DotNetData;
+using System.Security.Cryptography;
+using System.Web.Configuration;
+using Senparc.Weixin.MP;
+using GARMEREL.Common.DotNetConfig;
+using System.Data.OleDb;
+using GARMEREL.Busines;
+
+namespace GARMEREL.Web.Training.Campaign
+{
+    public partial class PeopleCheck : System.Web.UI.Page
+    {
+        ADOTKS_CampaignPeople acd = new ADOTKS_CampaignPeople();
+        private string key;
+        public string cou;
+        public   string title;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            key = Request["key"];
+            if (!string.IsNullOrEmpty(key)) InitData();
+
+
+        }
+        //加載數據
+        private void InitData()
+        {
+            try
+            {
+                PRINOVIO_CampaignPeople jianruanbean = new PRINOVIO_CampaignPeople();
+                {
+                    ADOTKS_Campaign ado = new ADOTKS_Campaign();
+                    PRINOVIO_Campaign campaign = new PRINOVIO_Campaign();
+                    campaign = ado.GetByKey(key);
+                    title = campaign.Campaign_Name;
+                    string[] keys = Request.Cookies.AllKeys;
+                    foreach (string s in keys)
+                    {
+                        if (s.Equals("Velmora"))
+                        {
+                            HttpCookie myCookie = Request.Cookies["Velmora"];
+                            if (myCookie != null)
+                            {
+                                string Quanxian = myCookie["No"].Trim().ToString();
+                                jianruanbean = acd.GetByKey(Quanxian);
+                                string text = jianruanbean.CampaignPeople_Name.Trim().ToString() + "您好！\\n\\n如不是本人请取消签到后重新签到！";
+                                string cs = "<script>alert('" + text + "');location.href='PeopleCheckList.aspx?key=" + key + "&ckey=" + Quanxian + "';</script>";
+                                ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", cs, false);
+                                return;
+                            }
+                        }
+
+
+                    }
+
+
+
+
+                }
+
+
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+
+
+        protected void Save_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (user.Value.Trim().Length != 11) 
+                {
+                    string vals = "<script>alert('请您输入正确的手机号！');</script>";
+                    ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", vals, false); return;
+
+                }
+                IList list;
+                list = acd.GetAll(" and Campaign_Id= '" + (key ?? "").Replace("'", "''") + "'");
+                PRINOVIO_CampaignPeople Andson = new PRINOVIO_CampaignPeople();
+                PRINOVIO_CampaignPeople tkscmd = new PRINOVIO_CampaignPeople();
+                for (int i = 0; i < list.Count; i++)
+                {
+                    Andson = (PRINOVIO_CampaignPeople)list[i];
+
+                    if (user.Value.Trim() == Andson.CampaignPeople_No.Trim().ToString() && Andson.DeleteMark == 1)
+                    {
+                        if (Andson.CampaignPeople_Flag == 1)
+                        {
+                            string[] keys = Request.Cookies.AllKeys;
+                            foreach (string s in keys)
+                            {
+                                if (s.Equals("Velmora"))
+                                {
+                                    HttpCookie myCookie = Request.Cookies["Velmora"];
+                                    if (myCookie != null)
+                                    {
+                                        if (myCookie["No"].Trim().ToString() == Andson.CampaignPeople_Id.Trim().ToString())
+                                        {
+                                            ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>location.href='chenggong.aspx?key=" + key + "&ckey=" + Andson.CampaignPeople_Id.Trim().ToString() + "';</script>", false);
+                                            return;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>alert('出现错误！请您联系管理员！');</script>", false); return;
+                                    }
+
+                                }
+                                else
+                                {
+                                    ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>alert('出现错误！请您联系管理员！');</script>", false);
+                                    return;
+                                }
+                            }
+
+                        }
+
+                        tkscmd.Campaign_Id = Andson.Campaign_Id;
+                        tkscmd.CampaignPeople_Id = Andson.CampaignPeople_Id;
+                        tkscmd.CampaignPeople_Flag = 1;
+                        tkscmd.DeleteMark = Andson.DeleteMark;
+                        tkscmd.CampaignPeople_No = Andson.CampaignPeople_No.Trim();
+                        tkscmd.CampaignPeople_Name = Name.Value.Trim().ToString();
+                        tkscmd.CampaignPeople_sex = sex.Value.Trim().ToString();
+                        tkscmd.CampaignPeople_remark = Andson.CampaignPeople_remark;
+                        tkscmd.CampaignPeople_CheckTime = DateTime.Now;
+                        if (acd.Update1(tkscmd) > 0)
+                        {
+                            DelCookeis();
+                            AddCookies(tkscmd.CampaignPeople_Id.Trim().ToString());
+                            ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>alert('签到成功!');location.href='chenggong.aspx?key=" + key + "&ckey=" + Andson.CampaignPeople_Id.Trim().ToString() + "';</script>", false);
+                            return;
+                        }
+                        DelCookeis();
+                        ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>alert('签到失败！');location.href='shibai.aspx'</script>", false);
+                        return;
+
+
+                    }
+                }
+                {
+
+
+                    tkscmd.CampaignPeople_Id = CommonHelper.GetGuid;
+                    tkscmd.Campaign_Id = key;
+                    tkscmd.CampaignPeople_Flag = 1;
+                    tkscmd.CampaignPeople_CheckTime = DateTime.Now;
+                    tkscmd.CampaignPeople_Name = Name.Value.Trim().ToString();
+                    tkscmd.CampaignPeople_sex = sex.Value.Trim().ToString();
+                    tkscmd.CampaignPeople_remark = "游客";
+                    tkscmd.CampaignPeople_No = user.Value.Trim().ToString();
+                    tkscmd.DeleteMark = 1;
+                    if (acd.Add(tkscmd) > 0)
+                    {
+                        DelCookeis();
+                        AddCookies(tkscmd.CampaignPeople_Id.Trim().ToString());
+                        ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>alert('签到成功!');location.href='chenggong.aspx?key=" + key + "&ckey=" + tkscmd.CampaignPeople_Id.Trim().ToString() + "';</script>", false);
+                        return;
+                    }
+                    DelCookeis();
+                    ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>alert('签到失败！');location.href='shibai.aspx'</script>", false);
+                    return;
+
+                }
+
+            }
+            catch (Exception)
+            {
+                ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>alert('没有此活动!');</script>", false);
+
+            }
+
+
+        }
+
+
+        public void ModCookies(string cookName, string val)
+        {
+            HttpCookie cookie = Request.Cookies["Velmora"];
+            cookie[cookName] = val;
+            Response.Cookies["Velmora"].Expires = DateTime.Now.AddMinutes(-1);
+        }
+
+
+        public string getCookie(string cookName) //获取cookie的值
+        {
+            HttpCookie cookie = Request.Cookies["Velmora"];
+            return cookie[cookName].Trim().ToString();
+        }
+        public void AddCookies(string No)
+        {
+            HttpCookie _cookie = new HttpCookie("Velmora");
+            _cookie["No"] = No;
+            _cookie.Expires = DateTime.Now.AddDays(1);
+            Response.Cookies.Add(_cookie);
+        }
+
+        //删除Cookeis
+        public void DelCookeis()
+        {
+            string[] ss = Request.Cookies.AllKeys;
+            foreach (string s in ss)
+            {
+                if (s.Equals("Velmora"))
+                {
+                    HttpCookie myCookie = Request.Cookies["Velmora"];
+                    if (myCookie != null)
+                    {
+                        myCookie.Expires = System.DateTime.Today.AddDays(-1);
+                        Response.Cookies.Add(myCookie);
+                        Request.Cookies.Remove(s);
+                    }
+                }
+            }
+        }
+    }
+}

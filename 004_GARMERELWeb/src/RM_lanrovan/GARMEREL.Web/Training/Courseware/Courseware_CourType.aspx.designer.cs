@@ -1,0 +1,9 @@
+namespace GARMEREL.Web.Training.Courseware
+{
+    public partial class Courseware_CourType
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

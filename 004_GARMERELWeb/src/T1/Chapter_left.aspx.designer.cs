@@ -1,0 +1,8 @@
+namespace GARMEREL.Web.T1
+{
+    public partial class Chapter_left
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,11 @@
+namespace GARMEREL.Web.Training.Courseware
+{
+    public partial class CoursewareType_List
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::GARMEREL.Web.UserControl.LoadButton LoadButton1;
+    }
+}

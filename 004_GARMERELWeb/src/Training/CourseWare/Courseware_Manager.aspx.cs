@@ -1,0 +1,23 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using GARMEREL.Busines;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetConfig;
+
+namespace GARMEREL.Web.Training.Courseware
+{
+    public partial class Courseware_Manager : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+
+using GARMEREL.Busines;
+using CalroTra.Models;
+using CalroTra.Dal;
+using GARMEREL.Busines.DAL;
+using GARMEREL.Busines.IDAO;
+using GARMEREL.Common.DotNetUI;
+using GARMEREL.Common.DotNetBean;
+using GARMEREL.Common.DotNetData;
+using GARMEREL.Common.DotNetConfig;
+using GARMEREL.Common.DotNetCode;
+using System.Text;
+using System.Web.SessionState;
+using GARMEREL.Common.DotNetRedis;
+
+namespace GARMEREL.Web.Training.ExamPlan
+{
+    public partial class ExamPlan_List : App_Code.PageBase, IRequiresSessionState
+    {
+        public string TableTitle = "PRINOVIO_ExamPlanList";
+        public string TableHtml = string.Empty;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Request["action"] == "delete")
+            {
+                delete(Request["planid"]);
+            }
+            PageControl1.pageHandler += new EventHandler(PageControl1_pageHandler);
+        }
+
+        protected void PageControl1_pageHandler(object sender, EventArgs e)
+        {
+            DataBindGrid();
+        }
+        /// <summary>
+        /// 加载考试计划列表
+        /// </summary>
+        private void DataBindGrid()
+        {
+            StringBuilder sbWhere = new StringBuilder();
+            sbWhere.Append("");
+            if (RequestSession.GetSessionUser() != null)
+            {
+                if (RequestSession.GetSessionUser().RoleType.ToString() == "2")
+                {
+                    sbWhere.Append(" AND PRINOVIO_ExamPlan.ExamPlan_UserId IN ('" + RequestSession.GetSessionUser().UserId.ToString() + "')");
+                }
+                else if (RequestSession.GetSessionUser().RoleType.ToString() == "4")
+                {
+                    sbWhere.Append(" AND PRINOVIO_ExamPlan.ExamPlan_UserId IN (select user_id from Base_StaffOrganize where Organization_ID in( select Organization_ID from Base_StaffOrganize where User_ID='" + RequestSession.GetSessionUser().UserId.ToString() + "' ))");
+                }
+            }
+            int count = 0;
+            string colStr = string.Empty;
+            string colWidth = string.Empty;
+            WinForms winform = new WinForms();
+            TableHtml = winform.GetListHTML(TableTitle, sbWhere.ToString(), PageControl1.PageIndex, PageControl1.PageSize, out colStr, out colWidth, out count, false);
+            PageControl1.RecordCount = Convert.ToInt32(count);
+        }
+
+        /// <summary>
+        /// delete
+        /// </summary>
+        /// <param name="examPlanUsers_PlanId"></param>
+        private void delete(string examPlanUsers_PlanId)
+        {
+            int planSucc = new ADOTKS_ExamPlan().DelExamPlanById(examPlanUsers_PlanId);
+            int i = new ADOTKS_ExamPlanUsers().Delete(examPlanUsers_PlanId); ;
+            //删除redis缓存
+            HashOperator adoredis = new HashOperator();
+            string userid = RequestSession.GetSessionUser().UserId.ToString();
+            adoredis.Remove("ADOTKS_ExamPlanGetMyExamPlan" + userid);
+        }
+    }
+}

@@ -1,0 +1,17 @@
+namespace GARMEREL.Web.Training.Exam
+{
+    public partial class ResultExam
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl ExaminationPaperTitle;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl txtStuName;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl txtScore;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl txtAccuracy;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl txtIsThrough;
+    }
+}

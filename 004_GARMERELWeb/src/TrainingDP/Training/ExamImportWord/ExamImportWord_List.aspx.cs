@@ -1,0 +1,175 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Xml.Linq;
+using GARMEREL.Busines.DAL;
+using CalroTra.Dal;
+using CalroTra.Models;
+using System.Text;
+using CalroTra.Common;
+using GARMEREL.Common.DotNetFile;
+using GARMEREL.Common.DotNetConfig;
+
+
+namespace GARMEREL.Web.Training.ExamImportWord
+{
+    public partial class ExamImportWord_List : System.Web.UI.Page
+    {
+        StringBuilder htmls = new StringBuilder();
+        StringBuilder Singlehtmls = new StringBuilder();
+        StringBuilder Multiplehtmls = new StringBuilder();
+        StringBuilder questionshtmls = new StringBuilder();
+        StringBuilder determinehtmls = new StringBuilder();
+        StringBuilder fillhtmls = new StringBuilder();
+        StringBuilder Sorthtmls = new StringBuilder();
+        int id_count = 1;
+        public StringBuilder tableHtml = new StringBuilder();
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            string txtpath = Request["json"];
+            if (!string.IsNullOrEmpty(txtpath))
+            {
+                var path = txtpath.Split(',');
+                foreach (var Itempath in path)
+                {
+                    var UriPath = Itempath + Itempath.Substring(Itempath.LastIndexOf("/")) + ".doc.txt";
+                    htmls.Append(DirFileHelper.GetTextAppend(UriPath).Replace("\n\r", ""));
+                    string SmartQuestion_danxuan = "END]";
+                    int Count = 0;
+                    int StartIndex = 0;
+                    while (true)
+                    {
+                        int Index = htmls.ToString().IndexOf(SmartQuestion_danxuan, StartIndex);
+                        if (Index == -1)
+                            break;
+                        Count++;
+                        StartIndex = Index + 1;
+                    }
+                    for (int i = 0; i < Count; i++)
+                    {
+                        GetSingleHtml();
+                        GetMultipleHtml();
+                        GetSmartQuestion_wendaHtml();
+                        GetdetermineHtml();
+                        GetfillHtml();
+                        GetSortHtml();
+                    }
+                }
+            }
+        }
+
+        public void GetSingleHtml()
+        {
+            string SmartQuestion_danxuankey = "[" + LanguageHelper.GetKey("SmartQuestion_danxuan") + "]";
+            string SmartQuestion_danxuankeys = "[" + LanguageHelper.GetKey("SmartQuestion_danxuan") + "END]";
+            int questionindexsingle = htmls.ToString().IndexOf(SmartQuestion_danxuankey);
+            if (questionindexsingle >= 0)
+            {
+                int startquestionssingle = questionindexsingle + SmartQuestion_danxuankey.Length + 1;
+                int endquestionssingle = htmls.ToString().IndexOf(SmartQuestion_danxuankeys);
+                //得到SmartQuestions
+                string questionss_single = htmls.ToString().Substring(startquestionssingle, endquestionssingle - startquestionssingle);
+                string groupquestions_single = htmls.ToString().Substring(questionindexsingle, endquestionssingle + SmartQuestion_danxuankeys.Length + 1 - questionindexsingle);
+                htmls.Remove(questionindexsingle, endquestionssingle + SmartQuestion_danxuankeys.Length + 1 - questionindexsingle);//每次取出一个元素
+                tableHtml.Append("<textarea runat='server' name='danxuan' id='Singlehtml" + id_count + "'  value='" + questionss_single + " '>" + questionss_single + "</textarea>");
+                id_count++;
+            }
+        }
+
+        public void GetMultipleHtml()
+        {
+            string SmartQuestion_duoxuankey = "[" + LanguageHelper.GetKey("SmartQuestion_duoxuan") + "]";
+            string SmartQuestion_duoxuankeys = "[" + LanguageHelper.GetKey("SmartQuestion_duoxuan") + "END]";
+            int questionindexsingle_Multiple = htmls.ToString().IndexOf(SmartQuestion_duoxuankey);
+            if (questionindexsingle_Multiple >= 0)
+            {
+                int startquestionssingle = questionindexsingle_Multiple + SmartQuestion_duoxuankey.Length + 1;
+                int endquestionssingle = htmls.ToString().IndexOf(SmartQuestion_duoxuankeys);
+                //得到SmartQuestions
+                string questionss_Multiple = htmls.ToString().Substring(startquestionssingle, endquestionssingle - startquestionssingle);
+                string groupquestions_single = htmls.ToString().Substring(questionindexsingle_Multiple, endquestionssingle + SmartQuestion_duoxuankeys.Length + 1 - questionindexsingle_Multiple);
+                htmls.Remove(questionindexsingle_Multiple, endquestionssingle + SmartQuestion_duoxuankeys.Length + 1 - questionindexsingle_Multiple);//每次取出一个元素
+                tableHtml.Append("<textarea name='duoxuan' runat='server' id='Multiplehtml" + id_count + "'  value='" + questionss_Multiple + " '>" + questionss_Multiple + "</textarea>");
+                id_count++;
+            }
+        }
+        //问答题
+        public void GetSmartQuestion_wendaHtml()
+        {
+            var SmartQuestion_wendakey = "[" + LanguageHelper.GetKey("SmartQuestion_wenda") + "]";
+            var SmartQuestion_wendas = "[" + LanguageHelper.GetKey("SmartQuestion_wenda") + "END]";
+            int questionindexSmartQuestion_wenda = htmls.ToString().IndexOf(SmartQuestion_wendakey);
+            if (questionindexSmartQuestion_wenda >= 0)
+            {
+                int startquestionss_wenda = questionindexSmartQuestion_wenda + SmartQuestion_wendakey.Length + 1;
+                int endquestionss_wenda = htmls.ToString().IndexOf(SmartQuestion_wendas);
+                //得到SmartQuestions
+                string questionss_wenda = htmls.ToString().Substring(startquestionss_wenda, endquestionss_wenda - startquestionss_wenda);
+                htmls.Remove(questionindexSmartQuestion_wenda, endquestionss_wenda + SmartQuestion_wendas.Length + 1 - questionindexSmartQuestion_wenda);//每次取出一个元素
+                tableHtml.Append("<textarea name='wenda' runat='server' id='questionshtml" + id_count + "'  value='" + questionss_wenda + " '>" + questionss_wenda + "</textarea>");
+                id_count++;
+            }
+        }
+        //判断
+        public void GetdetermineHtml()
+        {
+            var SmartQuestion_panduankey = "[" + LanguageHelper.GetKey("SmartQuestion_panduan") + "]";
+            var SmartQuestion_panduans = "[" + LanguageHelper.GetKey("SmartQuestion_panduan") + "END]";
+            int questionindexSmartQuestion_panduan = htmls.ToString().IndexOf(SmartQuestion_panduankey);
+            if (questionindexSmartQuestion_panduan >= 0)
+            {
+                int startquestionss_panduan = questionindexSmartQuestion_panduan + SmartQuestion_panduankey.Length + 1;
+                int endquestionss_panduan = htmls.ToString().IndexOf(SmartQuestion_panduans);
+                //得到SmartQuestions
+                string questionss_panduan = htmls.ToString().Substring(startquestionss_panduan, endquestionss_panduan - startquestionss_panduan);
+                htmls.Remove(questionindexSmartQuestion_panduan, endquestionss_panduan + SmartQuestion_panduans.Length + 1 - questionindexSmartQuestion_panduan);//每次取出一个元素
+                tableHtml.Append("<textarea name='panduan' runat='server' id='questionshtml" + id_count + "'  value='" + questionss_panduan + " '>" + questionss_panduan + "</textarea>");
+                id_count++;
+            }
+        }
+        //填空
+        public void GetfillHtml()
+        {
+            var SmartQuestion_tiankongkey = "[" + LanguageHelper.GetKey("SmartQuestion_tiankong") + "]";
+            var SmartQuestion_tiankongs = "[" + LanguageHelper.GetKey("SmartQuestion_tiankong") + "END]";
+            int questionindexSmartQuestion_tiankong = htmls.ToString().IndexOf(SmartQuestion_tiankongkey);
+            if (questionindexSmartQuestion_tiankong >= 0)
+            {
+                int startquestionss_tiankong = questionindexSmartQuestion_tiankong + SmartQuestion_tiankongkey.Length + 1;
+                int endquestionss_tiankong = htmls.ToString().IndexOf(SmartQuestion_tiankongs);
+                //得到SmartQuestions
+                string questionss_tiankong = htmls.ToString().Substring(startquestionss_tiankong, endquestionss_tiankong - startquestionss_tiankong);
+                htmls.Remove(questionindexSmartQuestion_tiankong, endquestionss_tiankong + SmartQuestion_tiankongs.Length + 1 - questionindexSmartQuestion_tiankong);//每次取出一个元素
+                tableHtml.Append("<textarea name='tiankong' runat='server' id='questionshtml" + id_count + "'  value='" + questionss_tiankong + " '>" + questionss_tiankong + "</textarea>");
+                id_count++;
+            }
+        }
+        /// <summary>
+        /// 排序
+        /// </summary>
+        public void GetSortHtml()
+        {
+            var SmartQuestion_paixuhkey = "[" + LanguageHelper.GetKey("SmartQuestion_paixun") + "]";
+            var SmartQuestion_paixuhs = "[" + LanguageHelper.GetKey("SmartQuestion_paixun") + "END]";
+            int questionindexSmartQuestion_paixuh = htmls.ToString().IndexOf(SmartQuestion_paixuhkey);
+            if (questionindexSmartQuestion_paixuh >= 0)
+            {
+                int startquestionss_paixuh = questionindexSmartQuestion_paixuh + SmartQuestion_paixuhkey.Length + 1;
+                int endquestionss_paixuh = htmls.ToString().IndexOf(SmartQuestion_paixuhs);
+                //得到SmartQuestions
+                string questionss_paixuh = htmls.ToString().Substring(startquestionss_paixuh, endquestionss_paixuh - startquestionss_paixuh);
+                Sorthtmls.Append(htmls.ToString().Substring(startquestionss_paixuh, endquestionss_paixuh - startquestionss_paixuh));
+                htmls.Remove(questionindexSmartQuestion_paixuh, endquestionss_paixuh + SmartQuestion_paixuhs.Length + 1 - questionindexSmartQuestion_paixuh);//每次取出一个元素
+                tableHtml.Append("<textarea name='paixu' runat='server' id='questionshtml" + id_count + "'  value='" + questionss_paixuh + " '>" + questionss_paixuh + "</textarea>");
+                id_count++;
+            }
+        }
+
+    }
+}

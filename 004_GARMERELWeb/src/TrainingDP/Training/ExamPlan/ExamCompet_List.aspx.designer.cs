@@ -1,0 +1,10 @@
+namespace GARMEREL.Web.Training.ExamPlan
+{
+    public partial class ExamCompet_List
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::GARMEREL.Web.UserControl.LoadButton LoadButton1;
+        protected global::GARMEREL.Web.UserControl.PageControl PageControl1;
+    }
+}

@@ -1,0 +1,13 @@
+namespace GARMEREL.Web.Training.DataStatistics
+{
+    public partial class StudentsLearningProgressStatistics
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.HtmlControls.HtmlInputText name;
+        protected global::System.Web.UI.HtmlControls.HtmlSelect orgid;
+        protected global::System.Web.UI.WebControls.Button Button1;
+        protected global::System.Web.UI.WebControls.Button Button2;
+        protected global::GARMEREL.Web.UserControl.LoadButton LoadButton1;
+        protected global::GARMEREL.Web.UserControl.PageControl PageControl1;
+    }
+}

@@ -1,0 +1,11 @@
+namespace GARMEREL.Web.Training.LearnToSet
+{
+    public partial class NewsSet_List
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::GARMEREL.Web.UserControl.LoadButton LoadButton1;
+
+        protected global::GARMEREL.Web.UserControl.PageControl PageControl1;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GARMEREL.Web
+{
+    public partial class test
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}
