@@ -5,14 +5,14 @@ using System.Linq;
 using System.Data;
 using System.Web;
 using System.Text;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetData;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using CalroTra.Vo;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetConfig;
 
 namespace GARMEREL.Web.Training.DataStatistics
 {

@@ -1,9 +1,9 @@
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 
 
-using GARMEREL.DataBase;
+using RM.DataBase;
 
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 
 
 
@@ -24,7 +24,7 @@ namespace GARMEREL.Busines
         /// <returns></returns>
         public static IDbHelper SqlDataBase()
         {
-            return new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper(ConfigHelper.GetAppSettings("SqlServer_RM_DB"));
+            return new RM.DataBase.DataBase.SqlServer.SqlServerHelper(ConfigHelper.GetAppSettings("SqlServer_RM_DB"));
         }
         /// <summary>
         /// 自定义连接字符串
@@ -33,7 +33,7 @@ namespace GARMEREL.Busines
         /// <returns></returns>
         public static IDbHelper SqlDataBase(string server)
         {
-            return new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper(server);
+            return new RM.DataBase.DataBase.SqlServer.SqlServerHelper(server);
         }
         /// <summary>
         ///  Oracle
@@ -42,7 +42,7 @@ namespace GARMEREL.Busines
 
         public static IDbHelper OracleDataBase()
         {
-            return new PDA_Service.DataBase.DataBase.Oracle.OracleHelper(ConfigHelper.GetAppSettings("Oacle_RM_DB"));
+            return new RM.DataBase.DataBase.Oracle.OracleHelper(ConfigHelper.GetAppSettings("Oacle_RM_DB"));
         }
         /// <summary>
         /// 自定义连接字符串
@@ -51,7 +51,7 @@ namespace GARMEREL.Busines
         /// <returns></returns>
         public static IDbHelper OracleDataBase(string server)
         {
-            return new PDA_Service.DataBase.DataBase.Oracle.OracleHelper(server);
+            return new RM.DataBase.DataBase.Oracle.OracleHelper(server);
         }
     }
 }

@@ -4,7 +4,7 @@ using System.Text;
 using System.Web;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 
 namespace GARMEREL.Web.Training.Courseware
 {

@@ -2,14 +2,14 @@ using System;
 using System.Collections;
 using System.Web;
 using System.Web.SessionState;
-using GARMEREL.Common.DotNetImage;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetImage;
+using RM.Common.DotNetUI;
 using System.IO;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using CalroTra.Models;
 using System.Web.Security;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 
 namespace GARMEREL.Web.Training.Courseware
 {

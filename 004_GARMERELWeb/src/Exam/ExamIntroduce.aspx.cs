@@ -7,14 +7,14 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetJson;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetJson;
+using RM.Common.DotNetCode;
 using CalroTra.Models;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetConfig;
 namespace GARMEREL.Web.Training.Exam
 {
     public partial class ExamIntroduce : System.Web.UI.Page

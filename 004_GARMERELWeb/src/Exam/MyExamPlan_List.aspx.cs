@@ -9,9 +9,9 @@ using System.Text;
 using GARMEREL.Busines.DAL;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
 
 namespace GARMEREL.Web.Training.ExamPlan
 {
@@ -22,14 +22,14 @@ namespace GARMEREL.Web.Training.ExamPlan
         ADOTKS_ExamPlan adoExamPlan = new ADOTKS_ExamPlan();
         public StringBuilder cstable = new StringBuilder();
         public string ExamPlan_Name = LanguageHelper.GetKey("ExamPlan_myksrw");
-        GARMEREL.Common.DotNetBean.SessionUser user = RequestSession.GetSessionUser();
+        RM.Common.DotNetBean.SessionUser user = RequestSession.GetSessionUser();
         protected void Page_Load(object sender, EventArgs e)
         {
             if (user == null)
             {
                 Session.Abandon();
                 Session.Clear();
-                Response.Redirect("/Index.htm?url=" + GARMEREL.Common.DotNetCode.RequestHelper.GetScriptUrl);
+                Response.Redirect("/Index.htm?url=" + RM.Common.DotNetCode.RequestHelper.GetScriptUrl);
                 return;
             }
             string uid = user.UserId.ToString();

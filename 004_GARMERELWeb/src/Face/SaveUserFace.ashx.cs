@@ -4,8 +4,8 @@ using System.Web.SessionState;
 using System.Text;
 using GARMEREL.Busines;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetBean;
 
 namespace GARMEREL.Web.Training.Face
 {

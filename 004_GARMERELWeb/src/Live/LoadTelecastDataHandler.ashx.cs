@@ -45,7 +45,7 @@ namespace GARMEREL.Web.LiveTelecast
                 (kw ?? "").Trim(),//关键字
                 infoTime,//发布时间
                 sbWhere.ToString(),//类型、状态
-                GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString(),//用户ID
+                RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString(),//用户ID
                 "", currIndex, ref sumRecord, 10);//角色 页码 总记录数
             if (sumRecord < 1)
                 sumRecord = 1;//sum默认值为1

@@ -1,8 +1,8 @@
 using System.Web;
 using System.Web.SessionState;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using GARMEREL.Busines.BizFactory;
 using GARMEREL.Busines;
 using CalroTra.Linq2SqlBase;

@@ -7,14 +7,14 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Text;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetUI;
 using GARMEREL.Busines;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetData;
+using RM.Common.DotNetCode;
 using System.Collections.Generic;
 
 namespace GARMEREL.Web.Mall

@@ -6,10 +6,10 @@ using System.Web.UI.WebControls;
 using CalroTra.Dal;
 using CalroTra.Models;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
 using GARMEREL.Web.App_Code;
 
 namespace GARMEREL.Web.Training.QuesNaire

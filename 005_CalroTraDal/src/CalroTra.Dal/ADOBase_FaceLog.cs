@@ -2,7 +2,7 @@ using System.Text;
 using RM.Common.DotNetCode;
 using System.Collections;
 using CalroTra.Models;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using RM.DataBase;
 namespace CalroTra.Dal
 {

@@ -11,7 +11,7 @@ namespace CalroTra.Dal
 {
 	public class ADOFinance_Order
 	{
-        private RM.DataBase.IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper();
+        private RM.DataBase.IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper();
         #region  BasicMethod
 
         /// <summary>

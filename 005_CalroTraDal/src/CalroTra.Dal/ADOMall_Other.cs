@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using RM.DataBase;
 using RM.Common.DotNetCode;
 using System.Text;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using GARMEREL.Member.Models;
 using GARMEREL.Member.DAL;
 

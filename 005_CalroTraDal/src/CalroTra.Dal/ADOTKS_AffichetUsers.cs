@@ -6,7 +6,7 @@ using System.Text;
 using System.Data.SqlClient;
 using RM.Common.DotNetCode;
 using CalroTra.Models;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using RM.DataBase;
 
 namespace CalroTra.Dal

@@ -10,7 +10,7 @@ namespace CalroTra.Dal
     using RM.DataBase;
     using CalroTra.Models;
     using System.Data.SqlClient;
-    using PDA_Service.DataBase.DataBase.SqlServer;
+    using RM.DataBase.DataBase.SqlServer;
 
     #endregion
 

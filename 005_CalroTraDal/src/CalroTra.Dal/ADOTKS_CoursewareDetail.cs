@@ -13,7 +13,7 @@ namespace CalroTra.Dal
 {
     public class ADOTKS_CoursewareDetail
     {
-        private RM.DataBase.IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        private RM.DataBase.IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
         public ADOTKS_CoursewareDetail()
         { }
 

@@ -7,7 +7,7 @@ using System.Text;
 using RM.DataBase;
 using RM.Common.DotNetCode;
 using RM.Common.DotNetData;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using CalroTra.Models;
 namespace CalroTra.Dal
 {

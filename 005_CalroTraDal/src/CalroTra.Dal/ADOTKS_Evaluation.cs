@@ -1,4 +1,4 @@
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -7,7 +7,7 @@ using RM.DataBase;
 using RM.Common.DotNetCode;
 using RM.DataBase.Model;
 using CalroTra.Models;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 
 namespace CalroTra.Dal
 {

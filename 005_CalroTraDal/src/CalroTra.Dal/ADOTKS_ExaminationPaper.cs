@@ -11,7 +11,7 @@ namespace CalroTra.Dal
 {
     public class ADOTKS_ExaminationPaper
     {
-        RM.DataBase.IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        RM.DataBase.IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
 
         /// <summary>
         /// 试卷类型Ado实例

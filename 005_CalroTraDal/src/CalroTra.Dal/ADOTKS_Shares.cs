@@ -7,7 +7,7 @@ using RM.DataBase;
 using RM.Common.DotNetCode;
 using System.Text;
 using System.Text.RegularExpressions;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using GARMEREL.Member.Models;
 using GARMEREL.Member.DAL;
 namespace CalroTra.Dal

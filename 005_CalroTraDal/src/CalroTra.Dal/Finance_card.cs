@@ -7,7 +7,7 @@ using CalroTra.Models;
 using RM.Common.DotNetCode;
 using RM.DataBase;
 using RM.Common.DotNetBean;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 
 
 

@@ -1,5 +1,5 @@
-using PDA_Service.DataBase.DataBase.Attribute;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.Attribute;
+using RM.DataBase.DataBase.SqlServer;
 using GARMEREL.Busines;
 using RM.Common.DotNetCode;
 using RM.Common.DotNetData;

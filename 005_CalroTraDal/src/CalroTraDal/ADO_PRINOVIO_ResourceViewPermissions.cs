@@ -8,7 +8,7 @@ using CalroTra.Models;
 
     public class ADOTKS_ResourceViewPermissions
     {
-        private IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper();
+        private IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper();
 
         /// <summary>
 		/// 增加一条数据

@@ -14,7 +14,7 @@ namespace CalroTra.Dal
 	/// </summary>
 	public class ADOTKS_ToolClassResult
 	{
-        private static IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper();
+        private static IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper();
 
 		public ADOTKS_ToolClassResult()
 		{

@@ -4,7 +4,7 @@ using System.Text;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Data.Common;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using RM.DataBase;
 using RM.Common.DotNetCode;
 using RM.BaseManager;

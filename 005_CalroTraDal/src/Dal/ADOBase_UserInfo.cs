@@ -17,7 +17,7 @@ namespace CalroTra.Dal
     /// </summary>
     public class ADOBase_UserInfo
     {
-        IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
 
         /// <summary>
         /// 插入

@@ -10,7 +10,7 @@ namespace CalroTra.Dal
 {
     public class ADOFinance_OrderInfo
     {
-        private IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        private IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
 
         /// <summary>
         /// 添加

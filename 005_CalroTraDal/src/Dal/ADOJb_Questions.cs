@@ -8,7 +8,7 @@ namespace CalroTra.Dal
     using CalroTra.Models;
    public class ADOJb_Questions
     {
-       private IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+       private IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
 		#region 方法
 
 		/// <summary>

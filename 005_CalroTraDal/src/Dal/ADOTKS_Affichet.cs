@@ -11,7 +11,7 @@ namespace CalroTra.Dal
 
     public class ADOTKS_Affichet
     {
-        private static IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        private static IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
 
         public static int Add(PRINOVIO_Affichet prinoVio_Affichet)
         {

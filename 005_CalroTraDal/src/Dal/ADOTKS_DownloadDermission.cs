@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using RM.Common.DotNetCode;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using CalroTra;
 using CalroTra.Models;
 using System.Data.SqlClient;

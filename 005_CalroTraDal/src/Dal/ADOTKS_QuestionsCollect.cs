@@ -1,7 +1,7 @@
 using RM.DataBase;
 using RM.Common.DotNetCode;
 using System.Text;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 
 namespace CalroTra.Dal
 {

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Text;
 using CalroTra.Models;
 using RM.DataBase;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 
 
 namespace CalroTra.Dal

@@ -6,7 +6,7 @@ using System.Text;
 using RM.DataBase;
 using RM.Common.DotNetCode;
 using CalroTra.Models;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 
 /// <summary>
 /// base_appendproduct:相关产品

@@ -1,7 +1,7 @@
 using System;
 using RM.DataBase;
 using RM.Common.DotNetCode;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using System.Collections.Generic;
 using System.Collections;
 using System.Data;

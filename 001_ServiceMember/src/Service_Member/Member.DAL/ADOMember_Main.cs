@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using System.Text;
 using System.Data.SqlClient;
-using GARMEREL.DataBase;
-using GARMEREL.Common.DotNetCode;
+using RM.DataBase;
+using RM.Common.DotNetCode;
 using GARMEREL.Member.Models;
 using System.Collections.Generic;
 
@@ -14,7 +14,7 @@ namespace GARMEREL.Member.DAL
 	/// </summary>
 	public class ADOMember_Main
 	{
-		private IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+		private IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
 		public ADOMember_Main()
 		{ }
 		#region  BasicMethod

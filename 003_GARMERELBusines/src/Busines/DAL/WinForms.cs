@@ -4,10 +4,10 @@ using System.Linq;
 using System.Text;
 using GARMEREL.Busines.Model;
 using System.Collections;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetData;
 using System.Data;
-using GARMEREL.Common.DotNetRedis;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetRedis;
+using RM.Common.DotNetConfig;
 
 namespace GARMEREL.Busines.DAL
 {

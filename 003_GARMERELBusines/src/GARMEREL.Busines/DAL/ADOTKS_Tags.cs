@@ -8,7 +8,7 @@ namespace GARMEREL.Busines.DAL
 {
 	public static class ADOTKS_Tags
     {
-        private static IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        private static IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
 
 
         #region  ExtensionMethod

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using System.Web.SessionState;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetData;
 using System.Collections;
 using System.Web.Script.Serialization;
 namespace GARMEREL.Web.LiveTelecast

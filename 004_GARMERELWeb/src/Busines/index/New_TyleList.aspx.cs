@@ -11,11 +11,11 @@ using GARMEREL.Busines.DAL;
 using GARMEREL.Busines.BLL;
 using CalroTra.Dal;
 
-using GARMEREL.Common.DotNetExtension;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetExtension;
+using RM.Common.DotNetUI;
 using System.Text;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetCrytography;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetCrytography;
 namespace GARMEREL.Web.Mall.Admin
 {
     public class New_TyleList : GARMEREL.Web.App_Code.PageBase

@@ -1,7 +1,7 @@
 using System;
 using System.Web;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetUI;
 using System.IO;
 using System.Diagnostics;
 

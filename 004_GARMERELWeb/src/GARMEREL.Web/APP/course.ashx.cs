@@ -9,8 +9,8 @@
 #endregion
 
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetFile;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetFile;
 using System;
 using System.Collections;
 using System.Collections.Generic;

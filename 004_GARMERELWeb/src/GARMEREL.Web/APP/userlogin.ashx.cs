@@ -3,15 +3,15 @@ using System.Collections;
 using System.Data;
 using System.Web;
 using System.Web.Script.Serialization;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetData;
 using GARMEREL.Busines.DAL;
 using CalroTra.Dal;
 using CalroTra.Models;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetEncrypt;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetEncrypt;
 using GARMEREL.Busines.IDAO;
 
 namespace GARMEREL.Web.APP

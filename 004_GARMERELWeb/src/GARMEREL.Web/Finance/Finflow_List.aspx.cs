@@ -8,8 +8,8 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using GARMEREL.Busines.DAL;
 
-using PDA_Service.DataBase.DataBase;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase;
+using RM.DataBase.DataBase.SqlServer;
 using System.Collections.Generic;
 using CalroTra.Models;
 namespace GARMEREL.Web.Finance
@@ -48,13 +48,13 @@ namespace GARMEREL.Web.Finance
             {
                 Condition += " and Member_ID in (" + Employee + ")";
 
-                if (string.IsNullOrEmpty(GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("PageSize")))
+                if (string.IsNullOrEmpty(RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("PageSize")))
                 {
                     this.PageControl1.PageSize = 1000;
                 }
                 else
                 {
-                    this.PageControl1.PageSize = Convert.ToInt32(GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("PageSize"));
+                    this.PageControl1.PageSize = Convert.ToInt32(RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("PageSize"));
                 }
             }
 
@@ -163,7 +163,7 @@ namespace GARMEREL.Web.Finance
                     {
                         if (Request.QueryString.Keys[j].StartsWith("z_"))//自定义查询入口z_
                         {
-                            if (!string.IsNullOrEmpty(Request.QueryString[j].ToString()) && !Request.QueryString[j].ToString().Contains(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("plaese_sel", "")))
+                            if (!string.IsNullOrEmpty(Request.QueryString[j].ToString()) && !Request.QueryString[j].ToString().Contains(RM.Common.DotNetConfig.LanguageHelper.GetKey("plaese_sel", "")))
                             {
 
                                 flag = true;
@@ -194,15 +194,15 @@ namespace GARMEREL.Web.Finance
                             string strType = ItmeValues[1];
 
 
-                            if (strType == GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Role_Form_ssbm", ""))//部门
+                            if (strType == RM.Common.DotNetConfig.LanguageHelper.GetKey("Role_Form_ssbm", ""))//部门
                             {
                                 AllOrg += "'" + strID + "',";
                             }
-                            else if (strType == GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Role_Info_ssjc", ""))//角色
+                            else if (strType == RM.Common.DotNetConfig.LanguageHelper.GetKey("Role_Info_ssjc", ""))//角色
                             {
                                 AllRole += "'" + strID + "',";
                             }
-                            else if (strType == GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("UserGroup", ""))//用户组
+                            else if (strType == RM.Common.DotNetConfig.LanguageHelper.GetKey("UserGroup", ""))//用户组
                             {
                                 AllUserGroup += "'" + strID + "',";
                             }
@@ -229,7 +229,7 @@ namespace GARMEREL.Web.Finance
                     if (!string.IsNullOrEmpty(Condition.ToString()))
                     {
                         strSql1.Append(Condition);
-                        GARMEREL.DataBase.IDbHelper bit = new SqlServerHelper("");
+                        RM.DataBase.IDbHelper bit = new SqlServerHelper("");
                         IList<Base_UserInfo> listUserInfo = bit.GetDataListBySQL<Base_UserInfo>(strSql1, "", "", 300);
                         if (listUserInfo != null && listUserInfo.Count > 0)
                         {

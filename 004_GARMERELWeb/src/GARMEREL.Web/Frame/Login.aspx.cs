@@ -8,9 +8,8 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Text;
 using CalroTra.Dal;
-using GARMEREL.Commo;
-using PDA_Service.DataBase.DataBase;
-using GARMEREL.Common.DotNetConfig;
+using RM.DataBase.DataBase;
+using RM.Common.DotNetConfig;
 
 namespace GARMEREL.Web.Frame
 {
@@ -25,11 +24,11 @@ namespace GARMEREL.Web.Frame
          
 
             CalroTra.Dal.Templates CMModel_temp = new CalroTra.Dal.Templates();
-            string Template = GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("Template");
+            string Template = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("Template");
             System.Text.StringBuilder Maindo_Windows = new System.Text.StringBuilder();
             Maindo_Windows.Append(CMModel_temp.HtmlCommon(Server.MapPath("/Template/" + Template + "/" + Request.Url.Segments[Request.Url.Segments.Length - 1].Replace("aspx", "htm")), ""));
 
-            string xiala = GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("DistributedUrl");
+            string xiala = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("DistributedUrl");
             CMModel_temp.Add("DistributedUrl", xiala);
 
 

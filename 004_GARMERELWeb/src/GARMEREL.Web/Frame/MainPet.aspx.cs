@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Commo;
 
 namespace GARMEREL.Web.Frame
 {
@@ -17,7 +16,7 @@ namespace GARMEREL.Web.Frame
         {
 
             //防止没有绕过登陆界面直接访问MainPet页面的方式
-            if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() == null)
+            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null)
             {
                 Session.Abandon();
                 Session.Clear();
@@ -26,17 +25,17 @@ namespace GARMEREL.Web.Frame
             }
 
             //SSO登录
-            if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() == null)
+            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null)
             {
 
                 if (Request.UrlReferrer != null)
                 {
                     string ss = Request.UrlReferrer.AbsoluteUri;
-                    openurl = GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("OpenUrl");
+                    openurl = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("OpenUrl");
                     if (ss.Contains(openurl))
                     {
                         Frame frame = new Frame(); //获取登陆接口权限等
-                        string FlagLogin = frame.GetLogin(GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("OpenUserName"), GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("OpenUserpwd"));
+                        string FlagLogin = frame.GetLogin(RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("OpenUserName"), RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("OpenUserpwd"));
                         if (FlagLogin != "3")
                         {
                             Response.Write("<center>SSO授权失败!请检查接口是否正确！</center>");
@@ -90,10 +89,10 @@ namespace GARMEREL.Web.Frame
             if (!IsPostBack)
             {
                 CalroTra.Dal.Templates CMModel_temp = new CalroTra.Dal.Templates();
-                string Template = GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("Template");
+                string Template = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("Template");
                 System.Text.StringBuilder Maindo_Windows = new System.Text.StringBuilder();
                 Maindo_Windows.Append(CMModel_temp.HtmlCommon(Server.MapPath("/Template/" + Template + "/" + Request.Url.Segments[Request.Url.Segments.Length - 1].Replace("aspx", "htm")), ""));
-                openurl = GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("OpenUrl");
+                openurl = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("OpenUrl");
                 if (Maindo_Windows.ToString().IndexOf("<$OpenUrl $>") > 0)//外部登录地址...
                 {
 

@@ -4,15 +4,15 @@ using System.Text;
 using CalroTra.Models;
 using CalroTra.Dal;
 
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetJson;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetData;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetJson;
+using RM.Common.DotNetBean;
 
-using GARMEREL.Common.DotNetCode.chat;
-using GARMEREL.Common.DotNetConfig.LangLibs;
+using RM.Common.DotNetCode.chat;
+using RM.Common.DotNetConfig.LangLibs;
 
 namespace GARMEREL.Web.Live
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Web;
 using System.Web.SessionState;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
 using CalroTra.Models;
 using CalroTra.Dal;
 

@@ -2,10 +2,10 @@ using System;
 using System.Web;
 using System.Web.SessionState;
 using System.Web.Script.Serialization;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using CalroTra.Dal;
 using CalroTra.Models;
 

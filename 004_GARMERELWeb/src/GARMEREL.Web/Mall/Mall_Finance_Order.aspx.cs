@@ -9,11 +9,11 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Collections.Generic;
 using System.Text;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetBean;
 
 namespace GARMEREL.Web.Mall
 {

@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using System.Text;
 namespace GARMEREL.Web.Mall
 {

@@ -2,17 +2,17 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetPay;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetData;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetPay;
 
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using GARMEREL.Busines;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetConfig.LangLibs;
+using RM.Common.DotNetConfig.LangLibs;
 using PayPal.AdaptivePayments;
 using PayPal.AdaptivePayments.Model;
 

@@ -2,11 +2,11 @@ using System;
 using System.Linq;
 using System.Web;
 using System.Web.SessionState;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using CalroTra.Models;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetData;
 
 namespace GARMEREL.Web.Member
 {

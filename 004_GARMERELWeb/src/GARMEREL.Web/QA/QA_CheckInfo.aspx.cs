@@ -6,15 +6,15 @@ using System.Collections;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetJson;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetData;
+using RM.Common.DotNetJson;
+using RM.Common.DotNetBean;
 
 using GARMEREL.Busines;
 using CalroTra.Models;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetConfig;
 namespace GARMEREL.Web.Mall.QA
 {
     public class QA_CheckInfo : System.Web.UI.Page

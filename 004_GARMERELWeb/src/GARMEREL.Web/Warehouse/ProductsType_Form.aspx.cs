@@ -8,12 +8,12 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetData;
 using System.Text;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetBean;
 using GARMEREL.Web.App_Code;
 
 namespace GARMEREL.Web.Warehouse

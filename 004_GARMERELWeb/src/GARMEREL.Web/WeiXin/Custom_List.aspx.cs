@@ -7,13 +7,13 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Xml;
 
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetError;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetError;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetData;
 using GARMEREL.Busines.DAL;
 using System.Collections.Generic;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using CalroTra.Models;
 using CalroTra.Dal;
 using Senparc.Weixin.MP.Entities;

@@ -5,10 +5,10 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetBean;
 
 namespace GARMEREL.Web.Mall.Admin
 {

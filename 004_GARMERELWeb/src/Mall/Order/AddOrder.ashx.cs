@@ -2,13 +2,13 @@ using System;
 using System.Web;
 using System.Collections;
 using System.Web.SessionState;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetUI;
 using GARMEREL.Web.T3Sever;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetData;
 using CalroTra.Models;
 using System.Collections.Generic;
 

@@ -4,7 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
 using System.Data.SqlClient;
-using GARMEREL.Common;
+using RM.Common;
 
 namespace GARMEREL.Web.Training
 {

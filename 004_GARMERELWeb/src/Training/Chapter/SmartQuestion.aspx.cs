@@ -5,11 +5,11 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetData;
 using GARMEREL.Busines;
 using GARMEREL.Busines.DAL;
 using System.Data.SqlClient;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 using CalroTra.Models;
 
 namespace GARMEREL.Web.Training.Chapter

@@ -5,7 +5,7 @@ using System.Web;
 using System.Web.SessionState;
 using CalroTra.Dal;
 using System.Data;
-using GARMEREL.Common.DotNetRedis;
+using RM.Common.DotNetRedis;
 using System.Text;
 namespace GARMEREL.Web.Training.Courseware
 {
@@ -17,7 +17,7 @@ namespace GARMEREL.Web.Training.Courseware
         /// <summary>
         /// 由redis操作对象
         /// </summary>
-        private HashOperator adoredis = new GARMEREL.Common.DotNetRedis.HashOperator();
+        private HashOperator adoredis = new RM.Common.DotNetRedis.HashOperator();
 
         private string ctid = "";
         public void ProcessRequest(HttpContext context)

@@ -6,7 +6,7 @@ using CalroTra.Dal;
 using System.Collections;
 using CalroTra.Models;
 using System.Data.SqlClient;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 
 namespace GARMEREL.Web.Training.Credit
 {
@@ -37,11 +37,11 @@ namespace GARMEREL.Web.Training.Credit
             {
                 Hashtable hashtable = new Hashtable();
                 //自动绑定控件值
-                hashtable = GARMEREL.Common.DotNetUI.ControlBindHelper.GetWebControls(this.Page);
+                hashtable = RM.Common.DotNetUI.ControlBindHelper.GetWebControls(this.Page);
                 if (string.IsNullOrEmpty(creditid))
                 {
                     //获取新ID
-                    hashtable["Credit_ID"] = GARMEREL.Common.DotNetCode.CommonHelper.GetGuid;
+                    hashtable["Credit_ID"] = RM.Common.DotNetCode.CommonHelper.GetGuid;
                 }
                 else
                 {
@@ -50,16 +50,16 @@ namespace GARMEREL.Web.Training.Credit
                 GARMEREL.Busines.DAL.RM_UserInfo_Dal userBLL = new GARMEREL.Busines.DAL.RM_UserInfo_Dal();
                 hashtable["User_Name"] = userBLL.GetUserName(Request.QueryString["key"].ToString());
                 hashtable["User_ID"] = Request.QueryString["key"].ToString();
-                hashtable["OperUserID"] = GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString();
-                hashtable["OperUserName"] = GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserName.ToString();
+                hashtable["OperUserID"] = RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString();
+                hashtable["OperUserName"] = RM.Common.DotNetBean.RequestSession.GetSessionUser().UserName.ToString();
                 //添加或修改
                 if (GARMEREL.Busines.DataFactory.SqlDataBase().Submit_AddOrEdit("PRINOVIO_Credit", "Credit_ID", creditid, hashtable))
                 {
-                    GARMEREL.Common.DotNetUI.ShowMsgHelper.AlertMsg(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("CG"));
+                    RM.Common.DotNetUI.ShowMsgHelper.AlertMsg(RM.Common.DotNetConfig.LanguageHelper.GetKey("CG"));
                 }
                 else
                 {
-                    GARMEREL.Common.DotNetUI.ShowMsgHelper.Alert_Error(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("SB"));
+                    RM.Common.DotNetUI.ShowMsgHelper.Alert_Error(RM.Common.DotNetConfig.LanguageHelper.GetKey("SB"));
                 }
             }
         }

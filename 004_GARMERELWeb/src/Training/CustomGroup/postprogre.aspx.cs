@@ -7,17 +7,17 @@ using GARMEREL.Busines.DAL;
 using CalroTra.Dal;
 using System.Data;
 
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetConfig;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetData;
+using RM.Common.DotNetBean;
 using CalroTra.Dal;
 using CalroTra.Models;
 using System.Web.Services;
 using System.Web.Script.Serialization;
-using GARMEREL.Common.DotNetJson;
+using RM.Common.DotNetJson;
 using System.Data.SqlClient;
 using System.Text;
 
@@ -38,7 +38,7 @@ namespace GARMEREL.Web.Training.CustomGroup
         {
             if (!this.Page.IsPostBack)
             {
-                string userid = GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString();
+                string userid = RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString();
 
                 DataTable dtCusGro = adoPrinovioType.GetPostPro("");
 
@@ -51,7 +51,7 @@ namespace GARMEREL.Web.Training.CustomGroup
 
 
                     //管理员登录只能查看本人权限的培训内容 
-                    if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().RoleType.ToString() != "1")
+                    if (RM.Common.DotNetBean.RequestSession.GetSessionUser().RoleType.ToString() != "1")
                     {
                         DataTable dt = new DataTable();
 

@@ -5,17 +5,17 @@ using System.Web.UI.WebControls;
 using GARMEREL.Busines.DAL;
 using CalroTra.Dal;
 
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetConfig;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetData;
+using RM.Common.DotNetBean;
 using CalroTra.Dal;
 using CalroTra.Models;
 using System.Web.Services;
 using System.Web.Script.Serialization;
-using GARMEREL.Common.DotNetJson;
+using RM.Common.DotNetJson;
 using System.Data.SqlClient;
 
 namespace GARMEREL.Web.Training.ExamCompet

@@ -11,14 +11,14 @@ using CalroTra.Models;
 using CalroTra.Dal;
 using GARMEREL.Busines.DAL;
 using GARMEREL.Busines.IDAO;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetData;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetCode;
 using System.Text;
 using System.Web.SessionState;
-using GARMEREL.Common.DotNetRedis;
+using RM.Common.DotNetRedis;
 
 namespace GARMEREL.Web.Training.ExamPlan
 {

@@ -1,14 +1,14 @@
 using System.Linq;
 using System.Web;
 using System.Web.SessionState;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
 using GARMEREL.Busines;
 using System.Data;
 using System.Text;
 using CalroTra.Dal;
 using System.Data.SqlClient;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 
 namespace GARMEREL.Web.Training.TeacherOperate
 {

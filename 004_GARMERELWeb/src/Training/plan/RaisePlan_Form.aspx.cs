@@ -14,17 +14,17 @@ using CalroTra.Models;
 using CalroTra.Dal;
 using GARMEREL.Busines.DAL;
 using GARMEREL.Busines.IDAO;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetImage;
-using GARMEREL.Common.DotNetWeChat;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetData;
+using RM.Common.DotNetImage;
+using RM.Common.DotNetWeChat;
 using System.Web.SessionState;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetDateTime;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetDateTime;
 using System.Security.Cryptography;
-using GARMEREL.Common.DotNetRedis;
+using RM.Common.DotNetRedis;
 
 namespace GARMEREL.Web.Training.plan
 {
@@ -62,7 +62,7 @@ namespace GARMEREL.Web.Training.plan
             Hashtable _table = DataFactory.SqlDataBase().GetHashtableById("PRINOVIO_RaisePlan", "RaisePlanID", _key);
             if (_table.Count > 0 && _table != null)
             {
-                GARMEREL.Common.DotNetUI.ControlBindHelper.SetWebControls(this.Page, _table);
+                RM.Common.DotNetUI.ControlBindHelper.SetWebControls(this.Page, _table);
             }
 
             //培养开始和结束时间
@@ -72,13 +72,13 @@ namespace GARMEREL.Web.Training.plan
             img_url = _table["RaisePlanImg"] + "";
             if (_table["RaisePlanStarData"] != null && _table["RaisePlanStarData"].ToString() != "")
             {
-                RaisePlanStarData = Convert.ToDateTime(_table["RaisePlanStarData"] + "").ToString(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date"));
-                RaisePlanStarData = DateTime.ParseExact(RaisePlanStarData, GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date"), System.Globalization.CultureInfo.GetCultureInfo("en-US")).ToString(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date"));
+                RaisePlanStarData = Convert.ToDateTime(_table["RaisePlanStarData"] + "").ToString(RM.Common.DotNetConfig.LanguageHelper.GetKey("Date"));
+                RaisePlanStarData = DateTime.ParseExact(RaisePlanStarData, RM.Common.DotNetConfig.LanguageHelper.GetKey("Date"), System.Globalization.CultureInfo.GetCultureInfo("en-US")).ToString(RM.Common.DotNetConfig.LanguageHelper.GetKey("Date"));
             }
             if (_table["RaisePlanEndData"] != null && _table["RaisePlanEndData"].ToString() != "")
             {
-                RaisePlanEndData = Convert.ToDateTime(_table["RaisePlanEndData"]).ToString(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date"));
-                RaisePlanEndData = DateTime.ParseExact(RaisePlanEndData, GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date"), System.Globalization.CultureInfo.GetCultureInfo("en-US")).ToString(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date"));
+                RaisePlanEndData = Convert.ToDateTime(_table["RaisePlanEndData"]).ToString(RM.Common.DotNetConfig.LanguageHelper.GetKey("Date"));
+                RaisePlanEndData = DateTime.ParseExact(RaisePlanEndData, RM.Common.DotNetConfig.LanguageHelper.GetKey("Date"), System.Globalization.CultureInfo.GetCultureInfo("en-US")).ToString(RM.Common.DotNetConfig.LanguageHelper.GetKey("Date"));
             }
             this.RaisePlanStarData.Value = RaisePlanStarData;
             this.RaisePlanEndData.Value = RaisePlanEndData;
@@ -144,7 +144,7 @@ namespace GARMEREL.Web.Training.plan
             Hashtable _table = new Hashtable();
             //获取页面所有控件值 HashTable 格式为  sql语句 列= '值'
 
-            _table = GARMEREL.Common.DotNetUI.ControlBindHelper.GetWebControls(this.Page);
+            _table = RM.Common.DotNetUI.ControlBindHelper.GetWebControls(this.Page);
 
             string celue = Request.Form["celue"];
             if (celue == "bmzdkq")
@@ -207,11 +207,11 @@ namespace GARMEREL.Web.Training.plan
             _table["RaisePlanAddData"] = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             if (RaisePlanStarData.Value != "")
             {
-                _table["RaisePlanStarData"] = DateTime.ParseExact(RaisePlanStarData.Value, GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date"), System.Globalization.CultureInfo.GetCultureInfo("en-US")).ToString("yyyy-MM-dd");
+                _table["RaisePlanStarData"] = DateTime.ParseExact(RaisePlanStarData.Value, RM.Common.DotNetConfig.LanguageHelper.GetKey("Date"), System.Globalization.CultureInfo.GetCultureInfo("en-US")).ToString("yyyy-MM-dd");
             }
             if (RaisePlanEndData.Value != "")
             {
-                _table["RaisePlanEndData"] = DateTime.ParseExact(RaisePlanEndData.Value, GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date"), System.Globalization.CultureInfo.GetCultureInfo("en-US")).ToString("yyyy-MM-dd");
+                _table["RaisePlanEndData"] = DateTime.ParseExact(RaisePlanEndData.Value, RM.Common.DotNetConfig.LanguageHelper.GetKey("Date"), System.Globalization.CultureInfo.GetCultureInfo("en-US")).ToString("yyyy-MM-dd");
             }
             _table["User_ID"] = RequestSession.GetSessionUser().UserId.ToString();
             _table["User_Name"] = RequestSession.GetSessionUser().UserName.ToString();

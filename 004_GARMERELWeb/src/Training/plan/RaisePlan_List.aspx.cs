@@ -28,17 +28,17 @@ namespace GARMEREL.Web.Training.plan
         private void DataBindGrid()
         {
             StringBuilder sb = new StringBuilder("");
-            if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() != null)
+            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() != null)
             {
                 //组织级用户查看本组织员工
-                if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().RoleType.ToString() == "2")
+                if (RM.Common.DotNetBean.RequestSession.GetSessionUser().RoleType.ToString() == "2")
                 {
-                    sb.Append(" AND User_ID IN ('" + GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString().Replace("'", "''") + "')");
+                    sb.Append(" AND User_ID IN ('" + RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString().Replace("'", "''") + "')");
                 }
                 //管理员角色用户查看本组织下及子组织下员工
-                else if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().RoleType.ToString() == "4")
+                else if (RM.Common.DotNetBean.RequestSession.GetSessionUser().RoleType.ToString() == "4")
                 {
-                    sb.Append(" AND User_ID IN (select user_id from Base_StaffOrganize where Organization_ID in( select Organization_ID from Base_StaffOrganize where User_ID='" + Convert.ToString((object)GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId).Replace("'", "''") + "' ))");
+                    sb.Append(" AND User_ID IN (select user_id from Base_StaffOrganize where Organization_ID in( select Organization_ID from Base_StaffOrganize where User_ID='" + Convert.ToString((object)RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId).Replace("'", "''") + "' ))");
                 }
             }
             int recordCount = 0;

@@ -1,6 +1,6 @@
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetData;
 using GARMEREL.Web;
 using System;
 using System.Data;

@@ -6,12 +6,12 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using GARMEREL.Busines;
 using System.Data;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetUI;
 using System.Text;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetData;
 using CalroTra.Models;
 using CalroTra.Dal;
 

@@ -5,10 +5,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using System.Text;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
 
 namespace GARMEREL.Web.Mall
 {

@@ -2,8 +2,8 @@ using System;
 using System.Web;
 using System.IO;
 using System.Text;
-using GARMEREL.Common.DotNetFile;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetFile;
+using RM.Common.DotNetUI;
 using CalroTra.Models;
 using CalroTra.Dal;
 

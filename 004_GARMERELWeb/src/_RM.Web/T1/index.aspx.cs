@@ -5,10 +5,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using CalroTra.Dal;
 using System.Data;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using T1Dal;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetConfig;
 using System.Text;
 
 namespace GARMEREL.Web.T1

@@ -1,5 +1,5 @@
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetRedis;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetRedis;
 using System.Web;
 
 namespace GARMEREL.Web.Training.Learn

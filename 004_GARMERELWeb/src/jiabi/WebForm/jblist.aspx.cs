@@ -6,7 +6,7 @@ using System.Collections;
 
 
 using System.Data;
-using GARMEREL.Common.DotNetJson;
+using RM.Common.DotNetJson;
 using GARMEREL.Busines;
 using CalroTra.Dal;
 using GARMEREL.Busines.Cou;
@@ -15,8 +15,8 @@ using CalroTra.Models;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetCode;
 namespace GARMEREL.Web.jiabi
 {
     public class jblist : System.Web.UI.Page

@@ -1,5 +1,5 @@
 using System.Text;
-using PDA_Service.DataBase;
+using RM.DataBase;
  
 
 namespace CalroTra.Dal
@@ -89,7 +89,7 @@ namespace CalroTra.Dal
             return idb.GetDataListBySQL<CalroTra.Models.Jb_Currency>(strSql, "", "", 300);
         }
 
-        private RM.DataBase.IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        private RM.DataBase.IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
     }
 
 }

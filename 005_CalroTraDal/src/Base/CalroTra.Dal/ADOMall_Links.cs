@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using PDA_Service.DataBase;
+using RM.DataBase;
  
 
 namespace CalroTra.Dal
@@ -104,7 +104,7 @@ namespace CalroTra.Dal
             return idb.GetDataListBySQL<CalroTra.Models.Mall_Links>(strSql, "", "", 300);
         }
 
-        private RM.DataBase.IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        private RM.DataBase.IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
     }
 
 }

@@ -16,7 +16,7 @@ namespace CalroTra.Dal
     /// </summary>
     public class ADOTKS_ExamPlan
     {
-        IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
         /// <summary>
         ///  插入 考试计划表
         /// </summary>

@@ -4,7 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using RM.DataBase;
 using System.Collections;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using RM.Common.DotNetCode;
 using CalroTra.Models;
 

@@ -8,7 +8,7 @@ using RM.Common.DotNetCode;
 using GARMEREL.Busines;
 using System.Collections;
 using CalroTra.Models;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 
 
 namespace CalroTra.Dal

@@ -2,7 +2,7 @@ using RM.Common.DotNetCode;
 using RM.DataBase;
 using System.Text;
 using CalroTra.Models;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using System.Collections;
 using System.Data;
 namespace CalroTra.Dal

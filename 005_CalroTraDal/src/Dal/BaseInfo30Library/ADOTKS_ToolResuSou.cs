@@ -7,7 +7,7 @@ using System.Collections;
 using System.Data;
 using RM.Common.DotNetCode;
 using RM.DataBase;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using RM.DataBase.DataBase;
 using CalroTra.Models;
 using GARMEREL.Busines;

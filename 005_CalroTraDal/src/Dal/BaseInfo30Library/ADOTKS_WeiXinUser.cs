@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using RM.Common.DotNetCode;
 using RM.DataBase;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using RM.DataBase.DataBase;
 using CalroTra.Models;
 using GARMEREL.Busines;

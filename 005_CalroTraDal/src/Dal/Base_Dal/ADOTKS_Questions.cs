@@ -13,7 +13,7 @@ namespace CalroTra.Dal
     {
         private static RM.Common.DotNetRedis.HashOperator adoredis = new RM.Common.DotNetRedis.HashOperator();//redis
         //数据库
-        private static RM.DataBase.IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        private static RM.DataBase.IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
         private static ADOTKS_QuestionTypes queTypeAdo = new ADOTKS_QuestionTypes();
         private static Templates temp = new Templates();
         #region 基本方法

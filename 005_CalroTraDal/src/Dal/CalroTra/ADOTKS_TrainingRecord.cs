@@ -1,6 +1,6 @@
 using RM.Common.DotNetCode;
 using RM.DataBase;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using System.Collections;
 using System.Text;
 using CalroTra.Models;

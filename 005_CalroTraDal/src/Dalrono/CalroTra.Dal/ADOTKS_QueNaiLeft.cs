@@ -11,7 +11,7 @@ namespace CalroTra.Dal
     /// </summary>
     public class ADOTKS_QueNaiLeft
     {
-        private RM.DataBase.IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper(DbConnStr.DBConnStr);
+        private RM.DataBase.IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper(DbConnStr.DBConnStr);
         /// <summary>
         /// 新增一条数据
         /// </summary>

@@ -13,7 +13,7 @@ namespace CalroTra.Dal
     /// </summary>
     public class ADOTKS_QuestionTypes
     {
-        private IDbHelper idb=new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        private IDbHelper idb=new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
         #region Add(PRINOVIO_QuestionTypes prinoVio_QuestionTypes)增加操作
         /// <summary>
         /// 增加操作。

@@ -16,7 +16,7 @@ namespace CalroTra.Dal
     /// </summary>
     public class ADOTKS_WeiXinInfo
     {
-        private static IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        private static IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
 
         #region Add(PRINOVIO_WeiXinInfo prinoVio_WeiXinInfo)增加操作
         /// <summary>

@@ -3,7 +3,7 @@ using System.Text;
 using RM.DataBase;
 using RM.Common.DotNetCode;
 using CalroTra.Models;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 
 /// <summary>
 /// PRINOVIO_Review_WA:智能回答附件类型表

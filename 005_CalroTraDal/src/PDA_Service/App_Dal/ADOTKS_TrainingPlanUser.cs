@@ -4,7 +4,7 @@ using System.Text;
 using RM.DataBase;
 using RM.Common.DotNetCode;
 using CalroTra.Models;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 
 /// <summary>
 /// PRINOVIO_TrainingPlanUser:培训计划关联表

@@ -15,7 +15,7 @@ namespace CalroTra.Dal
     /// </summary>
     public class ADOTKS_StuReview
     {
-        IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
 
         /// <summary>
         /// 返回一个实体类

@@ -3,7 +3,7 @@ using System.Data.SqlClient;
 using System.Collections;
 using RM.Common.DotNetCode;
 using RM.DataBase;
-using PDA_Service.DataBase.DataBase.SqlServer;  
+using RM.DataBase.DataBase.SqlServer;  
 using CalroTra.Models;
 namespace CalroTra.Dal
 {

@@ -11,7 +11,7 @@ namespace CalroTra.Dal
 {
 	public class ADOBase_AppendShopWare
 	{
-		private IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+		private IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
 		
 		
 		/// <summary>

@@ -14,7 +14,7 @@ namespace CalroTra.Dal
 		/// <summary>
 		/// idbhelper
 		/// </summary>
-		private IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+		private IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
 	
 		
 		/// <summary>

@@ -7,7 +7,7 @@ using RM.Common.DotNetData;
 using CalroTra.Models;
 using System.Collections.Generic;
 using System.Collections;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 
 namespace CalroTra.Dal
 {

@@ -15,7 +15,7 @@ namespace CalroTra.Dal
     ///</summary>
    public class ADOTKS_Result
     {
-        private IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        private IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
 
             #region  插入一条记录
             /// <summary>

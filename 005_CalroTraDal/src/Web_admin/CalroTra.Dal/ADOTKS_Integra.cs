@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using RM.DataBase;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using RM.Common.DotNetCode;
 using CalroTra.Models;
 using GARMEREL.Busines;

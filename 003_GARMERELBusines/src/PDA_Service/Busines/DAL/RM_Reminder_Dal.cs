@@ -2,17 +2,17 @@ using System.Data;
 
 using System.Linq;
 
-using PDA_Service.DataBase.DataBase.Oracle;
+using RM.DataBase.DataBase.Oracle;
 
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 
 using System.Text;
 
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetData;
 
-using GARMEREL.Common.DotNetCache;
+using RM.Common.DotNetCache;
 
 
 

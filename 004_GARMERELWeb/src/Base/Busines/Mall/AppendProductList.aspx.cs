@@ -4,9 +4,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using GARMEREL.Busines.DAL;
 
-using GARMEREL.Common.DotNetExtension;
+using RM.Common.DotNetExtension;
 using GARMEREL.Busines.BLL;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 
 namespace GARMEREL.Web.Mall.AppendShop
 {

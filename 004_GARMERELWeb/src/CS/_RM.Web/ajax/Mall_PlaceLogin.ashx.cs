@@ -14,9 +14,9 @@ namespace GARMEREL.Web.Mall
         public void ProcessRequest(HttpContext context)
         {
             //判断主账号是否已经被登录
-            if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() != null)
+            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() != null)
             {
-                var reslut = new Mall_DAL().GetUserBase_SysLoginlog(GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserAccount.ToString());
+                var reslut = new Mall_DAL().GetUserBase_SysLoginlog(RM.Common.DotNetBean.RequestSession.GetSessionUser().UserAccount.ToString());
                 if (context.Session["datetime"] != null)
                 {
                     if (reslut != null)
@@ -45,7 +45,7 @@ namespace GARMEREL.Web.Mall
                         string logpsw = context.Request["pwd"];
                         string logtiem = context.Request["logtime"];
                         //是否支持场所查重
-                        string placelogin = GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("placelogin");
+                        string placelogin = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("placelogin");
                         if (placelogin == "1")
                         {
                             var logindata = new RM_UserInfo_Dal().UserLogin2(logusername, logpsw);

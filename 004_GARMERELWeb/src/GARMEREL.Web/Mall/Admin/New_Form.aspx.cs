@@ -7,18 +7,18 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetData;
 using GARMEREL.Busines;
 using GARMEREL.Web.App_Code;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 using CalroTra.Models;
 using CalroTra.Dal;
 using System.IO;
 using System.Drawing.Imaging;
 
-using GARMEREL.Common.DotNetImage;
+using RM.Common.DotNetImage;
 
 namespace GARMEREL.Web.Mall.Admin
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Web.UI.HtmlControls;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetConfig;
 using GARMEREL.Busines;
 using GARMEREL.Busines.DAL;
 using CalroTra.Dal;

@@ -1,4 +1,4 @@
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,14 +3,14 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Text;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetData;
 using GARMEREL.Busines;
 using com.yeepay.icc;
 using GARMEREL.Web.App_Code;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 
 namespace GARMEREL.Web.Mall.Alipay
 {

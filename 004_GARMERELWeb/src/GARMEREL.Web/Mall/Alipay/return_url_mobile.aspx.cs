@@ -9,10 +9,10 @@ using Com.Alipay;
 using CalroTra.Models;
 using GARMEREL.Busines.DAL;
 using CalroTra.Dal;
-using GARMEREL.Common.DotSend;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.DataBase;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.Common.DotSend;
+using RM.Common.DotNetCode;
+using RM.DataBase;
+using RM.DataBase.DataBase.SqlServer;
 
 namespace GARMEREL.Web.Mall.Alipay
 {

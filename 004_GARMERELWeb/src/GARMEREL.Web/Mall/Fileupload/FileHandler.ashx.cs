@@ -3,10 +3,10 @@ using System.Web;
 using System.Web.SessionState;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetFile;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetFile;
 using System.IO;
 namespace GARMEREL.Web.Live
 {
@@ -81,7 +81,7 @@ namespace GARMEREL.Web.Live
             try
             {
                 postedFile.SaveAs(phyPath + saveName);
-                GARMEREL.Common.DotNetImage.ImgOperate imgpro = new GARMEREL.Common.DotNetImage.ImgOperate();
+                RM.Common.DotNetImage.ImgOperate imgpro = new RM.Common.DotNetImage.ImgOperate();
                 imgpro.Verifedimg(phyPath + saveName);
             }
             catch (Exception ex)

@@ -1,10 +1,10 @@
 using System;
 using System.Web;
 using System.Web.SessionState;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using CalroTra.Models;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 
 namespace GARMEREL.Web.Mall.QA
 {

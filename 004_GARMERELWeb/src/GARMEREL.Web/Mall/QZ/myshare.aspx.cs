@@ -2,9 +2,9 @@ using System;
 using System.Linq;
 using System.Web;
 using System.Text;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 
 namespace GARMEREL.Web.Mall.QZ
 {

@@ -5,14 +5,14 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetData;
 using GARMEREL.Web.App_Code;
-using GARMEREL.Common.DotNetRedis;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetRedis;
+using RM.Common.DotNetCode;
 
 namespace GARMEREL.Web.RMBase.SysConfig
 {

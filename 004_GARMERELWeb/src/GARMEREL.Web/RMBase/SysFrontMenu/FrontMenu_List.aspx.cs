@@ -4,14 +4,14 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using System.Data;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using System.Text;
 using GARMEREL.Web.App_Code;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetJson;
+using RM.Common.DotNetData;
+using RM.Common.DotNetJson;
 using GARMEREL.Web.UserControl;
 namespace GARMEREL.Web.RMBase.SysFrontMenu
 {

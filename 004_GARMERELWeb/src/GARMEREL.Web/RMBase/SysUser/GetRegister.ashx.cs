@@ -6,7 +6,7 @@ using System.Web.SessionState;
 using CalroTra.Dal;
 using GARMEREL.Busines.IDAO;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetData;
 
 
 namespace GARMEREL.Web.RMBase.SysUser
@@ -58,7 +58,7 @@ namespace GARMEREL.Web.RMBase.SysUser
         public string InitInfoOrg()
         {
             DataTable dt = user_idao.GetOrganizeList();
-            if (GARMEREL.Common.DotNetData.DataTableHelper.IsExistRows(dt))
+            if (RM.Common.DotNetData.DataTableHelper.IsExistRows(dt))
             {
                 DataView dv = new DataView(dt);
                 dv.RowFilter = "ParentId = '0'";
@@ -97,7 +97,7 @@ namespace GARMEREL.Web.RMBase.SysUser
         {
             //包含角色类型权限的视图
             DataTable dt = systemidao.InitRoleList();
-            if (GARMEREL.Common.DotNetData.DataTableHelper.IsExistRows(dt))
+            if (RM.Common.DotNetData.DataTableHelper.IsExistRows(dt))
             {
                 DataView dv = new DataView(dt);
                 dv.RowFilter = "ParentId = '0'";
@@ -110,7 +110,7 @@ namespace GARMEREL.Web.RMBase.SysUser
         public string InitUserGroup()
         {
             DataTable dt = user_idao.InitUserGroupList();
-            if (GARMEREL.Common.DotNetData.DataTableHelper.IsExistRows(dt))
+            if (RM.Common.DotNetData.DataTableHelper.IsExistRows(dt))
             {
                 DataView dv = new DataView(dt);
                 dv.RowFilter = "ParentId = '0'";

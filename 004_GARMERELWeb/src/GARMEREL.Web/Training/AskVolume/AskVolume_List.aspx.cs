@@ -1,8 +1,8 @@
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetEncrypt;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetEncrypt;
+using RM.Common.DotNetUI;
 using GARMEREL.Web.UserControl;
 using System;
 using System.Web;

@@ -6,10 +6,10 @@ using System.Web.UI.HtmlControls;
 
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetDate;
-using GARMEREL.Common.DotNetWebControls;
+using RM.Common.DotNetData;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetDate;
+using RM.Common.DotNetWebControls;
 namespace GARMEREL.Web.Training.Campaign
 {
     public partial class CampaignInfo : System.Web.UI.Page

@@ -1,9 +1,9 @@
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
 using GARMEREL.Web.UserControl;
 using System;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using CalroTra.Dal;
 using CalroTra.Models;
 

@@ -14,7 +14,7 @@ using RM.Common.DotNetUI;
 using GARMEREL.Busines;
 using System.Collections;
 using System.Collections.Generic;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 
 using System.Web;
 using System.Web.UI.WebControls;

@@ -9,10 +9,10 @@ using GARMEREL.Web.App_Code;
 using System.Text;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetJson;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetData;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetJson;
+using RM.Common.DotNetBean;
 using GARMEREL.Busines.DAL;
 
 namespace GARMEREL.Web.Training.Certificate

@@ -1,9 +1,9 @@
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using GARMEREL.Busines;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.DataBase;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetUI;
+using RM.DataBase;
 using System;
 using System.Collections.Generic;
 using System.IO;

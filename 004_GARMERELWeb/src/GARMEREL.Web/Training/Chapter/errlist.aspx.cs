@@ -11,11 +11,11 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml;
 using CalroTra.Models;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetFile;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetFile;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetData;
+using RM.Common.DotNetCode;
 using GARMEREL.Busines;
 using System.Collections.Generic;
 

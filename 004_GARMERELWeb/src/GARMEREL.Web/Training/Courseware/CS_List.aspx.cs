@@ -8,9 +8,9 @@ using System.Web.UI.HtmlControls;
 using GARMEREL.Web.App_Code;
 using System.Text;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
 
 namespace GARMEREL.Web.Training.Courseware
 {

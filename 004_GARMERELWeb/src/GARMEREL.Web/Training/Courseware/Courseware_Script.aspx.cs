@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Web.UI;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetData;
 using GARMEREL.Web.App_Code;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 
 namespace GARMEREL.Web.Training.Courseware
 {

@@ -3,7 +3,7 @@ using System.Web;
 using System.Data;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetData;
 
 namespace GARMEREL.Web.Training.Courseware
 {

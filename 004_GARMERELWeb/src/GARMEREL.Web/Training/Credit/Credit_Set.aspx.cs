@@ -7,13 +7,13 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetJson;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetData;
+using RM.Common.DotNetJson;
+using RM.Common.DotNetUI;
 using CalroTra.Models;
 
 namespace GARMEREL.Web.Training.Credit

@@ -3,13 +3,13 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using CalroTra.Dal;
 using System.Data;
 using System.Text;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetCode;
 using GARMEREL.Busines;
 using GARMEREL.Web.App_Code;
 

@@ -4,10 +4,10 @@ using System.Linq;
 using System.Text;
 using System.Web;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetData;
 using CalroTra.Models;
 using System.Collections;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 namespace GARMEREL.Web.Training.CustomGroup
 {
     /// <summary>

@@ -5,16 +5,16 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using CalroTra.Dal;
 using System.Data;
 using System.Text;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 using CalroTra.Models;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetData;
 using GARMEREL.Web.App_Code;
 
 namespace GARMEREL.Web.Training.DataStatistics

@@ -6,14 +6,14 @@ using CalroTra.Models;
 using CalroTra.Dal;
 using GARMEREL.Busines;
 using GARMEREL.Busines.IDAO;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetBean;
 using System.Data;
 using System.Collections.Generic;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetFile;
+using RM.Common.DotNetData;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetFile;
 using System.Web.SessionState;
 
 namespace GARMEREL.Web.Training.Exam

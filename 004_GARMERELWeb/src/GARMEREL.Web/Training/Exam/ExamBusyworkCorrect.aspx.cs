@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using GARMEREL.Busines.DAL;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using System.Text;
 using CalroTra.Dal;
 using CalroTra.Models;
@@ -23,7 +23,7 @@ namespace GARMEREL.Web.Training.Exam
             {
                 Session.Abandon();
                 Session.Clear();
-                Response.Redirect("/Index.htm?url=" + GARMEREL.Common.DotNetCode.RequestHelper.GetScriptUrl);
+                Response.Redirect("/Index.htm?url=" + RM.Common.DotNetCode.RequestHelper.GetScriptUrl);
             }
             else
             {

@@ -1,7 +1,7 @@
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetData;
 using System;
 using System.Collections.Generic;
 using System.Linq;

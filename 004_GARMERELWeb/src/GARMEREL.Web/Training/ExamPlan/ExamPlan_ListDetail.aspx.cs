@@ -1,5 +1,5 @@
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetJson;
+using RM.Common.DotNetJson;
 using System;
 using System.Linq;
 using System.Web;

@@ -1,12 +1,12 @@
 using System;
 using System.Text;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
 using CalroTra.Dal;
 using CalroTra.Models;
 using System.Collections.Generic;
 using System.Linq;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 
 namespace GARMEREL.Web.Training.ExamPlan
 {
@@ -34,7 +34,7 @@ namespace GARMEREL.Web.Training.ExamPlan
             {
                 Session.Abandon();
                 Session.Clear();
-                 Response.Redirect("/Index.htm?url="+GARMEREL.Common.DotNetCode.RequestHelper.GetScriptUrl);
+                 Response.Redirect("/Index.htm?url="+RM.Common.DotNetCode.RequestHelper.GetScriptUrl);
             }
             else
             {

@@ -2,8 +2,8 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
 
 namespace GARMEREL.Web.Training.Face
 {

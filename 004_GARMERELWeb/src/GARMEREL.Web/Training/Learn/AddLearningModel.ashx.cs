@@ -1,6 +1,6 @@
 using System.Web;
 
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 using GARMEREL.Busines;
 using GARMEREL.Busines.DAL;
 using System.Collections;

@@ -1,7 +1,7 @@
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetData;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,11 +3,11 @@ using System.Web;
 using CalroTra.Dal;
 using CalroTra.Models;
 using GARMEREL.Web.App_Code;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetWeChat;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetWeChat;
 
 namespace GARMEREL.Web.Training.Learn
 {
@@ -29,8 +29,8 @@ namespace GARMEREL.Web.Training.Learn
                 model.Interacts_ItId = CommonHelper.GetGuid;
                 model.Interacts_ToAnswerId = model.Interacts_AnswerId;
                 model.Interacts_ToAnswerName = model.Interacts_AnswerName;
-                model.Interacts_AnswerId = GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString();//回答人注
-                model.Interacts_AnswerName = GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserName.ToString(); //回答人姓名
+                model.Interacts_AnswerId = RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString();//回答人注
+                model.Interacts_AnswerName = RM.Common.DotNetBean.RequestSession.GetSessionUser().UserName.ToString(); //回答人姓名
                 model.Interacts_Datetime = DateTime.Now;
                 model.PlayTime = model.PlayTime + Convert.ToSingle(999.99);
 

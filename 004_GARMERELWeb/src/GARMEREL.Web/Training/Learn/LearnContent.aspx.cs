@@ -1,12 +1,12 @@
 using System;
 using System.Web;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 using System.Collections;
 using System.Collections.Generic;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using System.Linq;
 
 namespace GARMEREL.Web.Training.Learn
@@ -45,16 +45,16 @@ namespace GARMEREL.Web.Training.Learn
 
                 if (courObj.Courseware_State != 0)
                 {
-                    if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() == null)
+                    if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null)
                     {
-                        Response.Write("<center>" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_notlogin", "") + "<br /><a href='/'>" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_huisy", "") + "</a></center>");
+                        Response.Write("<center>" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_notlogin", "") + "<br /><a href='/'>" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_huisy", "") + "</a></center>");
                         Response.End();
                     }
 
-                    IList myOrders = new ADOFinance_OrderInfo().GetOrderInfoByUserID(GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString());
-                    if (myOrders.OfType<Finance_OrderInfo>().Where(p => p.Product_ID == courObj.Courseware_CsID).Count() == 0 && new ADOTKS_TrainingPlan().GetPlanCs(GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString(),courObj.Courseware_CsID)<=0)
+                    IList myOrders = new ADOFinance_OrderInfo().GetOrderInfoByUserID(RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString());
+                    if (myOrders.OfType<Finance_OrderInfo>().Where(p => p.Product_ID == courObj.Courseware_CsID).Count() == 0 && new ADOTKS_TrainingPlan().GetPlanCs(RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString(),courObj.Courseware_CsID)<=0)
                     {
-                        Response.Write("<center>" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_notmai", "") + "<br /><a href='/'>" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_huisy", "") + "</a></center>");
+                        Response.Write("<center>" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_notmai", "") + "<br /><a href='/'>" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_huisy", "") + "</a></center>");
                         Response.End();
                     }
                 }
@@ -115,10 +115,10 @@ namespace GARMEREL.Web.Training.Learn
         public void SeeNumber() {
             if (Request.QueryString["Key"] != null && Request.QueryString["Key"].ToString() != "")
             {
-                if (GARMEREL.Common.DotNetBean.CookieHelper.GetCookie(Request.QueryString["Key"].ToString()) == "")//cookie判断
+                if (RM.Common.DotNetBean.CookieHelper.GetCookie(Request.QueryString["Key"].ToString()) == "")//cookie判断
                 {
                     csdal.UpSeeNumber(Request.QueryString["Key"].ToString(), "Courseware_CsTeachingCount");
-                    GARMEREL.Common.DotNetBean.CookieHelper.WriteCookie(Request.QueryString["Key"].ToString(), "0");
+                    RM.Common.DotNetBean.CookieHelper.WriteCookie(Request.QueryString["Key"].ToString(), "0");
                 }
             }
         }

@@ -1,4 +1,4 @@
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using System;
 using System.Web;
 using System.Web.UI;

@@ -2,12 +2,12 @@ using System;
 using System.Web;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetEncrypt;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetEncrypt;
+using RM.Common.DotNetData;
 using System.Collections;
-using GARMEREL.Common.DotNetFile;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetFile;
+using RM.Common.DotNetBean;
 using System.Linq;
 using System.Collections.Generic;
 
@@ -44,18 +44,18 @@ namespace GARMEREL.Web.Training.Learn
                 csname = courObj.Courseware_CsName;
                 if (courObj.Courseware_State != 0)
                 {
-                    if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() == null)
+                    if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null)
                     {
-                        Response.Write("<center>" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_notlogin", "") + "<br /><a href='/'>" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_huisy", "") + "</a></center>");
+                        Response.Write("<center>" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_notlogin", "") + "<br /><a href='/'>" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_huisy", "") + "</a></center>");
                         Response.End();
                     }
-                    if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().RoleType.ToString() != "1")
+                    if (RM.Common.DotNetBean.RequestSession.GetSessionUser().RoleType.ToString() != "1")
                     {
-                        IList myOrders = new ADOFinance_OrderInfo().GetOrderInfoByUserID(GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString());
+                        IList myOrders = new ADOFinance_OrderInfo().GetOrderInfoByUserID(RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString());
                         if (myOrders.OfType<Finance_OrderInfo>().Where(p => p.Product_ID == courObj.Courseware_CsID).Count()== 0
-                            && new ADOTKS_TrainingPlan().GetPlanCs(GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString(), courObj.Courseware_CsID) <= 0)
+                            && new ADOTKS_TrainingPlan().GetPlanCs(RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString(), courObj.Courseware_CsID) <= 0)
                         {
-                            Response.Write("<center>" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_notlogin", "") + "<br /><a href='/'>" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_notmai", "") + "</a></center>");
+                            Response.Write("<center>" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_notlogin", "") + "<br /><a href='/'>" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_notmai", "") + "</a></center>");
                             Response.End();
                         }
                     }
@@ -75,24 +75,24 @@ namespace GARMEREL.Web.Training.Learn
                             {
                                 fastpath = "<iframe id=\"main\" name=\"main\"  style=\" width:100%;\" src=\"../Courseware/Office/OfficeShow.aspx?p=" + model.Shares_FilePath + "&key=" + Request["key"] + "\"></iframe>";
                             }
-                            fileShares += "<p class='Shareslist'><a href='/Training/Courseware/Office/OfficeShow.aspx?p=" + model.Shares_FilePath + "' target=\"main\" title='" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_clickylwd", "") + "'>" + dal.Cate2Ico(model.Shares_FilePostfix) + " " + model.Shares_FileName + "</a><br /><span>" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_clickyl", "") + "</span></p>";
+                            fileShares += "<p class='Shareslist'><a href='/Training/Courseware/Office/OfficeShow.aspx?p=" + model.Shares_FilePath + "' target=\"main\" title='" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_clickylwd", "") + "'>" + dal.Cate2Ico(model.Shares_FilePostfix) + " " + model.Shares_FileName + "</a><br /><span>" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_clickyl", "") + "</span></p>";
                         }
                         else
                         {
-                            fileShares += "<p class='Shareslist'><a href='Learn_Shares.aspx?id=" + model.Shares_SaId + "&url=" + model.Shares_FilePath + "' target=\"_blank\" title='" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_clickdown", "") + model.Shares_SaDownloadCount + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("ChapterIndex_ci", "") + "'>" + dal.Cate2Ico(model.Shares_FilePostfix) + " " + model.Shares_FileName + "</a><br /><span>" + FileHelper.CountSize(model.Shares_FileSize) + "</span></p>";
+                            fileShares += "<p class='Shareslist'><a href='Learn_Shares.aspx?id=" + model.Shares_SaId + "&url=" + model.Shares_FilePath + "' target=\"_blank\" title='" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_clickdown", "") + model.Shares_SaDownloadCount + RM.Common.DotNetConfig.LanguageHelper.GetKey("ChapterIndex_ci", "") + "'>" + dal.Cate2Ico(model.Shares_FilePostfix) + " " + model.Shares_FileName + "</a><br /><span>" + FileHelper.CountSize(model.Shares_FileSize) + "</span></p>";
 
                         }
                     }
                 }
                 else
                 {
-                    fileShares = "<center>" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_notfile", "") + "</center>";
+                    fileShares = "<center>" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_notfile", "") + "</center>";
 
                 }
             }
             else
             {
-                fileShares = "<center>" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Base_WindowsSQLForm_cs", "") + "</center>";
+                fileShares = "<center>" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Base_WindowsSQLForm_cs", "") + "</center>";
             }
         }
     }

@@ -4,13 +4,13 @@ using System.Web.UI;
 using System.Text;
 using System.Collections.Generic;
 using System.Linq;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetConfig;
 using CalroTra.Dal;
 using CalroTra.Models;
 using GARMEREL.Busines.BLL;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetData;
+using RM.Common.DotNetUI;
 
 namespace GARMEREL.Web.Training.Learn
 {
@@ -18,13 +18,13 @@ namespace GARMEREL.Web.Training.Learn
     {
         ADOTKS_Courseware dal = new ADOTKS_Courseware();
         public StringBuilder cstable = new StringBuilder();
-        string DistributedUrl = GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("DistributedUrl");
+        string DistributedUrl = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("DistributedUrl");
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)
             {
-                var UserId = GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString();
-                string Open = GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().Open.ToString();
+                var UserId = RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString();
+                string Open = RM.Common.DotNetBean.RequestSession.GetSessionUser().Open.ToString();
                 if (!string.IsNullOrEmpty(Request["action"]))
                 {
                     if (Request["action"] == "exampaper")
@@ -53,11 +53,11 @@ namespace GARMEREL.Web.Training.Learn
                                 {
                                     examstr = "<li class='btn btn-default' style='line-height:20px;' onclick=\"openexam('"+cs.Courseware_CsID+"')\">进入考试</li>";
                                 }else
-                                    examstr="<li  class=\"zwsj\">"+GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Nodata1", "")+"</li>";
+                                    examstr="<li  class=\"zwsj\">"+RM.Common.DotNetConfig.LanguageHelper.GetKey("Nodata1", "")+"</li>";
 
 
 
-                                sbcontent.Append("<div class=\"aaaa\"> <div class=\"aaab\"><span title=\"" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_state", "") + "\"  class=\"cont_ke on clear border\" ><ul class=\"clear m5 \" ><div class=\"aaaa-left\" style=\"float: left; width: 140px;\"><a " + Pattern + " ><img width='131' height='120' class=\"fl\" src='" + DistributedUrl + "/Resources/" + cs.Courseware_CsID + "/Video/fengmian.jpg'/></a></div><div class=\"aaaa-right\" style=\"float: left; text-align: left;margin-left:10px;width:40%\"><a " + Pattern + " ><li class=\"fwb1\">" + cs.Courseware_CsName + "</li><li class=\"kj\" style=\"height:33px;Overflow:Hidden;\">" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Courseware_CourType_Kjfl", "") + "：" + cs.CoursewareType_CtName + "</li><li  class=\"fwb4\">" + getprogress(cs.Schedule_Process == null ? "0," + cs.Courseware_SumDate : cs.Schedule_Process) + "</li></a>"+examstr+"</div></ul></span></div></div>");
+                                sbcontent.Append("<div class=\"aaaa\"> <div class=\"aaab\"><span title=\"" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_state", "") + "\"  class=\"cont_ke on clear border\" ><ul class=\"clear m5 \" ><div class=\"aaaa-left\" style=\"float: left; width: 140px;\"><a " + Pattern + " ><img width='131' height='120' class=\"fl\" src='" + DistributedUrl + "/Resources/" + cs.Courseware_CsID + "/Video/fengmian.jpg'/></a></div><div class=\"aaaa-right\" style=\"float: left; text-align: left;margin-left:10px;width:40%\"><a " + Pattern + " ><li class=\"fwb1\">" + cs.Courseware_CsName + "</li><li class=\"kj\" style=\"height:33px;Overflow:Hidden;\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Courseware_CourType_Kjfl", "") + "：" + cs.CoursewareType_CtName + "</li><li  class=\"fwb4\">" + getprogress(cs.Schedule_Process == null ? "0," + cs.Courseware_SumDate : cs.Schedule_Process) + "</li></a>"+examstr+"</div></ul></span></div></div>");
 
                             }
                         }
@@ -76,17 +76,17 @@ namespace GARMEREL.Web.Training.Learn
                             foreach (var item in list)
                             {
                                 var m = (PRINOVIO_TrainingPlan) item;
-                                string dr = GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("RandomQue_bx", "");
-                                string dt = GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("RandomQue_bx", "");
-                                if (!string.IsNullOrEmpty(m.PlanStarData.ToString()) && m.PlanStarData.ToString(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date", "")) != "0001-01-01")
+                                string dr = RM.Common.DotNetConfig.LanguageHelper.GetKey("RandomQue_bx", "");
+                                string dt = RM.Common.DotNetConfig.LanguageHelper.GetKey("RandomQue_bx", "");
+                                if (!string.IsNullOrEmpty(m.PlanStarData.ToString()) && m.PlanStarData.ToString(RM.Common.DotNetConfig.LanguageHelper.GetKey("Date", "")) != "0001-01-01")
                                 {
-                                    dr = m.PlanStarData.ToString(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date", ""));
+                                    dr = m.PlanStarData.ToString(RM.Common.DotNetConfig.LanguageHelper.GetKey("Date", ""));
                                 }
-                                if (!string.IsNullOrEmpty(m.PlanEndData.ToString()) && m.PlanEndData.ToString(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date", "")) != "0001-01-01")
+                                if (!string.IsNullOrEmpty(m.PlanEndData.ToString()) && m.PlanEndData.ToString(RM.Common.DotNetConfig.LanguageHelper.GetKey("Date", "")) != "0001-01-01")
                                 {
-                                    dt = m.PlanEndData.ToString(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date", ""));
+                                    dt = m.PlanEndData.ToString(RM.Common.DotNetConfig.LanguageHelper.GetKey("Date", ""));
                                 }
-                                cstable.Append("<center><div class=\"pb5 mt10 background\" STYLE=\"padding: 10px;width:96%; \"><ul><li class=\"white lerning_tit1\">" + m.PlanName + "</li><li class=\"lerning_tit2\">" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("ExamStatisticsList_datetime", "") + "：" + dr + " " + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("to", "") + " " + dt + " </li></ul><div id=\"" + m.PlanID + "\" ></div></div><script type=\"text/javascript\">$(\"#" + m.PlanID + "\").load(\"course_center.aspx?action=exampaper&planid=" + m.PlanID + "\"); </script></center>");
+                                cstable.Append("<center><div class=\"pb5 mt10 background\" STYLE=\"padding: 10px;width:96%; \"><ul><li class=\"white lerning_tit1\">" + m.PlanName + "</li><li class=\"lerning_tit2\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("ExamStatisticsList_datetime", "") + "：" + dr + " " + RM.Common.DotNetConfig.LanguageHelper.GetKey("to", "") + " " + dt + " </li></ul><div id=\"" + m.PlanID + "\" ></div></div><script type=\"text/javascript\">$(\"#" + m.PlanID + "\").load(\"course_center.aspx?action=exampaper&planid=" + m.PlanID + "\"); </script></center>");
 
                             }
                         }
@@ -106,23 +106,23 @@ namespace GARMEREL.Web.Training.Learn
                         foreach (var item in list)
                         {
                             var m = (PRINOVIO_TrainingPlan)item;
-                            string dr = GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("RandomQue_bx", "");
-                            string dt = GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("RandomQue_bx", "");
-                            if (!string.IsNullOrEmpty(m.PlanStarData.ToString()) && m.PlanStarData.ToString(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date", "")) != "0001-01-01")
+                            string dr = RM.Common.DotNetConfig.LanguageHelper.GetKey("RandomQue_bx", "");
+                            string dt = RM.Common.DotNetConfig.LanguageHelper.GetKey("RandomQue_bx", "");
+                            if (!string.IsNullOrEmpty(m.PlanStarData.ToString()) && m.PlanStarData.ToString(RM.Common.DotNetConfig.LanguageHelper.GetKey("Date", "")) != "0001-01-01")
                             {
-                                dr = m.PlanStarData.ToString(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date", ""));
+                                dr = m.PlanStarData.ToString(RM.Common.DotNetConfig.LanguageHelper.GetKey("Date", ""));
                             }
-                            if (!string.IsNullOrEmpty(m.PlanEndData.ToString()) && m.PlanEndData.ToString(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date", "")) != "0001-01-01")
+                            if (!string.IsNullOrEmpty(m.PlanEndData.ToString()) && m.PlanEndData.ToString(RM.Common.DotNetConfig.LanguageHelper.GetKey("Date", "")) != "0001-01-01")
                             {
-                                dt = m.PlanEndData.ToString(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date", ""));
+                                dt = m.PlanEndData.ToString(RM.Common.DotNetConfig.LanguageHelper.GetKey("Date", ""));
                             }
-                            cstable.Append("<center><div class=\"pb5 mt10 background\" STYLE=\"padding: 10px;width:96%; \"><ul><li class=\"white lerning_tit1\">" + m.PlanName + "</li><li class=\"lerning_tit2\">" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("ExamStatisticsList_datetime", "") + "：" + dr + " " + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("to", "") + " " + dt + " </li></ul><div id=\"" + m.PlanID + "\" ></div></div><script type=\"text/javascript\">$(\"#" + m.PlanID + "\").load(\"Learn_ListMoblie.aspx?action=exampaper&planid=" + m.PlanID + "\"); </script></center>");
+                            cstable.Append("<center><div class=\"pb5 mt10 background\" STYLE=\"padding: 10px;width:96%; \"><ul><li class=\"white lerning_tit1\">" + m.PlanName + "</li><li class=\"lerning_tit2\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("ExamStatisticsList_datetime", "") + "：" + dr + " " + RM.Common.DotNetConfig.LanguageHelper.GetKey("to", "") + " " + dt + " </li></ul><div id=\"" + m.PlanID + "\" ></div></div><script type=\"text/javascript\">$(\"#" + m.PlanID + "\").load(\"Learn_ListMoblie.aspx?action=exampaper&planid=" + m.PlanID + "\"); </script></center>");
 
                         }
                     }
                     else
                     {
-                        cstable.Append("<center>" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Nodata", "") + "</center>");
+                        cstable.Append("<center>" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Nodata", "") + "</center>");
                     }
                 }
             }

@@ -1,5 +1,5 @@
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using System;
 using System.Collections.Generic;
 using System.Web;
@@ -43,22 +43,22 @@ namespace GARMEREL.Web.Training.ResourceLibrary
             System.Collections.Hashtable ht = GARMEREL.Busines.DataFactory.SqlDataBase().GetHashtableById("PRINOVIO_ResourceLibrary", "Resource_ID", str_key.Split('`')[0]);
             if (ht != null && ht.Count > 0)
             {
-                GARMEREL.Common.DotNetUI.ControlBindHelper.SetWebControls(this.Page, ht);
+                RM.Common.DotNetUI.ControlBindHelper.SetWebControls(this.Page, ht);
             }
         }
 
         protected void Save_Click(object sender, EventArgs e)
         {
             System.Collections.Hashtable htWebControl = new System.Collections.Hashtable();
-            htWebControl = GARMEREL.Common.DotNetUI.ControlBindHelper.GetWebControls(this.Page);
+            htWebControl = RM.Common.DotNetUI.ControlBindHelper.GetWebControls(this.Page);
             bool isSubmit = GARMEREL.Busines.DataFactory.SqlDataBase().Submit_AddOrEdit("PRINOVIO_ResourceLibrary", "Resource_ID", str_key.Split('`')[0], htWebControl);
             if (isSubmit)
             {
-                GARMEREL.Common.DotNetUI.ShowMsgHelper.AlertMsg(LanguageHelper.GetKey("CG",""));
+                RM.Common.DotNetUI.ShowMsgHelper.AlertMsg(LanguageHelper.GetKey("CG",""));
             }
             else
             {
-                GARMEREL.Common.DotNetUI.ShowMsgHelper.AlertMsg(LanguageHelper.GetKey("SB", ""));
+                RM.Common.DotNetUI.ShowMsgHelper.AlertMsg(LanguageHelper.GetKey("SB", ""));
             }
         }
     }

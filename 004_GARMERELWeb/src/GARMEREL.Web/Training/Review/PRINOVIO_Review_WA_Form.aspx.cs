@@ -5,12 +5,12 @@ using System.Web.UI.WebControls;
 using System.Collections;
 using System.Text;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
 using GARMEREL.Web.App_Code;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetData;
+using RM.Common.DotNetBean;
 
 namespace GARMEREL.Web.Training.Review
 {

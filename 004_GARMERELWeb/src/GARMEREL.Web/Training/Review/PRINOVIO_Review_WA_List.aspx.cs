@@ -4,7 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Text;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetJson;
+using RM.Common.DotNetJson;
 
 namespace GARMEREL.Web.Training.Review
 {

@@ -5,9 +5,9 @@ using System.Web;
 using System.Web.SessionState;
 using CalroTra.Models;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using System.Text;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 
 namespace GARMEREL.Web.Training.TeacherOperate
 {

@@ -7,9 +7,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetData;
+using RM.Common.DotNetConfig;
 using GARMEREL.Busines.IDAO;
 using GARMEREL.Busines.DAL;
 namespace GARMEREL.Web.Training.TrainingTest

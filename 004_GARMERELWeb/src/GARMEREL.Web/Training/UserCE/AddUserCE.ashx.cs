@@ -5,9 +5,9 @@ using GARMEREL.Busines.IDAO;
 using GARMEREL.Busines.DAL;
 
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common;
-using GARMEREL.Common.DotNetEncrypt;
+using RM.Common.DotNetCode;
+using RM.Common;
+using RM.Common.DotNetEncrypt;
 namespace GARMEREL.Web.Training.UserCE
 {
     /// <summary>

@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using GARMEREL.Busines.DAL;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using System.Text;
 using System.Text.RegularExpressions;
 using CalroTra.Dal;

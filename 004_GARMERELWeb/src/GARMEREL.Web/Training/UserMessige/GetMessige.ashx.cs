@@ -15,18 +15,18 @@ using GARMEREL.Busines.DAL;
 
 using GARMEREL.Busines;
 
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.DataBase;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetUI;
+using RM.DataBase;
+using RM.Common.DotNetData;
+using RM.Common.DotNetCode;
 using System.Web.Script.Serialization;
-using GARMEREL.Common;
+using RM.Common;
 using System.Linq.Expressions;
 using System.Text.RegularExpressions;
 
 
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetBean;
 
 
 namespace GARMEREL.Web.Training.UserMessige

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 namespace GARMEREL.Web.Training.UserMessige
 {
     public partial class Messige_List : System.Web.UI.Page
@@ -136,7 +136,7 @@ namespace GARMEREL.Web.Training.UserMessige
                 string fjname = "";
                 fjname = Convert.ToDateTime(AMDs1.Send_Date).ToString("yyyy-MM-dd hh:mm:ss");
                 
-                messigestr += "<p class='tchart' name=\"" + id + "\"><input type=\"checkbox\" value=\"" + AMDs1.Send_ID.ToString() + "\" name=\"checkbox\" />" + AMDs1.Send_UserName.ToString() + "：<font color='blue'>[" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Train_dui", "") + AMDs1.Send_GetUserName.ToString() + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_shuo", "") + "]：</font>" + AMDs1.Send_Content.ToString() + "<span>" + fjname + "</span></p>";
+                messigestr += "<p class='tchart' name=\"" + id + "\"><input type=\"checkbox\" value=\"" + AMDs1.Send_ID.ToString() + "\" name=\"checkbox\" />" + AMDs1.Send_UserName.ToString() + "：<font color='blue'>[" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Train_dui", "") + AMDs1.Send_GetUserName.ToString() + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_shuo", "") + "]：</font>" + AMDs1.Send_Content.ToString() + "<span>" + fjname + "</span></p>";
                    
                 
             }

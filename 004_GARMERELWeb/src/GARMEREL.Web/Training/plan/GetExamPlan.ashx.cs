@@ -1,6 +1,6 @@
 using System.Web;
 using System.Linq;
-using GARMEREL.Common.DotNetJson;
+using RM.Common.DotNetJson;
 using CalroTra.Dal;
 using CalroTra.Models;
 using System.Data;

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Web;
-using GARMEREL.Common.DotNetJson;
+using RM.Common.DotNetJson;
 using CalroTra.Dal;
 using CalroTra.Models;
 using System.Data;

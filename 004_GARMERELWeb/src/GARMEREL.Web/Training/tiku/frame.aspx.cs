@@ -1,7 +1,7 @@
 using System;
 using System.Web;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using CalroTra.Dal;
 using CalroTra.Models;
 using System.Web.UI;
@@ -9,10 +9,10 @@ using System.Web.UI.WebControls;
 using GARMEREL.Busines.DAL;
 using GARMEREL.Busines.IDAO;
 
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetData;
 
 namespace GARMEREL.Web.Training.tiku
 {

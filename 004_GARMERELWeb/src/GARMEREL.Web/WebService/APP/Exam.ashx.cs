@@ -1,9 +1,9 @@
 using GARMEREL.Busines;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetFile;
-using GARMEREL.Common.DotNetJson;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetData;
+using RM.Common.DotNetFile;
+using RM.Common.DotNetJson;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -78,7 +78,7 @@ namespace GARMEREL.Web.WebService.APP
                             }
                             else
                             {
-                                text = GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Chapter_wukemu", "");
+                                text = RM.Common.DotNetConfig.LanguageHelper.GetKey("Chapter_wukemu", "");
                             }
                             string[] array = text.Split(new char[]
 							{
@@ -92,7 +92,7 @@ namespace GARMEREL.Web.WebService.APP
                         }
                         else
                         {
-                            string appSettings = GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("ErCsType");
+                            string appSettings = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("ErCsType");
                             if (appSettings != "")
                             {
                                 string[] array2 = appSettings.Split(new char[]
@@ -114,7 +114,7 @@ namespace GARMEREL.Web.WebService.APP
                                 {
                                     retString = new string[]
 									{
-										GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Chapter_wukemu", "")
+										RM.Common.DotNetConfig.LanguageHelper.GetKey("Chapter_wukemu", "")
 									},
                                     status = 1
                                 }));
@@ -237,7 +237,7 @@ namespace GARMEREL.Web.WebService.APP
                                 DataTable allTable = prinoVio_CoursewareTypeDal.GetAllTable();
                                 if (str == null || str == "")
                                 {
-                                    if (GARMEREL.Common.DotNetData.DataTableHelper.IsExistRows(allTable))
+                                    if (RM.Common.DotNetData.DataTableHelper.IsExistRows(allTable))
                                     {
                                         DataView dataView2 = new DataView(allTable);
                                         dataView2.RowFilter = " isTrial= '1' and isChapter=1 ";
@@ -280,7 +280,7 @@ namespace GARMEREL.Web.WebService.APP
                                     {
                                         str = "'" + str + "'";
                                     }
-                                    if (GARMEREL.Common.DotNetData.DataTableHelper.IsExistRows(allTable))
+                                    if (RM.Common.DotNetData.DataTableHelper.IsExistRows(allTable))
                                     {
                                         DataView dataView2 = new DataView(allTable);
                                         dataView2.RowFilter = string.Concat(new string[]
@@ -370,7 +370,7 @@ namespace GARMEREL.Web.WebService.APP
                         IList<PRINOVIO_QuestionTypes> allList = new ADOTKS_QuestionTypes().GetAll();
                         if (allList != null && allList.Count > 0)
                         {
-                            Item item2 = new Item(0, GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("SmartQuestion_suiji", ""));
+                            Item item2 = new Item(0, RM.Common.DotNetConfig.LanguageHelper.GetKey("SmartQuestion_suiji", ""));
                             list3.Add(item2);
                             foreach (PRINOVIO_QuestionTypes current in allList)
                             {
@@ -409,11 +409,11 @@ namespace GARMEREL.Web.WebService.APP
                             }
                         }
                         List<Item> list4 = new List<Item>();
-                        Item item5 = new Item(0, GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("SmartQuestion_easy", ""));
+                        Item item5 = new Item(0, RM.Common.DotNetConfig.LanguageHelper.GetKey("SmartQuestion_easy", ""));
                         list4.Add(item5);
-                        Item item6 = new Item(1, GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("SmartQuestion_yiban", ""));
+                        Item item6 = new Item(1, RM.Common.DotNetConfig.LanguageHelper.GetKey("SmartQuestion_yiban", ""));
                         list4.Add(item6);
-                        Item item7 = new Item(2, GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("SmartQuestion_kunnan", ""));
+                        Item item7 = new Item(2, RM.Common.DotNetConfig.LanguageHelper.GetKey("SmartQuestion_kunnan", ""));
                         list4.Add(item7);
                         context.Response.Write(javaScriptSerializer.Serialize(new
                         {
@@ -604,7 +604,7 @@ namespace GARMEREL.Web.WebService.APP
                         hashtable.Add("overplusDate", byKey2.Examination_QuestionDate);
                         hashtable.Add("examKey", byKey2.Examination_EpId);
                         hashtable.Add("sumCount", byKey2.Examination_QuestionCount);
-                        string guid = GARMEREL.Common.DotNetCode.CommonHelper.GetGuid;
+                        string guid = RM.Common.DotNetCode.CommonHelper.GetGuid;
                         if (!XMLHelper.CreateExamlXml(string.Format(context.Server.MapPath("~/Resources/ExamXml/{0}.xml"), guid), "Exam", hashtable))
                         {
                             context.Response.Write(javaScriptSerializer.Serialize(new
@@ -776,7 +776,7 @@ namespace GARMEREL.Web.WebService.APP
                             }
                             else
                             {
-                                XmlDocument xmlDocument = GARMEREL.Common.DotNetData.XMLHelper.ReadXml(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", guid)));
+                                XmlDocument xmlDocument = RM.Common.DotNetData.XMLHelper.ReadXml(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", guid)));
                                 context.Response.Write(xmlDocument.InnerXml + "||" + guid);
                             }
                         }
@@ -787,7 +787,7 @@ namespace GARMEREL.Web.WebService.APP
                     string examKey = context.Request["examkey"];
                     PRINOVIO_Result byKey3 = new ADOTKS_Result().GetByKey(examKey);
                     PRINOVIO_ExaminationPaper byKey = new ADOTKS_ExaminationPaper().GetByKey(byKey3.Result_ExamId);
-                    XmlDocument xmlDocument2 = GARMEREL.Common.DotNetData.XMLHelper.ReadXml(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}", byKey3.Result_FilePath)));
+                    XmlDocument xmlDocument2 = RM.Common.DotNetData.XMLHelper.ReadXml(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}", byKey3.Result_FilePath)));
                     XmlNode documentElement = xmlDocument2.DocumentElement;
                     if (!documentElement.HasChildNodes)
                     {
@@ -967,7 +967,7 @@ namespace GARMEREL.Web.WebService.APP
             {
                 PRINOVIO_Result byKey = new ADOTKS_Result().GetByKey(resultKey);
                 PRINOVIO_ExaminationPaper byKey2 = new ADOTKS_ExaminationPaper().GetByKey(byKey.Result_ExamId);
-                XmlDocument xmlDocument = GARMEREL.Common.DotNetData.XMLHelper.ReadXml(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", resultKey)));
+                XmlDocument xmlDocument = RM.Common.DotNetData.XMLHelper.ReadXml(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", resultKey)));
                 XmlNode documentElement = xmlDocument.DocumentElement;
                 IList<PRINOVIO_ExamDetail> list = null;
                 if (byKey2.Examination_IsRandom != 1)
@@ -1074,7 +1074,7 @@ namespace GARMEREL.Web.WebService.APP
                             }
                             if (DirFileHelper.IsExistFile(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", userid))))
                             {
-                                XmlDocument xmlDocument2 = GARMEREL.Common.DotNetData.XMLHelper.ReadXml(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", userid)));
+                                XmlDocument xmlDocument2 = RM.Common.DotNetData.XMLHelper.ReadXml(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", userid)));
                                 XmlNode documentElement2 = xmlDocument2.DocumentElement;
                                 if (!documentElement2.HasChildNodes)
                                 {
@@ -1088,12 +1088,12 @@ namespace GARMEREL.Web.WebService.APP
                                 {
                                     text3 = (Convert.ToInt32(xmlNode2.InnerText) + 1).ToString();
                                     hashtable.Add("answerData", DateTime.Now.ToString());
-                                    context.Response.Write(GARMEREL.Common.DotNetData.XMLHelper.SetXmlNode(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", userid)), "ErrQuesion", hashtable, text3, string.Format("/Exam/ErrQuesion[@queKey='{0}']", current2.PRINOVIO_Questions.Questions_Id), "/Exam/ErrQuesion[@answerData!='']").ToString());
+                                    context.Response.Write(RM.Common.DotNetData.XMLHelper.SetXmlNode(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", userid)), "ErrQuesion", hashtable, text3, string.Format("/Exam/ErrQuesion[@queKey='{0}']", current2.PRINOVIO_Questions.Questions_Id), "/Exam/ErrQuesion[@answerData!='']").ToString());
                                 }
                                 else
                                 {
                                     hashtable.Add("answerData", DateTime.Now.ToString());
-                                    GARMEREL.Common.DotNetData.XMLHelper.SetXmlNode(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", userid)), "Quesion", hashtable, text3, string.Format("/Exam/ErrQuesion[@queKey='{0}']", current2.PRINOVIO_Questions.Questions_Id), null).ToString();
+                                    RM.Common.DotNetData.XMLHelper.SetXmlNode(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", userid)), "Quesion", hashtable, text3, string.Format("/Exam/ErrQuesion[@queKey='{0}']", current2.PRINOVIO_Questions.Questions_Id), null).ToString();
                                 }
                             }
                             else
@@ -1105,7 +1105,7 @@ namespace GARMEREL.Web.WebService.APP
                                 hashtable2.Add("endDate", "");
                                 hashtable2.Add("overplusDate", "");
                                 hashtable2.Add("examKey", userid);
-                                if (!GARMEREL.Common.DotNetData.XMLHelper.CreateExamlXml(string.Format(context.Server.MapPath("~/Resources/ExamXml/{0}.xml"), userid), "Exam", hashtable2))
+                                if (!RM.Common.DotNetData.XMLHelper.CreateExamlXml(string.Format(context.Server.MapPath("~/Resources/ExamXml/{0}.xml"), userid), "Exam", hashtable2))
                                 {
                                     context.Response.Write("-1");
                                 }
@@ -1115,7 +1115,7 @@ namespace GARMEREL.Web.WebService.APP
                                 hashtable.Add("randomScore", current2.PRINOVIO_Questions.Questions_DefaultScore);
                                 hashtable.Add("resultData", current2.PRINOVIO_Questions.Questions_Answer);
                                 hashtable.Add("resultDataqueNum", 0);
-                                GARMEREL.Common.DotNetData.XMLHelper.SetXmlNode(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", userid)), "ErrQuesion", hashtable, "1", string.Format("/Exam/ErrQuesion[@queKey='{0}']", current2.PRINOVIO_Questions.Questions_Id), null).ToString();
+                                RM.Common.DotNetData.XMLHelper.SetXmlNode(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", userid)), "ErrQuesion", hashtable, "1", string.Format("/Exam/ErrQuesion[@queKey='{0}']", current2.PRINOVIO_Questions.Questions_Id), null).ToString();
                             }
                         }
                     }
@@ -1196,7 +1196,7 @@ namespace GARMEREL.Web.WebService.APP
                                                 PRINOVIO_Courseware byKey4 = aDOTKS_Courseware.GetByKey(byKey2.Examination_CsId);
                                                 prinoVio_Credit.Credit = byKey4.Courseware_Xuefen;
                                             }
-                                            prinoVio_Credit.Credit_ID = GARMEREL.Common.DotNetCode.CommonHelper.GetGuid;
+                                            prinoVio_Credit.Credit_ID = RM.Common.DotNetCode.CommonHelper.GetGuid;
                                             prinoVio_Credit.OperUserName = "系统自动";
                                             prinoVio_Credit.Credit = byKey3.PCScredit;
                                             prinoVio_Credit.User_ID = userid;
@@ -1232,7 +1232,7 @@ namespace GARMEREL.Web.WebService.APP
                                     if (byKey5.ExamPlan_ExamId == byKey2.Examination_EpId)
                                     {
                                         PRINOVIO_Credit prinoVio_Credit2 = new PRINOVIO_Credit();
-                                        prinoVio_Credit2.Credit_ID = GARMEREL.Common.DotNetCode.CommonHelper.GetGuid;
+                                        prinoVio_Credit2.Credit_ID = RM.Common.DotNetCode.CommonHelper.GetGuid;
                                         prinoVio_Credit2.OperUserName = "系统自动";
                                         prinoVio_Credit2.Credit = (double)byKey5.ExamPlan_XueFen;
                                         prinoVio_Credit2.User_ID = userid;
@@ -1262,7 +1262,7 @@ namespace GARMEREL.Web.WebService.APP
                             if (string.IsNullOrEmpty(epkey) && string.IsNullOrEmpty(byKey2.Examination_CsId))
                             {
                                 PRINOVIO_Credit prinoVio_Credit2 = new PRINOVIO_Credit();
-                                prinoVio_Credit2.Credit_ID = GARMEREL.Common.DotNetCode.CommonHelper.GetGuid;
+                                prinoVio_Credit2.Credit_ID = RM.Common.DotNetCode.CommonHelper.GetGuid;
                                 prinoVio_Credit2.OperUserName = "系统自动";
                                 prinoVio_Credit2.Credit = (double)byKey2.Examination_XueFen;
                                 prinoVio_Credit2.User_ID = userid;
@@ -1318,7 +1318,7 @@ namespace GARMEREL.Web.WebService.APP
                                     Rem_Context = userName + "完成了[" + byKey2.Examination_Name + "]试卷。请您查看。",
                                     Rem_Date = DateTime.Now,
                                     Rem_GetUserID = byKey7.ExamPlan_UserId,
-                                    Rem_ID = GARMEREL.Common.DotNetCode.CommonHelper.GetGuid,
+                                    Rem_ID = RM.Common.DotNetCode.CommonHelper.GetGuid,
                                     Rem_Status = 0,
                                     Rem_ToMemberID = userid,
                                     Rem_Type = 1
@@ -1335,7 +1335,7 @@ namespace GARMEREL.Web.WebService.APP
                                     Messige_FileName = "",
                                     Messige_GetUserName = "",
                                     Messige_GoodCount = 0,
-                                    Messige_ID = GARMEREL.Common.DotNetCode.CommonHelper.GetGuid,
+                                    Messige_ID = RM.Common.DotNetCode.CommonHelper.GetGuid,
                                     Messige_Readtime = DateTime.Now,
                                     Messige_Status = 0,
                                     Messige_Title = "",

@@ -1,5 +1,5 @@
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using GARMEREL.Web.App_Code;
 using System;
 using System.Collections.Generic;

@@ -4,16 +4,16 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
 using CalroTra.Models;
 using CalroTra.Dal;
 using GARMEREL.Busines.Categoryconfig;
 using System.Collections;
 using System.Data;
 using System.Text;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using GARMEREL.Busines.DAL;
 using GARMEREL.Busines;
 
@@ -55,15 +55,15 @@ namespace GARMEREL.Web.Training.ExamPlan
                     examurl = "";
                     if (item.Examination_TypeName == "练习" || item.Examination_ExamTypeId == "bafd1a75-5143-4210-acb5-2072002820e2")
                     {
-                        examurl = "<a class=\"fr white background2\" href='javascript:void(0);' onclick=\"Golianxi('" + item.Examination_EpId + "')\">&nbsp;&nbsp;&nbsp;&nbsp;" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("ExamIntroduce_kjsm", "") + "&nbsp;&nbsp;&nbsp;&nbsp;</a>";
+                        examurl = "<a class=\"fr white background2\" href='javascript:void(0);' onclick=\"Golianxi('" + item.Examination_EpId + "')\">&nbsp;&nbsp;&nbsp;&nbsp;" + RM.Common.DotNetConfig.LanguageHelper.GetKey("ExamIntroduce_kjsm", "") + "&nbsp;&nbsp;&nbsp;&nbsp;</a>";
                     }
                     else
                     {
-                        examurl = "<a class=\"fr white background2\" href='javascript:void(0);' onclick=\"getExamList('" + item.Examination_EpId + "','')\">&nbsp;&nbsp;&nbsp;&nbsp;" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("ExamIntroduce_kjsm", "") + "&nbsp;&nbsp;&nbsp;&nbsp;</a>";
+                        examurl = "<a class=\"fr white background2\" href='javascript:void(0);' onclick=\"getExamList('" + item.Examination_EpId + "','')\">&nbsp;&nbsp;&nbsp;&nbsp;" + RM.Common.DotNetConfig.LanguageHelper.GetKey("ExamIntroduce_kjsm", "") + "&nbsp;&nbsp;&nbsp;&nbsp;</a>";
                     }
                     strHtml.Append("<div  class=\"cont_ke\"><dl class=\"m5 mr10 p10 border pb30\" style=\"line-height:24px;fond-size:14px\"><dt class=\"fwb\">" + item.Examination_Name
-                        + "</dd><dd class=\"fwb3\">" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("MyExamPlan-sjlx", "") + "：" + item.Examination_TypeName
-                        + "</dd><dd class=\"fwb3\">" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("MyExamPlan-kssj", "") + "：" + item.Examination_QuestionDate + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Courseware_Minute", "") + "</dd>"
+                        + "</dd><dd class=\"fwb3\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("MyExamPlan-sjlx", "") + "：" + item.Examination_TypeName
+                        + "</dd><dd class=\"fwb3\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("MyExamPlan-kssj", "") + "：" + item.Examination_QuestionDate + RM.Common.DotNetConfig.LanguageHelper.GetKey("Courseware_Minute", "") + "</dd>"
                     + "<dd>" + examurl + "</dd>"
                     + "</dl></div>");
                 }
@@ -106,15 +106,15 @@ namespace GARMEREL.Web.Training.ExamPlan
                             string examurl = "";
                             if (dr.Examination_TypeName == "练习" || dr.Examination_ExamTypeId == "bafd1a75-5143-4210-acb5-2072002820e2")
                             {
-                                examurl = "<a class=\"fr white background2\" href='javascript:void(0);' onclick=\"Golianxi('" + dr.Examination_EpId + "')\">&nbsp;&nbsp;&nbsp;&nbsp;" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("ExamIntroduce_kjsm", "") + "&nbsp;&nbsp;&nbsp;&nbsp;</a>";
+                                examurl = "<a class=\"fr white background2\" href='javascript:void(0);' onclick=\"Golianxi('" + dr.Examination_EpId + "')\">&nbsp;&nbsp;&nbsp;&nbsp;" + RM.Common.DotNetConfig.LanguageHelper.GetKey("ExamIntroduce_kjsm", "") + "&nbsp;&nbsp;&nbsp;&nbsp;</a>";
                             }
                             else
                             {
-                                examurl = "<a class=\"fr white background2\" href='javascript:void(0);' onclick=\"getExamList('" + dr.Examination_EpId + "','"+model.ExamPlan_Id+"')\">&nbsp;&nbsp;&nbsp;&nbsp;" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("ExamIntroduce_kjsm", "") + "&nbsp;&nbsp;&nbsp;&nbsp;</a>";
+                                examurl = "<a class=\"fr white background2\" href='javascript:void(0);' onclick=\"getExamList('" + dr.Examination_EpId + "','"+model.ExamPlan_Id+"')\">&nbsp;&nbsp;&nbsp;&nbsp;" + RM.Common.DotNetConfig.LanguageHelper.GetKey("ExamIntroduce_kjsm", "") + "&nbsp;&nbsp;&nbsp;&nbsp;</a>";
                             }
                             strHtml.Append("<dl class=\"m5 mr10 p10 border pb30\" style=\"line-height:24px;fond-size:14px\"><dt class=\"fwb\">" + dr.Examination_Name
-                        + "</dd><dd class=\"fwb3\">" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("MyExamPlan-sjlx", "") + "：" + dr.Examination_TypeName
-                        + "</dd><dd class=\"fwb3\">" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("MyExamPlan-kssj", "") + "：" + dr.Examination_QuestionDate + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Courseware_Minute", "") + "</dd>"
+                        + "</dd><dd class=\"fwb3\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("MyExamPlan-sjlx", "") + "：" + dr.Examination_TypeName
+                        + "</dd><dd class=\"fwb3\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("MyExamPlan-kssj", "") + "：" + dr.Examination_QuestionDate + RM.Common.DotNetConfig.LanguageHelper.GetKey("Courseware_Minute", "") + "</dd>"
                     + "<dd>" + examurl + "</dd>"
                     + "</dl>"
                             );
@@ -161,19 +161,19 @@ namespace GARMEREL.Web.Training.ExamPlan
                 {
                     foreach (PRINOVIO_ExamPlan dr in data)
                     {
-                        string JhStartDate = GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("RandomQue_bx", "");
-                        string JhEndDate = GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("RandomQue_bx", "");
+                        string JhStartDate = RM.Common.DotNetConfig.LanguageHelper.GetKey("RandomQue_bx", "");
+                        string JhEndDate = RM.Common.DotNetConfig.LanguageHelper.GetKey("RandomQue_bx", "");
     if (!string.IsNullOrEmpty(dr.ExamPlan_PlanStart.ToString()) && dr.ExamPlan_PlanStart.Date.ToString("yyyy-MM-dd HH:mm:ss") != "0001-01-01 00:00:00")
     {
-        JhStartDate = dr.ExamPlan_PlanStart.ToString(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date", ""));
+        JhStartDate = dr.ExamPlan_PlanStart.ToString(RM.Common.DotNetConfig.LanguageHelper.GetKey("Date", ""));
     }
     if (!string.IsNullOrEmpty(dr.ExamPlan_PlanEnd.ToString()) && dr.ExamPlan_PlanEnd.Date.ToString("yyyy-MM-dd HH:mm:ss") != "0001-01-01 00:00:00")
     {
-        JhEndDate = dr.ExamPlan_PlanEnd.ToString(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date", ""));
+        JhEndDate = dr.ExamPlan_PlanEnd.ToString(RM.Common.DotNetConfig.LanguageHelper.GetKey("Date", ""));
     }
                         strHtml.Append("<ul>" +
                             "<li class=\"white lerning_tit1\">" + dr.ExamPlan_Name + "</li>" +
-                            "<li class=\"lerning_tit2\">" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("ExamStatisticsList_datetime", "") + "：" + JhStartDate + " " + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("to", "") + " " + JhEndDate + "</li>" +
+                            "<li class=\"lerning_tit2\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("ExamStatisticsList_datetime", "") + "：" + JhStartDate + " " + RM.Common.DotNetConfig.LanguageHelper.GetKey("to", "") + " " + JhEndDate + "</li>" +
                             "</ul>" +
                             "<div id=\"" + dr.ExamPlan_Id + "\" class=\"cont_ke\"></div>" +
                             " <script type=\"text/javascript\">$(\"#" + dr.ExamPlan_Id + "\").load(\"exam_task.aspx?action=examplan&key=" + dr.ExamPlan_Id + "\"); </script> "

@@ -13,9 +13,9 @@ using System.Linq;
 using System.Collections.Generic;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetBean;
 
 namespace GARMEREL.Web.Mall
 {

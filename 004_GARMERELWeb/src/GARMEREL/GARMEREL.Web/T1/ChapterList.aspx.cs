@@ -1,9 +1,9 @@
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetFile;
-using GARMEREL.Common.DotNetJson;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetData;
+using RM.Common.DotNetFile;
+using RM.Common.DotNetJson;
 using System;
 using System.Collections.Generic;
 using System.Linq;

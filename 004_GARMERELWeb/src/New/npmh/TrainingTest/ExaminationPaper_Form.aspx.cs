@@ -8,10 +8,10 @@ using System.Web.UI.WebControls;
 using CalroTra.Dal;
 using CalroTra.Models;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
 using GARMEREL.Web.App_Code;
 
 namespace GARMEREL.Web.Training.TrainingTest
@@ -316,7 +316,7 @@ namespace GARMEREL.Web.Training.TrainingTest
         public void cler()
         {
             //执行完成考试试卷的更新后，清楚对应idd缓存
-            GARMEREL.Common.DotNetRedis.HashOperator hashopt = new GARMEREL.Common.DotNetRedis.HashOperator();
+            RM.Common.DotNetRedis.HashOperator hashopt = new RM.Common.DotNetRedis.HashOperator();
             string userid = RequestSession.GetSessionUser().UserId.ToString();
             hashopt.Remove("ADOTKS_ExamDetailGetQuestionsByExamId" + Request["ExamKey"]);
         }

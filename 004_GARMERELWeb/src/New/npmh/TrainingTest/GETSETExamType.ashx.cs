@@ -5,9 +5,9 @@ using System.Web;
 using System.Web.SessionState;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetConfig;
-using PDA_Service.DataBase.DataBase.SqlServer;
-using GARMEREL.DataBase;
+using RM.Common.DotNetConfig;
+using RM.DataBase.DataBase.SqlServer;
+using RM.DataBase;
 using System.Text;
 
 namespace GARMEREL.Web.Training.TrainingTest

@@ -4,14 +4,14 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using System.Text;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetData;
 using System.Data;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 
 namespace GARMEREL.Web.Mall
 {
@@ -44,9 +44,9 @@ namespace GARMEREL.Web.Mall
             {
                 //生成静态
                 htmls.Append(html.HtmlCommon(Server.MapPath("/Template/" + mallpath + "/" + Request.Url.Segments[Request.Url.Segments.Length - 1].Replace("aspx", "htm")), ""));
-                if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() != null)
+                if (RM.Common.DotNetBean.RequestSession.GetSessionUser() != null)
                 {
-                    html.Add("userid", GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId);
+                    html.Add("userid", RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId);
 
                 }
                 PRINOVIO5New(htmls, html);

@@ -5,12 +5,12 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetData;
 using System.Text;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 
 namespace GARMEREL.Web.Mall
 {
@@ -32,9 +32,9 @@ namespace GARMEREL.Web.Mall
                 Mall_Index.CreateHtml(htmls.ToString(), "New", "Nlist" + Request.QueryString["id"] + Request.QueryString["order"] + pageNum);
                 htmls.Append(html.HtmlCommon(Server.MapPath("/Template/" + mallpath + "/" + Request.Url.Segments[Request.Url.Segments.Length-1].Replace("aspx", "htm")), ""));
                 NewPRINOVIO5(html, htmls);
-                if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() != null)
+                if (RM.Common.DotNetBean.RequestSession.GetSessionUser() != null)
                 {
-                    html.Add("userid", GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId);
+                    html.Add("userid", RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId);
                 }
                 string str = "";
                 int page = 10;

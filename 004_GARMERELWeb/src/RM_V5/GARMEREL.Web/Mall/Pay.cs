@@ -4,14 +4,14 @@ using System.Collections.Generic;
 
 using System.Web;
 using System.Data;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotSend;
-using GARMEREL.DataBase;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.Common.DotSend;
+using RM.DataBase;
+using RM.DataBase.DataBase.SqlServer;
 using CalroTra.Models;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using GARMEREL.Web.T3Sever;
 public class Pay
 {

@@ -1,6 +1,6 @@
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -245,7 +245,7 @@ namespace GARMEREL.Web.LiveTelecast
                 if (dataSource != null && dataSource.Count > 0)
                 {
 
-                    GARMEREL.Common.DotNetUI.NewPageDown fy = new GARMEREL.Common.DotNetUI.NewPageDown();
+                    RM.Common.DotNetUI.NewPageDown fy = new RM.Common.DotNetUI.NewPageDown();
                     htmls.Replace("<$Page(" + str + ") Page$>", fy.getfanye(pageSize, recordCount, str));
                 }
                 else

@@ -15,11 +15,11 @@ using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.Data.SqlClient;
 using ThoughtWorks.QRCode.Codec;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 using Senparc.Weixin.MP.TenPayLibV3;
 
 using CalroTra.Bll;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using CalroTra.Dal;
 using CalroTra.Models;
 using CalroTra.BllWxApi.GetWxUsersInfo;
@@ -27,11 +27,11 @@ using GARMEREL.Member.Sys;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Web.Services;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetData;
 using System.Security.Cryptography;
 using System.Web.Configuration;
 using Senparc.Weixin.MP;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using System.Data.OleDb;
 using GARMEREL.Busines;
 

@@ -1,14 +1,14 @@
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetConfig;
 using System;
 using System.Linq;
 using System.Text;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetData;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 
 
 using CalroTra.Models;

@@ -1,12 +1,12 @@
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetData;
+using RM.Common.DotNetCode;
 using CalroTra.Models;
 using CalroTra.Bll;
 using System.Web.Script.Serialization;

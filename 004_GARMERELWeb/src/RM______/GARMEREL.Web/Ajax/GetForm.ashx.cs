@@ -2,7 +2,7 @@ using System.Web;
 using System.Web.Services;
 using System.Data;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetEncrypt;
+using RM.Common.DotNetEncrypt;
 namespace GARMEREL.Web.Ajax
 {
     [WebService(Namespace = "http://www.shopservice.example/")]

@@ -1,10 +1,10 @@
 using System;
 using System.Web;
 using System.Web.Security;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using GARMEREL.Busines.DAL;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;

@@ -1,6 +1,6 @@
 using System.Web;
-using GARMEREL.Common.DotNetImage;
-using GARMEREL.Common.DotNetFile;
+using RM.Common.DotNetImage;
+using RM.Common.DotNetFile;
 
 namespace GARMEREL.Web.LiveTelecast
 {
@@ -27,7 +27,7 @@ namespace GARMEREL.Web.LiveTelecast
                     return;
                 }
             }
-            string result = GARMEREL.Common.DotNetImage.ImageHelper.UploadImage(file, path, null);
+            string result = RM.Common.DotNetImage.ImageHelper.UploadImage(file, path, null);
             if (result == "1" || result == "2" || result == "3")
             {
                 context.Response.Write(result);

@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 namespace GARMEREL.Web.UserControl
 {
     public class SubmitCheck : System.Web.UI.UserControl

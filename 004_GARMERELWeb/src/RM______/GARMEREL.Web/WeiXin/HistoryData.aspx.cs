@@ -4,8 +4,8 @@ using System.Web;
 using System.Web.Security;
 using GARMEREL.Busines.IDAO;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetData;
 using System.Xml;
 using System.Text;
 using GARMEREL.Busines.DAL;
@@ -18,7 +18,7 @@ using System.Web.UI.WebControls;
 
 using System.Web.UI.HtmlControls;
 
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 
 namespace GARMEREL.Web.WeiXin
 {

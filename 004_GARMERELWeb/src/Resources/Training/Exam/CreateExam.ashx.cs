@@ -6,14 +6,14 @@ using System.Text;
 using System.Web;
 using System.Web.SessionState;
 
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetData;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
 using CalroTra.Models;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetRedis;
-using GARMEREL.Common.DotNetFile;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetRedis;
+using RM.Common.DotNetFile;
+using RM.Common.DotNetConfig;
 
 public static class suijishiti {
     

@@ -3,7 +3,7 @@ using System.Web.SessionState;
 
 using GARMEREL.Busines.DAL;
 using FaceppSDK;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 namespace WebApplication1
 {
     /// <summary>

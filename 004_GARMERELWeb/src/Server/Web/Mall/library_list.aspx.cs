@@ -1,10 +1,10 @@
 using System;
-using GARMEREL.DataBase;
+using RM.DataBase;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GARMEREL.Common.DotNetJson;
+using RM.Common.DotNetJson;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using System.Text;
 namespace GARMEREL.Web.Mall
 {

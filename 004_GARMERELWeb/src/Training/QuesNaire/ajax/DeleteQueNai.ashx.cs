@@ -4,7 +4,7 @@ using CalroTra.Dal;
 using CalroTra.Models;
 using GARMEREL.Busines.IDAO;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 
 namespace GARMEREL.Web.Training.QuesNaire
 {

@@ -1,6 +1,6 @@
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetData;
+using RM.Common.DotNetUI;
 using System;
 using System.Linq;
 using System.Text;

@@ -9,14 +9,14 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Xml;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetData;
 using System.Collections.Generic;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetConfig;
 
 namespace GARMEREL.Web.Training.Exam
 {
@@ -33,7 +33,7 @@ namespace GARMEREL.Web.Training.Exam
             {
                 Session.Abandon();
                 Session.Clear();
-                Response.Redirect("/Index.htm?url=" + GARMEREL.Common.DotNetCode.RequestHelper.GetScriptUrl);
+                Response.Redirect("/Index.htm?url=" + RM.Common.DotNetCode.RequestHelper.GetScriptUrl);
             }
             else
             {

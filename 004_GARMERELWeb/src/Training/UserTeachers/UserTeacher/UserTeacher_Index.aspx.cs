@@ -3,8 +3,8 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetJson;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetJson;
 
 namespace GARMEREL.Web.Training.UserTeachers
 {

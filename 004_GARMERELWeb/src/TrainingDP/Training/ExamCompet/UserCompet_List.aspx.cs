@@ -15,10 +15,10 @@ using System.Web.UI.WebControls.WebParts;
 using GARMEREL.Busines.DAL;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetData;
 
 namespace GARMEREL.Web.Training.ExamCompet
 {

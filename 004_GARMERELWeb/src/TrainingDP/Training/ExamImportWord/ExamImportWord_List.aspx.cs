@@ -13,8 +13,8 @@ using CalroTra.Dal;
 using CalroTra.Models;
 using System.Text;
 using CalroTra.Common;
-using GARMEREL.Common.DotNetFile;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetFile;
+using RM.Common.DotNetConfig;
 
 
 namespace GARMEREL.Web.Training.ExamImportWord

@@ -9,12 +9,12 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using CalroTra.Dal;
 using CalroTra.Models;
 using GARMEREL.Web.App_Code;
 using System.Web.SessionState;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 
 
 

@@ -12,9 +12,9 @@ using System.Web.UI.WebControls.WebParts;
 using GARMEREL.Busines.DAL;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using GARMEREL.Web.App_Code;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using System.Collections;
 
 namespace GARMEREL.Web.Training.ExamPlan

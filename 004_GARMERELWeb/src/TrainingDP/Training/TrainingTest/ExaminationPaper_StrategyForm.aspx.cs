@@ -5,11 +5,11 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using CalroTra.Dal;
 using CalroTra.Models;
 using GARMEREL.Web.App_Code;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 
 
 namespace GARMEREL.Web.Training.TrainingTest

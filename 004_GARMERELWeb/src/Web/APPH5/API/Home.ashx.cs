@@ -1,6 +1,6 @@
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetJson;
-using GARMEREL.Common.DotNetRedis;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetJson;
+using RM.Common.DotNetRedis;
 using System;
 using System.Collections;
 using System.Collections.Generic;

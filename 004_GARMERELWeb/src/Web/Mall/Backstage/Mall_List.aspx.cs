@@ -7,12 +7,12 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using CalroTra.Models;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetData;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
 using System.Text;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using System.Collections.Generic;
 namespace GARMEREL.Web.Mall.Backstage
 {
@@ -25,7 +25,7 @@ namespace GARMEREL.Web.Mall.Backstage
             string requestURL = Request.Url.ToString();
 
            CalroTra.Dal.Templates templates = new  CalroTra.Dal.Templates();
-            string temp = GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("Template");
+            string temp = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("Template");
             StringBuilder html = new StringBuilder();
             //课程分类
             string type ="";
@@ -422,7 +422,7 @@ namespace GARMEREL.Web.Mall.Backstage
             }
             if (html.ToString().IndexOf("<$ErCsType $>") > 0)
             {
-                string cttype = GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("ErCsType");
+                string cttype = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("ErCsType");
                 string[] Ercstypes = cttype.Split('|');
                 string ercslist = "";
                 if (Ercstypes != null)
@@ -598,7 +598,7 @@ namespace GARMEREL.Web.Mall.Backstage
             }
 
 
-            string pressTemplatetUrl = GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("DistributedUrl");
+            string pressTemplatetUrl = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("DistributedUrl");
 
             templates.Add("DistributedUrl", pressTemplatetUrl);
 

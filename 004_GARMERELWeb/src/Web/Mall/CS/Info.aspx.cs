@@ -7,15 +7,15 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetConfig;
 using System.Collections.Generic;
 using CalroTra.Dal;
 using GARMEREL.Web;
 
 using GARMEREL.Web.Mall;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using GARMEREL.Busines.Biz;
 using CalroTra.Models;
 namespace GARMEREL.Web.Mall

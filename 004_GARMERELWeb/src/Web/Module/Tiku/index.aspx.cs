@@ -4,13 +4,13 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
 using GARMEREL.Busines;
-using GARMEREL.Common;
-using GARMEREL.Common.DotNetBean;
+using RM.Common;
+using RM.Common.DotNetBean;
 using System.Data;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 using System.Text;
 
 namespace GARMEREL.Web.Training.tiku
@@ -46,12 +46,12 @@ namespace GARMEREL.Web.Training.tiku
                           "<li class=\"background2\">" +
                           "<img src=\"/Themes/Images/mobile/ti_01.png\" height=\"26\" width=\"26\" class=\"mt20\"/><br />" +
                           LanguageHelper.GetKey("ChapterIndex_zjlx") + "</li></a>");
-            result.Append("<a class=\"white\" title=\"" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("ChapterIndex_ctlx") + "\" onclick=\"tikutype(2)\" href=\"#\">" +
+            result.Append("<a class=\"white\" title=\"" + RM.Common.DotNetConfig.LanguageHelper.GetKey("ChapterIndex_ctlx") + "\" onclick=\"tikutype(2)\" href=\"#\">" +
                           "<li class=\"background2\">" +
-                          "<img src=\"/Themes/Images/mobile/ti_02.png\" height=\"26\" width=\"26\" class=\"mt20\"/><br />" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("ChapterIndex_ctlx") + "</li></a>");
-            result.Append("<a class=\"white\" title=\"" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("ChapterIndex_znxt") + "\" onclick=\"tikutype(3)\" href=\"#\">" +
+                          "<img src=\"/Themes/Images/mobile/ti_02.png\" height=\"26\" width=\"26\" class=\"mt20\"/><br />" + RM.Common.DotNetConfig.LanguageHelper.GetKey("ChapterIndex_ctlx") + "</li></a>");
+            result.Append("<a class=\"white\" title=\"" + RM.Common.DotNetConfig.LanguageHelper.GetKey("ChapterIndex_znxt") + "\" onclick=\"tikutype(3)\" href=\"#\">" +
                           "<li class=\"background2\">" +
-                          "<img src=\"/Themes/Images/mobile/ti_03.png\" height=\"26\" width=\"26\" class=\"mt20\"/><br />" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("ChapterIndex_znxt") + "</li></a>");
+                          "<img src=\"/Themes/Images/mobile/ti_03.png\" height=\"26\" width=\"26\" class=\"mt20\"/><br />" + RM.Common.DotNetConfig.LanguageHelper.GetKey("ChapterIndex_znxt") + "</li></a>");
 
             var list = adochap.getuserplan();
             if (list != null && list.Rows.Count > 0)

@@ -3,7 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.Security;
 using System.Data;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 using CalroTra.Dal;
 using CalroTra.Models;
 

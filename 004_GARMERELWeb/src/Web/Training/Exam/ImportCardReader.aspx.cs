@@ -1,10 +1,10 @@
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetFile;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.DataBase;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetData;
+using RM.Common.DotNetFile;
+using RM.Common.DotNetUI;
+using RM.DataBase;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -34,7 +34,7 @@ namespace GARMEREL.Web.Training.Exam
         DataTable dt = new DataTable();
         List<CalroTra.Models.PRINOVIO_Questions> questlist = new List<CalroTra.Models.PRINOVIO_Questions>();
         DataTable ResultTable = new DataTable();
-        IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
         ADOTKS_CoursewareType adoctype = new ADOTKS_CoursewareType();
         LogHelper Logger = new LogHelper("importScore");
         CalroTra.Dal.Templates temp = new CalroTra.Dal.Templates();

@@ -4,12 +4,12 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
 using System.Data;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using Senparc.Weixin.MP.CommonAPIs;
 using CalroTra.Models;
 
@@ -79,7 +79,7 @@ namespace GARMEREL.Web.Training.Learn
             catch (Exception ex)
             {
 
-                Response.Write("<center>".ToString() + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_courerr").ToString() + ex.ToString() + "<br /><" + "a" + " href='/'>".ToString() + LanguageHelper.GetKey("Learn_huisy").ToString() + "</" + "a" + "></center>");
+                Response.Write("<center>".ToString() + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_courerr").ToString() + ex.ToString() + "<br /><" + "a" + " href='/'>".ToString() + LanguageHelper.GetKey("Learn_huisy").ToString() + "</" + "a" + "></center>");
                 Response.End();
             }
 

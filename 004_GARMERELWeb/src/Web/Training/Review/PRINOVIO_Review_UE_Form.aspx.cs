@@ -1,15 +1,15 @@
 using GARMEREL.Busines;
 using GARMEREL.Busines.BLL;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
 using GARMEREL.Helper;
 using System;
 using System.Collections;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 using CalroTra.Dal;
 using CalroTra.Models;
 
@@ -67,7 +67,7 @@ namespace GARMEREL.Web.Training.Review
             }
             else
             {
-                key= GARMEREL.Common.DotNetCode.CommonHelper.GetGuid;
+                key= RM.Common.DotNetCode.CommonHelper.GetGuid;
             }
 
             //获取参数

@@ -1,4 +1,4 @@
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using RM.Common.DotExcel;
 using RM.Common.DotNetCode;
 using RM.Common.DotNetData;

@@ -7,7 +7,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.Script.Serialization;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 
 /// <summary>
 ///UserStudent_select 的摘要说明

@@ -10,7 +10,7 @@ using CalroTra.Dal;
 using System.Web.Script.Serialization;
 using System.Collections;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 
 namespace GARMEREL.Web.Training.UserStudents
 {

@@ -5,23 +5,23 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetJson;
+using RM.Common.DotNetData;
+using RM.Common.DotNetJson;
 using GARMEREL.Busines.DAL;
 using GARMEREL.Busines;
 using System.Text;
 using CalroTra.Models;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using System.Data;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 namespace GARMEREL.Web.Training.tiku
 {
     public partial class chapter : System.Web.UI.Page
     {
         public string titleStr = "";
         public string retStr = "";
-        GARMEREL.Common.DotNetRedis.HashOperator adoredis = new GARMEREL.Common.DotNetRedis.HashOperator();
+        RM.Common.DotNetRedis.HashOperator adoredis = new RM.Common.DotNetRedis.HashOperator();
         public string userid = RequestSession.GetSessionUser().UserId.ToString();
         ADOTKS_CoursewareType ado_cwtype = new ADOTKS_CoursewareType();
         protected void Page_Load(object sender, EventArgs e)

@@ -7,9 +7,9 @@ using System.Web.UI.WebControls;
 using System.Text;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetConfig;
 
 namespace GARMEREL.Web.Mall.Backstage
 {

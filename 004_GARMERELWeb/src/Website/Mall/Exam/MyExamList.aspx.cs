@@ -5,13 +5,13 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 using System.Collections;
 using CalroTra.Dal;
 using CalroTra.Models;
 using System.Text;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetConfig;
 using System.Data;
 using GARMEREL.Busines.DAL;
 

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.SessionState;
 using System.Web.Script.Serialization;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetData;
 
 using T1Dal;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
 
 namespace GARMEREL.Web.T1
 {
@@ -118,7 +118,7 @@ namespace GARMEREL.Web.T1
                 jiUganNum = new ADOTKS_Result().GetUserResultExamCount(Exexams, userid);
             }
 
-            if (GARMEREL.Common.DotNetFile.DirFileHelper.IsExistFile(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", userid))))
+            if (RM.Common.DotNetFile.DirFileHelper.IsExistFile(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", userid))))
             {
                 System.Xml.XmlDocument xdoc = XMLHelper.ReadXml(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", userid)));
                 System.Xml.XmlNode root = xdoc.DocumentElement;

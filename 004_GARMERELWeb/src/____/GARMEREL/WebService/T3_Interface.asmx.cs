@@ -5,16 +5,16 @@ using System.ComponentModel;
 using System.Data;
 using System.Text;
 using System.Web;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using Senparc.Weixin.MP.AdvancedAPIs;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetCode;
-using PDA_Service.DataBase.DataBase.SqlServer;
-using GARMEREL.DataBase;
+using RM.Common.DotNetCode;
+using RM.DataBase.DataBase.SqlServer;
+using RM.DataBase;
 using System.Web.Services;
 using CalroTra.Models;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetEncrypt;
+using RM.Common.DotNetEncrypt;
 
 
 

@@ -1,13 +1,13 @@
 using System;
 using System.Web;
-using GARMEREL.Common.DotNetFile;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetFile;
+using RM.Common.DotNetUI;
 using System.IO;
 using CalroTra.Models;
 using CalroTra.Dal;
 using System.Web.SessionState;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetImage;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetImage;
 
 namespace GARMEREL.Web.Mall.AppendShop
 {

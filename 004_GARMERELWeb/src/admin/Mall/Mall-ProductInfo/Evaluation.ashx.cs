@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Web;
 using CalroTra.Models;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetCode;
 using System.Web.Script.Serialization;
 using System.Collections;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using System.Web.SessionState;
 
 namespace GARMEREL.Web.Mall

@@ -1,6 +1,6 @@
 using System.Web;
 using System.Web.SessionState;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 
 namespace GARMEREL.Web.Mall
 {

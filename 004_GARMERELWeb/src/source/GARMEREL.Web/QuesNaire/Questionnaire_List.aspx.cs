@@ -1,5 +1,5 @@
 using System;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using GARMEREL.Web.App_Code;
 
 namespace GARMEREL.Web.Training.QuesNaire

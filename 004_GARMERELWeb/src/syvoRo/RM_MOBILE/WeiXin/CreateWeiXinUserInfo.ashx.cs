@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using GARMEREL.Busines;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetData;

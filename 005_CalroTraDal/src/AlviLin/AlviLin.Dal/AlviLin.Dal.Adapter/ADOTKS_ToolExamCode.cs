@@ -8,7 +8,7 @@ using GARMEREL.Busines.DAL;
 using RM.Common.DotNetCode;
 using RM.DataBase;
 using CalroTra.Models;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 namespace CalroTra.Dal
 { 
     public class ADOTKS_ToolExamCode

@@ -6,7 +6,7 @@ using RM.Common.DotNetCode;
 using RM.DataBase;
 using CalroTra.Models;
 using RM.Common.DotNetBean;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 
 namespace  CalroTra.Dal
 {   /// <summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using RM.DataBase;
 using RM.Common.DotNetCode;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 
 
 public class ADOTKS_ExamPlanLive

@@ -5,7 +5,7 @@ using System.Text;
 using RM.DataBase;
 using CalroTra.Models;
 using RM.Common.DotNetCode;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 
 
 namespace CalroTra.Dal

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using CalroTra.Models;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 
 namespace CalroTra.Dal
 {
@@ -14,7 +14,7 @@ namespace CalroTra.Dal
     /// </summary>
     public class ADOTKS_QAType
     {
-        private IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        private IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
         public int Add(PRINOVIO_QAType prinoVio_QAType)
         {
                 StringBuilder strSql=new StringBuilder();

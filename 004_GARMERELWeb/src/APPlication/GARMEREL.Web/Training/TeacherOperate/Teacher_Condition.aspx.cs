@@ -4,13 +4,13 @@ using System.Text;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetData;
+using RM.Common.DotNetUI;
 using CalroTra.Dal;
 using GARMEREL.Busines.DAL;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using CalroTra.Models;
 
 namespace GARMEREL.Web.Training.TeacherOperate

@@ -11,9 +11,9 @@ using System.Web.UI.HtmlControls;
 
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetCode;
 
 namespace GARMEREL.Web.Training.TrainingTest
 {

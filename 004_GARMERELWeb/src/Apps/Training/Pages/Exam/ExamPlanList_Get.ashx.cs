@@ -4,8 +4,8 @@ using System.Web;
 using System.Web.SessionState;
 using GARMEREL.Busines.DAL;
 using GARMEREL.Busines.IDAO;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
 using CalroTra.Dal;
 using CalroTra.Models;
 
@@ -34,7 +34,7 @@ namespace GARMEREL.Web.Training.Exam
                 dr["PlanName"] = item.ExamPlan_Name.ToString();
                 dt.Rows.Add(dr);
             }
-            context.Response.Write(GARMEREL.Common.DotNetJson.JsonHelper.DataTableToJson(dt, "ExamPlan_List"));
+            context.Response.Write(RM.Common.DotNetJson.JsonHelper.DataTableToJson(dt, "ExamPlan_List"));
             context.Response.ContentType = "text/plain";
         }
 

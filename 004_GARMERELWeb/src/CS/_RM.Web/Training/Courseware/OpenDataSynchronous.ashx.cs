@@ -5,7 +5,7 @@ using CalroTra.Dal;
 using System.Data;
 using T1Dal;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 
 namespace GARMEREL.Web.Training.Courseware
 {

@@ -1,7 +1,7 @@
 using System.Web;
 using T1Dal;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
 
 namespace GARMEREL.Web.T1.Handler
 {

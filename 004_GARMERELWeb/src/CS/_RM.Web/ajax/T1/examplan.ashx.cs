@@ -11,8 +11,8 @@ using GARMEREL.Busines;
 using T1Dal;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
 
 namespace GARMEREL.Web.T1.Handler
 {

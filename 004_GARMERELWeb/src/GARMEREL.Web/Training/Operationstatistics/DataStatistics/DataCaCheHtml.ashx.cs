@@ -1,7 +1,7 @@
 using System;
 using System.Web;
 using System.Web.SessionState;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using System.Web.Caching;
 using CalroTra.Dal;
 using CalroTra.Models;

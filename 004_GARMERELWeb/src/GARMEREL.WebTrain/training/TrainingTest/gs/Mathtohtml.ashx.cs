@@ -1,21 +1,21 @@
 using System;
 using System.Web;
 using System.Web.SessionState;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using System.Text;
 using System.IO;
-using GARMEREL.Common.DotNetJson;
+using RM.Common.DotNetJson;
 using System.Data.SqlClient;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetData;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetUI;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetIO;
-using GARMEREL.Common.DotNetMedia;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetIO;
+using RM.Common.DotNetMedia;
 using CalroTra.Models;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetCookie;
+using RM.Common.DotNetCookie;
 using GARMEREL.Busines.DAL;
 
 namespace GARMEREL.Web.Training.TrainingTest.gs
@@ -37,7 +37,7 @@ namespace GARMEREL.Web.Training.TrainingTest.gs
                     try { System.IO.Directory.CreateDirectory(folderName); }
                     catch (Exception) { context.Response.Write("创建文件夹失败"); return; }
                 }
-                if (GARMEREL.Common.DotNetFile.DirFileHelper.CreateTxtFile(str, folderName + fileName, System.Text.Encoding.UTF8, false) < 0)
+                if (RM.Common.DotNetFile.DirFileHelper.CreateTxtFile(str, folderName + fileName, System.Text.Encoding.UTF8, false) < 0)
                 {
                     context.Response.Write("创建文件失败");
                 }

@@ -9,12 +9,12 @@ using GARMEREL.Busines;
 using GARMEREL.Busines.Categoryconfig;
 using GARMEREL.Busines.DAL;
 using GARMEREL.Busines.bll;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 using System.Linq;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetConfig;
 using GARMEREL.Web.App_Code;
 namespace GARMEREL.Web.Training.ExamPlan.UserController
 {
@@ -26,9 +26,9 @@ namespace GARMEREL.Web.Training.ExamPlan.UserController
         {
             if (!this.Page.IsPostBack)
             {
-                Searchwhere.Items.Add(new ListItem(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("ExamPlan_kaoshijihuaName",""), "ExamPlan_Name"));
-                Searchwhere.Items.Add(new ListItem(GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("MyExamPlan-sjm",""), "Exam_Plan_ExamName"));
-                lbtSearch.Text = GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("GetButton", "");
+                Searchwhere.Items.Add(new ListItem(RM.Common.DotNetConfig.LanguageHelper.GetKey("ExamPlan_kaoshijihuaName",""), "ExamPlan_Name"));
+                Searchwhere.Items.Add(new ListItem(RM.Common.DotNetConfig.LanguageHelper.GetKey("MyExamPlan-sjm",""), "Exam_Plan_ExamName"));
+                lbtSearch.Text = RM.Common.DotNetConfig.LanguageHelper.GetKey("GetButton", "");
             }
             PageControl1.pageHandler += new EventHandler(PageControl1_pageHandler);
             if (IsPostBack) DataBindGrid(); 

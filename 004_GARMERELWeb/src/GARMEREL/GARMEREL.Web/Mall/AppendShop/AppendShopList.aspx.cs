@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using GARMEREL.Web.UserControl;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 namespace GARMEREL.Web.Mall.AppendShop
 {
     public partial class AppendShopList : GARMEREL.Web.App_Code.PageBase

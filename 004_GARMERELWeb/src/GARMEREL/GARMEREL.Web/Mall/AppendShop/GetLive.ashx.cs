@@ -5,7 +5,7 @@ using System.Web;
 using System.Text;
 using CalroTra.Dal;
 using System.Collections;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 namespace GARMEREL.Web.Mall.AppendShop
 {
     public class GetLive : IHttpHandler
@@ -23,15 +23,15 @@ namespace GARMEREL.Web.Mall.AppendShop
 
             int counts = 0;
             string strwhere = "";
-            if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() != null)
+            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() != null)
             {
-                if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().RoleType.ToString() == "2")
+                if (RM.Common.DotNetBean.RequestSession.GetSessionUser().RoleType.ToString() == "2")
                 {
-                    strwhere = strwhere + " AND LiveTelecast_CreateUserId IN ('" + GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString() + "')";
+                    strwhere = strwhere + " AND LiveTelecast_CreateUserId IN ('" + RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString() + "')";
                 }
-                else if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().RoleType.ToString() == "4")
+                else if (RM.Common.DotNetBean.RequestSession.GetSessionUser().RoleType.ToString() == "4")
                 {
-                    strwhere = strwhere + "  AND LiveTelecast_CreateUserId IN ( select user_id from Base_StaffOrganize where Organization_ID in( select Organization_ID from Base_StaffOrganize where User_ID='" + GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId + "' ) )";
+                    strwhere = strwhere + "  AND LiveTelecast_CreateUserId IN ( select user_id from Base_StaffOrganize where Organization_ID in( select Organization_ID from Base_StaffOrganize where User_ID='" + RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId + "' ) )";
                 }
             }
             if (key != null && key != "")

@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Text;
 using GARMEREL.Busines;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 namespace GARMEREL.Web.Mall.Courseware
 {
     public partial class MyLearn_List : System.Web.UI.Page
@@ -20,9 +20,9 @@ namespace GARMEREL.Web.Mall.Courseware
             StringBuilder strHtml = new StringBuilder();
             strHtml.Append(ado.HtmlCommon(Server.MapPath("/Template/" + TempName + "/Backstage/CS/" + Request.Url.Segments[Request.Url.Segments.Length - 1].Replace("aspx", "htm")),"/Backstage"));
             string userid = "";
-            if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() != null)
+            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() != null)
             {
-                userid = GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString();
+                userid = RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString();
                 ado.Add("userid", userid);
             }
             string DistributedUrl = ConfigHelper.GetAppSettings("DistributedUrl");

@@ -8,10 +8,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using GARMEREL.Busines;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetBean;
 using System.Text;
 
 namespace GARMEREL.Web.Mall.QA

@@ -1,7 +1,7 @@
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
 using GARMEREL.Web.baseAPI;
 using System;
 using System.Collections.Generic;
@@ -24,7 +24,7 @@ namespace GARMEREL.Web.Training.Exam
             {
                 Session.Abandon();
                 Session.Clear();
-                Response.Redirect("/Index.htm?url=" + GARMEREL.Common.DotNetCode.RequestHelper.GetScriptUrl);
+                Response.Redirect("/Index.htm?url=" + RM.Common.DotNetCode.RequestHelper.GetScriptUrl);
             }
             else
                 DataBindPage(Request["EKey"]);

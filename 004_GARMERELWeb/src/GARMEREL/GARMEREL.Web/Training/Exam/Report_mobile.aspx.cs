@@ -1,10 +1,10 @@
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetRedis;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetData;
+using RM.Common.DotNetRedis;
+using RM.Common.DotNetUI;
 using GARMEREL.Helper;
 using GARMEREL.Web.baseAPI;
 using GARMEREL.Web.UserControl;
@@ -249,7 +249,7 @@ namespace GARMEREL.Web.Training.Exam
                     Result_SumScore = gs
                 }) < 1)
                 {
-                    this.Page.ClientScript.RegisterStartupScript(this.GetType(), "updateError", "showTipsMsg('" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("ChapterList_ymxxbzq-sjm", "") + "', 3000, 5);", true);
+                    this.Page.ClientScript.RegisterStartupScript(this.GetType(), "updateError", "showTipsMsg('" + RM.Common.DotNetConfig.LanguageHelper.GetKey("ChapterList_ymxxbzq-sjm", "") + "', 3000, 5);", true);
                     return;
                 }
                 #region 添加学分

@@ -1,6 +1,6 @@
 using GARMEREL.Busines;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using GARMEREL.Web.App_Code;
 using System;
 using System.Web;

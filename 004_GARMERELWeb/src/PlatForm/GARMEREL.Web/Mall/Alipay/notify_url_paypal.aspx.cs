@@ -8,10 +8,10 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using System.Web.SessionState;
 using System.IO;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 
 namespace GARMEREL.Web.Mall.Alipay
 {

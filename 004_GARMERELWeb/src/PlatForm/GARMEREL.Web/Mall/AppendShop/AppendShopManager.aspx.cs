@@ -2,7 +2,7 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 namespace GARMEREL.Web.Mall.AppendShop
 {
     public partial class AppendShopManager : System.Web.UI.Page

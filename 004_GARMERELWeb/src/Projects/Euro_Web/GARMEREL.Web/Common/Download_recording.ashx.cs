@@ -4,10 +4,10 @@ using System.Web;
 using CalroTra.Dal;
 using CalroTra.Models;
 
-using GARMEREL.Common.DotNetFile;
+using RM.Common.DotNetFile;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
 using System.Web.Script.Serialization;
 using System.Collections;
 
@@ -121,7 +121,7 @@ namespace GARMEREL.Web.Mall
                         int downspeed = 1;
                         try
                         {
-                            downspeed = Convert.ToInt32(GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("DownSpeed"));
+                            downspeed = Convert.ToInt32(RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("DownSpeed"));
                         }
                         catch
                         {

@@ -5,22 +5,22 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using System.Text;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 
 using CalroTra.Dal;
 using GARMEREL.Web.UserControl;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetWebControls;
+using RM.Common.DotNetData;
+using RM.Common.DotNetWebControls;
 using System.Data;
 using System.Collections;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetJson;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetJson;
 using System.Web.SessionState;
-using DotNetConfig = GARMEREL.Common.DotNetConfig;
+using DotNetConfig = RM.Common.DotNetConfig;
 namespace GARMEREL.Web.Mall
 {
     public class Mall_MyList : System.Web.UI.Page, IRequiresSessionState
@@ -31,13 +31,13 @@ namespace GARMEREL.Web.Mall
         {
             CalroTra.Dal.Templates tmagess = new CalroTra.Dal.Templates();
 
-            string template = GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("Template");
+            string template = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("Template");
             StringBuilder myList = new StringBuilder();
             myList.Append(tmagess.HtmlCommon(Server.MapPath("/Template/" + template + "/" + Request.Url.Segments[Request.Url.Segments.Length - 1].Replace("aspx", "htm")), ""));
 
-            if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() != null)
+            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() != null)
             {
-                tmagess.Add("userid", GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId);
+                tmagess.Add("userid", RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId);
             }
 
             //取得每页数量
@@ -45,7 +45,7 @@ namespace GARMEREL.Web.Mall
             string typeId = Request["typeid"];
             if (indexof > 0)
             {
-                if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() != null)
+                if (RM.Common.DotNetBean.RequestSession.GetSessionUser() != null)
                 {
                     string listStr = myList.ToString().Substring(indexof + 9, myList.ToString().IndexOf(") Mylist$>") - indexof - 9);
                     string fanye = "";
@@ -61,14 +61,14 @@ namespace GARMEREL.Web.Mall
                         fanye = listStr;
                     }
 
-                    string userid = GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString();
+                    string userid = RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString();
 
 
                     IList<Finance_OrderInfo> orderlist = null;
-                    if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() != null)
+                    if (RM.Common.DotNetBean.RequestSession.GetSessionUser() != null)
                     {
                         ADOFinance_OrderInfo adorderinfo = new ADOFinance_OrderInfo();
-                        orderlist = (IList<Finance_OrderInfo>)adorderinfo.GetOrderInfoByUserID(GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString());
+                        orderlist = (IList<Finance_OrderInfo>)adorderinfo.GetOrderInfoByUserID(RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString());
 
                     }
 
@@ -276,7 +276,7 @@ namespace GARMEREL.Web.Mall
             }
 
             //获取主机地址
-            string htmllink = GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("DistributedUrl");
+            string htmllink = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("DistributedUrl");
             tmagess.Add("DistributedUrl", htmllink);
 
             String str = tmagess.TemplateOver(myList.ToString());

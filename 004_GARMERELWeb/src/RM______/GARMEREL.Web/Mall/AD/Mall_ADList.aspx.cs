@@ -1,16 +1,16 @@
 using System;
 using System.Web;
 using System.Web.Security;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using GARMEREL.Busines.DAL;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetFile;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetFile;
+using RM.Common.DotNetConfig;
 
 namespace GARMEREL.Web.Mall.AD
 {

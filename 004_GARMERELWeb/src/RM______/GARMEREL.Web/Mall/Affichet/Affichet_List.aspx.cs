@@ -9,10 +9,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using System.Text;
 
 namespace GARMEREL.Web.Mall.Affichet
@@ -75,14 +75,14 @@ namespace GARMEREL.Web.Mall.Affichet
                     if (sb.ToString().IndexOf("<$Page(") > 0)
                     {
                         string PageSign = sb.ToString().Substring(sb.ToString().IndexOf("<$Page") + 7, sb.ToString().IndexOf(") Page$>") - sb.ToString().IndexOf("<$Page") - 7);
-                        GARMEREL.Common.DotNetUI.NewPageDown pg = new GARMEREL.Common.DotNetUI.NewPageDown();
+                        RM.Common.DotNetUI.NewPageDown pg = new RM.Common.DotNetUI.NewPageDown();
                         sb.Replace("<$Page(" + PageSign + ") Page$>", pg.getfanye(int.Parse(size), count, PageSign));
                         ts.Add("count", count);
                     }
                     else
                     {
                         //escms页码样式
-                        GARMEREL.Common.DotNetUI.PageDown pagedown = new GARMEREL.Common.DotNetUI.PageDown();
+                        RM.Common.DotNetUI.PageDown pagedown = new RM.Common.DotNetUI.PageDown();
                         empty += pagedown.getfanye(int.Parse(size), count);
                     }
                     #endregion

@@ -15,20 +15,20 @@ using GARMEREL.Busines.DAL;
 using GARMEREL.Busines.DataAccess;
 using GARMEREL.Busines.IDAO;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetFile;
-using GARMEREL.Common.DotNetHead;
-using GARMEREL.Common.DotNetJson;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetUI.ExportExcel;
-using GARMEREL.Common.DotNetUI.NPOIExcel;
-using GARMEREL.Common.DotNetUI.ExcelXmlWriter;
-using GARMEREL.Common.DotNetUI.ICSharpCode.SharpZipLib;
-using GARMEREL.Common.DotNetUI.ICSharpCode.SharpZipLib.Zip;
-using GARMEREL.Common.DotNetUI.SelectFolder;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetData;
+using RM.Common.DotNetFile;
+using RM.Common.DotNetHead;
+using RM.Common.DotNetJson;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetUI.ExportExcel;
+using RM.Common.DotNetUI.NPOIExcel;
+using RM.Common.DotNetUI.ExcelXmlWriter;
+using RM.Common.DotNetUI.ICSharpCode.SharpZipLib;
+using RM.Common.DotNetUI.ICSharpCode.SharpZipLib.Zip;
+using RM.Common.DotNetUI.SelectFolder;
 namespace GARMEREL.Web.Training.UserStudents
 {
     public class UserStudent_List : GARMEREL.Web.App_Code.PageBase, IRequiresSessionState

@@ -7,9 +7,9 @@ using CalroTra.Models;
 using CalroTra.Dal;
 using GARMEREL.Busines.IDAO;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetBean;
 namespace GARMEREL.Web.jiabi
 {
     public class ResultExam : System.Web.UI.Page

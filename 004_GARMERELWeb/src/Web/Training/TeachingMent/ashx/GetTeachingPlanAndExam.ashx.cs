@@ -2,12 +2,12 @@ using System;
 using System.Linq;
 using System.Web;
 using System.Text;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using CalroTra.Dal;
 using System.Data;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 
 namespace GARMEREL.Web.Training.TeachingMent
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Web.UI;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetData;
+using RM.Common.DotNetUI;
 using GARMEREL.Web.App_Code;
 
 namespace GARMEREL.Web.Training.QuesNaire

@@ -1,6 +1,6 @@
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
 using System;
 using System.Collections;
 using System.Collections.Generic;

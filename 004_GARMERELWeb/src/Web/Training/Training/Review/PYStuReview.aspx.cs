@@ -9,10 +9,10 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Collections;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetData;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
 using GARMEREL.Busines.DAL;
 using GARMEREL.Busines;
 

@@ -1,4 +1,4 @@
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 using System;
 using System.Collections.Generic;
 using System.Linq;

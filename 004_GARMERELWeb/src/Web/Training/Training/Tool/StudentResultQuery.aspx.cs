@@ -1,8 +1,8 @@
 using GARMEREL.Busines;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetCode.Utility;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetCode.Utility;
+using RM.Common.DotNetData;
+using RM.Common.DotNetUI;
 using System;
 using System.Data;
 using System.Text;

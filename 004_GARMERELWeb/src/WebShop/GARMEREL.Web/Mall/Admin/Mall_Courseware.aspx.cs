@@ -1,16 +1,16 @@
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetData;
+using RM.Common.DotNetUI;
 using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 
 
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using GARMEREL.Busines.DAL;
 
 namespace GARMEREL.Web.Mall.Admin

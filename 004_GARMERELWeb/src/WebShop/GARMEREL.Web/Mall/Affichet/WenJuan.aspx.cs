@@ -1,7 +1,7 @@
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.DataBase;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetConfig;
+using RM.DataBase;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,7 +9,7 @@ using System.Linq;
 using System.Text;
 using System.Web;
 using System.Web.UI;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 
 using CalroTra.Dal;
 using CalroTra.Models;
@@ -23,7 +23,7 @@ namespace GARMEREL.Web.Mall.Affichet
         {
             IDbHelper indao = new SqlServerHelper("");
             Templates tmp = new Templates();
-            string project = GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("Template");
+            string project = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("Template");
             StringBuilder outhtml = new StringBuilder();
             CalroTra.Dal.ADOTKS_AskVolume askvolume = new ADOTKS_AskVolume();
             outhtml.Append(tmp.HtmlCommon(Server.MapPath("/Template/" + project + "/Backstage/Affichet/" + Request.Url.Segments[Request.Url.Segments.Length - 1].Replace("aspx", "htm")), "/Backstage"));
@@ -79,7 +79,7 @@ namespace GARMEREL.Web.Mall.Affichet
                 }
                 #endregion
             }
-            string DistributedUrl = GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("DistributedUrl");
+            string DistributedUrl = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("DistributedUrl");
 
 
             tmp.Add("DistributedUrl", DistributedUrl);

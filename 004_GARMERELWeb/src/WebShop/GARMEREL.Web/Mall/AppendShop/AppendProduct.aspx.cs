@@ -1,8 +1,8 @@
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetData;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetData;
+using RM.Common.DotNetUI;
 using GARMEREL.Web.App_Code;
 using System;
 using System.Collections;
@@ -19,7 +19,7 @@ using System.Xml.Linq;
 using CalroTra.Dal;
 using CalroTra.Models;
 using System.Drawing.Imaging;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using System.IO;
 
 namespace GARMEREL.Web.Mall.AppendShop
@@ -191,7 +191,7 @@ namespace GARMEREL.Web.Mall.AppendShop
 
             if (FileUpload1.PostedFile.FileName != "")
             {
-                GARMEREL.Common.DotNetImage.ImgOperate img = new GARMEREL.Common.DotNetImage.ImgOperate();
+                RM.Common.DotNetImage.ImgOperate img = new RM.Common.DotNetImage.ImgOperate();
                 string Valreuslt = img.Verifyimg(FileUpload1);
                 if (Valreuslt == "ok")
                 {
@@ -215,7 +215,7 @@ namespace GARMEREL.Web.Mall.AppendShop
                     }
                     else
                     {
-                        string[] files = GARMEREL.Common.DotNetFile.DirFileHelper.GetFileNames(destDir);
+                        string[] files = RM.Common.DotNetFile.DirFileHelper.GetFileNames(destDir);
                         foreach (string file in files)//遍历文件。
                         {
                             if (file.Contains(".jpg"))
@@ -229,7 +229,7 @@ namespace GARMEREL.Web.Mall.AppendShop
                     FileUpload1.PostedFile.SaveAs(destDir);//保存文件到指定的文件夹。
 
                     string outFile2 = Server.MapPath("/Resources/" + code + "/Video/fengmian.jpg");
-                    GARMEREL.Common.DotNetImage.ImgOperate.MakeThumbnail(destDir, outFile2, 400, 300, "Cut");
+                    RM.Common.DotNetImage.ImgOperate.MakeThumbnail(destDir, outFile2, 400, 300, "Cut");
                 }
                 else
                 {
@@ -384,15 +384,15 @@ namespace GARMEREL.Web.Mall.AppendShop
                     {
                         //先判断文件夹中是否存在
 
-                        if (GARMEREL.Common.DotNetFile.DirFileHelper.IsExistDirectory(webpath2))//判断指定文件夹是否存在
+                        if (RM.Common.DotNetFile.DirFileHelper.IsExistDirectory(webpath2))//判断指定文件夹是否存在
                         {
 
-                            if (!GARMEREL.Common.DotNetFile.DirFileHelper.IsExistFile(webpath2 + "\\" + _keyValue["AppendProduct_ID"] + ".html"))//判断文件是否存在
+                            if (!RM.Common.DotNetFile.DirFileHelper.IsExistFile(webpath2 + "\\" + _keyValue["AppendProduct_ID"] + ".html"))//判断文件是否存在
                             {
 
                                 //创建静态化文件
 
-                                GARMEREL.Common.DotNetFile.DirFileHelper.CreateFile("Resources\\htm\\courseware\\" + _keyValue["AppendProduct_ID"] + ".html", strhtm2);
+                                RM.Common.DotNetFile.DirFileHelper.CreateFile("Resources\\htm\\courseware\\" + _keyValue["AppendProduct_ID"] + ".html", strhtm2);
 
                             }
                             else
@@ -400,9 +400,9 @@ namespace GARMEREL.Web.Mall.AppendShop
 
                                 //先更新文件信息
 
-                                GARMEREL.Common.DotNetFile.DirFileHelper.DeleteFile(webpath2 + "\\" + _keyValue["AppendProduct_ID"] + ".html");
+                                RM.Common.DotNetFile.DirFileHelper.DeleteFile(webpath2 + "\\" + _keyValue["AppendProduct_ID"] + ".html");
 
-                                GARMEREL.Common.DotNetFile.DirFileHelper.CreateFile("Resources\\htm\\courseware\\" + _keyValue["AppendProduct_ID"] + ".html", strhtm2);
+                                RM.Common.DotNetFile.DirFileHelper.CreateFile("Resources\\htm\\courseware\\" + _keyValue["AppendProduct_ID"] + ".html", strhtm2);
 
                             }
 
@@ -415,11 +415,11 @@ namespace GARMEREL.Web.Mall.AppendShop
 
                             //先创建静态化页面文件夹
 
-                            GARMEREL.Common.DotNetFile.DirFileHelper.CreateDirectory(webpath2);//创建
+                            RM.Common.DotNetFile.DirFileHelper.CreateDirectory(webpath2);//创建
 
-                            if (!GARMEREL.Common.DotNetFile.DirFileHelper.IsExistFile(webpath2 + "\\" + _keyValue["AppendProduct_ID"] + ".html"))
+                            if (!RM.Common.DotNetFile.DirFileHelper.IsExistFile(webpath2 + "\\" + _keyValue["AppendProduct_ID"] + ".html"))
                             {
-                                GARMEREL.Common.DotNetFile.DirFileHelper.CreateFile("Resources\\htm\\courseware\\" + _keyValue["AppendProduct_ID"] + ".html", strhtm2);
+                                RM.Common.DotNetFile.DirFileHelper.CreateFile("Resources\\htm\\courseware\\" + _keyValue["AppendProduct_ID"] + ".html", strhtm2);
 
                             }
 
@@ -492,7 +492,7 @@ namespace GARMEREL.Web.Mall.AppendShop
         {
             string info = "";
 
-            info = GARMEREL.Common.DotNetUI.WebHtmlHelper.GetWebHtml(url);
+            info = RM.Common.DotNetUI.WebHtmlHelper.GetWebHtml(url);
 
             return info;
         }

@@ -6,8 +6,8 @@ using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
 using CalroTra.Dal;
 using CalroTra.Models;
 

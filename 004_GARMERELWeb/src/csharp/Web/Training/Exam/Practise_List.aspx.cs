@@ -4,11 +4,11 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 using GARMEREL.Busines.DAL;
 using CalroTra.Dal;
 using GARMEREL.Web.App_Code;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 
 
 namespace GARMEREL.Web.Training.Exam

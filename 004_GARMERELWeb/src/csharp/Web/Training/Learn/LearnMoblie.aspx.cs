@@ -10,8 +10,8 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetFile;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetFile;
+using RM.Common.DotNetBean;
 using System.Linq;
 namespace GARMEREL.Web.Training.Learn
 {
@@ -30,7 +30,7 @@ namespace GARMEREL.Web.Training.Learn
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            userid = GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() == null ? "" : GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString();
+            userid = RM.Common.DotNetBean.RequestSession.GetSessionUser() == null ? "" : RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString();
             bind();
             SeeNumber();
         }
@@ -43,9 +43,9 @@ namespace GARMEREL.Web.Training.Learn
             {
                 int Count = 0;
 
-                if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() != null)
+                if (RM.Common.DotNetBean.RequestSession.GetSessionUser() != null)
                 {
-                    DataTable dt = new ADOTKS_Courseware().GetUserCSProcess(GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString(), DateTime.Now, 1, 100, "", ref Count);
+                    DataTable dt = new ADOTKS_Courseware().GetUserCSProcess(RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString(), DateTime.Now, 1, 100, "", ref Count);
                     if (dt.Select("Courseware_CsID='" + Request.QueryString["Key"].ToString().Replace("'", "''") + "'").Length > 0)
                     {
                         mylearn = "true";
@@ -68,18 +68,18 @@ namespace GARMEREL.Web.Training.Learn
 
                 if (cs != null && cs.Courseware_State != 0)//不公开的课程
                 {
-                    if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() != null)
+                    if (RM.Common.DotNetBean.RequestSession.GetSessionUser() != null)
                     {
 
-                        if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() == null)
+                        if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null)
                         {
-                            Response.Write("<center>" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_notlogin", "") + "<br /><a href='" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_huisysrc", "") + "'>" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_huisy", "") + "</a></center>");
+                            Response.Write("<center>" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_notlogin", "") + "<br /><a href='" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_huisysrc", "") + "'>" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_huisy", "") + "</a></center>");
                             Response.End();
                         }
 
-                        IList<Finance_OrderInfo> list = new ADOFinance_OrderInfo().GetOrderInfoByUserID(GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString());
+                        IList<Finance_OrderInfo> list = new ADOFinance_OrderInfo().GetOrderInfoByUserID(RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString());
 
-                        if (list.Where(p => p.Product_ID == cs.Courseware_CsID).Count() <= 0 && new ADOTKS_TrainingPlan().GetPlanCs(GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString(), cs.Courseware_CsID) <= 0)
+                        if (list.Where(p => p.Product_ID == cs.Courseware_CsID).Count() <= 0 && new ADOTKS_TrainingPlan().GetPlanCs(RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString(), cs.Courseware_CsID) <= 0)
                         {
                             isbuy = false;
                         }
@@ -118,7 +118,7 @@ namespace GARMEREL.Web.Training.Learn
                                     }
                                     else
                                     {
-                                        ziyuan += "<li ><a id='" + dr.Shares_SaId + "' href='javascript:alert( \"" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("WinForm_wqx", "") + "\")'>" + houzhui(dr.Shares_FileName) + "</a></li>";
+                                        ziyuan += "<li ><a id='" + dr.Shares_SaId + "' href='javascript:alert( \"" + RM.Common.DotNetConfig.LanguageHelper.GetKey("WinForm_wqx", "") + "\")'>" + houzhui(dr.Shares_FileName) + "</a></li>";
                                     }
                                     continue;
                                 }
@@ -134,7 +134,7 @@ namespace GARMEREL.Web.Training.Learn
                                     }
                                     else
                                     {
-                                        ziyuan += "<li ><a id='" + dr.Shares_SaId + "' href='javascript:alert( \"" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("WinForm_wqx", "") + "\")'>" + houzhui(dr.Shares_FileName) + "</a></li>";
+                                        ziyuan += "<li ><a id='" + dr.Shares_SaId + "' href='javascript:alert( \"" + RM.Common.DotNetConfig.LanguageHelper.GetKey("WinForm_wqx", "") + "\")'>" + houzhui(dr.Shares_FileName) + "</a></li>";
                                     }
                                 }
                                 else
@@ -150,7 +150,7 @@ namespace GARMEREL.Web.Training.Learn
                                         }
                                         else
                                         {
-                                            ziyuan += "<li ><a id='" + dr.Shares_SaId + "' href='javascript:alert( \"" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("WinForm_wqx", "") + "\")'>" + houzhui(dr.Shares_FileName) + "</a></li>";
+                                            ziyuan += "<li ><a id='" + dr.Shares_SaId + "' href='javascript:alert( \"" + RM.Common.DotNetConfig.LanguageHelper.GetKey("WinForm_wqx", "") + "\")'>" + houzhui(dr.Shares_FileName) + "</a></li>";
                                         }
                                     }
                                 }
@@ -198,16 +198,16 @@ namespace GARMEREL.Web.Training.Learn
                                 }
                                 else
                                 {
-                                    ziyuan += "<li id=\"list_" + i + "\"><a id=\"" + dr.CoursewareDetail_CdId + "\" href=\"javascript:alert( '" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("WinForm_wqx", "") + "')\" >" + houzhui(dr.CoursewareDetail_Name) + "</a></li>";
+                                    ziyuan += "<li id=\"list_" + i + "\"><a id=\"" + dr.CoursewareDetail_CdId + "\" href=\"javascript:alert( '" + RM.Common.DotNetConfig.LanguageHelper.GetKey("WinForm_wqx", "") + "')\" >" + houzhui(dr.CoursewareDetail_Name) + "</a></li>";
                                 }
                             }
-                            if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() != null)
+                            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() != null)
                             {
 
-                                int downCount = new ADOTKS_DownloadDermission().GetUserDown(dr.CoursewareDetail_CsId, GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString(), " and ( DD_Type=0 or DD_Type=2 )");
+                                int downCount = new ADOTKS_DownloadDermission().GetUserDown(dr.CoursewareDetail_CsId, RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString(), " and ( DD_Type=0 or DD_Type=2 )");
                                 if (downCount > 0)
                                 {
-                                    xiazai += "<li><a href='" + url + "' target='_blank' class='downloadbtn'><img src='/Themes/Images/16/film_star.png' alt='" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_down", "") + "' title='" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_lixuanxuexi", "") + "' /> " + houzhui(dr.CoursewareDetail_Name) + " " + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_down", "") + "</a></li>";
+                                    xiazai += "<li><a href='" + url + "' target='_blank' class='downloadbtn'><img src='/Themes/Images/16/film_star.png' alt='" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_down", "") + "' title='" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_lixuanxuexi", "") + "' /> " + houzhui(dr.CoursewareDetail_Name) + " " + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_down", "") + "</a></li>";
                                 }
                             }
                             i++;
@@ -234,13 +234,13 @@ namespace GARMEREL.Web.Training.Learn
                     }
                     if (xiazai == "")
                     {
-                        xiazai = xiazai + "<li style=\"color:#999;\">" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_myxzqx", "") + "</li>";
+                        xiazai = xiazai + "<li style=\"color:#999;\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_myxzqx", "") + "</li>";
                     }
                 }
                 else
                 {
-                    ziyuan = "<li style=\"color:#999;\">" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Courseware_kjywzbdrh", "") + "</li>";
-                    xiazai = "<li style=\"color:#999;\">" + GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Learn_myxzqx", "") + "</li>";
+                    ziyuan = "<li style=\"color:#999;\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Courseware_kjywzbdrh", "") + "</li>";
+                    xiazai = "<li style=\"color:#999;\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_myxzqx", "") + "</li>";
                 }
             }
         }

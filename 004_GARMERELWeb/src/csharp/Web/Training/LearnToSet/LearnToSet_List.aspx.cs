@@ -3,9 +3,9 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 using GARMEREL.Web.App_Code;
 using System.Text;
 
@@ -32,7 +32,7 @@ namespace GARMEREL.Web.Training.LearnToSet
 
             StringBuilder TableWhere = new StringBuilder("");
 
-            if (GARMEREL.Common.DotNetBean.RequestSession.GetSessionUser() != null)
+            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() != null)
             {
             }
            

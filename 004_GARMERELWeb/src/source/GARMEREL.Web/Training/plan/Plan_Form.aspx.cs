@@ -7,12 +7,12 @@ using System.Text;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetEamil;
-using GARMEREL.Common.DotNetRedis;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetEamil;
+using RM.Common.DotNetRedis;
+using RM.Common.DotNetUI;
 using GARMEREL.Web.App_Code;
 using CalroTra.Dal;
 using CalroTra.Models;
@@ -225,11 +225,11 @@ namespace GARMEREL.Web.Training.plan
                 }
                 if (PlanStarData.Value != "")
                 {
-                    htnew["PlanStarData"] = DateTime.ParseExact(PlanStarData.Value, GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date"), CultureInfo.GetCultureInfo("en-US")).ToString("yyyy-MM-dd");
+                    htnew["PlanStarData"] = DateTime.ParseExact(PlanStarData.Value, RM.Common.DotNetConfig.LanguageHelper.GetKey("Date"), CultureInfo.GetCultureInfo("en-US")).ToString("yyyy-MM-dd");
                 }
                 if (PlanEndData.Value != "")
                 {
-                    htnew["PlanEndData"] = DateTime.ParseExact(PlanEndData.Value, GARMEREL.Common.DotNetConfig.LanguageHelper.GetKey("Date"), CultureInfo.GetCultureInfo("en-US")).ToString("yyyy-MM-dd");
+                    htnew["PlanEndData"] = DateTime.ParseExact(PlanEndData.Value, RM.Common.DotNetConfig.LanguageHelper.GetKey("Date"), CultureInfo.GetCultureInfo("en-US")).ToString("yyyy-MM-dd");
                 }
                 htnew.Remove("QuesNaire");
                 var att = Request.Form["hege"];
@@ -269,7 +269,7 @@ namespace GARMEREL.Web.Training.plan
             }
             else
             {
-                GARMEREL.Common.DotNetUI.ShowMsgHelper.Alert_Error(LanguageHelper.GetKey("Plan_yonghuNum"));
+                RM.Common.DotNetUI.ShowMsgHelper.Alert_Error(LanguageHelper.GetKey("Plan_yonghuNum"));
             }
 
 

@@ -3,10 +3,10 @@ using System.Text;
 using GARMEREL.Busines;
 using GARMEREL.Busines.DAL;
 using GARMEREL.Busines.Entity;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
 using GARMEREL.Web.App_Code;
 
 namespace GARMEREL.Web.Training.plan

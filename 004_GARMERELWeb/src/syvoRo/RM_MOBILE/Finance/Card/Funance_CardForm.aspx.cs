@@ -19,7 +19,7 @@ using RM.Common.DotNetUI;
 using RM.DataBase;
 using RM.DataBase.Base.Factory;
 using GARMEREL.Web.App_Code;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using CalroTra.Dal;
 
 namespace GARMEREL.Web.Finance.Card

@@ -5,7 +5,7 @@ namespace CalroTra.Dal
 	/// </summary>
 	public class ADOTKS_ChapterPlanChap
 	{
-        private RM.DataBase.IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        private RM.DataBase.IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
         private RM.Common.DotNetRedis.HashOperator adoredis = new RM.Common.DotNetRedis.HashOperator();
 
 		/// <summary>

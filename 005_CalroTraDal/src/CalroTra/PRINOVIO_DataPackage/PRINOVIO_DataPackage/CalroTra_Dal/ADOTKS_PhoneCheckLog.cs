@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Text;
 
 using RM.DataBase;
-using PDA_Service.DataBase;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase;
+using RM.DataBase.DataBase.SqlServer;
 
 using RM.Common.DotNetCode;
 

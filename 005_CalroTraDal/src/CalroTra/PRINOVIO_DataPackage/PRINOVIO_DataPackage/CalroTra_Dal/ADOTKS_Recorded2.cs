@@ -4,8 +4,8 @@ using System.Text;
 using System.Data;
 
 using RM.DataBase;
-using PDA_Service.DataBase;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase;
+using RM.DataBase.DataBase.SqlServer;
 
 using RM.Common.DotNetCode;
 

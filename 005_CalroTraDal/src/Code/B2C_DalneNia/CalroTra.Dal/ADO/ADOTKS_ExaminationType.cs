@@ -4,7 +4,7 @@ using System.Text;
 using System.Collections.Generic;
 using RM.Common.DotNetCode;
 using CalroTra.Models;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using RM.Common.DotNetUI;
 using RM.Common.DotNetBean;
 

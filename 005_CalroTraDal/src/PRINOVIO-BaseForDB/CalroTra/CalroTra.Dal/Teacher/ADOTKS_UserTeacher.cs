@@ -1,7 +1,7 @@
 using System.Text;
 using System.Data;
 using RM.DataBase;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using RM.Common.DotNetCode;
 
 namespace CalroTra.Dal

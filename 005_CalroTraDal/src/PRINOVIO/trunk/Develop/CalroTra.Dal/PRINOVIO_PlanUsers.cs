@@ -8,7 +8,7 @@ using CalroTra.Models;
 using RM.DataBase;
 using GARMEREL.Busines;
 using GARMEREL.Member;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using System.Collections;
 
 namespace CalroTra.Dal
@@ -18,7 +18,7 @@ namespace CalroTra.Dal
 	/// </summary>
 	public class ADOTKS_ExamPlanUsers
 	{
-        private IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        private IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
 		public int Add(PRINOVIO_ExamPlanUsers prinoVio_ExamPlanUsers)
 		{
 				StringBuilder strSql=new StringBuilder();

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text;
 using RM.Common.DotNetCode;
 using CalroTra.Models;
-using PDA_Service.DataBase.DataBase.SqlServer;
+using RM.DataBase.DataBase.SqlServer;
 using RM.DataBase;
 
 namespace CalroTra.Dal

@@ -9,7 +9,7 @@ namespace CalroTra.Dal
 {
     public class ADOTKS_CustomExam
     {
-        private IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        private IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
 
         #region 增、删、改、查
         public Int32 Add(PRINOVIO_CustomExam prinoVio_CustomExam)

@@ -11,7 +11,7 @@ namespace CalroTra.Dal
     public class ADOTKS_QuestionsErr
     {
         private HashOperator adoredis = new HashOperator();
-        private IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        private IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
 
         #region 增、删、改、查
         /// <summary>

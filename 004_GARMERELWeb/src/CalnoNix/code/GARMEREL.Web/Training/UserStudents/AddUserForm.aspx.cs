@@ -15,12 +15,12 @@ using GARMEREL.Busines.DAL;
 
 using GARMEREL.Busines;
 
-using PDA_Service.DataBase.DataBase.SqlServer;
-using GARMEREL.DataBase;
-using GARMEREL.Common;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetEncrypt;
+using RM.DataBase.DataBase.SqlServer;
+using RM.DataBase;
+using RM.Common;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetEncrypt;
 
 namespace GARMEREL.Web.Training.UserStudents
 {

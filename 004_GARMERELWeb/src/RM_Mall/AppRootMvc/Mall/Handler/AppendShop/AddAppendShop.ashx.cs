@@ -4,16 +4,16 @@ using System.Web;
 using System.Web.SessionState;
 using CalroTra.Models;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using System.Collections.Generic;
 using GARMEREL.Busines;
 using GARMEREL.Busines.DAL;
 using GARMEREL.Busines.IDAO;
 using System.IO;
-using GARMEREL.Common.DotNetImage;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetImage;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetCode;
 
 namespace GARMEREL.Web.Mall.AppendShop
 {

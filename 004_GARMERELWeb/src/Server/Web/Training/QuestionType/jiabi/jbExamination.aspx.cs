@@ -10,15 +10,15 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using GARMEREL.Common.DotNetCode;
-using GARMEREL.Common.DotNetUI;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetCode;
+using RM.Common.DotNetUI;
+using RM.Common.DotNetConfig;
 using CalroTra.Dal;
 using GARMEREL.Busines;
 using System.Data.SqlClient;
 using GARMEREL.Busines.IDAO;
 using CalroTra.Models;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 
 namespace GARMEREL.Web.jiabi
 {

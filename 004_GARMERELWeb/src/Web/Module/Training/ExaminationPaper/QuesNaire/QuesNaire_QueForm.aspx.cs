@@ -3,11 +3,11 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using System.Collections;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 
 namespace GARMEREL.Web.Training.QuesNaire
 {

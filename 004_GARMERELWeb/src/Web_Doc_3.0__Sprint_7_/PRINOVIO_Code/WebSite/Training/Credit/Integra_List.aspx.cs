@@ -9,10 +9,10 @@ using System.Web.UI.WebControls.WebParts;
 using System.Text.RegularExpressions;
 using GARMEREL.Busines;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using CalroTra.Dal;
 using GARMEREL.Web.App_Code;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetData;
 
 namespace GARMEREL.Web.Training.Credit
 {

@@ -1,5 +1,5 @@
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetUI;
 using System;
 using System.Linq;
 using System.Web;

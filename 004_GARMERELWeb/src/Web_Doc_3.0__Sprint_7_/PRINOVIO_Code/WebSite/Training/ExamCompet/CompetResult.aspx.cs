@@ -9,9 +9,9 @@ using System.Web.UI.WebControls.WebParts;
 using System.Text;
 using System.Text.RegularExpressions;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetConfig;
+using RM.Common.DotNetConfig;
 using CalroTra.Dal;
-using GARMEREL.Common.DotNetBean;
+using RM.Common.DotNetBean;
 using GARMEREL.Web.App_Code;
 using System.Web.SessionState;
 

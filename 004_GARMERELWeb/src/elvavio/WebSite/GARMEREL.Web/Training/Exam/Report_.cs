@@ -3,21 +3,21 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Collections.Generic;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetData;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetData;
 using System.Collections;
-using GARMEREL.Common.DotNetCode;
+using RM.Common.DotNetCode;
 using CalroTra.Dal;
 using System.Data;
 using CalroTra.Models;
 using GARMEREL.Busines;
 using System.Text;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetUI;
 using System.Xml;
 using System.Linq;
 using ThoughtWorks.QRCode.Codec;
-using GARMEREL.Common.DotNetConfig;
-using GARMEREL.Common.DotNetRedis;
+using RM.Common.DotNetConfig;
+using RM.Common.DotNetRedis;
 
 namespace GARMEREL.Web.Training.Exam
 {

@@ -23,7 +23,7 @@ namespace GARMEREL.Web.Training.Chapter
         /// <summary>
         /// 数据库操作
         /// </summary>
-        IDbHelper idb = new PDA_Service.DataBase.DataBase.SqlServer.SqlServerHelper("");
+        IDbHelper idb = new RM.DataBase.DataBase.SqlServer.SqlServerHelper("");
         /// <summary>
         /// 当前用户
         /// </summary>

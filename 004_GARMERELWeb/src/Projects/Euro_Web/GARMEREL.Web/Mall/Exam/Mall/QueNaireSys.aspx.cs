@@ -6,8 +6,8 @@ using System.Web.UI.WebControls;
 using CalroTra.Dal;
 using CalroTra.Models;
 using GARMEREL.Busines;
-using GARMEREL.Common.DotNetBean;
-using GARMEREL.Common.DotNetUI;
+using RM.Common.DotNetBean;
+using RM.Common.DotNetUI;
 
 namespace GARMEREL.Web.Mall.Exam
 {
@@ -20,7 +20,7 @@ namespace GARMEREL.Web.Mall.Exam
         {
             CalroTra.Dal.Templates tmagess = new CalroTra.Dal.Templates();
 
-            string template = GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("Template");
+            string template = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("Template");
 
             System.Text.StringBuilder MyList = new System.Text.StringBuilder();
             MyList.Append(tmagess.HtmlCommon(Server.MapPath("/Template/" + template + "/Backstage/Exam/" + Request.Url.Segments[Request.Url.Segments.Length - 1].Replace("aspx", "htm")), "/Backstage"));
@@ -28,7 +28,7 @@ namespace GARMEREL.Web.Mall.Exam
             {
                 tmagess.Add("userid", RequestSession.GetSessionUser().UserId);
             }
-            string htmllink = GARMEREL.Common.DotNetConfig.ConfigHelper.GetAppSettings("DistributedUrl");
+            string htmllink = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("DistributedUrl");
             tmagess.Add("DistributedUrl", htmllink);
             String str = tmagess.TemplateOver(MyList.ToString());
             Response.Write(str);
