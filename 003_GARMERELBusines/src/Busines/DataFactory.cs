@@ -22,18 +22,18 @@ namespace GARMEREL.Busines
         ///  默认连接配置   返回DbHelper对象
         /// </summary>
         /// <returns></returns>
-        public static IDbHelper SqlDataBase()
+        public static IDataBase SqlDataBase()
         {
-            return new RM.DataBase.DataBase.SqlServer.SqlServerHelper(ConfigHelper.GetAppSettings("SqlServer_RM_DB"));
+            return new GARMEREL.Busines.SqlServerDataBase(ConfigHelper.GetAppSettings("SqlServer_RM_DB"));
         }
         /// <summary>
         /// 自定义连接字符串
         /// </summary>
         /// <param name="server">数据库连接字符</param>
         /// <returns></returns>
-        public static IDbHelper SqlDataBase(string server)
+        public static IDataBase SqlDataBase(string server)
         {
-            return new RM.DataBase.DataBase.SqlServer.SqlServerHelper(server);
+            return new GARMEREL.Busines.SqlServerDataBase(server);
         }
         /// <summary>
         ///  Oracle

@@ -6,8 +6,6 @@ using RM.Common.DotNetEncrypt;
 using RM.Common.DotNetFile;
 using RM.Common.DotNetJson;
 using RM.Common.DotNetUI;
-using RM.Common.DotNetWeChatLogin;
-using RM.Common.DotNetWeChatLogin.Models;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -13,6 +13,12 @@ namespace T1Dal
     {
         //读取T1连接字符串
         public static readonly string conStrT1 = System.Configuration.ConfigurationManager.ConnectionStrings["T1"].ToString();
+        //连接经 DbProviderFactories 取得 (提供程序名: appSettings "DbProviderName", 默认 System.Data.SqlClient)
+        static readonly DbProviderFactory factory = RM.DataBase.Base.Factory.DbFactory.GetFactory(ConfigurationManager.AppSettings["DbProviderName"]);
+        static DbConnection NewConnection(string conStr) { DbConnection conn = factory.CreateConnection(); conn.ConnectionString = conStr; return conn; }
+        static DbCommand NewCommand(string sql, DbConnection conn) { DbCommand cmd = conn.CreateCommand(); cmd.CommandText = sql; return cmd; }
+        static DbDataAdapter NewAdapter(DbCommand cmd) { DbDataAdapter da = factory.CreateDataAdapter(); da.SelectCommand = cmd; return da; }
+        static DbParameter[] Params(SqlParameter[] ps) { return Array.ConvertAll(ps ?? new SqlParameter[0], p => { DbParameter d = factory.CreateParameter(); d.ParameterName = p.ParameterName; d.Value = p.Value ?? DBNull.Value; return d; }); }
 
         public dbhelper()
         {
@@ -20,7 +26,7 @@ namespace T1Dal
         //返回dataset
         public static DataSet getdsT1(string sql)
         {
-            using (SqlConnection conn = new SqlConnection(conStrT1))
+            using (DbConnection conn = NewConnection(conStrT1))
             {
 
                 try
@@ -30,7 +36,7 @@ namespace T1Dal
                     {
                         conn.Open();
                     }
-                    SqlDataAdapter da = new SqlDataAdapter(sql, conn);
+                    DbDataAdapter da = NewAdapter(NewCommand(sql, conn));
                     da.Fill(ds);
                     return ds;
                 }
@@ -78,7 +84,7 @@ namespace T1Dal
         /// </summary>
         public static bool yxsqlT1(string sql)
         {
-            using (SqlConnection conn = new SqlConnection(conStrT1))
+            using (DbConnection conn = NewConnection(conStrT1))
             {
                 try
                 {
@@ -86,7 +92,7 @@ namespace T1Dal
                     {
                         conn.Open();
                     }
-                    SqlCommand cmd = new SqlCommand(sql, conn);
+                    DbCommand cmd = NewCommand(sql, conn);
                     int Result;
                     Result = cmd.ExecuteNonQuery();
                     if (Result > 0)
@@ -119,7 +125,7 @@ namespace T1Dal
         /// <param name="parameters">all of the Parameters</param>
         public static bool yxsqlT1(string sql, params SqlParameter[] parameters)
         {
-            using (SqlConnection conn = new SqlConnection(conStrT1))
+            using (DbConnection conn = NewConnection(conStrT1))
             {
 
                 try
@@ -128,11 +134,11 @@ namespace T1Dal
                     {
                         conn.Open();
                     }
-                    SqlCommand cmd = new SqlCommand(sql, conn);
+                    DbCommand cmd = NewCommand(sql, conn);
 
                     if (parameters != null) //Determining whether you need to add Parameters
                     {
-                        cmd.Parameters.AddRange(parameters);
+                        cmd.Parameters.AddRange(Params(parameters));
                     }
                     int Result;
                     Result = cmd.ExecuteNonQuery();
@@ -164,7 +170,7 @@ namespace T1Dal
         public static object yxsql2T1(string sql)
         {
             object obj = null;
-            using (SqlConnection conn = new SqlConnection(conStrT1))
+            using (DbConnection conn = NewConnection(conStrT1))
             {
 
                 try
@@ -173,7 +179,7 @@ namespace T1Dal
                     {
                         conn.Open();
                     }
-                    SqlCommand cmd = new SqlCommand(sql, conn);
+                    DbCommand cmd = NewCommand(sql, conn);
 
                     obj = cmd.ExecuteScalar();//通用的执行命令方法
 
@@ -200,18 +206,18 @@ namespace T1Dal
         public static object ExecuteScalar(string cmdText, CommandType cmdType, params SqlParameter[] parameters)
         {
             object obj = null;
-            using (SqlConnection conn = new SqlConnection(conStrT1))
+            using (DbConnection conn = NewConnection(conStrT1))
             {
                 try
                 {
                     conn.Open();
-                    SqlCommand cmd = new SqlCommand();
+                    DbCommand cmd = conn.CreateCommand();
                     cmd.Connection = conn;
                     cmd.CommandText = cmdText;
                     cmd.CommandType = cmdType;
                     if (parameters != null)
                     {
-                        cmd.Parameters.AddRange(parameters);
+                        cmd.Parameters.AddRange(Params(parameters));
                     }
                     obj = cmd.ExecuteScalar();
                 }
@@ -238,20 +244,20 @@ namespace T1Dal
         public static DataSet ExecuteDataSet(string cmdText, CommandType cmdType, params SqlParameter[] parameters)
         {
             DataSet ds = new DataSet();
-            using (SqlConnection conn = new SqlConnection(conStrT1))
+            using (DbConnection conn = NewConnection(conStrT1))
             {
                 try
                 {
                     conn.Open();
-                    SqlCommand cmd = new SqlCommand();
+                    DbCommand cmd = conn.CreateCommand();
                     cmd.Connection = conn;
                     cmd.CommandText = cmdText;
                     cmd.CommandType = cmdType;
                     if (parameters != null)
                     {
-                        cmd.Parameters.AddRange(parameters);
+                        cmd.Parameters.AddRange(Params(parameters));
                     }
-                    SqlDataAdapter da = new SqlDataAdapter(cmd);
+                    DbDataAdapter da = NewAdapter(cmd);
                     da.Fill(ds);
                 }
                 catch
@@ -277,13 +283,13 @@ namespace T1Dal
         /// <returns></returns>
         public static DataTable GetTable(string sql, params SqlParameter[] pars)
         {
-            using (SqlConnection conn = new SqlConnection(conStrT1))
+            using (DbConnection conn = NewConnection(conStrT1))
             {
-                using (SqlCommand comm = new SqlCommand(sql, conn))
+                using (DbCommand comm = NewCommand(sql, conn))
                 {
                     comm.Connection.Open();
-                    comm.Parameters.AddRange(pars);
-                    SqlDataAdapter da = new SqlDataAdapter(comm);
+                    comm.Parameters.AddRange(Params(pars));
+                    DbDataAdapter da = NewAdapter(comm);
                     DataTable dt = new DataTable();
                     da.Fill(dt);
                     return dt;
@@ -299,12 +305,12 @@ namespace T1Dal
         /// <returns></returns>
         public static DataSet GetDataSet(string SQLString)
         {
-            using (SqlConnection connection = new SqlConnection(conStrT1))
+            using (DbConnection connection = NewConnection(conStrT1))
             {
                 DataSet ds = new DataSet();
                 try
                 {
-                    SqlDataAdapter command = new SqlDataAdapter(SQLString, connection);
+                    DbDataAdapter command = NewAdapter(NewCommand(SQLString, connection));
                     command.Fill(ds, "ds");
                 }
                 catch (SqlException ex)

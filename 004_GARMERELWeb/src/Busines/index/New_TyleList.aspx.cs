@@ -11,11 +11,9 @@ using GARMEREL.Busines.DAL;
 using GARMEREL.Busines.BLL;
 using CalroTra.Dal;
 
-using RM.Common.DotNetExtension;
 using RM.Common.DotNetUI;
 using System.Text;
 using RM.Common.DotNetCode;
-using RM.Common.DotNetCrytography;
 namespace GARMEREL.Web.Mall.Admin
 {
     public class New_TyleList : GARMEREL.Web.App_Code.PageBase

@@ -24,11 +24,11 @@ namespace GARMEREL.Web.Training.Courseware.Office
                 if (p.IndexOf("http:") < 0)
                 {
                     string path = HttpContext.Current.Server.MapPath(p);
-                    if (DotNetFile.DirFileHelper.IsExistFile(path))
+                    if (RM.Common.DotNetFile.DirFileHelper.IsExistFile(path))
                     {
                         string tail = p.Substring(0, p.LastIndexOf(".")) + ".swf";
                         string tailpath = HttpContext.Current.Server.MapPath(tail);
-                        if (DotNetFile.DirFileHelper.IsExistFile(tailpath))
+                        if (RM.Common.DotNetFile.DirFileHelper.IsExistFile(tailpath))
                         {
                             log.WriteLog("已存在");
                             context.Response.Write("go");
@@ -46,7 +46,7 @@ namespace GARMEREL.Web.Training.Courseware.Office
                                 if (ExtensionName == ".doc" || ExtensionName == ".docx")
                                 {
                                     
-                                    if (!DotNetFile.DirFileHelper.IsExistFile(tailpath.Replace(".swf", ".pdf")))
+                                    if (!RM.Common.DotNetFile.DirFileHelper.IsExistFile(tailpath.Replace(".swf", ".pdf")))
                                     {
                                         log.WriteLog("开始云转码");
 
@@ -57,10 +57,10 @@ namespace GARMEREL.Web.Training.Courseware.Office
 
 
 
-                                    if (DotNetFile.DirFileHelper.IsExistFile(tailpath.Replace(".swf", ".pdf")))
+                                    if (RM.Common.DotNetFile.DirFileHelper.IsExistFile(tailpath.Replace(".swf", ".pdf")))
                                     {
                                         log.WriteLog("开始进入swf");
-                                        if (DotNetFile.DirFileHelper.IsExistFile(tailpath))
+                                        if (RM.Common.DotNetFile.DirFileHelper.IsExistFile(tailpath))
                                         {
                                             boo = true;
                                             log.WriteLog("swf存在" + boo);
@@ -81,16 +81,16 @@ namespace GARMEREL.Web.Training.Courseware.Office
                                 else if (ExtensionName == ".ppt" || ExtensionName == ".pptx")
                                 {
 
-                                    if (!DotNetFile.DirFileHelper.IsExistFile(tailpath.Replace(".swf", ".pdf")))
+                                    if (!RM.Common.DotNetFile.DirFileHelper.IsExistFile(tailpath.Replace(".swf", ".pdf")))
                                     {
                                         boo = obj.PPTConvertToPDF(path, tailpath.Replace(".swf", ".pdf"), 1);
                                     }
                                     if (!boo)
                                     {
 
-                                        if (DotNetFile.DirFileHelper.IsExistFile(tailpath.Replace(".swf", ".pdf")))
+                                        if (RM.Common.DotNetFile.DirFileHelper.IsExistFile(tailpath.Replace(".swf", ".pdf")))
                                         {
-                                            if (DotNetFile.DirFileHelper.IsExistFile(tailpath))
+                                            if (RM.Common.DotNetFile.DirFileHelper.IsExistFile(tailpath))
                                             {
                                                 boo = true;
                                             }
@@ -107,13 +107,13 @@ namespace GARMEREL.Web.Training.Courseware.Office
                                 }
                                 else if (ExtensionName == ".xls" || ExtensionName == ".xlsx")
                                 {
-                                    if (!DotNetFile.DirFileHelper.IsExistFile(tailpath.Replace(".swf", ".pdf")))
+                                    if (!RM.Common.DotNetFile.DirFileHelper.IsExistFile(tailpath.Replace(".swf", ".pdf")))
                                     {
                                         boo = obj.XLSConvertToPDF(path, tailpath.Replace(".swf", ".pdf"), 1);
                                     }
-                                    if (DotNetFile.DirFileHelper.IsExistFile(tailpath.Replace(".swf", ".pdf")))
+                                    if (RM.Common.DotNetFile.DirFileHelper.IsExistFile(tailpath.Replace(".swf", ".pdf")))
                                     {
-                                        if (DotNetFile.DirFileHelper.IsExistFile(tailpath))
+                                        if (RM.Common.DotNetFile.DirFileHelper.IsExistFile(tailpath))
                                         {
                                             boo = true;
                                         }

@@ -26,7 +26,7 @@ namespace GARMEREL.Web.WeiXin
             }
             string access_token = string.Empty;
             JavaScriptSerializer js = new JavaScriptSerializer();
-            System.Xml.XmlNode xml = Common.DotNetData.XMLHelper.GetXmlRowData(context.Server.MapPath("~/WeiXin/WeiXinConfig.xml"), "/WeixinConfig/AccessToken");
+            System.Xml.XmlNode xml = RM.Common.DotNetData.XMLHelper.GetXmlRowData(context.Server.MapPath("~/WeiXin/WeiXinConfig.xml"), "/WeixinConfig/AccessToken");
             if (xml != null)
             {
                 string AppId = xml.Attributes["AppId"] == null ? string.Empty : xml.Attributes["AppId"].Value;
@@ -77,7 +77,7 @@ namespace GARMEREL.Web.WeiXin
                     DeleteMark = 1,
                     WeiXinInfo_IsCanAnswer = 1,
                     WeiXinInfo_ToUserId = item.WeiXinInfo_UserId,
-                    WeiXinInfo_Id = Common.DotNetCode.CommonHelper.GetGuid,
+                    WeiXinInfo_Id = RM.Common.DotNetCode.CommonHelper.GetGuid,
                     WeiXinInfo_Type = 0,
                     WeiXinInfo_Date = DateTime.Now,
                     WeiXinInfo_Context = ok,

@@ -12,7 +12,6 @@ using RM.Common.DotNetJson;
 using RM.Common.DotNetBean;
 
 using RM.Common.DotNetCode.chat;
-using RM.Common.DotNetConfig.LangLibs;
 
 namespace GARMEREL.Web.Live
 {

@@ -6,13 +6,11 @@ using RM.Common.DotNetCode;
 using RM.Common.DotNetBean;
 using RM.Common.DotNetData;
 using RM.Common.DotNetUI;
-using RM.Common.DotNetPay;
 
 using RM.Common.DotNetConfig;
 using GARMEREL.Busines;
 using CalroTra.Dal;
 using CalroTra.Models;
-using RM.Common.DotNetConfig.LangLibs;
 using PayPal.AdaptivePayments;
 using PayPal.AdaptivePayments.Model;
 

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Xml;
 
 using RM.Common.DotNetUI;
-using RM.Common.DotNetError;
 using RM.Common.DotNetCode;
 using RM.Common.DotNetData;
 using GARMEREL.Busines.DAL;

@@ -28,7 +28,7 @@ namespace GARMEREL.Web.Training.Exam
         
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (DotNetBean.RequestSession.GetSessionUser() == null)
+            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null)
             {
                 Session.Abandon();
                 Session.Clear();

@@ -58,7 +58,7 @@ namespace GARMEREL.Web.Training.Exam
         protected void Page_Load(object sender, EventArgs e)
         {
             //清空推出没用交卷的试卷xml
-            if (DotNetBean.RequestSession.GetSessionUser() == null)
+            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null)
             {
                 string hashKey = Request["HashKey"];
                 XmlDocument xmlDoc = new XmlDocument();

@@ -15,7 +15,6 @@ using RM.Common.DotNetBean;
 using RM.Common.DotNetCode;
 using RM.Common.DotNetData;
 using RM.Common.DotNetConfig;
-using RM.Common.DotNetReadXML;
 namespace GARMEREL.Web.Training.CustomGroup
 {
     public partial class CustomGroup_Form : GARMEREL.Web.App_Code.PageBase

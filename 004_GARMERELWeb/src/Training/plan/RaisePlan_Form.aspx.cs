@@ -18,11 +18,9 @@ using RM.Common.DotNetUI;
 using RM.Common.DotNetBean;
 using RM.Common.DotNetData;
 using RM.Common.DotNetImage;
-using RM.Common.DotNetWeChat;
 using System.Web.SessionState;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetCode;
-using RM.Common.DotNetDateTime;
 using System.Security.Cryptography;
 using RM.Common.DotNetRedis;
 

@@ -12,7 +12,6 @@ using RM.Common.DotNetBean;
 using RM.Common.DotNetData;
 using RM.Common.DotNetUI;
 using RM.Common.DotNetConfig;
-using RM.Common.DotNetDataAuth;
 
 namespace GARMEREL.Web.Training.Chapter
 {

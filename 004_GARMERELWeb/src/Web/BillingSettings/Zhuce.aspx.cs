@@ -9,7 +9,6 @@ namespace GARMEREL.Web.RMBase.SysConfig
     using RM.Common.DotNetConfig;
     using RM.Common.DotNetData;
     using RM.Common.DotNetFile;
-    using RM.Common.DotNetTreeView;
     using RM.DataBase;
     using RM.Common.DotNetCode;
 

@@ -8,7 +8,6 @@ using RM.Common.DotNetBean;
 using RM.Common.DotNetCode;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetEncrypt;
-using RM.Common.DotNetIO;
 using RM.Common.DotNetJson;
 using RM.Common.DotNetUI;
 using CalroTra.Dal;

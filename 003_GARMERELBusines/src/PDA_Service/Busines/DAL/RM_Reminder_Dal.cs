@@ -12,7 +12,6 @@ using System.Text;
 
 using RM.Common.DotNetData;
 
-using RM.Common.DotNetCache;
 
 
 

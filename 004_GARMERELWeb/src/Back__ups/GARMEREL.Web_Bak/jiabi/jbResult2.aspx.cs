@@ -1,6 +1,5 @@
 using RM.Common.DotNetCode;
 using RM.Common.DotNetData;
-using RM.Common.DotNetEnum;
 using RM.Common.DotNetUI;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using GARMEREL.Busines.General;
 using RM.Common.DotNetBean;
 using RM.Common.DotNetCode;
 using RM.Common.DotNetData;
-using RM.Domain;
 using GARMEREL.Web.App_Code;
 using GARMEREL.Web.UserControl;
 using System;

@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 
 using GARMEREL.Busines.DAL;
 
-using RM.Common.DotNetExtension;
 using GARMEREL.Busines.BLL;
 using RM.Common.DotNetUI;
 

@@ -35,7 +35,7 @@ namespace GARMEREL.Web.RMBase.SysFrontMenu
             {
                 string csstring ="";
                 string cssPath = Server.MapPath("/Themes/Styles/color.css");
-                csstring = DotNetFile.DirFileHelper.GetText(cssPath).ToString();
+                csstring = RM.Common.DotNetFile.DirFileHelper.GetText(cssPath).ToString();
                 ColID.Value = csstring.Substring(csstring.IndexOf("/*LASRONE")+9,7);//栏目栏背景
                 FonID.Value = csstring.Substring(csstring.IndexOf("/*LASRFONT") + 10, 7);//栏目栏字体
                 GetMenuTreeTable();
@@ -186,7 +186,7 @@ namespace GARMEREL.Web.RMBase.SysFrontMenu
                 string new_one = ColID.Value;//修改栏目栏背景色
                 string new_font = FonID.Value;//修改栏目栏字体色
                 string cssPath = Server.MapPath("/Themes/Styles/color.css");
-                oldsite = DotNetFile.DirFileHelper.GetText(cssPath).ToString();
+                oldsite = RM.Common.DotNetFile.DirFileHelper.GetText(cssPath).ToString();
                 
                 old_one = oldsite.Substring(oldsite.IndexOf("/*LASRONE") + 9, 7);//栏目栏背景
                 old_font = oldsite.Substring(oldsite.IndexOf("/*LASRFONT") + 10, 7);//栏目栏字体
@@ -201,7 +201,7 @@ namespace GARMEREL.Web.RMBase.SysFrontMenu
                     string one = "#" + oldsite.Substring(oldsite.IndexOf("/*CSSDEFAULT") + 12, 6);//默认栏目栏背景
                     string font = "#" + oldsite.Substring(oldsite.IndexOf("/*CSSFONT") + 9, 6);//默认栏目栏字体
                     newsit = oldsite.Replace(old_one, one).Replace(old_font,font);
-                    DotNetFile.DirFileHelper.WriteText(cssPath, newsit, System.Text.Encoding.UTF8);
+                    RM.Common.DotNetFile.DirFileHelper.WriteText(cssPath, newsit, System.Text.Encoding.UTF8);
                     ShowMsgHelper.AlertMsg(LanguageHelper.GetKey("CG", ""));
                     return;
                 }
@@ -223,7 +223,7 @@ namespace GARMEREL.Web.RMBase.SysFrontMenu
                 }
                 if (!string.IsNullOrEmpty(newsit))
                 {
-                    DotNetFile.DirFileHelper.WriteText(cssPath, newsit, System.Text.Encoding.UTF8);
+                    RM.Common.DotNetFile.DirFileHelper.WriteText(cssPath, newsit, System.Text.Encoding.UTF8);
                     ShowMsgHelper.AlertMsg(LanguageHelper.GetKey("CG", ""));
                 }
             }

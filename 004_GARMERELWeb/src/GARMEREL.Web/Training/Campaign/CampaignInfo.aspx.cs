@@ -8,8 +8,6 @@ using CalroTra.Dal;
 using CalroTra.Models;
 using RM.Common.DotNetData;
 using RM.Common.DotNetCode;
-using RM.Common.DotNetDate;
-using RM.Common.DotNetWebControls;
 namespace GARMEREL.Web.Training.Campaign
 {
     public partial class CampaignInfo : System.Web.UI.Page

@@ -6,7 +6,6 @@ using System.Web.UI;
 using RM.Common.DotNetBean;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetData;
-using RM.Common.DotNetDB;
 using RM.Common.DotNetEncrypt;
 using RM.Common.DotNetCode;
 using RM.DataBase;

@@ -31,10 +31,10 @@ namespace GARMEREL.Web.Training.Exam
                 this.PageControl1.pageHandler += new System.EventHandler(PageControl1_pageHandler);
                 if (!this.Page.IsPostBack)
                 {
-                    this.ddl_PpType.Items.Add(new ListItem(Common.DotNetConfig.LanguageHelper.GetKey("CorrectExam_list_yxtpg"), "0"));
-                    this.ddl_PpType.Items.Add(new ListItem(Common.DotNetConfig.LanguageHelper.GetKey("CorrectExam_list_ysdpg"), "1"));
-                    this.ddl_PpType.Items.Add(new ListItem(Common.DotNetConfig.LanguageHelper.GetKey("CorrectExam_list_qbsj"), "2"));
-                    this.Searchwhere.Items.Add(new ListItem(Common.DotNetConfig.LanguageHelper.GetKey("ExamBusyworkCorrect_Name"), "Examination_Name"));
+                    this.ddl_PpType.Items.Add(new ListItem(RM.Common.DotNetConfig.LanguageHelper.GetKey("CorrectExam_list_yxtpg"), "0"));
+                    this.ddl_PpType.Items.Add(new ListItem(RM.Common.DotNetConfig.LanguageHelper.GetKey("CorrectExam_list_ysdpg"), "1"));
+                    this.ddl_PpType.Items.Add(new ListItem(RM.Common.DotNetConfig.LanguageHelper.GetKey("CorrectExam_list_qbsj"), "2"));
+                    this.Searchwhere.Items.Add(new ListItem(RM.Common.DotNetConfig.LanguageHelper.GetKey("ExamBusyworkCorrect_Name"), "Examination_Name"));
                 }
             }
         }

@@ -7,7 +7,6 @@ using RM.Common.DotNetConfig;
 using RM.Common.DotNetCode;
 using RM.Common.DotNetUI;
 using RM.Common.DotNetBean;
-using RM.Common.DotNetWeChat;
 
 namespace GARMEREL.Web.Training.Learn
 {

@@ -11,7 +11,6 @@ using System.Runtime.Serialization.Json;
 using System.ServiceModel.Web;
 using System.Web;
 using System.Web.Script.Serialization;
-using RM.Common.DotNetWebService;
 using GARMEREL.Web.App_Code;
 using System.Web.SessionState;
 using System.Text;

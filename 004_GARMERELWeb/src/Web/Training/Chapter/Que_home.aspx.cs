@@ -2,7 +2,6 @@ using RM.Common.DotNetBean;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetData;
 using RM.Common.DotNetRedis;
-using RM.Public;
 using System;
 using System.Collections.Generic;
 using System.Data;

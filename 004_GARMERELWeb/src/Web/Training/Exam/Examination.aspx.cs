@@ -14,7 +14,6 @@ using RM.Common.DotNetCode;
 using System.Web.UI;
 using System.Web.Script.Serialization;
 using RM.Common.DotNetBean;
-using RM.Common.DotNetDateTime;
 using RM.Common.DotNetRedis;
 using GARMEREL.Busines.DAL;
 using RM.Common.DotNetConfig;

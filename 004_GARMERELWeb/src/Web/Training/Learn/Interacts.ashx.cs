@@ -40,7 +40,7 @@ namespace GARMEREL.Web.Training.Learn
         {
             context.Response.ContentType = "text/plain";
 
-            DotNetBean.SessionUser u = RequestSession.GetSessionUser();
+            RM.Common.DotNetBean.SessionUser u = RequestSession.GetSessionUser();
             #region 互动
             if (context.Request.QueryString["Key"] != null && context.Request.QueryString["Key"].ToString() != "" && context.Request.QueryString["Time"] != null && context.Request.QueryString["Time"].ToString() != "" && context.Request.QueryString["pid"] != null)
             {
@@ -131,11 +131,11 @@ namespace GARMEREL.Web.Training.Learn
                         {
                             if (model.Interacts_ToAnswerId == null)
                             {
-                                strhtml += "<p class='schart'>" + (model.Interacts_AnswerName) + "：" + (model.Shares_AnswerContext) + "<span>" + (Convert.ToInt32(model.PlayTime)) + DotNetConfig.LanguageHelper.GetKey("Learn_miao","")+"</span></p>";
+                                strhtml += "<p class='schart'>" + (model.Interacts_AnswerName) + "：" + (model.Shares_AnswerContext) + "<span>" + (Convert.ToInt32(model.PlayTime)) + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_miao","")+"</span></p>";
                             }
                             else
                             {
-                                strhtml += "<p class='tchart'>" + (model.Interacts_AnswerName) + "<font color='blue'>[" + DotNetConfig.LanguageHelper.GetKey("Train_dui", "") + (model.Interacts_ToAnswerName) + DotNetConfig.LanguageHelper.GetKey("Learn_shuo", "") + "]</font>：" + (model.Shares_AnswerContext) + "<span>" + (Convert.ToInt32(model.PlayTime)) + DotNetConfig.LanguageHelper.GetKey("Learn_miao", "") + "</span></p>";
+                                strhtml += "<p class='tchart'>" + (model.Interacts_AnswerName) + "<font color='blue'>[" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Train_dui", "") + (model.Interacts_ToAnswerName) + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_shuo", "") + "]</font>：" + (model.Shares_AnswerContext) + "<span>" + (Convert.ToInt32(model.PlayTime)) + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_miao", "") + "</span></p>";
                             }
                         }
                         strhtml += "\");";
@@ -167,7 +167,7 @@ namespace GARMEREL.Web.Training.Learn
                             u.RoleType = dt.Rows[0]["User_RoleType"].ToString();
                             u.UserPwd = dt.Rows[0]["User_Pwd"].ToString();
                             u.Open = "";
-                            DotNetBean.RequestSession.AddSessionUser(u);
+                            RM.Common.DotNetBean.RequestSession.AddSessionUser(u);
                         }
                     }
                 }
@@ -222,7 +222,7 @@ namespace GARMEREL.Web.Training.Learn
                                         if (!URL.Contains("4"))
                                         {
                                             context.Session["learnLastTime_" + context.Request.QueryString["Key"].ToString()] = DateTime.Now;
-                                            context.Response.Write(DotNetConfig.LanguageHelper.GetKey("Learn_csjsq",""));
+                                            context.Response.Write(RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_csjsq",""));
                                         }
 
                                     }
@@ -237,7 +237,7 @@ namespace GARMEREL.Web.Training.Learn
                         else if (context.Request.QueryString["t"] != null)
                         {
                             context.Session["learnLastTime_" + context.Request.QueryString["Key"].ToString()] = DateTime.Now;
-                            context.Response.Write(DotNetConfig.LanguageHelper.GetKey("Learn_zanting",""));
+                            context.Response.Write(RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_zanting",""));
                         }
                     }
                     else
@@ -251,7 +251,7 @@ namespace GARMEREL.Web.Training.Learn
                 #endregion
         }
 
-        public void Jishi(int learntime, HttpContext context, int ltime, DotNetBean.SessionUser user)
+        public void Jishi(int learntime, HttpContext context, int ltime, RM.Common.DotNetBean.SessionUser user)
         {
             if (user != null)
             {
@@ -374,11 +374,11 @@ namespace GARMEREL.Web.Training.Learn
                                     ADOTKS_Credit addal = new ADOTKS_Credit();
                                     PRINOVIO_Credit modelAdd = new PRINOVIO_Credit();
                                     modelAdd.Credit_ID = CommonHelper.GetGuid;
-                                    modelAdd.OperUserName = DotNetConfig.LanguageHelper.GetKey("Learn_xtzd", "");
+                                    modelAdd.OperUserName = RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_xtzd", "");
                                     modelAdd.Credit = sxModel.Schedule_Fen;
                                     modelAdd.User_ID = sxModel.USER_ID;
                                     modelAdd.User_Name = user.UserName + "";
-                                    modelAdd.CreditExplain = DotNetConfig.LanguageHelper.GetKey("Learn_wanchneg", "") + sxModel.Courseware_CsName + "[" + sxModel.Courseware_CsID + "]" + DotNetConfig.LanguageHelper.GetKey("Learn_kcxx", "") + sxModel.Schedule_Process.Split(',')[1] + DotNetConfig.LanguageHelper.GetKey("Courseware_Minute", "");
+                                    modelAdd.CreditExplain = RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_wanchneg", "") + sxModel.Courseware_CsName + "[" + sxModel.Courseware_CsID + "]" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_kcxx", "") + sxModel.Schedule_Process.Split(',')[1] + RM.Common.DotNetConfig.LanguageHelper.GetKey("Courseware_Minute", "");
                                     modelAdd.Credit_date = DateTime.Now;
                                     addal.Add(modelAdd, sxModel.Courseware_CsID);
                                     adosc.Update(sxModel);
@@ -401,7 +401,7 @@ namespace GARMEREL.Web.Training.Learn
                                 {
                                     Logger.WriteLog("公式是否正确 true");
                                     string[] temp = pa.ParamRemark.Split('=');
-                                    if (temp[0] == "[" + DotNetConfig.LanguageHelper.GetKey("Credit_Form_xuefen", "") + "]")
+                                    if (temp[0] == "[" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Credit_Form_xuefen", "") + "]")
                                     {
                                         DataTable dtbnn = new DataTable();//将公式转换后再计算
                                         PRINOVIO_Credit model = credal.GetCsByKey(user.UserId + "", sxModel.Courseware_CsID);
@@ -411,7 +411,7 @@ namespace GARMEREL.Web.Training.Learn
                                             if (learntime * 60 >= Convert.ToDouble(pa.Param_Coeffic) * 60)
                                             {
                                                 double timel = Convert.ToDouble(Convert.ToDouble(learntime) % Convert.ToDouble(pa.Param_Coeffic));
-                                                String fangfa = temp[1].Replace("[" + DotNetConfig.LanguageHelper.GetKey("Learn_xuexishijian", "") + "]", Convert.ToDouble(learntime - timel).ToString("0.0"));
+                                                String fangfa = temp[1].Replace("[" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_xuexishijian", "") + "]", Convert.ToDouble(learntime - timel).ToString("0.0"));
                                                 sxModel.Schedule_Fen = Convert.ToDouble(string.Format("{0:f2}", dtbnn.Compute(fangfa, "")));
                                                 if (model == null)
                                                 {
@@ -438,7 +438,7 @@ namespace GARMEREL.Web.Training.Learn
                                                 {
                                                     if (learntime >= Convert.ToDouble(pa.Param_Coeffic))
                                                     {
-                                                        fangfa = temp[1].Replace("[" + DotNetConfig.LanguageHelper.GetKey("Learn_xuexishijian", "") + "]", learntime.ToString());
+                                                        fangfa = temp[1].Replace("[" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_xuexishijian", "") + "]", learntime.ToString());
                                                         context.Session["learnLastTime_" + context.Request.QueryString["Key"].ToString()] = Convert.ToDouble(pa.Param_Coeffic);
                                                     }
                                                 }
@@ -446,7 +446,7 @@ namespace GARMEREL.Web.Training.Learn
                                                 {
                                                     if (learntime >= Convert.ToDouble(pa.Param_Coeffic))
                                                     {
-                                                        fangfa = temp[1].Replace("[" + DotNetConfig.LanguageHelper.GetKey("Learn_xuexishijian", "") + "]", (learntime - Convert.ToDouble(context.Session["learnLastTime_" + context.Request.QueryString["Key"].ToString()])).ToString());
+                                                        fangfa = temp[1].Replace("[" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_xuexishijian", "") + "]", (learntime - Convert.ToDouble(context.Session["learnLastTime_" + context.Request.QueryString["Key"].ToString()])).ToString());
                                                         context.Session["learnLastTime_" + context.Request.QueryString["Key"].ToString()] = Convert.ToDouble(context.Session["learnLastTime_" + context.Request.QueryString["Key"].ToString()]) + Convert.ToDouble(pa.Param_Coeffic);
                                                     }
                                                 }
@@ -491,16 +491,16 @@ namespace GARMEREL.Web.Training.Learn
                 context.Response.Write("999");
             }
         }
-        public void Xuefen(PRINOVIO_Schedule model, PRINOVIO_Credit model2, DotNetBean.SessionUser user)
+        public void Xuefen(PRINOVIO_Schedule model, PRINOVIO_Credit model2, RM.Common.DotNetBean.SessionUser user)
         {
             ADOTKS_Schedule adosc = new ADOTKS_Schedule();
             PRINOVIO_Credit modelAdd = new PRINOVIO_Credit();
             modelAdd.Credit_ID = CommonHelper.GetGuid;
-            modelAdd.OperUserName = DotNetConfig.LanguageHelper.GetKey("Learn_xtzd", "");
+            modelAdd.OperUserName = RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_xtzd", "");
             modelAdd.Credit = model.Schedule_Fen;
             modelAdd.User_ID = model.USER_ID;
             modelAdd.User_Name = user.UserName + "";
-            modelAdd.CreditExplain = DotNetConfig.LanguageHelper.GetKey("Learn_wanchneg", "") + model.Courseware_CsName + "[" + model.Courseware_CsID + "] " + model.Schedule_Process.Replace(",", "/") + DotNetConfig.LanguageHelper.GetKey("Courseware_Minute", "");
+            modelAdd.CreditExplain = RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_wanchneg", "") + model.Courseware_CsName + "[" + model.Courseware_CsID + "] " + model.Schedule_Process.Replace(",", "/") + RM.Common.DotNetConfig.LanguageHelper.GetKey("Courseware_Minute", "");
 
             modelAdd.Credit_date = DateTime.Now;
             if (model2 != null)

@@ -11,8 +11,6 @@ using RM.Common.DotNetBean;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetCode;
 using RM.Common.DotNetJson;
-using RM.Common.DotNetWeChatLogin;
-using RM.Common.DotNetWeChatLogin.Models;
 using GARMEREL.Busines;
 using System.Collections;
 using RM.Common.DotNetRedis;

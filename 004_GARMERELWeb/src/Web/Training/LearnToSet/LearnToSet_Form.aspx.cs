@@ -5,7 +5,6 @@ using RM.Common.DotNetConfig;
 using RM.Common.DotNetData;
 using RM.Common.DotNetUI;
 using RM.Common.DotNetCode;
-using RM.Tools;
 using GARMEREL.Web.App_Code;
 using System;
 using System.Web.UI.WebControls;

@@ -1,5 +1,6 @@
 using RM.DataBase.DataBase.SqlServer;
 using RM.Common.DotExcel;
+using ExcelHelper = RM.Common.DotExcel.ExcelHelper;
 using RM.Common.DotNetCode;
 using RM.Common.DotNetData;
 using RM.Common.DotNetFile;

@@ -11,7 +11,6 @@ using System.Web.UI.WebControls.WebParts;
 using GARMEREL.Busines;
 using RM.Common.DotNetCode;
 using RM.Common.DotNetUI;
-using RM.Helper;
 using CalroTra.Dal;
 
 namespace GARMEREL.Web.jiabi

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Data;
 using System.Text;
 using GARMEREL.Busines;
-using RM.Common.DotNetEnum;
 using RM.Common.DotNetBean;
 using GARMEREL.Web.App_Code;
 using RM.Common.DotNetUI;

@@ -11,11 +11,8 @@ using RM.Common.DotNetCode;
 using RM.Common.DotNetUI;
 using GARMEREL.Busines;
 using RM.Common.DotNetConfig;
-using RM.Common.DotNetIO;
-using RM.Common.DotNetMedia;
 using CalroTra.Models;
 using CalroTra.Dal;
-using RM.Common.DotNetCookie;
 using GARMEREL.Busines.DAL;
 
 namespace GARMEREL.Web.Training.TrainingTest.gs

@@ -8,7 +8,6 @@ using RM.Common.DotNetUI;
 using GARMEREL.Busines;
 using GARMEREL.Busines.CountControl;
 using GARMEREL.Busines.DAL;
-using RM.Common.DotNetSpecialHandling;
 using CalroTra.Dal;
 using CalroTra.Models;
 using System.Web;

@@ -12,16 +12,12 @@ using System.Text;
 using System.Web.UI.WebControls;
 using RM.Common.DotNetCode;
 using System.IO;
-using RM.Common.DotNetEnum;
 using Senparc.Weixin.MP;
 using RM.Common.DotNetUI;
 using RM.Common.DotNetData;
-using RM.Common.DotNetWeiXin;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetRedis;
-using RM.Common.DotNetCache;
 using System.Web.Script.Serialization;
-using RM.Common.DotNetTreeJson;
 
 namespace GARMEREL.Web.Training.Exam
 {

@@ -13,7 +13,6 @@ using CalroTra.Dal;
 using GARMEREL.Web.UserControl;
 using CalroTra.Models;
 using RM.Common.DotNetData;
-using RM.Common.DotNetWebControls;
 using System.Data;
 using System.Collections;
 using RM.Common.DotNetConfig;
@@ -92,7 +91,7 @@ namespace GARMEREL.Web.Mall
                             string ExamUrl;
                             if (Convert.ToInt32(row["Exacount"]) > 0)
                             {
-                                ExamUrl = " | <a href='javascript:void(0);' onclick=\"getExamList('" + row["Courseware_CsID"] + "')\">" + DotNetConfig.LanguageHelper.GetKey("Mylearn-ks", "") + "</a>";
+                                ExamUrl = " | <a href='javascript:void(0);' onclick=\"getExamList('" + row["Courseware_CsID"] + "')\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Mylearn-ks", "") + "</a>";
                             }
                             else
                             {
@@ -119,22 +118,22 @@ namespace GARMEREL.Web.Mall
                             string Href_url = "";
                             if (row["Courseware_Pattern"].ToString() == "三屏分模式")
                             {
-                                xuexi = " <a href='/Training/Learn/Learn_Fen.aspx?key=" + row["Courseware_CsID"] + "' target=\"_blank\">" + DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunChangLook", "") + "</a>";
+                                xuexi = " <a href='/Training/Learn/Learn_Fen.aspx?key=" + row["Courseware_CsID"] + "' target=\"_blank\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunChangLook", "") + "</a>";
                                 Href_url = "href='/Training/Learn/Learn_Fen.aspx?key=" + row["Courseware_CsID"] + " '";
                             }
                             else if (row["Courseware_Pattern"].ToString() == "文档模式")
                             {
-                                xuexi = " <a href='/Training/Learn/Learn_FenWen.aspx?key=" + row["Courseware_CsID"] + "'   target=\"_blank\">" + DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunChangLook", "") + "</a>";
+                                xuexi = " <a href='/Training/Learn/Learn_FenWen.aspx?key=" + row["Courseware_CsID"] + "'   target=\"_blank\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunChangLook", "") + "</a>";
                                 Href_url = "href='/Training/Learn/Learn_FenWen.aspx?key=" + row["Courseware_CsID"] + " '";
                             }
                             else if (row["Courseware_Pattern"].ToString() == "三分屏模式")
                             {
-                                xuexi = xuexi + " <a href='/Training/Learn/Learn_Fen.aspx?key=" + row["Courseware_CsID"] + "'  target=\"_blank\">" + DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunChangLook", "") + "</a>";
+                                xuexi = xuexi + " <a href='/Training/Learn/Learn_Fen.aspx?key=" + row["Courseware_CsID"] + "'  target=\"_blank\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunChangLook", "") + "</a>";
                                 Href_url = "href='/Training/Learn/Learn_Fen.aspx?key=" + row["Courseware_CsID"] + " '";
                             }
                             else if (row["Courseware_Pattern"].ToString() == "大屏模式")
                             {
-                                xuexi = xuexi + " <a href='/Training/Learn/LearnPC.aspx?key=" + row["Courseware_CsID"] + "'  target=\"_blank\">" + DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunChangLook", "") + "</a> ";
+                                xuexi = xuexi + " <a href='/Training/Learn/LearnPC.aspx?key=" + row["Courseware_CsID"] + "'  target=\"_blank\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunChangLook", "") + "</a> ";
                                 Href_url = "href='/Training/Learn/LearnPC.aspx?key=" + row["Courseware_CsID"] + " '";
                             }
                             else
@@ -149,7 +148,7 @@ namespace GARMEREL.Web.Mall
                             }
                             else
                             {
-                                list = list + "<li><img src='/Training/Courseware/Courseware_Image.ashx?id=" + row["Courseware_CsID"] + "' width='192' height='148' /><br />" + DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunXueXjd", "") + "：<script>" + jindu + "</script><br/><strong>" + row["Courseware_CsName"] + "</strong><br /> " + xuexi + ExamUrl + "<a href=\"javascript:void(0);\" class='del' onclick=\"deletemark('" + row["Courseware_CsID"] + "','" + userid + "')\">" + DotNetConfig.LanguageHelper.GetKey("Delete", "") + "</a></li>";
+                                list = list + "<li><img src='/Training/Courseware/Courseware_Image.ashx?id=" + row["Courseware_CsID"] + "' width='192' height='148' /><br />" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunXueXjd", "") + "：<script>" + jindu + "</script><br/><strong>" + row["Courseware_CsName"] + "</strong><br /> " + xuexi + ExamUrl + "<a href=\"javascript:void(0);\" class='del' onclick=\"deletemark('" + row["Courseware_CsID"] + "','" + userid + "')\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Delete", "") + "</a></li>";
                             }
 
                         }
@@ -159,7 +158,7 @@ namespace GARMEREL.Web.Mall
                     }
                     else
                     {
-                        list = DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunnzwxzkc", "") + "";
+                        list = RM.Common.DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunnzwxzkc", "") + "";
                     }
                     //分页
                     if (myList.ToString().IndexOf("<$Page(") > 0)
@@ -233,22 +232,22 @@ namespace GARMEREL.Web.Mall
                         string Href_url = "";
                         if (row["Courseware_Pattern"].ToString() == "三屏分模式")
                         {
-                            xuexi = " <a href='/Training/Learn/Learn_Fen.aspx?key=" + row["Courseware_CsID"] + "' target=\"_blank\">" + DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunChangLook", "") + "</a>";
+                            xuexi = " <a href='/Training/Learn/Learn_Fen.aspx?key=" + row["Courseware_CsID"] + "' target=\"_blank\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunChangLook", "") + "</a>";
                             Href_url = "/Training/Learn/Learn_Fen.aspx?key=" + row["Courseware_CsID"] + "";
                         }
                         else if (row["Courseware_Pattern"].ToString() == "文档模式")
                         {
-                            xuexi = " <a href='/Training/Learn/Learn_FenWen.aspx?key=" + row["Courseware_CsID"] + "'   target=\"_blank\">" + DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunChangLook", "") + "</a>";
+                            xuexi = " <a href='/Training/Learn/Learn_FenWen.aspx?key=" + row["Courseware_CsID"] + "'   target=\"_blank\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunChangLook", "") + "</a>";
                             Href_url = "/Training/Learn/Learn_FenWen.aspx?key=" + row["Courseware_CsID"] + "";
                         }
                         else if (row["Courseware_Pattern"].ToString() == "三分屏模式")
                         {
-                            xuexi = xuexi + " <a href='/Training/Learn/Learn_Fen.aspx?key=" + row["Courseware_CsID"] + "'  target=\"_blank\">" + DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunChangLook", "") + "</a>";
+                            xuexi = xuexi + " <a href='/Training/Learn/Learn_Fen.aspx?key=" + row["Courseware_CsID"] + "'  target=\"_blank\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunChangLook", "") + "</a>";
                             Href_url = "/Training/Learn/Learn_Fen.aspx?key=" + row["Courseware_CsID"] + "";
                         }
                         else if (row["Courseware_Pattern"].ToString() == "大屏模式")
                         {
-                            xuexi = xuexi + " <a href='/Training/Learn/LearnPC.aspx?key=" + row["Courseware_CsID"] + "'  target=\"_blank\">" + DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunChangLook", "") + "</a> ";
+                            xuexi = xuexi + " <a href='/Training/Learn/LearnPC.aspx?key=" + row["Courseware_CsID"] + "'  target=\"_blank\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunChangLook", "") + "</a> ";
                             Href_url = "/Training/Learn/LearnPC.aspx?key=" + row["Courseware_CsID"] + "";
                         }
                         else
@@ -262,7 +261,7 @@ namespace GARMEREL.Web.Mall
                         }
                         else
                         {
-                            GetList = GetList + "<li><img src='/Training/Courseware/Courseware_Image.ashx?id=" + row["Courseware_CsID"] + "' width='192' height='148' /><br />" + DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunXueXjd", "") + "</script><br/><strong>" + row["Courseware_CsName"] + "</strong><br /> " + xuexi + "<a href=\"javascript:void(0);\" class='del' onclick=\"deletemark('" + row["Courseware_CsID"] + "','')\">" + DotNetConfig.LanguageHelper.GetKey("Delete", "") + "</a></li>";
+                            GetList = GetList + "<li><img src='/Training/Courseware/Courseware_Image.ashx?id=" + row["Courseware_CsID"] + "' width='192' height='148' /><br />" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Mall_Info_PeiXunXueXjd", "") + "</script><br/><strong>" + row["Courseware_CsName"] + "</strong><br /> " + xuexi + "<a href=\"javascript:void(0);\" class='del' onclick=\"deletemark('" + row["Courseware_CsID"] + "','')\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Delete", "") + "</a></li>";
                         }
                     }
                 }

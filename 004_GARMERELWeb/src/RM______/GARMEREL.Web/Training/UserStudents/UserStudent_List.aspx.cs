@@ -20,7 +20,6 @@ using RM.Common.DotNetBean;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetData;
 using RM.Common.DotNetFile;
-using RM.Common.DotNetHead;
 using RM.Common.DotNetJson;
 using RM.Common.DotNetUI;
 using RM.Common.DotNetUI.ExportExcel;

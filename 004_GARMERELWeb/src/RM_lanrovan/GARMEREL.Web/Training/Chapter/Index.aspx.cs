@@ -11,7 +11,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using GARMEREL.Busines;
 using RM.Common.DotNetData;
-using RM.Common.DotNetXml;
 using GARMEREL.Busines.DAL;
 using CalroTra.Dal;
 using RM.Common.DotNetBean;

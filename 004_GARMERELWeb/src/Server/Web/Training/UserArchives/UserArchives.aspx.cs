@@ -14,7 +14,6 @@ using System.Data.SqlClient;
 using RM.Common.DotNetConfig;
 using CalroTra.Dal;
 using System.Linq;
-using RM.Common.DotNetHelper;
 using CalroTra.Models;
 
 namespace GARMEREL.Web.Training

@@ -17,7 +17,6 @@ using RM.Common.DotNetCode;
 using RM.Common.DotNetData;
 using RM.Common.DotNetBean;
 using CalroTra.Models;
-using RM.Common.DotNetWebControls;
 
 namespace GARMEREL.Web.Training.ExamPlan
 {

@@ -88,7 +88,7 @@ namespace GARMEREL.Web.Training.LearnToSet
                 if (Num == 0)
                 {
                     //清除缓存
-                    RM.Common.DotNetRedis.HashOperator hop = new Common.DotNetRedis.HashOperator();
+                    RM.Common.DotNetRedis.HashOperator hop = new RM.Common.DotNetRedis.HashOperator();
                     hop.Delekey("GetInteractsList2");
                 }
             }

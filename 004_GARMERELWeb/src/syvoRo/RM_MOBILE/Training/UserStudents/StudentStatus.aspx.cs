@@ -13,7 +13,6 @@ using RM.Common.DotNetBean;
 using RM.Common.DotNetCode;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetUI;
-using RM.Helper;
 using GARMEREL.Web.App_Code;
 using GARMEREL.Web.Finance;
 using CalroTra.Dal;

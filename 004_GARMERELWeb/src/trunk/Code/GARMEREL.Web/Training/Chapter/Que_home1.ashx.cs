@@ -30,7 +30,7 @@ namespace GARMEREL.Web.Training.Chapter
         public string userid = RequestSession.GetSessionUser().UserId.ToString();
 
         ADOTKS_CoursewareType ado_cwtype = new ADOTKS_CoursewareType();
-        DotNetRedis.HashOperator adoredis = new DotNetRedis.HashOperator();
+        RM.Common.DotNetRedis.HashOperator adoredis = new RM.Common.DotNetRedis.HashOperator();
         public void ProcessRequest(HttpContext context)
         {
             context.Response.ContentType = "text/plain";

@@ -38,11 +38,11 @@ namespace GARMEREL.Web.Training.TeachingMent
 
             //登录人
 
-            if (Common.DotNetBean.RequestSession.GetSessionUser() != null)
+            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() != null)
             {
-                str.Replace("<$UserName %>", Common.DotNetBean.RequestSession.GetSessionUser().UserName.ToString());
+                str.Replace("<$UserName %>", RM.Common.DotNetBean.RequestSession.GetSessionUser().UserName.ToString());
 
-                string org = new ADOBase_UserInfo().GetPersonOrganization(Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString());
+                string org = new ADOBase_UserInfo().GetPersonOrganization(RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString());
                 template.Add("org", org);
 
             }

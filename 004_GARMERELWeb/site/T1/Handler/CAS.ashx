@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="GARMEREL.Web.T1.Handler.CAS" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="GARMEREL.Web.WebService.T3_Interface" %>

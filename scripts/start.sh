@@ -1,0 +1,67 @@
+#!/usr/bin/env bash
+# 启动网站: 构建, 数据库不存在时按 db/schema.sql 创建, 启动 redis-server, fastcgi-mono-server4 和 nginx (127.0.0.1)
+# 用法: scripts/start.sh [端口, 默认 8080]      Ctrl-C 停止
+set -e
+cd "$(dirname "$0")/.."
+ROOT=$(pwd)
+PORT=${1:-${PORT:-8080}}
+FCGI_PORT=$((PORT + 1000))
+REDIS_PORT=${REDIS_PORT:-6379}
+SITE=$ROOT/004_GARMERELWeb/site
+RUN=$ROOT/run
+mkdir -p "$RUN" "$SITE/App_Data"
+
+dotnet build 004_GARMERELWeb/GARMEREL.Web.csproj -nologo -v q
+
+DB=$SITE/App_Data/garmerel.db
+if [ ! -f "$DB" ]; then
+  echo "creating database $DB"
+  mono "$SITE/bin/Stubs.exe" "$DB" "$ROOT/db/schema.sql" "$ROOT/db/t1_schema.sql" 2>/dev/null || \
+  csharp -r:"$SITE/bin/Stubs.dll" -r:Mono.Data.Sqlite -e "SqlServerLite.SchemaLoader.Run(\"$DB\", \"$ROOT/db/schema.sql\");"
+fi
+
+pids=()
+cleanup() { for p in "${pids[@]}"; do kill "$p" 2>/dev/null || true; done; wait 2>/dev/null; echo "stopped"; }
+trap cleanup EXIT INT TERM
+
+if ! redis-cli -p "$REDIS_PORT" ping >/dev/null 2>&1; then
+  redis-server --port "$REDIS_PORT" --bind 127.0.0.1 --save "" --dir "$RUN" >"$RUN/redis.log" 2>&1 &
+  pids+=($!)
+fi
+
+MONO_IOMAP=all fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:$FCGI_PORT >"$RUN/fastcgi.log" 2>&1 &
+pids+=($!)
+
+cat >"$RUN/nginx.conf" <<CONF
+worker_processes 1;
+pid $RUN/nginx.pid;
+error_log $RUN/nginx-error.log;
+events { worker_connections 256; }
+http {
+  include /etc/nginx/mime.types;
+  access_log $RUN/nginx-access.log;
+  client_max_body_size 200m;
+  client_body_temp_path $RUN/body; fastcgi_temp_path $RUN/fastcgi; proxy_temp_path $RUN/proxy;
+  uwsgi_temp_path $RUN/uwsgi; scgi_temp_path $RUN/scgi;
+  server {
+    listen 127.0.0.1:$PORT;
+    root $SITE;
+    index Frame/Login.aspx;
+    location / {
+      include /etc/nginx/fastcgi_params;
+      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+      fastcgi_param PATH_INFO "";
+      fastcgi_pass 127.0.0.1:$FCGI_PORT;
+    }
+  }
+}
+CONF
+nginx -c "$RUN/nginx.conf" -g "daemon off;" &
+pids+=($!)
+
+for i in $(seq 1 60); do
+  curl -s -o /dev/null "http://127.0.0.1:$PORT/Frame/Login.aspx" && break
+  sleep 1
+done
+echo "GARMEREL is running at http://127.0.0.1:$PORT/Frame/Login.aspx  (Ctrl-C stops it)"
+wait
