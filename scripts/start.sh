@@ -15,9 +15,13 @@ dotnet build 004_GARMERELWeb/GARMEREL.Web.csproj -nologo -v q
 
 DB=$SITE/App_Data/garmerel.db
 if [ ! -f "$DB" ]; then
-  echo "creating database $DB"
-  mono "$SITE/bin/Stubs.exe" "$DB" "$ROOT/db/schema.sql" "$ROOT/db/t1_schema.sql" 2>/dev/null || \
-  csharp -r:"$SITE/bin/Stubs.dll" -r:Mono.Data.Sqlite -e "SqlServerLite.SchemaLoader.Run(\"$DB\", \"$ROOT/db/schema.sql\");"
+  echo "creating database $DB from db/schema.sql"
+  # 小加载器: 通过 SQL Server 替身 (stubs/SqlServerLite) 执行 T-SQL 建表脚本
+  echo 'class SchemaLoad { static void Main(string[] a) { for (int i = 1; i < a.Length; i++) SqlServerLite.SchemaLoader.Run(a[0], a[i]); } }' >"$RUN/SchemaLoad.cs"
+  mcs -nologo -r:"$SITE/bin/Stubs.dll" -r:Mono.Data.Sqlite -out:"$RUN/SchemaLoad.exe" "$RUN/SchemaLoad.cs"
+  rm -f "$DB.tmp"
+  MONO_PATH="$SITE/bin" mono "$RUN/SchemaLoad.exe" "$DB.tmp" "$ROOT/db/schema.sql" "$ROOT/db/t1_schema.sql"
+  mv "$DB.tmp" "$DB"
 fi
 
 pids=()

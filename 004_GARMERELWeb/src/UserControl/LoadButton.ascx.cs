@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Text;
 using System.Web;
-using GARMEREL.Busines;
 using RM.Common.DotNetBean;
 using RM.Common.DotNetCode;
 
@@ -66,7 +65,7 @@ namespace GARMEREL.Web.UserControl
                 new SqlParam("@NavigateUrlQuery", likePath + "?%"),
                 new SqlParam("@User_ID", userId)
             };
-            return DataFactory.SqlDataBase().GetDataTableBySQL(strSql, param);
+            return GARMEREL.Busines.DataFactory.SqlDataBase().GetDataTableBySQL(strSql, param);
         }
 
         /// <summary>

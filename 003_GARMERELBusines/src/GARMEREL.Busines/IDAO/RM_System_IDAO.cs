@@ -26,7 +26,7 @@ namespace GARMEREL.Busines.IDAO
         /// <summary>某功能的附加属性字段做成表单行 HTML (控件名 "z_控件ID")</summary>
         string AppendProperty_Html(string propertyFunction);
 
-        /// <summary>某数据 (key) 的附加属性值: Property_Control_ID, Property_Name, PropertyInstance_Value</summary>
+        /// <summary>某数据 (key) 的附加属性值: Property_Control_ID, PropertyInstance_Value</summary>
         DataTable AppendProperty_Function(string key);
 
         /// <summary>某功能的字段在某数据 (key) 上的值, 拼成 "控件ID|值;控件ID|值" (按字段顺序); 没有任何值时为 ""</summary>
