@@ -9,7 +9,6 @@ using RM.Common.DotNetData;
 using CalroTra.Dal;
 using CalroTra.Models;
 using RM.Common.DotNetBean;
-using CalroTra.Vo;
 using GARMEREL.Busines.DAL;
 using RM.Common.DotNetUI;
 using RM.Common.DotNetConfig;

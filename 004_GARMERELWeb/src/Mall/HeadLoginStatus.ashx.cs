@@ -3,9 +3,7 @@ using System.Web.SessionState;
 using RM.Common.DotNetBean;
 using CalroTra.Dal;
 using RM.Common.DotNetUI;
-using GARMEREL.Busines.BizFactory;
 using GARMEREL.Busines;
-using CalroTra.Linq2SqlBase;
 
 
 namespace GARMEREL.Web.Mall

@@ -37,7 +37,7 @@ namespace CalroTra.Dal
             strSql.Append("SELECT  * FROM Automatic_certification where deletemark=1");
             return idb.GetDataListBySQL<Base_Automatic_certification>(strSql);
         }
-        public IList GetAll(String sqlwhere)
+        public List<Base_Automatic_certification> GetAll(String sqlwhere)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from Automatic_certification where deletemark=1 " + sqlwhere);

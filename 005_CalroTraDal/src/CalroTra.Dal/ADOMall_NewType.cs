@@ -118,12 +118,12 @@ namespace CalroTra.Dal
             IList his = idb.GetDataListBySQL<Mall_NewType>(strSql);
             return his;
         }
-        public IList GetAllWhere(string sqlwhere)
+        public List<Mall_NewType> GetAllWhere(string sqlwhere)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("SELECT  T_ID,T_FID,T_TypeName FROM Mall_NewType where deletemark=1  " + sqlwhere);
 
-            IList his = idb.GetDataListBySQL<Mall_NewType>(strSql);
+            List<Mall_NewType> his = idb.GetDataListBySQL<Mall_NewType>(strSql);
             return his;
         }
     }

@@ -245,7 +245,7 @@ namespace CalroTra.Dal
         /// </summary>
         /// <param name="csid"></param>
         /// <returns></returns>
-        public IList GetCSDetail(string csid, int sumcount)
+        public List<PRINOVIO_CoursewareDetail> GetCSDetail(string csid, int sumcount)
         {
 
             StringBuilder sql = new StringBuilder();

@@ -133,7 +133,7 @@ namespace CalroTra.Dal
             strSql.Append("SELECT  * FROM PRINOVIO_Evaluation WHERE 1=1 "+sqlwhere);
             return idb.GetDataListBySQL<PRINOVIO_Evaluation>(strSql, "", "", 300);
         }
-        public IList GetAll(string sqlwhere, string order, string ordertype, int PageIndex, int PageSize, ref int count)
+        public List<PRINOVIO_Evaluation> GetAll(string sqlwhere, string order, string ordertype, int PageIndex, int PageSize, ref int count)
         {
             string sql = "select * from PRINOVIO_Evaluation where deletemark=1 " + sqlwhere;
             return idb.GetPageList<PRINOVIO_Evaluation>(sql, null, order, ordertype, PageIndex, PageSize, ref count, "", "", 300);

@@ -1320,7 +1320,7 @@ namespace CalroTra.Dal
         /// </summary>
         /// <param name="sqlwhere"></param>
         /// <returns></returns>
-        public IList GetAll(string sqlwhere)
+        public List<PRINOVIO_ExaminationPaper> GetAll(string sqlwhere)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from PRINOVIO_ExaminationPaper where deletemark=1 " + sqlwhere);

@@ -113,7 +113,7 @@ namespace CalroTra.Dal
         /// 根据Sql取得记录条数和ILIST
         /// </summary>
         /// <returns></returns>
-        public IList GetAll(string sqlwhere)
+        public List<PRINOVIO_Messige_Send> GetAll(string sqlwhere)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select aa.* from PRINOVIO_Messige_Send as aa left join PRINOVIO_Messige as cc on aa.Send_FID =cc.Messige_ID where cc.deletemark=1  " + sqlwhere);

@@ -129,7 +129,7 @@ namespace CalroTra.Dal
         /// <summary>
         /// 获取用户学习记录
         /// </summary>
-        public IList GetSchedule(string sqlwhere)
+        public List<PRINOVIO_Schedule> GetSchedule(string sqlwhere)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from PRINOVIO_Schedule where DeleteMark=1 " + sqlwhere);

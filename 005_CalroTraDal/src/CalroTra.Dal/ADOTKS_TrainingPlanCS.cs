@@ -104,7 +104,7 @@ namespace CalroTra.Dal
 				return null;
 			}
 		}
-        public IList GetAll(string strwhere)
+        public System.Collections.Generic.List<CalroTra.Models.PRINOVIO_TrainingPlanCS> GetAll(string strwhere)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("SELECT  * FROM PRINOVIO_TrainingPlanCS WHERE 1=1 " + strwhere);

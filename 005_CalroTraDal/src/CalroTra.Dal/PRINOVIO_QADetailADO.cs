@@ -169,13 +169,13 @@ namespace CalroTra.Dal
         }
 
 
-        public IList GetPageAll(String QA_Id, int PageIndex, int PageSize, ref int count)
+        public List<PRINOVIO_QADetail> GetPageAll(String QA_Id, int PageIndex, int PageSize, ref int count)
         {
             StringBuilder strSql = new StringBuilder();
             SqlParam[] p = new SqlParam[] { 
                 new SqlParam("@QA_ID",QA_Id) };
             strSql.Append("select * from PRINOVIO_QADetail where deletemark=1 and qa_id=@QA_ID ");
-            IList list = idb.GetPageList<PRINOVIO_QADetail>(strSql.ToString(), p, "QADetail_CrateDate", "asc", PageIndex, PageSize, ref count);
+            List<PRINOVIO_QADetail> list = idb.GetPageList<PRINOVIO_QADetail>(strSql.ToString(), p, "QADetail_CrateDate", "asc", PageIndex, PageSize, ref count);
 
             return list;
         }

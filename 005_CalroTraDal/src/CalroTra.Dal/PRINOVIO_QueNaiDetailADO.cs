@@ -110,7 +110,7 @@ namespace CalroTra.Dal
         /// </summary>
         /// <param name="Lfetid"></param>
         /// <returns></returns>
-        public IList GetAllByUserIdAndLeftId(string Lfetid)
+        public List<PRINOVIO_QueNaiDetail> GetAllByUserIdAndLeftId(string Lfetid)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * ,QQ,Phone from PRINOVIO_QueNaiDetail left join PRINOVIO_QueNaiLeft on PRINOVIO_QueNaiDetail.PRINOVIO_QueNaiLeft_Id=PRINOVIO_QueNaiLeft.PRINOVIO_QueNaiLeft_Id" +

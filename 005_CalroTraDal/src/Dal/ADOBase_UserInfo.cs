@@ -433,7 +433,7 @@ namespace CalroTra.Dal
             /// </summary>
             /// <param name="sqlwhere"></param>
             /// <returns></returns>
-            public IList GetAll(string sqlwhere)
+            public List<Base_UserInfo> GetAll(string sqlwhere)
             {
                 StringBuilder sb = new StringBuilder();
 
@@ -450,7 +450,7 @@ namespace CalroTra.Dal
             /// <param name="pageSize"></param>
             /// <param name="count"></param>
             /// <returns></returns>
-            public IList GetAll(string sqlwhere, string orderfile, string ordertype, int pageIndex, int pageSize, ref int count)
+            public List<Base_UserInfo> GetAll(string sqlwhere, string orderfile, string ordertype, int pageIndex, int pageSize, ref int count)
             {
                 StringBuilder sb = new StringBuilder();
                 sb.Append("select * from Base_UserInfo  where deletemark=1 " + sqlwhere);

@@ -355,7 +355,7 @@ namespace CalroTra.Dal
         /// </summary>
         /// <param name="userid">用户ID</param>
         /// <returns>IList</returns>
-        public IList GetOrderInfoByUserID(string userid)
+        public System.Collections.Generic.List<Finance_OrderInfo> GetOrderInfoByUserID(string userid)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from Finance_OrderInfo where ORDER_ID in(select Order_ID from Finance_Order where deletemark=1 and Order_Complete=1 and Order_MemberID=@Order_MemberID) and deletemark=1");

@@ -69,6 +69,17 @@ namespace CalroTra.Dal
             strSql.Append("SELECT  Affichet_Id,Affichet_Name,Affichet_Date,Affichet_Content,Affichet_UserId,Affichet_UserName,DeleteMark,Affichet_UserGroup FROM PRINOVIO_Affichet WHERE DeleteMark=1 ");
            return idb.GetDataListBySQL<PRINOVIO_Affichet>(strSql);	
         }
+        /// <summary>
+        /// 按条件获得数据列表 (sqlwhere 以 and 开头), 按发布时间倒序
+        /// </summary>
+        public static System.Collections.Generic.List<PRINOVIO_Affichet> GetAll(string sqlwhere)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("SELECT  Affichet_Id,Affichet_Name,Affichet_Date,Affichet_Content,Affichet_UserId,Affichet_UserName,DeleteMark,Affichet_UserGroup FROM PRINOVIO_Affichet WHERE DeleteMark=1 ");
+            strSql.Append(" " + sqlwhere);
+            strSql.Append(" ORDER BY Affichet_Date DESC");
+            return idb.GetDataListBySQL<PRINOVIO_Affichet>(strSql);
+        }
         public IList GetAll(int size, string sqlwhere)
         {
 
@@ -110,7 +121,7 @@ namespace CalroTra.Dal
         /// <summary>
         /// 获取公告列表
         /// </summary>
-        public static IList GetAffichetList(string userId, string userOpen,int pageIndex, ref int sumCount, int pageCount = 15, string sqlwhere=null)
+        public static System.Collections.Generic.List<PRINOVIO_Affichet> GetAffichetList(string userId, string userOpen,int pageIndex, ref int sumCount, int pageCount = 15, string sqlwhere=null)
         {
             System.Text.StringBuilder strSql = new System.Text.StringBuilder(@"SELECT * FROM PRINOVIO_Affichet
                                                         WHERE Affichet_Id IN
@@ -264,7 +275,7 @@ namespace CalroTra.Dal
         /// <summary>
         /// 根据用户获取公告列表
         /// </summary>
-        public static IList GetAffichetListByUserid(string userid, string sqlwhere)
+        public static System.Collections.Generic.List<PRINOVIO_Affichet> GetAffichetListByUserid(string userid, string sqlwhere)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append(@"SELECT * FROM PRINOVIO_Affichet

@@ -140,7 +140,7 @@ namespace CalroTra.Dal
             }
         }
 
-        public IList GetAll(int size, string sqlwhere, string orderField, string orderType, int pageIndex, int pageSize, ref int count)
+        public List<PRINOVIO_Messige> GetAll(int size, string sqlwhere, string orderField, string orderType, int pageIndex, int pageSize, ref int count)
         {
             try
             {

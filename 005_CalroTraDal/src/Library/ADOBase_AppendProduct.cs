@@ -143,7 +143,7 @@ namespace CalroTra.Dal
         }
 
 
-        public System.Collections.IList GetAppendPageList(int Pageindex, int pagesize, string sqlwhere,ref int count,string order,string desc)
+        public List<Base_AppendProduct> GetAppendPageList(int Pageindex, int pagesize, string sqlwhere,ref int count,string order,string desc)
         {
                 StringBuilder str = new StringBuilder();
                 if (string.IsNullOrEmpty(order))
@@ -153,7 +153,7 @@ namespace CalroTra.Dal
                 str.Append("select top " + pagesize + " * from Base_AppendProduct where deletemark=1 and AppendProduct_ID not in(select top " + (Pageindex - 1) * pagesize + "  AppendProduct_ID from Base_AppendProduct where deletemark=1 " + sqlwhere + " order by " + order + " " + desc + " )" + sqlwhere + " order by " + order + " " + desc);
                 StringBuilder strcount = new StringBuilder();
                 strcount.Append("select count(*) from Base_AppendProduct where deletemark=1 "+sqlwhere);
-                System.Collections.IList List = idb.GetDataListBySQL<Base_AppendProduct>(str);
+                List<Base_AppendProduct> List = idb.GetDataListBySQL<Base_AppendProduct>(str);
                 count = Convert.ToInt32(idb.GetObjectValue(strcount));
                 return List;                   
         }
@@ -164,14 +164,14 @@ namespace CalroTra.Dal
             return idb.GetDataListBySQL<Base_AppendProduct>(str);
         }
 
-        public System.Collections.IList GetUserAppendByKey(string key)
+        public List<Base_AppendProduct> GetUserAppendByKey(string key)
         {
             StringBuilder str = new StringBuilder(@"select * from Base_AppendProduct where AppendProduct_ID in(select Append_ProductID from Finance_OrderInfo where Order_ID in (select Order_ID from Finance_Order where Order_Complete=3 and Order_UserID=@key) and deletemark=1) and deletemark=1");
             SqlParam[] paras = { new SqlParam("@key", key) };
             return idb.GetDataListBySQL<Base_AppendProduct>(str, paras);
         }
 
-        public System.Collections.IList GetAppendByKey(string key)
+        public List<Base_AppendProduct> GetAppendByKey(string key)
         {
             StringBuilder str = new StringBuilder(@"select * from Base_AppendProduct where AppendProduct_ID in(" + key + ")  and deletemark=1");
             return idb.GetDataListBySQL<Base_AppendProduct>(str);

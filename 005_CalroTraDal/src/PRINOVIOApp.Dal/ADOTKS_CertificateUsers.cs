@@ -86,7 +86,7 @@ namespace CalroTra.Dal
 				return null;
 			}	
 		}
-		public static IList GetAll(string sqlwhere)
+		public static List<PRINOVIO_CertificateUsers> GetAll(string sqlwhere)
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("SELECT  * FROM PRINOVIO_CertificateUsers WHERE DeleteMark=1 "+sqlwhere);		

@@ -76,7 +76,7 @@ public class ADOFinance_cardRight
 	}
 	
 	//根据条件获取列表
-	public IList GetAll(string sqlwhere)
+	public List<CalroTra.Models.Finance_cardRight> GetAll(string sqlwhere)
 	{
 	      StringBuilder strSql = new StringBuilder();
         strSql.Append("select * from Finance_cardRight where 1=1  " + sqlwhere);

@@ -76,7 +76,7 @@ public class ADOTKS_UserRightCE
 	}
 	
 	//根据条件获取列表
-	public IList GetAll(string sqlwhere)
+	public List<CalroTra.Models.PRINOVIO_UserRightCE> GetAll(string sqlwhere)
 	{
 	      StringBuilder strSql = new StringBuilder();
         strSql.Append("SELECT  * FROM PRINOVIO_UserRightCE WHERE 1=1 " + sqlwhere);

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Busines.BLL;
 using CalroTra.Dal;
 
 using RM.Common.DotNetUI;

@@ -6,8 +6,6 @@ using System.Collections;
 using System.ServiceModel;
 using System.Web;
 using GARMEREL.Busines;
-using GARMEREL.Busines.IBLL;
-using GARMEREL.Busines.BLL;
 using GARMEREL.Busines.IDAO;
 using GARMEREL.Busines.DAL;
 using RM.Common.DotNetBean;
@@ -18,14 +16,9 @@ using RM.Common.DotNetEncrypt;
 using RM.Common.DotNetJson;
 using RM.Common.DotNetImage;
 using RM.Common.DotNetUI;
-using GARMEREL.Busines.EntLib;
-using GARMEREL.Busines.CodeRule;
 using CalroTra.Models;
 using CalroTra.Dal;
 using System.Data.SqlClient;
-using GARMEREL.Busines.View;
-using GARMEREL.Busines.Ent.Base;
-using GARMEREL.Busines.Common;
 using GARMEREL.Web.T3Sever;
 
 

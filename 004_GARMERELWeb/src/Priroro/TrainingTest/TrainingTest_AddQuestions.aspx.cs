@@ -15,7 +15,6 @@ using CalroTra.Models;
 using CalroTra.Dal;
 using RM.Common.DotNetConfig;
 using GARMEREL.Web.App_Code;
-using System.Data.Objects;
 using System.Web.Script.Serialization;
 using RM.Common.DotNetData;
 

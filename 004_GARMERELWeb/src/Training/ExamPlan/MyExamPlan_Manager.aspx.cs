@@ -9,7 +9,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using RM.Common.DotNetCode;
-using GARMEREL.Busines.Common;
 using CalroTra.Models;
 using CalroTra.Dal;
 using RM.Common.DotNetData;

@@ -18,8 +18,6 @@ using GARMEREL.Busines.DAL;
 using CalroTra.Dal;
 using RM.Common.DotNetEncrypt;
 using CalroTra.Models;
-using GARMEREL.Busines.Function;
-using CalroTra.XMLModel;
 using RM.Common.DotNetRedis;
 
 

@@ -11,7 +11,6 @@ using System.Web.Script.Serialization;
 using RM.Common.DotNetCode;
 using RM.Common.DotNetEncrypt;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Busines.Function;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetData;
 using RM.Common.DotNetUI;

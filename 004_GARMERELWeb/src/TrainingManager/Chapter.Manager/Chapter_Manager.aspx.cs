@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Busines.Function;
 using GARMEREL.Busines;
 using RM.Common.DotNetBean;
 using RM.Common.DotNetData;

@@ -9,8 +9,6 @@ using System.Data;
 using RM.Common.DotNetJson;
 using GARMEREL.Busines;
 using CalroTra.Dal;
-using GARMEREL.Busines.Cou;
-using GARMEREL.Busines.KC;
 using CalroTra.Models;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;

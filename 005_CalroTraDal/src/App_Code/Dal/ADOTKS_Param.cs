@@ -112,7 +112,7 @@ namespace CalroTra.Dal
         /// 获得星级排序
         /// </summary>
         /// <returns></returns>
-        public IList GetRanking()
+        public List<PRINOVIO_Param> GetRanking()
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from PRINOVIO_Param where ParamExplain='星级' order by paramvalue asc");

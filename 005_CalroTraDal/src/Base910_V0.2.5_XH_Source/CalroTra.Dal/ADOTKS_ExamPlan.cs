@@ -342,7 +342,7 @@ namespace CalroTra.Dal
         /// 查询“我的考试”中的考试计划
         /// </summary>
         /// <returns></returns>
-        public IList GetMyExamPlan(string userId,string openZu)
+        public List<PRINOVIO_ExamPlan> GetMyExamPlan(string userId,string openZu)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append(@"SELECT * FROM PRINOVIO_ExamPlan WHERE ExamPlan_Id IN

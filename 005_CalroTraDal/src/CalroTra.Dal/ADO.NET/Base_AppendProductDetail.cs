@@ -111,7 +111,7 @@ namespace CalroTra.Dal
         /// 获取列表所有DAL
         /// </summary>
         /// <returns></returns>
-        public IList GetAllByAppendProduct_ID(string AppendProduct_ID)
+        public List<Base_AppendProductDetail> GetAllByAppendProduct_ID(string AppendProduct_ID)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("SELECT  AppendProductDetail_ID,AppendProduct_ID,AppendProductDetail_OtherID,AppendProductDetail_OtherName,AppendProductDetail_Type,Deletemark FROM Base_AppendProductDetail WHERE DeleteMark=1 and AppendProduct_ID=@AppendProduct_ID ");

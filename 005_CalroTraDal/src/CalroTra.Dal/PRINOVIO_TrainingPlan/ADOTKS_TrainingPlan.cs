@@ -119,7 +119,7 @@ namespace CalroTra.Dal
         /// 查询所有
         /// </summary>
         /// <returns></returns>
-        public IList GetAll()
+        public List<PRINOVIO_TrainingPlan> GetAll()
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("SELECT  * FROM PRINOVIO_TrainingPlan WHERE DeleteMark=1 and PlanState=1 and (PlanStarData IS NULL OR getdate() >= PlanStarData) AND (PlanEndData IS NULL OR getdate() <= PlanEndData ) ");

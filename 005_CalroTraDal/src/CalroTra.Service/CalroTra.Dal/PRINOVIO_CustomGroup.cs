@@ -127,7 +127,7 @@ namespace CalroTra.Dal
             strSql.Append("WHERE DeleteMark=1 "+sqlwhere);
             return idb.GetDataListBySQL<PRINOVIO_CustomGroup>(strSql);
         }
-        public IList GetAll(int num, string sqlwhere)
+        public System.Collections.Generic.List<PRINOVIO_CustomGroup> GetAll(int num, string sqlwhere)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("SELECT top "+num+" * FROM PRINOVIO_CustomGroup ");

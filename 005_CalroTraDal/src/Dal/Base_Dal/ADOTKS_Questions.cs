@@ -163,11 +163,11 @@ namespace CalroTra.Dal
 
             return idb.ExecuteBySql(strSql, parameters);
         }
-        public IList GetByFid(string fid)
+        public List<PRINOVIO_Questions> GetByFid(string fid)
         {
             StringBuilder strSql = new StringBuilder("select * from PRINOVIO_Questions where Questions_FID=@Questions_FID");
             SqlParam[] parameters = { new SqlParam("@Questions_FID", fid) };
-            IList ilist = idb.GetDataListBySQL<CalroTra.Models.PRINOVIO_Questions>(strSql, parameters, "", "");
+            List<PRINOVIO_Questions> ilist = idb.GetDataListBySQL<CalroTra.Models.PRINOVIO_Questions>(strSql, parameters, "", "");
             return ilist;
         }
         public int UpdateQuesScore(string questions_Id, float score)
@@ -1101,11 +1101,11 @@ namespace CalroTra.Dal
         }
 
         #region 根据case条件循环查询
-        public static IList GetQuestionsByRandom(string type, int count, int score, string sqlwhere)
+        public static List<PRINOVIO_Questions> GetQuestionsByRandom(string type, int count, int score, string sqlwhere)
         {
             StringBuilder str = new StringBuilder();
             str.AppendFormat("SELECT TOP {0} [Questions_Id] ,[Questions_Title],[Questions_Answer] ,[Questions_Level],[Questions_ReferencePoint],[Questions_Discription],[Questions_DefaultScore]={1},[Questions_SourceToMember],[Questions_SourceToDate],[Questions_OptionOne],[Questions_OptionTwo],[Questions_OptionThree],[Questions_OptionFour],[Questions_OptionFive],[Questions_OptionSix],[Questions_OptionSeven],[Questions_OptionEight],[Questions_OptionNine],[Questions_OptionTen],[Questions_Count],[Questions_LastUpdateDate],[Questions_FID],[Questions_LastUpdateMember],[DeleteMark],[Questions_QtId] FROM PRINOVIO_Questions WHERE deletemark=1 " + sqlwhere + " ORDER BY NEWID()", count, score);
-            IList ilist = idb.GetDataListBySQL<PRINOVIO_Questions>(str);
+            List<PRINOVIO_Questions> ilist = idb.GetDataListBySQL<PRINOVIO_Questions>(str);
             if (ilist != null && ilist.Count > 0)
             {
                 for (int i = 0; i < ilist.Count; i++)
@@ -1859,7 +1859,7 @@ namespace CalroTra.Dal
 
         }
         //应急考试
-        public IList GetDeleteMark2(string sqlwhere)
+        public List<PRINOVIO_Questions> GetDeleteMark2(string sqlwhere)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from PRINOVIO_Questions where deletemark=2 " + sqlwhere);

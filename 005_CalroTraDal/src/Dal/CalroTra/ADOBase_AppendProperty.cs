@@ -175,7 +175,7 @@ namespace CalroTra.Dal
         /// </summary>
         /// <param name="Property_Function"></param>
         /// <returns>Base_AppendProperty实体类信息</returns>
-        public IList GetAllByFunction(string Property_Function)
+        public System.Collections.Generic.List<Base_AppendProperty> GetAllByFunction(string Property_Function)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("SELECT "

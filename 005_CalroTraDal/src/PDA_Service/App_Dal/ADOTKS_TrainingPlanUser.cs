@@ -102,7 +102,7 @@ namespace CalroTra.Dal
         }
         #endregion
 
-        public IList GetUserEmailByPlanUser(string planid)
+        public List<Base_UserInfo> GetUserEmailByPlanUser(string planid)
         {
             StringBuilder strSql = new StringBuilder("select distinct(User_ID),* from Base_UserInfo where User_ID in ( select User_ID from Base_UserRole where Roles_ID in(select PUserClassID from PRINOVIO_TrainingPlanUser where PlanID=@planid and PUserClass='所属角色' ) union select User_ID from Base_StaffOrganize where Organization_ID in(select PUserClassID from PRINOVIO_TrainingPlanUser where PlanID=@planid and PUserClass='所属部门' ) union  select User_ID from Base_UserInfoUserGroup where UserGroup_ID in(select PUserClassID from PRINOVIO_TrainingPlanUser where PlanID=@planid and PUserClass='用户工作组' ) union select PUserClassID as user_id from PRINOVIO_TrainingPlanUser where PlanID=@planid and  PUserClass='用户' ) and deletemark=1 and Email !=''");
             SqlParam[] parameters = { new SqlParam("@planid", planid) };

@@ -110,7 +110,7 @@ namespace CalroTra.Dal
 		/// <summary>
 		/// 获取商品分页列表
 		/// </summary>
-		public IList GetAppendList(int pageindex, int pagesize, string sqlwhere, ref int count,string order,string desc)
+		public System.Collections.Generic.List<Base_AppendShopWare> GetAppendList(int pageindex, int pagesize, string sqlwhere, ref int count,string order,string desc)
 		{
 			string sql = "SELECT * FROM [Base_AppendShopWare] WHERE  DeleteMark=1 "+sqlwhere+"";
 			return idb.GetPageList<Base_AppendShopWare>(sql, null, order, desc, pageindex, pagesize,ref count, "", "", 300);
@@ -119,7 +119,7 @@ namespace CalroTra.Dal
 		/// <summary>
 		/// 获取商品列表
 		/// </summary>
-		public IList GetAllByKey(string id)
+		public System.Collections.Generic.List<Base_AppendShopWare> GetAllByKey(string id)
 		{
 			StringBuilder strSql = new StringBuilder();
 			strSql.Append("select * from Base_AppendShopWare where ShopWare_ID in (select AppendProductDetail_OtherID from Base_AppendProductDetail where appendproduct_id=@AppendProduct_ID  and AppendProductDetail_Type='商品') and deletemark=1");
@@ -129,7 +129,7 @@ namespace CalroTra.Dal
 		/// <summary>
 		/// 获取课程表
 		/// </summary>
-		public IList GetAllCSByKey(string id)
+		public System.Collections.Generic.List<PRINOVIO_Courseware> GetAllCSByKey(string id)
 		{
 			StringBuilder strSql = new StringBuilder();
 			strSql.Append("select * from PRINOVIO_Courseware where Courseware_CsID in (select AppendProductDetail_OtherID from Base_AppendProductDetail where appendproduct_id=@AppendProduct_ID  and AppendProductDetail_Type='课程') and deletemark=1");
@@ -140,7 +140,7 @@ namespace CalroTra.Dal
 		/// <summary>
 		/// 获取试卷表
 		/// </summary>
-		public IList GetAllExamByKey(string id)
+		public System.Collections.Generic.List<PRINOVIO_ExaminationPaper> GetAllExamByKey(string id)
 		{
 			StringBuilder strSql = new StringBuilder();
 			strSql.Append("select * from PRINOVIO_ExaminationPaper where Examination_EpId in (select AppendProductDetail_OtherID from Base_AppendProductDetail where appendproduct_id=@AppendProduct_ID  and AppendProductDetail_Type='试卷') and deletemark=1");
@@ -151,7 +151,7 @@ namespace CalroTra.Dal
 		/// <summary>
 		/// 获取用户拥有商品
 		/// </summary>
-		public IList GetUserBwapBykey(string key)
+		public System.Collections.Generic.List<Base_AppendShopWare> GetUserBwapBykey(string key)
 		{
 			StringBuilder strSql = new StringBuilder("select * from Base_AppendShopWare where ShopWare_ID in (select Product_ID from Finance_OrderInfo where Order_ID in (select Order_ID from Finance_Order where Order_Complete=3 and Order_UserID=@Order_UserID) and deletemark=1 and Append_ProductID='') and deletemark=1");
 			SqlParam[] paras = new[]{new SqlParam("@Order_UserID",key ?? "")};
@@ -162,7 +162,7 @@ namespace CalroTra.Dal
 		/// <summary>
 		/// 获取商品内附加内容
 		/// </summary>
-		public IList GetBwapBykey(string key)
+		public System.Collections.Generic.List<Base_AppendShopWare> GetBwapBykey(string key)
 		{
 			StringBuilder strSql = new StringBuilder("select * from Base_AppendShopWare where ShopWare_ID in (" + key + ") and deletemark=1");
 			return idb.GetDataListBySQL<Base_AppendShopWare>(strSql, "", "", 300);

@@ -145,7 +145,7 @@ namespace CalroTra.Dal
 		/// <summary>
 		/// GetAll
 		/// </summary>
-        public IList GetAll(string sqlwhere, string orderfile, string ordertype, int Pageindex, int Pagesize, ref int count)
+        public System.Collections.Generic.List<PRINOVIO_QA> GetAll(string sqlwhere, string orderfile, string ordertype, int Pageindex, int Pagesize, ref int count)
 		{
             string sql = "select *,(select top 1 QADetail_UserName from PRINOVIO_QADetail where QA_ID=PRINOVIO_QA.QA_ID and deletemark=1 order by QADetail_CrateDate desc) as LastUserName,(select top 1 QADetail_CrateDate from PRINOVIO_QADetail where QA_ID=PRINOVIO_QA.QA_ID and deletemark=1 order by QADetail_CrateDate desc) as LastDataTime,(select count(*) from PRINOVIO_QADetail where QA_ID=PRINOVIO_QA.QA_ID and deletemark=1) as LastCount  from PRINOVIO_QA where deletemark=1 "+sqlwhere+"";
             return idb.GetPageList<PRINOVIO_QA>(sql, null, orderfile, ordertype, Pageindex, Pagesize, ref count, "", "", 300);
@@ -199,7 +199,7 @@ namespace CalroTra.Dal
         /// <summary>
         /// 获取问题列表
         /// </summary>
-        public IList GetPageAll(string sqlwhere,string OrderFile,string OrderType,int pageIndex,int pageSize,ref int count)
+        public System.Collections.Generic.List<PRINOVIO_QA> GetPageAll(string sqlwhere,string OrderFile,string OrderType,int pageIndex,int pageSize,ref int count)
 		{
 
             StringBuilder strSql = new StringBuilder();

@@ -273,7 +273,7 @@ namespace CalroTra.Dal
         /// 获取课程分类列表
         /// </summary>
         /// <returns>列表</returns>
-        public IList GetAll(int size,string sqlwhere)
+        public List<PRINOVIO_CoursewareType> GetAll(int size,string sqlwhere)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select top "+size+" * from PRINOVIO_CoursewareType where deletemark=1 "+sqlwhere);
@@ -291,7 +291,7 @@ namespace CalroTra.Dal
             return idb.GetDataTableBySQL(strSql, "", "", 300);
 
         }
-        public IList GetAll(string sqlwhere)
+        public List<PRINOVIO_CoursewareType> GetAll(string sqlwhere)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from PRINOVIO_CoursewareType where deletemark=1" + sqlwhere);

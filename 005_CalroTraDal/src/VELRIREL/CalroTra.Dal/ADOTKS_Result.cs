@@ -181,7 +181,7 @@ IList list= idb.GetDataListBySQL<PRINOVIO_Result>(strSql, parameters, "ADOTKS_Re
             strSql.Append(" WHERE DeleteMark=1 ");
    return idb.GetDataListBySQL<PRINOVIO_Result>(strSql);
   }
-     public IList GetAll(string sqlwhere) {
+     public List<PRINOVIO_Result> GetAll(string sqlwhere) {
          StringBuilder strSql = new StringBuilder();
          strSql.Append("select * from PRINOVIO_Result where deletemark=1 " + sqlwhere + "");
          return idb.GetDataListBySQL<PRINOVIO_Result>(strSql, "ADOTKS_ResultGetAll", sqlwhere);

@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using GARMEREL.Busines.DAL;
 
-using GARMEREL.Busines.BLL;
 using RM.Common.DotNetUI;
 
 namespace GARMEREL.Web.Mall.AppendShop

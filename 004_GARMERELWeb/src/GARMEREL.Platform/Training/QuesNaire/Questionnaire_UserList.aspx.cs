@@ -1,5 +1,4 @@
 using GARMEREL.Busines.DAL;
-using GARMEREL.Busines.Generic;
 using RM.Common.DotNetBean;
 using RM.Common.DotNetCode;
 using RM.Common.DotNetData;

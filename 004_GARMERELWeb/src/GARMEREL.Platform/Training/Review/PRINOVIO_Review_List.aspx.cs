@@ -1,5 +1,4 @@
 using GARMEREL.Busines.DAL;
-using GARMEREL.Busines.General;
 using RM.Common.DotNetBean;
 using RM.Common.DotNetCode;
 using RM.Common.DotNetData;

@@ -17,7 +17,6 @@ using RM.DataBase.DataBase.SqlServer;
 
 using System.Web;
 using System.Web.UI.WebControls;
-using GARMEREL.Busines.BLL;
 
 
 namespace GARMEREL.Web.Training.Campaign

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Web.UI;
-using GARMEREL.Busines.BLL;
 using GARMEREL.Web.App_Code;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetUI;

@@ -3,7 +3,6 @@ using System.Data;
 using System.Text;
 using System.Web.UI;
 using CalroTra.Dal;
-using GARMEREL.Busines.BLL;
 using GARMEREL.Web.App_Code;
 using RM.Common.DotNetData;
 using RM.Common.DotNetConfig;

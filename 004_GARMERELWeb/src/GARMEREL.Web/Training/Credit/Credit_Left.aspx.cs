@@ -4,7 +4,6 @@ using System.Text;
 using System.Web.UI;
 using GARMEREL.Busines.DAL;
 using GARMEREL.Busines.IDAO;
-using GARMEREL.Busines.BLL;
 using GARMEREL.Web.App_Code;
 using RM.Common.DotNetData;
 using RM.Common.DotNetConfig;

@@ -5,7 +5,6 @@ using RM.Common.DotNetUI;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetCode;
 using System.Collections;
-using GARMEREL.Busines.BLL;
 using GARMEREL.Busines.DAL;
 namespace GARMEREL.Web.Training.Credit
 {

@@ -17,7 +17,6 @@ using RM.Common.DotNetConfig;
 using RM.Common.DotNetRedis;
 using RM.Common.DotNetBean;
 using GARMEREL.Busines;
-using GARMEREL.Busines.Json;
 
 using System.Text;
 using System.Collections.Generic;

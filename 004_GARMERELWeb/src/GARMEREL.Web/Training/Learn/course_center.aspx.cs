@@ -8,7 +8,6 @@ using RM.Common.DotNetCode;
 using RM.Common.DotNetConfig;
 using CalroTra.Dal;
 using CalroTra.Models;
-using GARMEREL.Busines.BLL;
 using RM.Common.DotNetData;
 using RM.Common.DotNetUI;
 

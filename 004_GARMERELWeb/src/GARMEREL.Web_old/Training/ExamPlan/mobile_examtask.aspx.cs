@@ -9,7 +9,6 @@ using RM.Common.DotNetBean;
 using RM.Common.DotNetCode;
 using CalroTra.Models;
 using CalroTra.Dal;
-using GARMEREL.Busines.Categoryconfig;
 using System.Collections;
 using System.Data;
 using System.Text;

@@ -18,12 +18,9 @@ using ThoughtWorks.QRCode.Codec;
 using RM.Common.DotNetCode;
 using Senparc.Weixin.MP.TenPayLibV3;
 
-using CalroTra.Bll;
 using RM.Common.DotNetBean;
 using CalroTra.Dal;
 using CalroTra.Models;
-using CalroTra.BllWxApi.GetWxUsersInfo;
-using GARMEREL.Member.Sys;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Web.Services;

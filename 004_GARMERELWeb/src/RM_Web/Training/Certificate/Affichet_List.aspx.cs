@@ -13,9 +13,7 @@ using RM.Common.DotNetCode;
 
 using CalroTra.Models;
 
-using GARMEREL.tools;
 using Senparc.Weixin.MP.TenPayLibV3;
-using CalroTra.BllWxApi.GetWxUsersInfo;
 
 using CalroTra.Dal;
 

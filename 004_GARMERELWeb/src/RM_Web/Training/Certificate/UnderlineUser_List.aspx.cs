@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using RM.Common.DotNetData;
 using RM.Common.DotNetCode;
 using CalroTra.Models;
-using CalroTra.Bll;
 using System.Web.Script.Serialization;
 using CalroTra.Dal;
 using System.Data.SqlClient;

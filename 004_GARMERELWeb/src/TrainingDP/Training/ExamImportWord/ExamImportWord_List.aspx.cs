@@ -12,7 +12,6 @@ using GARMEREL.Busines.DAL;
 using CalroTra.Dal;
 using CalroTra.Models;
 using System.Text;
-using CalroTra.Common;
 using RM.Common.DotNetFile;
 using RM.Common.DotNetConfig;
 

@@ -16,7 +16,6 @@ using GARMEREL.Web;
 
 using GARMEREL.Web.Mall;
 using RM.Common.DotNetBean;
-using GARMEREL.Busines.Biz;
 using CalroTra.Models;
 namespace GARMEREL.Web.Mall
 {

@@ -1,9 +1,7 @@
 using GARMEREL.Busines;
-using GARMEREL.Busines.BLL;
 using RM.Common.DotNetBean;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetUI;
-using GARMEREL.Helper;
 using System;
 using System.Collections;
 using System.Web;

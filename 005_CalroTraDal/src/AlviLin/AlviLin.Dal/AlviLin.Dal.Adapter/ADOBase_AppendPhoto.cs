@@ -105,7 +105,7 @@ namespace CalroTra.Dal
             strSql.Append("SELECT  AppendPhoto_ID,AppendPhoto_Key,AppendPhoto_Path FROM Base_AppendPhoto WHERE DeleteMark=1 ");
             return idb.GetDataListBySQL<Base_AppendPhoto>(strSql, "", "", 300);
         }
-        public IList GetAllByPhotoKey(string key)
+        public List<Base_AppendPhoto> GetAllByPhotoKey(string key)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("SELECT  AppendPhoto_ID,AppendPhoto_Key,AppendPhoto_Path,AppendPhoto_ObjID,AppendPhoto_Sort FROM Base_AppendPhoto WHERE DeleteMark=1 and AppendPhoto_Key=@AppendPhoto_Key and appendPhoto_id not like '%600%' order by AppendPhot_CreateDate asc ");

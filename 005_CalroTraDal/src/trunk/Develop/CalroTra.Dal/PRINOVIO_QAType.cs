@@ -86,7 +86,7 @@ namespace CalroTra.Dal
             strSql.Append("select top "+size+" * from PRINOVIO_QAType where deletemark=1 "+sqlwhere);
             return idb.GetDataListBySQL<PRINOVIO_QAType>(strSql, "", "", 300);
         }
-        public IList GetAll(string sqlwhere)
+        public List<PRINOVIO_QAType> GetAll(string sqlwhere)
         {
             StringBuilder strSql = new StringBuilder();
              strSql.Append("select * from PRINOVIO_QAType where deletemark=1" + sqlwhere);

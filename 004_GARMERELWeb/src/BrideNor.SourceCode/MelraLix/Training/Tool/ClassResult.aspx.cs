@@ -15,7 +15,6 @@ using System.Text;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetCode;
 using System.Data.SqlClient;
-using GARMEREL.Busines.BaseHelper;
 using RM.Common.DotNetBean;
 using RM.Common.DotNetUI;
 using CalroTra.Models;

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using GARMEREL.Busines;
 using System.Text;
-using GARMEREL.Busines.BaseHelper;
 using RM.Common.DotNetBean;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetCode;

@@ -15,7 +15,6 @@ using RM.Common.DotNetData;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetCode;
 using System.Data.SqlClient;
-using GARMEREL.Busines.BaseHelper;
 using RM.Common.DotNetBean;
 
 namespace GARMEREL.Web.Training.TrainingTest

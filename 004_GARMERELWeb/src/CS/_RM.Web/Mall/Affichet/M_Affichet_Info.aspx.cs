@@ -18,7 +18,7 @@ namespace GARMEREL.Web.Mall.Affichet
 
             if (!string.IsNullOrEmpty(Request["affid"]))
             {
-                model = new ADOTKS_Affichet().GetByKey(Request["affid"].ToString());
+                model = ADOTKS_Affichet.GetByKey(Request["affid"].ToString());
                 name = model.Affichet_Name;
                 content = model.Affichet_Content;
             }

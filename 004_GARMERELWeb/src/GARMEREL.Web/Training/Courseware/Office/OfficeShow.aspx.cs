@@ -6,7 +6,6 @@ using RM.Common.DotNetEncrypt;
 using RM.Common.DotNetConfig;
 using CalroTra.Dal;
 using System.Collections.Generic;
-using GARMEREL.Busines.BLL;
 using GARMEREL.Busines.DAL;
 using CalroTra.Models;
 

@@ -10,7 +10,6 @@ using System.Text;
 using System.Web;
 using CalroTra.Dal;
 using CalroTra.Models;
-using CalroTra.Web.Training.Controls;
 
 namespace GARMEREL.Web.Training.Exam
 {

@@ -5,7 +5,6 @@ using RM.Common.DotNetConfig;
 using RM.Common.DotNetData;
 using RM.Common.DotNetRedis;
 using RM.Common.DotNetUI;
-using GARMEREL.Helper;
 using GARMEREL.Web.baseAPI;
 using GARMEREL.Web.UserControl;
 using System;
@@ -19,7 +18,6 @@ using System.Web.Services;
 using System.Xml;
 using CalroTra.Dal;
 using CalroTra.Models;
-using CalroTra.Web.Training;
 
 namespace GARMEREL.Web.Training.Exam
 {

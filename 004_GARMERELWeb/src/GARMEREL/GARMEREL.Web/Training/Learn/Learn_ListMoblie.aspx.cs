@@ -11,7 +11,6 @@ using RM.Common.DotNetData;
 using RM.Common.DotNetJson;
 using RM.Common.DotNetUI;
 using GARMEREL.Busines;
-using GARMEREL.Busines.CountControl;
 using GARMEREL.Busines.DAL;
 using CalroTra.Dal;
 using CalroTra.Models;

@@ -10,8 +10,6 @@ using CalroTra.Dal;
 using RM.Common.DotNetData;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetUI;
-using GARMEREL.Busines.BLLFactory;
-using GARMEREL.Busines.DALFactory;
 using RM.Common.DotNetBean;
 
 namespace GARMEREL.Web.Training.QuesNaire

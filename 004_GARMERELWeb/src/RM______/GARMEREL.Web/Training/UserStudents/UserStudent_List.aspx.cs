@@ -12,7 +12,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using CalroTra.Dal;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Busines.DataAccess;
 using GARMEREL.Busines.IDAO;
 using GARMEREL.Busines;
 using RM.Common.DotNetCode;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Web;
 using System.Web.SessionState;
-using GARMEREL.Busines.BLL;
 using System.Data;
 using System.Text;
 using RM.Common.DotNetConfig;

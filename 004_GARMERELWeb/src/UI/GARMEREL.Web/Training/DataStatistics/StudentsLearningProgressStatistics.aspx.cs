@@ -8,7 +8,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using GARMEREL.Busines.BLL;
 using CalroTra.Models;
 using CalroTra.Dal;
 using GARMEREL.Busines.DAL;

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using GARMEREL.Busines;
 using GARMEREL.Busines.DAL;
-using GARMEREL.Busines.Entity;
 using RM.Common.DotNetBean;
 using RM.Common.DotNetCode;
 using RM.Common.DotNetConfig;

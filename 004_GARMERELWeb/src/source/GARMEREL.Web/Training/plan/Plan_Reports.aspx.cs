@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using GARMEREL.Busines;
-using GARMEREL.Busines.Entity;
 using RM.Common.DotNetCode;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetUI;

@@ -187,7 +187,7 @@ namespace CalroTra.Dal
         /// <param name="userId">用户id</param>
         /// <param name="openZu">开放用户组，ID为:75555555-5555-fc38-5555-58ce42f38275，在Base_UserGroup 中查看</param>
         /// <returns></returns>
-        public System.Collections.IList GetMyExamCompet(string userId,string openZu)
+        public List<PRINOVIO_ExamCompet> GetMyExamCompet(string userId,string openZu)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append(@"SELECT * FROM PRINOVIO_ExamCompet WHERE ExamCompet_Id IN

@@ -91,7 +91,7 @@ namespace CalroTra.Dal
             return list;
         }
 
-        public IList GetAll(string strwhere)
+        public List<PRINOVIO_ExamPlanUsers> GetAll(string strwhere)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("SELECT  ExamPlanUsers_Id,ExamPlanUsers_PlanId,ExamPlanUsers_UserName,ExamPlanUsers_UserId,ExamPlanUsers_UserClass,ExamPlanUsers_ClassId,ExamPlanUsers_ClassName,ExamPlanUsers_ExamState,DeleteMark FROM PRINOVIO_ExamPlanUsers WHERE DELETEMARK=1  "+strwhere);

@@ -77,7 +77,7 @@ namespace CalroTra.Dal
         }
 
 
-        public System.Collections.IList GetAll()
+        public List<PRINOVIO_CustomExam> GetAll()
         {
             StringBuilder str = new StringBuilder();
             str.Append("SELECT  CustomExam_ID,CustomName,Customdes,CustomIco,kemu,DELETEMARK,CreateDate FROM PRINOVIO_CustomExam WHERE DeleteMark=1 ");

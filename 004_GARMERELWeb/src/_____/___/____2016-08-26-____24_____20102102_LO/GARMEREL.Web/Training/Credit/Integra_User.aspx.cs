@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 
 using RM.Common.DotNetData;
 using RM.Common.DotNetJson;
-using QW.Busi;
 using RM.Common.DotNetBean;
 using GARMEREL.Busines.DAL;
 using RM.Common.DotNetConfig;

@@ -13,7 +13,6 @@ using RM.Common.DotNetJson;
 using RM.Common.DotNetData;
 using GARMEREL.Busines.DAL;
 using RM.Common.DotNetConfig;
-using QW.Busi;
 using GARMEREL.Busines;
 using RM.Common.DotNetBean;
 
