@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # 启动网站: 构建, 数据库不存在时按 db/schema.sql 创建, 启动 redis-server, fastcgi-mono-server4 和 nginx (127.0.0.1)
 # 用法: scripts/start.sh [端口, 默认 8080]      Ctrl-C 停止
+#   SKIP_BUILD=1  不构建 (测试已构建过)      FRESH_DB=1  重新按 db/schema.sql 建库 (测试用, 会删掉原有数据)
 set -e
 cd "$(dirname "$0")/.."
 ROOT=$(pwd)
@@ -11,9 +12,10 @@ SITE=$ROOT/004_GARMERELWeb/site
 RUN=$ROOT/run
 mkdir -p "$RUN" "$SITE/App_Data"
 
-dotnet build 004_GARMERELWeb/GARMEREL.Web.csproj -nologo -v q
+[ -n "$SKIP_BUILD" ] || dotnet build 004_GARMERELWeb/GARMEREL.Web.csproj -nologo -v q
 
 DB=$SITE/App_Data/garmerel.db
+[ -z "$FRESH_DB" ] || rm -f "$DB" "$DB-wal" "$DB-shm"
 if [ ! -f "$DB" ]; then
   echo "creating database $DB from db/schema.sql"
   # 小加载器: 通过 SQL Server 替身 (stubs/SqlServerLite) 执行 T-SQL 建表脚本

@@ -51,7 +51,7 @@ namespace GARMEREL.Web.Mall
                 }
             }
             ADOTKS_Shares bllCourseware = new ADOTKS_Shares();
-            DataTable dtCourseware = bllCourseware.GetSharesListInfo(null, Convert.ToInt32(strPageIndex), Convert.ToInt32(pagesize), out _pageCount, _strWhere, ordefile);
+            DataTable dtCourseware = bllCourseware.GetSharesListInfo(null, Convert.ToInt32(strPageIndex), Convert.ToInt32(pagesize), ref _pageCount, _strWhere, ordefile);
             JavaScriptSerializer serializer = new JavaScriptSerializer();
             if (dtCourseware != null)
             {

@@ -48,7 +48,7 @@ using CalroTra.Dal;
                     int total = 0;//总记录数
                     string items = "";
 
-                    DataTable credit = new ADOTKS_Credit().GetCreateByUserId(int.Parse(pagesize), pageindex, out total);
+                    DataTable credit = new ADOTKS_Credit().GetCreateByUserId(int.Parse(pagesize), pageindex, ref total);
 
                     //获取积分
                     int num = (pageindex - 1) * (int.Parse(pagesize)) + 1;

@@ -307,7 +307,7 @@ namespace CalroTra.Dal
 
         }
 
-        public IList GetAll(string sqlwhere, int PageIndex, int PageSize, ref int count)
+        public System.Collections.Generic.List<Models.Finance_Order> GetAll(string sqlwhere, int PageIndex, int PageSize, ref int count)
         {
             StringBuilder Sql = new StringBuilder();
 

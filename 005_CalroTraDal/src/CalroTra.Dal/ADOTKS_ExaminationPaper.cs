@@ -1332,7 +1332,7 @@ namespace CalroTra.Dal
         /// </summary>
         /// <param name="ExamPlan_Id"></param>
         /// <returns></returns>
-        public IList GetExamPlan(string ExamPlan_Id)
+        public List<PRINOVIO_ExaminationPaper> GetExamPlan(string ExamPlan_Id)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append(@"select eper.* from PRINOVIO_ExamPlan as eplan left join PRINOVIO_ExaminationPaper as eper  on CHARINDEX(Examination_EpId,ExamPlan_ExamId)>0 where eper.deletemark=1"

@@ -305,7 +305,7 @@ namespace CalroTra.Dal
         /// </summary>
         /// <param name="csid"></param>
         /// <returns></returns>
-        public IList GetCSshares(string csid)
+        public List<PRINOVIO_Shares> GetCSshares(string csid)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("SELECT * FROM PRINOVIO_Shares where [DeleteMark]=1 and Shares_SaCsId =@Shares_SaCsId order by Shares_Sort  ");
@@ -313,7 +313,7 @@ namespace CalroTra.Dal
             {
                 new SqlParam("@Shares_SaCsId", csid)
             };
-            IList li = idb.GetDataListBySQL<PRINOVIO_Shares>(strSql, parameters, "ADOTKS_SharesGetCSshares", csid);
+            List<PRINOVIO_Shares> li = idb.GetDataListBySQL<PRINOVIO_Shares>(strSql, parameters, "ADOTKS_SharesGetCSshares", csid);
             return li;
         }
 

@@ -19,6 +19,3 @@ namespace CalroTra.IBLL.Base
         public const string Base_PDAConnectionStringName = "SqlServer_RM_DB";
     }
 }
-
-// Web 项目的考试页 using 了 CalroTra.Dal.DTO (未用其中类型)
-namespace CalroTra.Dal.DTO { }

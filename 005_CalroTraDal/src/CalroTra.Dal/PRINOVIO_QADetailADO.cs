@@ -134,7 +134,7 @@ namespace CalroTra.Dal
         }
 
 
-        public IList Check()
+        public List<PRINOVIO_QADetail> Check()
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("SELECT  QADetail_Id,QA_ID,QADetail_Content,QADetail_Take,QADetail_UserId,QADetail_UserName,QADetail_CrateDate,QADetail_Explain,DeleteMark FROM PRINOVIO_QADetail WHERE DeleteMark=2 ");

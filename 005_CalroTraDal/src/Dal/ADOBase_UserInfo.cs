@@ -230,7 +230,7 @@ namespace CalroTra.Dal
         /// </summary>
         /// <returns></returns>
 
-            public IList GetAll(int size, string sqlwhere)
+            public List<Base_UserInfo> GetAll(int size, string sqlwhere)
             {
                 StringBuilder sb = new StringBuilder();
 
@@ -465,7 +465,7 @@ namespace CalroTra.Dal
             /// <param name="pageIndex"></param>
             /// <param name="count"></param>
             /// <returns></returns>
-            public IList GetAll(string sqlwhere, string orderfile, string ordertype, int pageIndex, ref int count)
+            public List<Base_UserInfo> GetAll(string sqlwhere, string orderfile, string ordertype, int pageIndex, ref int count)
             {
                 StringBuilder sb = new StringBuilder();
                 sb.Append("select * from Base_UserInfo  where deletemark=1 " + sqlwhere);
@@ -815,7 +815,7 @@ namespace CalroTra.Dal
             /// <param name="PageSize">分页大小</param>
             /// <param name="count">总数</param>
             /// <returns>List<Base_UserInfo></returns>
-            public IList GetTeacherPage(string sqlwhere, string orderFile, string orderType, int PageIndex, int PageSize, ref int count)
+            public List<Base_UserInfo> GetTeacherPage(string sqlwhere, string orderFile, string orderType, int PageIndex, int PageSize, ref int count)
             {
                 StringBuilder sb = new StringBuilder();
                 sb.Append("select * from Base_UserInfo where deletemark=1 "+sqlwhere);

@@ -157,7 +157,7 @@ namespace CalroTra.Dal
             }
         }
 
-        public IList GetAll2(int size, string userid, string orderField, string orderType, int pageIndex, int pageSize, ref int count)
+        public List<PRINOVIO_Messige> GetAll2(int size, string userid, string orderField, string orderType, int pageIndex, int pageSize, ref int count)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select a.Messige_ID,a.Messige_Title,a.Messige_Content,a.Messige_Type,a.Messige_Readtime,a.Messige_Url,a.Messige_UserID,a.Messige_UserName,a.Messige_GetUserID,a.Messige_GetUserName,a.Messige_Status,a.deletemark,a.Messige_GoodCount,a.Messige_CollectCount,a.Messige_FileName,a.Messige_FilePoth,a.Messige_Date,b.Messige_Date CollectDate,b.CollectID from PRINOVIO_Messige a left join PRINOVIO_Messige_Collect b on a.messige_ID=b.messige_ID where a.deletemark=1 and  b.Collect_type=1 and b.user_id=@user_id");

@@ -74,7 +74,7 @@ public class ADOTKS_TrainingPlanCSType
 	}
 	
 	//根据条件获取列表
-	public IList GetAll(string sqlwhere)
+	public List<PRINOVIO_TrainingPlanCSType> GetAll(string sqlwhere)
 	{
 	      StringBuilder strSql = new StringBuilder();
         strSql.Append("select * from PRINOVIO_TrainingPlanCSType where 1=1 " + sqlwhere);

@@ -15,7 +15,8 @@ namespace RM.DataBase.Base.Factory
         /// </summary>
         public static string AppSetting(string key)
         {
-            return ConfigurationManager.AppSettings[key];
+            string value = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings(key);
+            return value == "" ? null : value;
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace GARMEREL.Web.Mall
                     string f = "";
                     string sum = "";
                   
-                   DataTable  CoursewareTypeList = (new CalroTra.Dal.ADOTKS_Credit()).GetCreditByPage(RequestSession.GetSessionUser().UserId.ToString(), int.Parse(pagenumber), num, out count);
+                   DataTable  CoursewareTypeList = (new CalroTra.Dal.ADOTKS_Credit()).GetCreditByPage(RequestSession.GetSessionUser().UserId.ToString(), int.Parse(pagenumber), num, ref count);
 
                    if (CoursewareTypeList != null && CoursewareTypeList.Rows.Count > 0)
                    {

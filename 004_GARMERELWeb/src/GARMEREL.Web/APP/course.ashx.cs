@@ -306,7 +306,7 @@ namespace GARMEREL.Web.APP
                         sqlwhere = sqlwhere + " and evaluation_star=" + Convert.ToInt32(context.Request["star"].ToString().Trim());
                     }
                     IList<PRINOVIO_Evaluation> models = new ADOTKS_Evaluation().GetAll(sqlwhere, " Evaluation_Date ", " desc ",
-                        page, pagesize, out records);
+                        page, pagesize, ref records);
                     if (models != null && models.Count > 0)
                     {
                         List<Evaluation> TeamConnotes = new List<Evaluation>();

@@ -210,9 +210,9 @@ namespace GARMEREL.Web.Member
                             {
                                 SessionUser user = new SessionUser();
                                 user.UserId = userid;
-                                user.UserAccount = ht["User_Account"];
-                                user.UserName = ht["User_Name"];
-                                user.UserPwd = ht["User_Pwd"];
+                                user.UserAccount = ht["User_Account"] + "";
+                                user.UserName = ht["User_Name"] + "";
+                                user.UserPwd = ht["User_Pwd"] + "";
                                 user.Open = "";
                                 RequestSession.AddSessionUser(user);
                                 Response.Write(addMember(user));
@@ -242,9 +242,9 @@ namespace GARMEREL.Web.Member
                                     {
                                         SessionUser user = new SessionUser();
                                         user.UserId = userid;
-                                        user.UserAccount = ht["User_Account"];
-                                        user.UserName = ht["User_Name"];
-                                        user.UserPwd = ht["User_Pwd"];
+                                        user.UserAccount = ht["User_Account"] + "";
+                                        user.UserName = ht["User_Name"] + "";
+                                        user.UserPwd = ht["User_Pwd"] + "";
                                         user.Open = "";
                                         RequestSession.AddSessionUser(user);
                                         Response.Write(addMember(user));

@@ -46,7 +46,7 @@ namespace GARMEREL.Web.RMBase.SysOrg
             string stu_stupicpath = "";
             RM_System_IDAO bll = new RM_System_Dal();
             ADOBase_UserInfo bllUser = new ADOBase_UserInfo();
-            int userCode =  RequestSession.GetSessionUser().UserId;
+            string userCode =  RequestSession.GetSessionUser().UserId;
             Base_UserInfo userInfo = bllUser.GetByKey(userCode.ToString());
             string xingbie = userInfo.User_Sex.Trim();
             if (xingbie == "0")

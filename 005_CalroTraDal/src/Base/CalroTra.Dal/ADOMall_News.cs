@@ -187,7 +187,7 @@ namespace CalroTra.Dal
         /// <summary>
         /// 获得数据列表
         /// </summary>
-        public System.Collections.IList GetAllPage(string sqlwhere,string orderFile, string ordertype,int PageIndx, int PageSize, ref int count)
+        public System.Collections.Generic.List<CalroTra.Models.Mall_News> GetAllPage(string sqlwhere,string orderFile, string ordertype,int PageIndx, int PageSize, ref int count)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from Mall_News where DeleteMark=1" + sqlwhere);

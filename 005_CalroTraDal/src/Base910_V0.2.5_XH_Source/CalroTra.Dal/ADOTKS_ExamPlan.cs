@@ -317,7 +317,7 @@ namespace CalroTra.Dal
             return idb.DeleteData("PRINOVIO_ExamPlan", "ExamPlan_ExamId", examKey);
         }
 
-        public IList GetAll(string sqlwhere)
+        public List<PRINOVIO_ExamPlan> GetAll(string sqlwhere)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from PRINOVIO_ExamPlan where deletemark=1 " + sqlwhere);

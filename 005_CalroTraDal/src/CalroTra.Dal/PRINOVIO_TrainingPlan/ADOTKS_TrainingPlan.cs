@@ -469,7 +469,7 @@ where Courseware_CsID  in (select Courseware_CsID from PRINOVIO_TrainingPlanCS w
         /// </summary>
         /// <param name="sqlwhere"></param>
         /// <returns></returns>
-        public IList GetAll(string sqlwhere)
+        public List<PRINOVIO_TrainingPlan> GetAll(string sqlwhere)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from PRINOVIO_TrainingPlan where  deletemark=1" + sqlwhere);

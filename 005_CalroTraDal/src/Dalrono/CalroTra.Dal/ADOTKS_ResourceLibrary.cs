@@ -189,7 +189,7 @@ SqlParam[]			parameters = {
         /// 得到数据集合
         /// </summary>
         /// <returns></returns>
-        public System.Collections.IList GetAll(string sqlwhere)
+        public List<PRINOVIO_ResourceLibrary> GetAll(string sqlwhere)
         {
             StringBuilder strSql = new StringBuilder(" SELECT ");
             strSql.Append(" * ");

@@ -94,7 +94,7 @@ namespace CalroTra.Dal
         /// <summary>
 		/// 获取所有记录
 		/// </summary>
-        public System.Collections.IList GetAll(string strwhere)
+        public List<PRINOVIO_TrainingPlanUser> GetAll(string strwhere)
 		{
 			StringBuilder strSql=new StringBuilder();
             strSql.Append("SELECT  PUserID,PlanID,PUserClass,PUserClassID,PUserClassName FROM PRINOVIO_TrainingPlanUser WHERE 1=1  "+strwhere);

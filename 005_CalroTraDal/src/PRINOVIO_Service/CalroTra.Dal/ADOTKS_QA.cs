@@ -123,7 +123,7 @@ namespace CalroTra.Dal
 		/// <summary>
 		/// GetCheck
 		/// </summary>
-		public IList GetCheck()
+		public System.Collections.Generic.List<PRINOVIO_QA> GetCheck()
 		{
 			StringBuilder strSql = new StringBuilder();
 			strSql.Append("SELECT  QA_ID,QA_Title,QA_Content,QA_TypeId,QA_TypeName,QA_UserID,QA_UserName,QA_CreateDate,QA_Explain,QA_Take,QA_FaceUserName,QA_FaceUserId,QA_OtherId,QA_OtherName,QA_Order,QA_Count,DeleteMark FROM PRINOVIO_QA WHERE DeleteMark=2 ");

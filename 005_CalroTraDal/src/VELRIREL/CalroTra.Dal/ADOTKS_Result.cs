@@ -54,7 +54,7 @@ namespace CalroTra.Dal
             /// <summary>
             /// 查询一批元素
             /// </summary>
-        public IList Select(string Result_ExamPlanId, string Result_ToUserName)
+        public List<PRINOVIO_Result> Select(string Result_ExamPlanId, string Result_ToUserName)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select top 1 * from PRINOVIO_Result where Result_ExamPlanId = @Result_ExamId and Result_ResultToMember = @Result_ResultToMember order by Result_Accuracy desc ");

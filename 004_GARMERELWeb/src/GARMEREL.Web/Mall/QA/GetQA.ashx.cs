@@ -22,7 +22,7 @@ namespace GARMEREL.Web.Mall.QA
             int count = 0;
             string sqlwhere = context.Request["sqlwhere"];
 
-            IList<PRINOVIO_QA> qalist = new ADOTKS_QA().GetAll(sqlwhere, jclx, ordertype, pageIndex, pageSize, out count);
+            IList<PRINOVIO_QA> qalist = new ADOTKS_QA().GetAll(sqlwhere, jclx, ordertype, pageIndex, pageSize, ref count);
 
             if (qalist != null)
             {

@@ -77,7 +77,7 @@ namespace GARMEREL.Web.Training.UserMessige
                     {
                         uid = uid.Replace("'", "''");
                     }
-                    IList<CalroTra.Models.PRINOVIO_Messige> AMDlist = AMD.GetAll2(PageSize, uid, orderfile, ordertype, PageIndex, PageSize, out recordCount);
+                    IList<CalroTra.Models.PRINOVIO_Messige> AMDlist = AMD.GetAll2(PageSize, uid, orderfile, ordertype, PageIndex, PageSize, ref recordCount);
 
                     if (AMDlist != null)
                     {
@@ -112,7 +112,7 @@ namespace GARMEREL.Web.Training.UserMessige
                     uwhere = "   and cc.Messige_UserID in(select User_ID from Base_StaffOrganize where Organization_ID in(select Organization_ID from Base_StaffOrganize where User_ID='" + userId + "' ))  or  send_fid in(select dd.Send_id from PRINOVIO_Messige_Send as dd left join PRINOVIO_Messige as ee on dd.Send_FID =ee.Messige_ID  where ee.deletemark=1 and ee.Messige_UserID in(select User_ID from Base_StaffOrganize where Organization_ID in(select Organization_ID from Base_StaffOrganize where User_ID='" + userId + "' )) ) order by Send_Date asc ";
 
                 }
-                IList<CalroTra.Models.PRINOVIO_Messige> AMDlist = AMD.GetAll(PageSize, selectorg, orderfile, ordertype, PageIndex, PageSize, out recordCount);
+                IList<CalroTra.Models.PRINOVIO_Messige> AMDlist = AMD.GetAll(PageSize, selectorg, orderfile, ordertype, PageIndex, PageSize, ref recordCount);
 
                 CalroTra.Dal.ADOTKS_Messige_Send AMDsd = new CalroTra.Dal.ADOTKS_Messige_Send();
                 IList<CalroTra.Models.PRINOVIO_Messige_Send> AMDsdlist = AMDsd.GetAll(uwhere);

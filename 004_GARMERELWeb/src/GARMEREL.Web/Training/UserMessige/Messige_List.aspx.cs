@@ -82,7 +82,7 @@ namespace GARMEREL.Web.Training.UserMessige
 
 
             //信息列表
-            IList<CalroTra.Models.PRINOVIO_Messige> AMDlist = AMD.GetAll(PageControl1.PageSize, sqlwhere, "Messige_Date", "desc", PageControl1.PageIndex, PageControl1.PageSize, out recordCount);
+            IList<CalroTra.Models.PRINOVIO_Messige> AMDlist = AMD.GetAll(PageControl1.PageSize, sqlwhere, "Messige_Date", "desc", PageControl1.PageIndex, PageControl1.PageSize, ref recordCount);
 
 
             CalroTra.Dal.ADOTKS_Messige_Send mems = new CalroTra.Dal.ADOTKS_Messige_Send();

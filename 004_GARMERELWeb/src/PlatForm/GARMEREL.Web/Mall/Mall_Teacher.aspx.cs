@@ -321,7 +321,7 @@ namespace GARMEREL.Web.Mall
                 PageSize = 8;
             }
             int Count = 0;
-            IList<Base_UserInfo> list = ADO.GetTeacherPage(sql, Forder, "desc", page, PageSize, out Count);
+            IList<Base_UserInfo> list = ADO.GetTeacherPage(sql, Forder, "desc", page, PageSize, ref Count);
             html.Add("userlist", list);
 
             if (htmls.ToString().IndexOf("<$Page(") > 0)

@@ -297,7 +297,7 @@ namespace GARMEREL.Web.Mall
 
             html.Add("$typeid", typeid);
             ADOMall_News ADO = new ADOMall_News();
-            IList<Mall_News> list = ADO.GetAllPage(strType, Forder, stype, page, PageSize, out RecordCount);
+            IList<Mall_News> list = ADO.GetAllPage(strType, Forder, stype, page, PageSize, ref RecordCount);
             html.Add("newslist", list);
 
 

@@ -473,7 +473,7 @@ namespace GARMEREL.Web.APPH5.API
                 {
                     boolIsin = 1;
                 }
-                dd<string, int> dd = new dd<string, int>(resultid, boolIsin);
+                API.dd<string, int> dd = new API.dd<string, int>(resultid, boolIsin);
                 html = jss.Serialize(dd);
             }
             catch (Exception)

@@ -49,7 +49,7 @@ namespace GARMEREL.Web.Training.TrainingTest
         // 获取标签 
         public void GetTags()
         {
-            List<CalroTra.Models.QueTag> tags = new CalroTra.Dal.ADOTKS_Questions().GetQueTags("");
+            List<QueTag> tags = new CalroTra.Dal.ADOTKS_Questions().GetQueTags("");
             if (tags != null && tags.Count > 0)
             {
                 foreach (var item in tags)

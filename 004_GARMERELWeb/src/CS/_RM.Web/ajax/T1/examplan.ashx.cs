@@ -150,7 +150,7 @@ namespace GARMEREL.Web.T1.Handler
                     sqlwhere += " and examination_examtype in (" + perlevel + ") ";
                 }
             }
-            IList<PRINOVIO_ExaminationPaper> list = adoExam.GetAll(sqlwhere, pageSize, pageIndex, orderByFile, orderby, out recordcount) as IList<PRINOVIO_ExaminationPaper>;
+            IList<PRINOVIO_ExaminationPaper> list = adoExam.GetAll(sqlwhere, pageSize, pageIndex, orderByFile, orderby, ref recordcount) as IList<PRINOVIO_ExaminationPaper>;
 
             if (list != null)
             {

@@ -53,7 +53,7 @@ namespace GARMEREL.Web.Mall.Order
                 pageindex = (Request["page"] == null) ? 1 : Convert.ToInt32(Request["page"]);
                 pagesize = 15;
                 recordCount = 0;
-                IList<Finance_Order> sigfies = actionm.GetAll("  and Order_UserID='" + userid_page.Replace("'", "''") + "' and Order_Complete !='3'", pageindex, pagesize, out recordCount);
+                IList<Finance_Order> sigfies = actionm.GetAll("  and Order_UserID='" + userid_page.Replace("'", "''") + "' and Order_Complete !='3'", pageindex, pagesize, ref recordCount);
 
                 template.Add("order", sigfies);
 
@@ -62,7 +62,7 @@ namespace GARMEREL.Web.Mall.Order
                     string strHTML = "";
                     pagesize = int.Parse(Htractitemlist.ToString().Substring(index + 12, Htractitemlist.ToString().IndexOf(") $>") - index - 12));//获取每页数目
                     CalroTra.Dal.ADOFinance_OrderInfo adoorderinfo = new ADOFinance_OrderInfo();
-                    DataTable dt = adoorderinfo.GetOrderDB(userid_page, pageindex, pagesize, out recordCount);
+                    DataTable dt = adoorderinfo.GetOrderDB(userid_page, pageindex, pagesize, ref recordCount);
                     
                     if (dt != null)
                     {

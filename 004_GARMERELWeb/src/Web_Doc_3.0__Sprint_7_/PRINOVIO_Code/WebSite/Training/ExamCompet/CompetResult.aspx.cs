@@ -68,7 +68,7 @@ namespace GARMEREL.Web.Training.ExamCompet
             int totalCount = 0;
             string tableName = string.Empty;
             string strOrder = string.Empty;
-            WinForms wf = new WinForms();
+            GARMEREL.Busines.DAL.WinForms wf = new GARMEREL.Busines.DAL.WinForms();
 
             TableHtml = wf.GetListHTML(TableTitle, strWhere.ToString(), PageControl1.PageIndex, PageControl1.PageSize, out tableName, out strOrder, out totalCount);
             PageControl1.RecordCount = Convert.ToInt32(totalCount);//在分页无刷新控件中赋值记录总数

@@ -1,0 +1,44 @@
+using System;
+
+namespace GARMEREL.Web.APP
+{
+    /// <summary>
+    /// APP 接口返回的 JSON 外壳: 数据 + 状态 (由 JavaScriptSerializer 序列化)
+    /// </summary>
+    public class x<TData, TState>
+    {
+        public x(TData data, TState state)
+        {
+            this.data = data;
+            this.state = state;
+        }
+        public TData data { get; set; }
+        public TState state { get; set; }
+    }
+
+    /// <summary>
+    /// 分页数据: 列表 + 总记录数
+    /// </summary>
+    public class y<TList, TCount>
+    {
+        public y(TList list, TCount count)
+        {
+            this.list = list;
+            this.count = count;
+        }
+        public TList list { get; set; }
+        public TCount count { get; set; }
+    }
+
+    /// <summary>
+    /// 不分页数据: 列表
+    /// </summary>
+    public class z<TList>
+    {
+        public z(TList list)
+        {
+            this.list = list;
+        }
+        public TList list { get; set; }
+    }
+}
