@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace GARMEREL.Tests.Site
+{
+    /// <summary>
+    /// 按 README 的启动命令 (scripts/start.sh) 启动整个网站: 新建数据库, redis-server, fastcgi-mono-server4, nginx。
+    /// 测试像用户一样通过 HTTP 使用网站 (浏览器的表单和链接, 或调用 handler 的客户端)。
+    /// </summary>
+    public class SiteFixture : IDisposable
+    {
+        public const int Port = 18080;
+        public readonly string BaseUrl = "http://127.0.0.1:" + Port;
+        public readonly string Root;
+        public readonly string SiteRoot;
+        private readonly Process start;
+
+        public SiteFixture()
+        {
+            Root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(Root, "GARMEREL.sln")))
+                Root = Path.GetDirectoryName(Root.TrimEnd('/'));
+            SiteRoot = Path.Combine(Root, "004_GARMERELWeb", "site");
+            var psi = new ProcessStartInfo("bash", "scripts/start.sh " + Port)
+            {
+                WorkingDirectory = Root,
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            psi.EnvironmentVariables["SKIP_BUILD"] = "1";
+            psi.EnvironmentVariables["FRESH_DB"] = "1";
+            start = Process.Start(psi);
+            start.ErrorDataReceived += (s, e) => { if (e.Data != null) Console.Error.WriteLine(e.Data); };
+            start.BeginErrorReadLine();
+            string line;
+            while ((line = start.StandardOutput.ReadLine()) != null)
+            {
+                if (line.Contains("is running")) return;
+            }
+            throw new Exception("scripts/start.sh ended before the site answered");
+        }
+
+        public SiteClient NewClient() { return new SiteClient(BaseUrl); }
+
+        public void Dispose()
+        {
+            try
+            {
+                Process.Start("kill", "-TERM " + start.Id).WaitForExit();
+                start.WaitForExit(30000);
+            }
+            catch (Exception) { }
+        }
+    }
+
+    [CollectionDefinition("Site")]
+    public class SiteCollection : ICollectionFixture<SiteFixture> { }
+
+    /// <summary>一个浏览器会话: 保存 Cookie (登录状态), 能提交 Web Forms 的回发</summary>
+    public class SiteClient
+    {
+        public readonly HttpClient Http;
+        public readonly CookieContainer Cookies = new CookieContainer();
+        public HttpResponseMessage Last;
+
+        public SiteClient(string baseUrl)
+        {
+            Http = new HttpClient(new HttpClientHandler { CookieContainer = Cookies }) { BaseAddress = new Uri(baseUrl), Timeout = TimeSpan.FromMinutes(5) };
+        }
+
+        public string Get(string url)
+        {
+            Last = Http.GetAsync(url).Result;
+            return Last.Content.ReadAsStringAsync().Result;
+        }
+
+        public string Post(string url, IDictionary<string, string> form)
+        {
+            Last = Http.PostAsync(url, new FormUrlEncodedContent(form)).Result;
+            return Last.Content.ReadAsStringAsync().Result;
+        }
+
+        public string Post(string url, MultipartFormDataContent content)
+        {
+            Last = Http.PostAsync(url, content).Result;
+            return Last.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>打开页面, 带上它的隐藏字段 (__VIEWSTATE 等) 和给定的字段回发, button 为点击的按钮名 (或 __EVENTTARGET)</summary>
+        public string PostBack(string url, string button, IDictionary<string, string> fields)
+        {
+            string page = Get(url);
+            var form = HiddenFields(page);
+            foreach (var f in fields) form[f.Key] = f.Value;
+            if (button != null)
+            {
+                if (form.ContainsKey("__EVENTTARGET") && !Regex.IsMatch(page, "name=\"" + Regex.Escape(button) + "\"[^>]*type=\"submit\"|type=\"submit\"[^>]*name=\"" + Regex.Escape(button) + "\""))
+                    form["__EVENTTARGET"] = button;
+                else
+                    form[button] = button;
+            }
+            return Post(url, form);
+        }
+
+        public static Dictionary<string, string> HiddenFields(string page)
+        {
+            var form = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(page, "<input[^>]*type=\"hidden\"[^>]*>", RegexOptions.IgnoreCase))
+            {
+                var name = Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value;
+                var value = Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value;
+                if (name != "") form[name] = WebUtility.HtmlDecode(value);
+            }
+            return form;
+        }
+
+        /// <summary>管理员登录 (种子账号 admin / 123456), 与登录页调用的 handler 相同</summary>
+        public void LoginAdmin()
+        {
+            string r = Post("/Mall/MallLogin.ashx", new Dictionary<string, string> { { "action", "login" }, { "user_Account", "admin" }, { "userPwd", "123456" } });
+            Assert.Equal("3", r.Trim());
+        }
+
+        public static bool IsServerError(HttpResponseMessage response, string body)
+        {
+            return (int)response.StatusCode >= 500 || body.Contains("Server Error in '/' Application");
+        }
+    }
+}
