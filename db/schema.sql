@@ -298,7 +298,8 @@ CREATE TABLE Base_UserInfo (
     faceid nvarchar(50),
     Start_date datetime,
     kemu nvarchar(max),
-    User_vote int DEFAULT 0
+    User_vote int DEFAULT 0,
+    User_show int DEFAULT 0
 )
 GO
 

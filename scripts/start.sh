@@ -66,7 +66,7 @@ nginx -c "$RUN/nginx.conf" -g "daemon off;" &
 pids+=($!)
 
 for i in $(seq 1 60); do
-  curl -s -o /dev/null "http://127.0.0.1:$PORT/Frame/Login.aspx" && break
+  curl -sf -o /dev/null "http://127.0.0.1:$PORT/Frame/Login.aspx" && break
   sleep 1
 done
 echo "GARMEREL is running at http://127.0.0.1:$PORT/Frame/Login.aspx  (Ctrl-C stops it)"

@@ -33,6 +33,9 @@ namespace RM.Common.DotSend
             string url = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("SmsGatewayUrl");
             if (string.IsNullOrEmpty(url)) return "短信网关未配置";
             if (string.IsNullOrEmpty(to)) return "接收号码为空";
+            // 以 / 开头的地址是本站上的网关, 按当前请求的主机补全
+            if (url.StartsWith("/") && System.Web.HttpContext.Current != null)
+                url = new Uri(System.Web.HttpContext.Current.Request.Url, url).ToString();
             NameValueCollection form = new NameValueCollection();
             form["mobile"] = to;
             form["content"] = content ?? "";

@@ -104,7 +104,7 @@ namespace GARMEREL.Web.Training.Exam
         private Templates temp = new Templates();
 
         private HashOperator adoredis = new HashOperator();
-        private SessionUser user = RequestSession.GetSessionUser();
+        private SessionUser user { get { return RequestSession.GetSessionUser(); } }
         public void ProcessRequest(HttpContext context)
         {
             context.Response.ContentType = "text/plain";

@@ -77,6 +77,7 @@ namespace GARMEREL.Web.Mall
                                             sessionuser.UserAccount = dt.Rows[0]["User_Account"].ToString();
                                             sessionuser.UserName = dt.Rows[0]["User_Name"].ToString() + "(" + dt.Rows[0]["User_Account"].ToString() + ")";
                                             sessionuser.UserPwd = dt.Rows[0]["User_Pwd"].ToString();
+                                            sessionuser.RoleType = dt.Rows[0]["User_RoleType"].ToString();
                                             sessionuser.Open = "";
                                             sessionuser.faceid = dt.Rows[0]["faceid"].ToString();
                                             sessionuser.faceImg = dt.Rows[0]["faceImg"].ToString();

@@ -29,7 +29,7 @@ namespace GARMEREL.Web.Training.Exam
         ADOTKS_Result adoResult = new ADOTKS_Result();
         ADOTKS_CoursewareType adoctype = new ADOTKS_CoursewareType();
         Templates temp = new Templates();
-        SessionUser user = RequestSession.GetSessionUser();
+        SessionUser user { get { return RequestSession.GetSessionUser(); } }
         bool tongjiSum = false;
         public void UpdateInitInfo(bool flag, string pid)
         {

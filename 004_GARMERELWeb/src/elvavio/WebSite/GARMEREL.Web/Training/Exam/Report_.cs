@@ -47,7 +47,7 @@ namespace GARMEREL.Web.Training.Exam
         /// <summary>
         /// 当前用户
         /// </summary>
-        private SessionUser user = RequestSession.GetSessionUser();
+        private SessionUser user { get { return RequestSession.GetSessionUser(); } }
 
         public string resulttime = "";
 
