@@ -348,6 +348,23 @@ CREATE TABLE Base_WindowsSQL (
     CreateDate datetime DEFAULT (getdate())
 )
 GO
+-- 课件/学习/章节/资源库的列表定义 (WinForms.GetListHTML 按 SqlCode 读取; @SqlWhere 为页面拼的条件, @PageIndex/@PageSize 为分页)
+INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'jg-Base_AppendProduct', 1, N'Base_AppendProduct', N'产品列表', N'AppendProduct_ID', N'Base_AppendProduct', N'SELECT COUNT(1) FROM Base_AppendProduct WHERE Deletemark=1 @SqlWhere', N'SELECT [KEY], 产品名称, 类别, 价格, 单位, 讲师, 更新时间 FROM (SELECT ROW_NUMBER() OVER (ORDER BY AppendProduct_CreateDate DESC) AS RowNo, AppendProduct_ID AS [KEY], AppendProduct_Name AS 产品名称, TypeName AS 类别, AppendProduct_Price AS 价格, AppendProduct_Unit AS 单位, AppendProduct_TeacherName AS 讲师, AppendProduct_UPDate AS 更新时间 FROM Base_AppendProduct WHERE Deletemark=1 @SqlWhere) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize', 0)
+INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'jb-PRINOVIO_Courseware_List', 1, N'PRINOVIO_Courseware_List', N'课件列表', N'Courseware_CsID', N'PRINOVIO_Courseware', N'SELECT COUNT(1) FROM PRINOVIO_Courseware WHERE PRINOVIO_Courseware.DeleteMark=1 @SqlWhere', N'SELECT [KEY], 课件名称, 课件分类, 讲师, 学时, 学分, 上传时间 FROM (SELECT ROW_NUMBER() OVER (ORDER BY PRINOVIO_Courseware.Courseware_SortNo, PRINOVIO_Courseware.Courseware_CsUploadDate DESC) AS RowNo, PRINOVIO_Courseware.Courseware_CsID AS [KEY], PRINOVIO_Courseware.Courseware_CsName AS 课件名称, PRINOVIO_CoursewareType.CoursewareType_CtName AS 课件分类, PRINOVIO_Courseware.Courseware_CsTeacher AS 讲师, PRINOVIO_Courseware.Courseware_SumDate AS 学时, PRINOVIO_Courseware.Courseware_Xuefen AS 学分, PRINOVIO_Courseware.Courseware_CsUploadDate AS 上传时间 FROM PRINOVIO_Courseware LEFT JOIN PRINOVIO_CoursewareType ON PRINOVIO_CoursewareType.CoursewareType_CtId = PRINOVIO_Courseware.Courseware_CtId WHERE PRINOVIO_Courseware.DeleteMark=1 @SqlWhere) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize', 0)
+GO
+
+-- 列表定义 (Base_WindowsSQL): 问卷、培训计划、证书、学分积分、自定义组
+INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'wsql-Questionnaire_List', 1, N'Questionnaire_List', N'问卷列表', N'Examination_EpId', N'PRINOVIO_ExaminationPaper', N'SELECT COUNT(1) FROM PRINOVIO_ExaminationPaper WHERE DeleteMark = 1 AND Examination_EpTypeId = ''72f6cd82-430c-493b-baf2-b3fab2ab4d62'' @SqlWhere', N'SELECT [KEY], [问卷名称], [试题数], [答卷人数], [创建时间], [操作] FROM (SELECT ROW_NUMBER() OVER (ORDER BY Examination_CreateDate DESC) AS RowNum, Examination_EpId AS [KEY], Examination_Name AS [问卷名称], Examination_QuestionCount AS [试题数], Examination_UseCount AS [答卷人数], Examination_CreateDate AS [创建时间], ''<a href="/Training/QuesNaire/Questionnaire_Form.aspx?ExamKey='' + Examination_EpId + ''">编辑</a>'' + '' '' + ''<a href="/Training/QuesNaire/Questionnaire_QueList.aspx?examId='' + Examination_EpId + ''">试题</a>'' + '' '' + ''<a target="_blank" href="/Training/QuesNaire/Questionnaire.aspx?HashKey='' + Examination_EpId + ''">答卷</a>'' + '' '' + ''<a href="/Training/QuesNaire/Questionnaire_UserList.aspx?HashKey='' + Examination_EpId + ''">答卷人</a>'' + '' '' + ''<a href="/Training/QuesNaire/QuesNaireStatistics.aspx?HashKey='' + Examination_EpId + ''">统计</a>'' + '' '' + ''<a href="javascript:void(0)" onclick="if(confirm(''''删除该问卷?'''')){var x=new XMLHttpRequest();x.open(''''POST'''',''''/Training/QuesNaire/DeleteQueNai.ashx'''',false);x.setRequestHeader(''''Content-Type'''',''''application/x-www-form-urlencoded'''');x.send(''''pV='' + Examination_EpId + '''''');location.reload();}">删除</a>'' AS [操作] FROM PRINOVIO_ExaminationPaper WHERE DeleteMark = 1 AND Examination_EpTypeId = ''72f6cd82-430c-493b-baf2-b3fab2ab4d62'' @SqlWhere) T WHERE RowNum > (@PageIndex-1)*@PageSize AND RowNum <= @PageIndex*@PageSize ORDER BY RowNum', 1)
+GO
+INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'wsql-PRINOVIO_QueNaiQuestion_List', 1, N'PRINOVIO_QueNaiQuestion_List', N'问卷试题', N'Questions_Id', N'PRINOVIO_Questions', N'SELECT COUNT(1) FROM PRINOVIO_ExamDetail INNER JOIN PRINOVIO_ExaminationPaper ON PRINOVIO_ExaminationPaper.Examination_EpId = PRINOVIO_ExamDetail.ExamDetail_ExaminationId INNER JOIN PRINOVIO_Questions ON PRINOVIO_Questions.Questions_Id = PRINOVIO_ExamDetail.ExamDetail_QuestionsId LEFT JOIN PRINOVIO_QuestionTypes ON PRINOVIO_QuestionTypes.QuestionTypes_QtId = PRINOVIO_Questions.Questions_QtId WHERE PRINOVIO_ExamDetail.DeleteMark = 1 @SqlWhere', N'SELECT [KEY], [题目], [题型], [问卷], [操作] FROM (SELECT ROW_NUMBER() OVER (ORDER BY PRINOVIO_ExamDetail.ExamDetail_SortCode) AS RowNum, PRINOVIO_Questions.Questions_Id AS [KEY], PRINOVIO_Questions.Questions_Title AS [题目], PRINOVIO_QuestionTypes.QuestionTypes_Name AS [题型], PRINOVIO_ExaminationPaper.Examination_Name AS [问卷], ''<a href="/Training/QuesNaire/Questionnaire_QueForm.aspx?HashKey='' + PRINOVIO_Questions.Questions_Id + ''">编辑</a>'' AS [操作] FROM PRINOVIO_ExamDetail INNER JOIN PRINOVIO_ExaminationPaper ON PRINOVIO_ExaminationPaper.Examination_EpId = PRINOVIO_ExamDetail.ExamDetail_ExaminationId INNER JOIN PRINOVIO_Questions ON PRINOVIO_Questions.Questions_Id = PRINOVIO_ExamDetail.ExamDetail_QuestionsId LEFT JOIN PRINOVIO_QuestionTypes ON PRINOVIO_QuestionTypes.QuestionTypes_QtId = PRINOVIO_Questions.Questions_QtId WHERE PRINOVIO_ExamDetail.DeleteMark = 1 @SqlWhere) T WHERE RowNum > (@PageIndex-1)*@PageSize AND RowNum <= @PageIndex*@PageSize ORDER BY RowNum', 2)
+GO
+INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'wsql-PRINOVIO_QueNaiLeft', 1, N'PRINOVIO_QueNaiLeft', N'问卷答卷人', N'PRINOVIO_QueNaiLeft_Id', N'PRINOVIO_QueNaiLeft', N'SELECT COUNT(1) FROM PRINOVIO_QueNaiLeft WHERE DeleteMark = 1 @SqlWhere', N'SELECT [KEY], [答卷人], [电话], [QQ], [答卷时间], [答卷] FROM (SELECT ROW_NUMBER() OVER (ORDER BY PRINOVIO_QueNaiLeft_CreateDate DESC) AS RowNum, PRINOVIO_QueNaiLeft_Id AS [KEY], PRINOVIO_QueNaiLeft_UserName AS [答卷人], Phone AS [电话], QQ AS [QQ], PRINOVIO_QueNaiLeft_CreateDate AS [答卷时间], ''<a target="_blank" href="/Training/QuesNaire/GetUserQuestionnaire.ashx?Left_id='' + PRINOVIO_QueNaiLeft_Id + ''">查看</a>'' AS [答卷] FROM PRINOVIO_QueNaiLeft WHERE DeleteMark = 1 @SqlWhere) T WHERE RowNum > (@PageIndex-1)*@PageSize AND RowNum <= @PageIndex*@PageSize ORDER BY RowNum', 3)
+GO
+INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'wsql-PRINOVIO_MyQuestion_List', 1, N'PRINOVIO_MyQuestion_List', N'我的问卷', N'Examination_EpId', N'PRINOVIO_ExaminationPaper', N'SELECT COUNT(1) FROM PRINOVIO_ExaminationPaper WHERE DeleteMark = 1 AND Examination_EpTypeId = ''72f6cd82-430c-493b-baf2-b3fab2ab4d62'' @SqlWhere', N'SELECT [KEY], [问卷名称], [说明], [操作] FROM (SELECT ROW_NUMBER() OVER (ORDER BY Examination_CreateDate DESC) AS RowNum, Examination_EpId AS [KEY], Examination_Name AS [问卷名称], ISNULL(Examination_Discription, '''') AS [说明], ''<a target="_blank" href="/Training/QuesNaire/Questionnaire.aspx?HashKey='' + Examination_EpId + ''">参与调查</a>'' AS [操作] FROM PRINOVIO_ExaminationPaper WHERE DeleteMark = 1 AND Examination_EpTypeId = ''72f6cd82-430c-493b-baf2-b3fab2ab4d62'' @SqlWhere) T WHERE RowNum > (@PageIndex-1)*@PageSize AND RowNum <= @PageIndex*@PageSize ORDER BY RowNum', 4)
+GO
+INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'wsql-PRINOVIO_AskVolume', 1, N'PRINOVIO_AskVolume', N'调查卷', N'AskVolume_ID', N'PRINOVIO_AskVolume', N'SELECT COUNT(1) FROM PRINOVIO_AskVolume WHERE DeleteMark = 1 @SqlWhere', N'SELECT [KEY], [调查卷], [开始], [结束], [答卷数], [创建人] FROM (SELECT ROW_NUMBER() OVER (ORDER BY CreateTime DESC) AS RowNum, AskVolume_ID AS [KEY], AskVolume_Name AS [调查卷], AskVolume_Start AS [开始], AskVolume_End AS [结束], AskVolume_Count AS [答卷数], AskVolume_UserName AS [创建人] FROM PRINOVIO_AskVolume WHERE DeleteMark = 1 @SqlWhere) T WHERE RowNum > (@PageIndex-1)*@PageSize AND RowNum <= @PageIndex*@PageSize ORDER BY RowNum', 5)
+GO
+-- 列表定义结束: 问卷、培训计划、证书、学分积分、自定义组
 
 -- 表单设计器的字段 (WinForms.GetInput, 模型 GARMEREL.Busines.Model.WindowsStyle)
 CREATE TABLE Base_WindowsStyle (
@@ -1506,16 +1523,16 @@ CREATE TABLE PRINOVIO_QueNaiDetail (
     PRINOVIO_QueNaiDetail_UserName nvarchar(max),
     PRINOVIO_QueNaiDetail_UserId nvarchar(50),
     PRINOVIO_QueNaiDetail_IP nvarchar(max),
-    Questions_OptionOne nvarchar(max),
-    Questions_OptionTwo nvarchar(max),
-    Questions_OptionThree nvarchar(max),
-    Questions_OptionFour nvarchar(max),
-    Questions_OptionFive nvarchar(max),
-    Questions_OptionSix nvarchar(max),
-    Questions_OptionSeven nvarchar(max),
-    Questions_OptionEight nvarchar(max),
-    Questions_OptionNine nvarchar(max),
-    Questions_OptionTen nvarchar(max),
+    Questions_OptionOne int DEFAULT 0,
+    Questions_OptionTwo int DEFAULT 0,
+    Questions_OptionThree int DEFAULT 0,
+    Questions_OptionFour int DEFAULT 0,
+    Questions_OptionFive int DEFAULT 0,
+    Questions_OptionSix int DEFAULT 0,
+    Questions_OptionSeven int DEFAULT 0,
+    Questions_OptionEight int DEFAULT 0,
+    Questions_OptionNine int DEFAULT 0,
+    Questions_OptionTen int DEFAULT 0,
     Questions_As nvarchar(max),
     PRINOVIO_QueNaiLeft_Id nvarchar(50),
     DeleteMark int DEFAULT 1

@@ -54,23 +54,3 @@ namespace RM.Common.DotNetCode
         public string access_token { get; set; }
     }
 }
-
-namespace RM.Common.DotNetCode.chat
-{
-    /// <summary>
-    /// 直播间页面 (Live/Room.aspx.cs) using 此命名空间但不用其中类型; 此类型使命名空间存在。
-    /// </summary>
-    public static class ChatNamespace
-    {
-    }
-}
-
-namespace RM.Common.DotNetCode.Utility
-{
-    /// <summary>
-    /// 成绩查询页 (Training/Tool/StudentResultQuery.aspx.cs) using 此命名空间但不用其中类型; 此类型使命名空间存在。
-    /// </summary>
-    public static class UtilityNamespace
-    {
-    }
-}

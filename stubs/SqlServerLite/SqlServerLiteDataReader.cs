@@ -77,7 +77,7 @@ namespace SqlServerLite
         public override object this[string name] { get { return GetValue(GetOrdinal(name)); } }
         public override string GetName(int ordinal) { return R.GetName(ordinal); }
         public override string GetDataTypeName(int ordinal) { return R.GetDataTypeName(ordinal); }
-        public override Type GetFieldType(int ordinal) { return R.GetFieldType(ordinal); }
+        public override Type GetFieldType(int ordinal) { Type t = R.GetFieldType(ordinal); return t == typeof(long) && string.IsNullOrEmpty(R.GetDataTypeName(ordinal)) ? typeof(int) : t; } // 表达式 (COUNT(1), a+b) 在 SQL Server 里是 int
         public override DataTable GetSchemaTable() { return R.GetSchemaTable(); }
         public override IEnumerator GetEnumerator() { return new DbEnumerator(this, (behavior & CommandBehavior.CloseConnection) != 0); }
 
@@ -104,7 +104,12 @@ namespace SqlServerLite
             }
         }
 
-        public override object GetValue(int ordinal) { return SafeValue(R, ordinal); }
+        public override object GetValue(int ordinal)
+        {
+            object v = SafeValue(R, ordinal);
+            if (v is long && (long)v >= int.MinValue && (long)v <= int.MaxValue && string.IsNullOrEmpty(R.GetDataTypeName(ordinal))) return (int)(long)v;
+            return v;
+        }
 
         public override int GetValues(object[] values)
         {

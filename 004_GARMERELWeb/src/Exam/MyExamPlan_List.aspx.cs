@@ -22,7 +22,7 @@ namespace GARMEREL.Web.Training.ExamPlan
         ADOTKS_ExamPlan adoExamPlan = new ADOTKS_ExamPlan();
         public StringBuilder cstable = new StringBuilder();
         public string ExamPlan_Name = LanguageHelper.GetKey("ExamPlan_myksrw");
-        RM.Common.DotNetBean.SessionUser user = RequestSession.GetSessionUser();
+        RM.Common.DotNetBean.SessionUser user { get { return RequestSession.GetSessionUser(); } }
         protected void Page_Load(object sender, EventArgs e)
         {
             if (user == null)

@@ -14,7 +14,7 @@ namespace GARMEREL.Web.Mall
         public void ProcessRequest(HttpContext context)
         {
             context.Response.ContentType = "text/plain";
-
+            user = RequestSession.GetSessionUser();//字段初始化时还没有 Session, 在此取登录用户
 
             string id = context.Request["id"];
             if (id == "1")

@@ -1,11 +1,3 @@
-// 005 中几个文件 using 了旧版本的命名空间 (RM.BaseManager, CalroTra.IBLL.Base,
-// GARMEREL.Busines.WorkFlow, Models), 这些文件里并没有用到其中的类型。
-// 在这里声明这些命名空间, 让那些 using 能够解析。
-namespace RM.BaseManager { }
-namespace CalroTra.IBLL.Base { }
-namespace GARMEREL.Busines.WorkFlow { }
-namespace Models { }
-
 namespace CalroTra.IBLL.Base
 {
     /// <summary>

@@ -7,7 +7,6 @@ using System.Data.Common;
 using RM.DataBase.DataBase.SqlServer;
 using RM.DataBase;
 using RM.Common.DotNetCode;
-using RM.BaseManager;
 using GARMEREL.Busines;
 
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using RM.DataBase.DataBase.SqlServer;
 using RM.Common.DotNetCode;
-using Models;
 using RM.DataBase;
 public class ADOTKS_CertificateUsers2
 {

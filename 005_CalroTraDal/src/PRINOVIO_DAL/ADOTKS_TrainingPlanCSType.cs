@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using RM.DataBase.DataBase.SqlServer;
 using RM.Common.DotNetCode;
-using Models;
 using RM.DataBase;
 namespace CalroTra.Dal
 {

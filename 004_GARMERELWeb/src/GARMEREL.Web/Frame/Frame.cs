@@ -34,6 +34,7 @@ namespace GARMEREL.Web.Frame
                 user.UserAccount = dr["User_Account"].ToString();
                 user.UserName = dr["User_Name"].ToString() + "(" + dr["User_Account"].ToString() + ")";
                 user.UserPwd = dr["User_Pwd"].ToString();
+                user.RoleType = dr["User_RoleType"].ToString();
                 user.Open = "";
                 RequestSession.AddSessionUser(user);
                 return "3";

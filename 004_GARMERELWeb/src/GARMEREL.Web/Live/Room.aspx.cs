@@ -11,7 +11,6 @@ using RM.Common.DotNetCode;
 using RM.Common.DotNetJson;
 using RM.Common.DotNetBean;
 
-using RM.Common.DotNetCode.chat;
 
 namespace GARMEREL.Web.Live
 {

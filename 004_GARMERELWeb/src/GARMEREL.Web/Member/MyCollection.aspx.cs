@@ -11,8 +11,6 @@ using RM.Common.DotNetConfig;
 using GARMEREL.Busines;
 using CalroTra.Dal;
 using CalroTra.Models;
-using PayPal.AdaptivePayments;
-using PayPal.AdaptivePayments.Model;
 
 namespace GARMEREL.Web.Member
 {

@@ -1,4 +1,3 @@
-using GARMEREL.Busines.WorkFlow;
 using RM.Common.DotNetCode;
 using RM.DataBase;
 using RM.DataBase.DataBase.SqlServer;

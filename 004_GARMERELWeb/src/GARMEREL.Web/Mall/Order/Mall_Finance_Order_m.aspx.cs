@@ -4,7 +4,6 @@ using RM.Common.DotNetConfig;
 using RM.Common.DotNetData;
 using RM.Common.DotNetUI;
 using GARMEREL.Web.App_Code;
-using GARMEREL.Web.MallService;
 using System;
 using System.Collections;
 using System.Collections.Generic;

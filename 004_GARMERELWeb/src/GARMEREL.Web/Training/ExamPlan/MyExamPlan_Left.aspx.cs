@@ -19,7 +19,7 @@ namespace GARMEREL.Web.Training.ExamPlan
         public StringBuilder strHtml = new StringBuilder();
         //考试试卷
         private ADOTKS_ExaminationPaper adoExam = new ADOTKS_ExaminationPaper();
-        SessionUser user = RequestSession.GetSessionUser();
+        SessionUser user { get { return RequestSession.GetSessionUser(); } }
         #endregion
 
         #region 页面初始化

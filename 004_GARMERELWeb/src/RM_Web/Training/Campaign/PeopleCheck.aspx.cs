@@ -16,7 +16,6 @@ using System.Drawing.Imaging;
 using System.Data.SqlClient;
 using ThoughtWorks.QRCode.Codec;
 using RM.Common.DotNetCode;
-using Senparc.Weixin.MP.TenPayLibV3;
 
 using RM.Common.DotNetBean;
 using CalroTra.Dal;

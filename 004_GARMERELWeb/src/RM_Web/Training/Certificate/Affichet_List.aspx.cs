@@ -13,7 +13,6 @@ using RM.Common.DotNetCode;
 
 using CalroTra.Models;
 
-using Senparc.Weixin.MP.TenPayLibV3;
 
 using CalroTra.Dal;
 

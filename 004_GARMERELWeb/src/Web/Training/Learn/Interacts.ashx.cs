@@ -12,7 +12,6 @@ using GARMEREL.Busines.DAL;
 using GARMEREL.Busines.IDAO;
 using RM.Common.DotNetBean;
 using RM.Common.DotNetData;
-using GARMEREL.Web.App_Code.interClass;
 using System.Web.Script.Serialization;
 using RM.Common.DotNetRedis;
 using DotNetBean = RM.Common.DotNetBean;

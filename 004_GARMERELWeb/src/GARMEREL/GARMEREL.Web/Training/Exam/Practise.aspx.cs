@@ -2,7 +2,6 @@ using GARMEREL.Busines;
 using RM.Common.DotNetBean;
 using RM.Common.DotNetConfig;
 using RM.Common.DotNetUI;
-using GARMEREL.Web.baseAPI;
 using System;
 using System.Collections.Generic;
 using System.Linq;

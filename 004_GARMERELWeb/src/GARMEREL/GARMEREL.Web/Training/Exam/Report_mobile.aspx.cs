@@ -5,7 +5,6 @@ using RM.Common.DotNetConfig;
 using RM.Common.DotNetData;
 using RM.Common.DotNetRedis;
 using RM.Common.DotNetUI;
-using GARMEREL.Web.baseAPI;
 using GARMEREL.Web.UserControl;
 using System;
 using System.Collections;

@@ -23,10 +23,6 @@ using RM.Common.DotNetJson;
 using RM.Common.DotNetUI;
 using RM.Common.DotNetUI.ExportExcel;
 using RM.Common.DotNetUI.NPOIExcel;
-using RM.Common.DotNetUI.ExcelXmlWriter;
-using RM.Common.DotNetUI.ICSharpCode.SharpZipLib;
-using RM.Common.DotNetUI.ICSharpCode.SharpZipLib.Zip;
-using RM.Common.DotNetUI.SelectFolder;
 namespace GARMEREL.Web.Training.UserStudents
 {
     public class UserStudent_List : GARMEREL.Web.App_Code.PageBase, IRequiresSessionState

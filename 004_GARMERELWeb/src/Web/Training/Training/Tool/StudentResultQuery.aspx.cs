@@ -1,6 +1,5 @@
 using GARMEREL.Busines;
 using GARMEREL.Busines.DAL;
-using RM.Common.DotNetCode.Utility;
 using RM.Common.DotNetData;
 using RM.Common.DotNetUI;
 using System;

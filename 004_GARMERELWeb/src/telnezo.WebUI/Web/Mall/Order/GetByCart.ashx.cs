@@ -22,6 +22,7 @@ namespace GARMEREL.Web.Mall.Order
         public void ProcessRequest(HttpContext context)
         {
             string U_ID = "";
+            user = RequestSession.GetSessionUser();
             if (user != null)
             {
                 U_ID = user.UserId.ToString();
