@@ -12,5 +12,25 @@
     <div id="linkState"><%= LinkStateHtml %></div>
     <div id="questions"><%= QuestionHtml %></div>
 </form>
+<% if (Request["correct"] == "1") { %>
+<a href="Report.aspx?key=<%= HttpUtility.UrlEncode(Request["HashKey"]) %>&action=correct">完成批改</a>
+<script type="text/javascript">
+    // 手动批改: 每题一个得分框, 改动即存到考试XML (CorrectExamHandle.ashx); 完成批改后到报告页重新计分
+    var hashKey = '<%= HttpUtility.JavaScriptStringEncode(Request["HashKey"]) %>';
+    var qs = document.querySelectorAll('.ques_Context[data-key]');
+    for (var i = 0; i < qs.length; i++) {
+        var inp = document.createElement('input');
+        inp.setAttribute('data-key', qs[i].getAttribute('data-key'));
+        inp.placeholder = '得分';
+        inp.onchange = function () {
+            var x = new XMLHttpRequest();
+            x.open('POST', 'CorrectExamHandle.ashx', true);
+            x.setRequestHeader('Content-Type', 'application/x-www-form-urlencoded');
+            x.send('HashKey=' + hashKey + '&quesionKey=' + this.getAttribute('data-key') + '&score=' + encodeURIComponent(this.value));
+        };
+        qs[i].appendChild(inp);
+    }
+</script>
+<% } %>
 </body>
 </html>

@@ -9,7 +9,6 @@ function Golianxi(examId) { location.href = '/Training/Exam/ExamIntroduce.aspx?E
 </head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
-    <h3><%=ExamPlan_Name %></h3>
     <%=cstable %>
 </form>
 </body>

@@ -7,7 +7,7 @@ namespace GARMEREL.Web.Training.Learn
     /// <summary>
     /// CSStuTime 的摘要说明
     /// </summary>
-    public class CSStuTime : IHttpHandler
+    public class CSStuTime : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         public void ProcessRequest(HttpContext context)
         {

@@ -19,8 +19,8 @@ namespace GARMEREL.Web.Mall.AppendShop
         ADOBase_AppendShopWare ado = new ADOBase_AppendShopWare();
         protected void Page_Load(object sender, EventArgs e)
         {
-            Searchwhere.Items.Add(new ListItem("ShopWare_Name", LanguageHelper.GetKey("Mall_shangpingName", "")));
-            Searchwhere.Items.Add(new ListItem("ShopWare_Type", LanguageHelper.GetKey("Mall_shangpinType", "")));
+            Searchwhere.Items.Add(new ListItem(LanguageHelper.GetKey("Mall_shangpingName", ""), "ShopWare_Name"));
+            Searchwhere.Items.Add(new ListItem(LanguageHelper.GetKey("Mall_shangpinType", ""), "ShopWare_Type"));
             key = Request["Key"];
             PageControl1.pageHandler += new EventHandler(PageControl1_pageHandler);
 
