@@ -145,7 +145,7 @@ INSERT INTO Base_StaffOrganize VALUES ('u1', 'o1'), ('u1', 'o2')
         {
             // examplan.ashx.cs: "and datediff(day, examination_createdate,getdate())<=3"
             Assert.Equal(1, Convert.ToInt32(Scalar("select count(*) from Base_UserInfo where datediff(day, CreateDate,getdate())<=3")));
-            Assert.Equal(2L, Scalar("select datediff(month, '2024-01-31', '2024-03-01')"));
+            Assert.Equal(2, Scalar("select datediff(month, '2024-01-31', '2024-03-01')"));
         }
 
         [Fact]

@@ -42,7 +42,7 @@ namespace GARMEREL.Web.Frame
         /// </summary>
         private string MenuTree(DataTable dt, string parentId)
         {
-            DataRow[] rows = dt.Select("ParentId='" + parentId.Replace("'", "''") + "'", "SortCode ASC");
+            DataRow[] rows = dt.Select("ParentId='" + parentId.Replace("'", "''") + "' AND Menu_Type<>3", "SortCode ASC");//按钮 (Menu_Type 3) 由页面的 LoadButton 显示
             if (rows.Length == 0)
             {
                 return "";

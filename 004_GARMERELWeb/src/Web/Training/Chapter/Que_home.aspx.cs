@@ -24,7 +24,7 @@ namespace GARMEREL.Web.Training.Chapter
         private RM.Common.DotNetRedis.HashOperator adoredis = new RM.Common.DotNetRedis.HashOperator();
         protected System.Web.UI.HtmlControls.HtmlForm form1;
 
-        public string userid = RequestSession.GetSessionUser().UserId.ToString();
+        public string userid { get { return RequestSession.GetSessionUser().UserId.ToString(); } }
         public string CustomExam = "";
         public string CustomChar = "";
         public string Templatename = "";

@@ -22,7 +22,7 @@ namespace GARMEREL.Web.Training.tiku
         public string titleStr = "";
         public string retStr = "";
         RM.Common.DotNetRedis.HashOperator adoredis = new RM.Common.DotNetRedis.HashOperator();
-        public string userid = RequestSession.GetSessionUser().UserId.ToString();
+        public string userid { get { return RequestSession.GetSessionUser().UserId.ToString(); } }
         ADOTKS_CoursewareType ado_cwtype = new ADOTKS_CoursewareType();
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -18,7 +18,7 @@ namespace GARMEREL.Web.Training.Chapter
     /// <summary>
     /// 练习（里面一块）
     /// </summary>
-    public class Que_home1 : IHttpHandler
+    public class Que_home1 : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         /// <summary>
         /// 数据库操作
@@ -27,7 +27,7 @@ namespace GARMEREL.Web.Training.Chapter
         /// <summary>
         /// 当前用户
         /// </summary>
-        public string userid = RequestSession.GetSessionUser().UserId.ToString();
+        public string userid { get { return RequestSession.GetSessionUser().UserId.ToString(); } }
 
         ADOTKS_CoursewareType ado_cwtype = new ADOTKS_CoursewareType();
         RM.Common.DotNetRedis.HashOperator adoredis = new RM.Common.DotNetRedis.HashOperator();
