@@ -15,7 +15,7 @@ mkdir -p "$RUN" "$SITE/App_Data"
 [ -n "$SKIP_BUILD" ] || dotnet build 004_GARMERELWeb/GARMEREL.Web.csproj -nologo -v q
 
 DB=$SITE/App_Data/garmerel.db
-[ -z "$FRESH_DB" ] || rm -f "$DB" "$DB-wal" "$DB-shm"
+[ -z "$FRESH_DB" ] || rm -rf "$DB" "$DB-wal" "$DB-shm" "$SITE/Resources/htm"
 if [ ! -f "$DB" ]; then
   echo "creating database $DB from db/schema.sql"
   # 小加载器: 通过 SQL Server 替身 (stubs/SqlServerLite) 执行 T-SQL 建表脚本

@@ -79,5 +79,46 @@ namespace GARMEREL.Tests.Site
             string list = admin.Get("/Training/Exam/CorrectExam_List.aspx?isThrough=1");
             Assert.Matches("value=\"" + resultKey + "\" name=\"checkbox\" /></td><td>[^<]*</td><td>[^<]*</td><td>100</td><td>通过</td>", list);
         }
+
+        [Fact]
+        public void J17_ImportQuestionsFromExcel_ThenExportAndPrintAnAnsweredPaper()
+        {
+            var admin = site.NewClient();
+            admin.LoginAdmin();
+            // Excel 导入: 上传的试题先待确认 (ExamImport_List), 确认后进入题库
+            var book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+            var sheet = book.CreateSheet("Sheet1");
+            string[][] rows = {
+                new[] { "题目编号", "题目", "题目类型", "试题分类", "答案", "分数", "知识说明", "选项A", "选项B", "F_ID" },
+                new[] { "1", "Imported capital of France?", "单选题", "Import geography", "A", "10", "", "Paris", "Rome", "0" } };
+            for (int r = 0; r < rows.Length; r++) { var row = sheet.CreateRow(r); for (int c = 0; c < rows[r].Length; c++) row.CreateCell(c).SetCellValue(rows[r][c]); }
+            var ms = new System.IO.MemoryStream();
+            book.Write(ms);
+            var content = new System.Net.Http.MultipartFormDataContent();
+            content.Add(new System.Net.Http.ByteArrayContent(ms.ToArray()), "FileUpload1", "questions.xlsx");
+            Assert.StartsWith("0|", admin.Post("/Training/Exam/ExamImport.aspx", content));
+
+            const string list = "/Training/Exam/GetExamImport_List.ashx";
+            string staged = admin.Post(list, new Dictionary<string, string> { { "action", "Get" } });
+            string id = Regex.Match(staged, "\"Questions_Id\":\"([0-9a-f-]{36})\",[^}]*Imported capital of France").Groups[1].Value;
+            Assert.NotEqual("", id);
+            string bank = "/Training/TrainingTest/GetQuestionList.ashx?aT=3&kL=" + Uri.EscapeDataString("'" + id + "'");
+            Assert.DoesNotContain("Imported capital", admin.Get(bank));
+            Assert.NotEqual("0", admin.Post(list, new Dictionary<string, string> { { "action", "All" } }).Trim());
+            Assert.Contains("Imported capital of France?", admin.Get(bank));
+            Assert.DoesNotContain(id, admin.Post(list, new Dictionary<string, string> { { "action", "Get" } }));
+
+            // 导出与打印一份答过的试卷
+            string resultKey; string[] q;
+            TakeExam(admin, NewPaper(admin), out resultKey, out q);
+            var export = admin.Http.GetAsync("/Training/Exam/ExamExport.ashx?key=" + resultKey).Result; // 字符集写作 "UTF8", 按字节读
+            Assert.Equal("application/ms-excel", export.Content.Headers.ContentType.MediaType);
+            string xls = System.Text.Encoding.UTF8.GetString(export.Content.ReadAsByteArrayAsync().Result);
+            Assert.Contains("<td>1+1=?</td><td>B</td><td>B--√</td>", xls);
+            Assert.Contains("<td>2+2=?</td><td>D</td><td>A--×</td>", xls);
+            string print = admin.Get("/Training/Exam/ExamPrint.aspx?key=" + resultKey);
+            Assert.Contains("学员成绩:50分", print);
+            Assert.Contains("<li>2、D</li>", print);
+        }
     }
 }

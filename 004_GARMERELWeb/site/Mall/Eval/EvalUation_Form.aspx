@@ -5,6 +5,7 @@
 <head runat="server"><meta charset="utf-8" /><title></title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
+    <textarea id="Evaluation_Content" runat="server"></textarea>
 </form>
 </body>
 </html>

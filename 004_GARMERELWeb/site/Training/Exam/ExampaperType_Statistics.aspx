@@ -5,6 +5,8 @@
 <head runat="server"><meta charset="utf-8" /><title></title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
+    <select id="ZSlist" runat="server"></select>
+    <asp:Button ID="selectbutton" runat="server" />
 </form>
 </body>
 </html>

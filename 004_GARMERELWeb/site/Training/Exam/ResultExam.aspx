@@ -9,6 +9,7 @@
     <div id="txtScore" runat="server"></div>
     <div id="txtAccuracy" runat="server"></div>
     <div id="txtIsThrough" runat="server"></div>
+    <a href="ExamPrint.aspx?key=<%= HttpUtility.UrlEncode(Request["HashKey"]) %>">打印</a> <a href="ExamExport.ashx?key=<%= HttpUtility.UrlEncode(Request["HashKey"]) %>">导出答卷</a>
     <div id="linkState"><%= LinkStateHtml %></div>
     <div id="questions"><%= QuestionHtml %></div>
 </form>

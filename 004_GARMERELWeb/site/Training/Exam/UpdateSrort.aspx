@@ -5,6 +5,8 @@
 <head runat="server"><meta charset="utf-8" /><title></title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
+    <select id="examtype" runat="server"></select>
+    <asp:LinkButton ID="Save" runat="server" OnClick="Save_Click" />
 </form>
 </body>
 </html>

@@ -3,14 +3,15 @@
 <%@ Register TagPrefix="uc" TagName="PageControl" Src="~/UserControl/PageControl.ascx" %>
 <!DOCTYPE html>
 <html>
-<head id="Head1" runat="server"><meta charset="utf-8" /><title></title></head>
+<head id="Head1" runat="server"><meta charset="utf-8" /><title>Students</title></head>
 <body>
-<form id="form1" runat="server" method="post" enctype="multipart/form-data">
-    <select id="Searchwhere" runat="server"></select>
-    <input type="text" id="txt_Search" runat="server" />
-    <asp:LinkButton ID="lbtSearch" runat="server" OnClick="lbtSearch_Click" />
-    <uc:LoadButton ID="LoadButton1" runat="server" />
-    <uc:PageControl ID="PageControl1" runat="server" />
+<form id="form1" runat="server" method="post">
+<uc:LoadButton ID="LoadButton1" runat="server" />
+<p><select id="Searchwhere" runat="server"></select> <input type="text" id="txt_Search" runat="server" />
+ <asp:LinkButton ID="lbtSearch" runat="server" OnClick="lbtSearch_Click" Text="Search" />
+ | <a href="/Training/UserStudents/AddUserForm.aspx">Import</a></p>
+<div id="stutable"><%= stutable %></div>
+<uc:PageControl ID="PageControl1" runat="server" />
 </form>
 </body>
 </html>

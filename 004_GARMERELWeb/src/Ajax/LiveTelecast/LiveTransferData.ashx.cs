@@ -71,7 +71,10 @@ namespace GARMEREL.Web.LiveTelecast
             table["userName"] = userName;
             table["lastDate"] = DateTime.Now.ToString();
             table["isManager"] = login;
-            XMLHelper.SetXmlNode(context.Server.MapPath(string.Format("~/Resources/LiveTelecast/{0}.xml", dataId)), "user", table, string.Empty, string.Format("/live[@isEnd='0']/user[@userId='{0}']", userId));
+            string xmlPath = context.Server.MapPath(string.Format("~/Resources/LiveTelecast/{0}.xml", dataId));
+            if (!System.IO.File.Exists(xmlPath))//直播间的第一个人进来时建在线名单
+                XMLHelper.CreateExamlXml(xmlPath, "live", new Hashtable { { "isEnd", "0" } });
+            XMLHelper.SetXmlNode(xmlPath, "user", table, string.Empty, string.Format("/live[@isEnd='0']/user[@userId='{0}']", userId));
 
         }
         private void WriteResult(int result = 0, List<OnlineUser> list = null)

@@ -137,7 +137,7 @@ namespace CalroTra.Dal
         public DataTable GetAllTable()
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("SELECT  * FROM PRINOVIO_CustomGroup WHERE DeleteMark=1 order by case when CustomGroup_sort is null then 100 else CustomGroup_sort end asc");
+            strSql.Append("SELECT  *,(SELECT COUNT(1) FROM PRINOVIO_CustomDetail WHERE PRINOVIO_CustomDetail.CGID=PRINOVIO_CustomGroup.CGID) AS CustomGroup_Count FROM PRINOVIO_CustomGroup WHERE DeleteMark=1 order by case when CustomGroup_sort is null then 100 else CustomGroup_sort end asc");
             return idb.GetDataTableBySQL(strSql);
         }
         /// <summary>

@@ -175,7 +175,7 @@ namespace GARMEREL.Web.Training.ExamPlan
                             "<li class=\"lerning_tit2\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("ExamStatisticsList_datetime", "") + "：" + JhStartDate + " " + RM.Common.DotNetConfig.LanguageHelper.GetKey("to", "") + " " + JhEndDate + "</li>" +
                             "</ul>" +
                             "<div id=\"" + dr.ExamPlan_Id + "\" class=\"cont_ke\"></div>" +
-                            " <script type=\"text/javascript\">$(\"#" + dr.ExamPlan_Id + "\").load(\"exam_task.aspx?action=examplan&key=" + dr.ExamPlan_Id + "\"); </script> "
+                            " <script type=\"text/javascript\">$(\"#" + dr.ExamPlan_Id + "\").load(\"mobile_examtask.aspx?action=examplan&key=" + dr.ExamPlan_Id + "\"); </script> "
                             );
                     }
                 }

@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using NPOI.XSSF.UserModel;
+using Xunit;
+
+namespace GARMEREL.Tests.Site
+{
+    /// <summary>J25 活动, J26 作业评审, J27 教师/教学管理视图, J28 班级成绩工具, J29 课程考试权限, J30 留言与短信</summary>
+    [Collection("Site")]
+    public class CampaignReviewMessageTests
+    {
+        private const string Org = "00000000-0000-0000-0000-0000000000a1";
+        private readonly SiteFixture site;
+        public CampaignReviewMessageTests(SiteFixture site) { this.site = site; }
+
+        /// <summary>像浏览器那样以 multipart 回发 (带文件框的表单), file 为 null 时文件框为空</summary>
+        private static string PostBackMultipart(SiteClient c, string url, string button, IDictionary<string, string> fields, string fileField, string fileName, byte[] file)
+        {
+            var form = SiteClient.HiddenFields(c.Get(url));
+            foreach (var f in fields) form[f.Key] = f.Value;
+            form[button] = button;
+            var content = new MultipartFormDataContent();
+            foreach (var f in form) content.Add(new StringContent(f.Value), f.Key);
+            content.Add(new ByteArrayContent(file ?? new byte[0]), fileField, fileName ?? "\"\"");
+            return c.Post(url, content);
+        }
+
+        [Fact]
+        public void Campaign_PeopleAreAddedCheckedInListedAndDeleted()
+        {
+            var c = site.NewClient();
+            c.LoginAdmin();
+            string camp = Guid.NewGuid().ToString();
+            var person = new Dictionary<string, string> { { "CampaignPeople_No", "13900001111" }, { "CampaignPeople_Name", "张三" }, { "CampaignPeople_sex", "男" }, { "CampaignPeople_Pwd", "1" }, { "CampaignPeople_Flag", "0" } };
+            string form = "/Training/Campaign/CampaignPeopleForm.aspx?id=" + camp;
+            Assert.Contains("操作成功", PostBackMultipart(c, form, "Save", person, "FileUpload1", null, null));
+            Assert.Contains("该人员已经存在", PostBackMultipart(c, form, "Save", person, "FileUpload1", null, null));
+            person["CampaignPeople_No"] = "139";
+            Assert.Contains("请输入正确的手机号码", PostBackMultipart(c, form, "Save", person, "FileUpload1", null, null));
+
+            var guest = site.NewClient();
+            Assert.Contains("签到成功", guest.PostBack("/Training/Campaign/PeopleCheck.aspx?key=" + camp, "Save", new Dictionary<string, string> { { "user", "13900001111" }, { "Name", "张三" }, { "sex", "男" } }));
+            Assert.Contains("签到成功", site.NewClient().PostBack("/Training/Campaign/PeopleCheck.aspx?key=" + camp, "Save", new Dictionary<string, string> { { "user", "13900002222" }, { "Name", "李四" }, { "sex", "女" } }));
+            string list = c.Get("/Training/Campaign/CampaignPeopleList.aspx?key=" + camp);
+            Assert.Matches("13900001111</td><td>张三</td><td>男</td><td></td><td>已签到</td><td>[^<]+</td><td>管理员", list);
+            Assert.Contains("李四</td><td>女</td><td></td><td>已签到</td><td>", list);
+            Assert.Contains("游客", list);
+
+            c.Post("/Ajax/Campaign_Del.ashx", new Dictionary<string, string> { { "action", "Delete" }, { "tableName", "PRINOVIO_Campaign" }, { "pkName", "Campaign_Id" }, { "pkVal", camp } });
+            Assert.DoesNotContain("13900001111", c.Get("/Training/Campaign/CampaignPeopleList.aspx?key=" + camp));
+        }
+
+        [Fact]
+        public void Review_WorkIsAssignedUploadedApprovedAndScored()
+        {
+            var c = site.NewClient();
+            c.LoginAdmin();
+            Assert.Contains("操作成功", c.PostBack("/Training/Review/PRINOVIO_Review_WA_Form.aspx", "Save", new Dictionary<string, string> { { "RWorksAttribute_name", "摄影作品" }, { "RWorksAttribute_format", "jpg" } }));
+            Assert.Contains("摄影作品", c.Get("/Training/Review/PRINOVIO_Review_WA_List.aspx"));
+            string wa = Regex.Match(c.Get("/Training/Review/PRINOVIO_Review_Form.aspx"), "<option value=\"([^\"]+)\">摄影作品</option>").Groups[1].Value;
+            Assert.Contains("操作成功", c.PostBack("/Training/Review/PRINOVIO_Review_Form.aspx", "Save", new Dictionary<string, string> {
+                { "PRINOVIO_Review_Name", "春季摄影" }, { "PRINOVIO_Review_sudate", "2020-01-01" }, { "PRINOVIO_Review_eudate", "2099-01-01" },
+                { "PRINOVIO_Review_rdate", "2099-02-01" }, { "RWorksAttribute_id", wa }, { "users", Org + "|1|总部" } }));
+            Assert.Contains("春季摄影", c.Get("/Training/Review/PRINOVIO_Review_List.aspx"));
+
+            // 作业人 (本部门的管理员) 看到作业, 上传作品文件再提交
+            var up = Regex.Match(c.Get("/Training/Review/StuReview_Up.aspx"), "uplaod\\('([^']+)','([^']+)'\\)");
+            var file = new MultipartFormDataContent();
+            file.Add(new ByteArrayContent(new byte[] { 1, 2, 3 }), "file", "photo.jpg");
+            string url = c.Post("/Training/Review/StuReview_Add.ashx", file).Trim();
+            Assert.StartsWith("/Resources/Review/", url);
+            Assert.Contains("操作成功", c.PostBack("/Training/Review/StuReview_UpForm.aspx?key=" + up.Groups[1].Value + "&cid=" + up.Groups[2].Value, "Save",
+                new Dictionary<string, string> { { "PRINOVIO_Review_UploadNmae", "晨光" }, { "PRINOVIO_Review_UploadURL", url } }));
+
+            // 待审核 -> 审核通过 -> 评审 -> 成绩表
+            string pending = c.Get("/Training/Review/StuReview.aspx");
+            string uploadId = Regex.Match(pending, "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>春季摄影").Groups[1].Value;
+            Assert.Contains(url, pending);
+            Assert.Equal("1", c.Get("/Training/Review/StuReview_Add.ashx?action=sh&key=" + uploadId).Trim());
+            Assert.Contains("晨光", c.Get("/Training/Review/PYStuReview.aspx"));
+            Assert.Contains("操作成功", c.PostBack("/Training/Review/PRINOVIO_Review_UE_Form.aspx?id=" + uploadId + "&tid=" + up.Groups[1].Value, "Save",
+                new Dictionary<string, string> { { "PRINOVIO_Review_UEVote", "0" }, { "PRINOVIO_Review_UEContent", "构图不错" } }));
+            Assert.Contains("<td>构图不错</td>", c.Get("/Training/Review/PRINOVIO_Review_UE.aspx?key=" + uploadId));
+            Assert.Contains("晨光", c.PostBack("/Training/Review/PRINOVIO_Review_UE_List.aspx", "PRINOVIO_Reviewlist", new Dictionary<string, string> { { "PRINOVIO_Reviewlist", up.Groups[1].Value } }));
+        }
+
+        [Fact]
+        public void TeacherViews_ShowTheTeachersPlanAndItsLearners()
+        {
+            var c = site.NewClient();
+            c.LoginAdmin();
+            Assert.Contains("操作成功", c.PostBack("/Training/plan/Plan_Form.aspx", null, new Dictionary<string, string> {
+                { "PlanName", "教师视图计划" }, { "PlanStarData", "2024-01-01" }, { "PlanEndData", "2099-12-31" }, { "SortIndex", "1" }, { "hege", "buxian" },
+                { "checkbox_cs", "1|cs-teach" }, { "checkbox_name_1", "教学法" }, { "checkbox_score_1", "2" }, { "checkbox_select_1", "1" },
+                { "checkbox_date_1", "30" }, { "checkbox_Lear_1", "0" }, { "users", Org + "|所属部门|总部" } }));
+
+            string mine = c.Get("/Training/TeacherOperate/GetTeacherPlanAndExam.ashx?status=1");
+            Assert.Contains("教师视图计划", mine);
+            string planId = Regex.Match(mine, "key=([^\"]+)\" class=\"a1 fl aMar\">教师视图计划").Groups[1].Value;
+            Assert.Contains("Teacher_UserList.aspx?status=0&&planid=" + planId + "\" class=\"a1\">1</a>", mine);
+            Assert.Contains("<td>admin</td>", c.Get("/Training/TeacherOperate/Teacher_UserList.aspx?status=0&planid=" + planId));
+            Assert.Contains("教师视图计划", c.Get("/Training/TeachingMent/GetTeachingPlanAndExam.ashx?orgid=" + Org));
+            Assert.Contains("系统管理员", c.Get("/Training/TeachingMent/GetTeaching.ashx?status=3&orgid=" + Org));
+            Assert.Contains("待批改试卷(0)", c.Get("/Training/TeacherOperate/Teacher_Remind.ashx"));
+        }
+
+        [Fact]
+        public void ClassTools_ImportScoresComputeClassResultsAndQueryStudents()
+        {
+            var c = site.NewClient();
+            c.LoginAdmin();
+            var book = new XSSFWorkbook();
+            string[] head = { "ToolResuSou_ExamId", "ToolResuSou_Name", "语文", "数学", "ToolResuSou_SumResult" };
+            foreach (string cls in new[] { "一班", "二班" })
+            {
+                var sheet = book.CreateSheet(cls);
+                var h = sheet.CreateRow(2);
+                for (int i = 0; i < head.Length; i++) h.CreateCell(i).SetCellValue(head[i]);
+                for (int r = 0; r < 2; r++)
+                {
+                    var row = sheet.CreateRow(3 + r);
+                    row.CreateCell(0).SetCellValue(cls + "-" + r);
+                    row.CreateCell(1).SetCellValue("学生" + cls + r);
+                    row.CreateCell(2).SetCellValue(cls == "一班" ? 80 + r * 20 : 60);
+                    row.CreateCell(3).SetCellValue(90);
+                    row.CreateCell(4).SetCellValue(cls == "一班" ? 170 + r * 20 : 150);
+                }
+            }
+            var ms = new MemoryStream();
+            book.Write(ms);
+            var limits = new Dictionary<string, string> { { "statisticsName", "期中考试" } };
+            foreach (string s in new[] { "Chinese", "Math", "English", "Physics", "Chem", "Politics", "History", "Organism", "Geography" })
+            { limits["input_" + s + "Pass"] = "72"; limits["input_" + s + "Good"] = "84"; limits["input_" + s + "Fine"] = "96"; limits["input_" + s + "BestFine"] = "108"; }
+            Assert.Contains("导入数据成功", PostBackMultipart(c, "/Training/Tool/ImportNowData.aspx", "submitBtn", limits, "imgFile", "scores.xlsx", ms.ToArray()));
+            limits["statisticsName"] = " ";
+            Assert.Contains("不允许有空项", PostBackMultipart(c, "/Training/Tool/ImportNowData.aspx", "submitBtn", limits, "imgFile", "scores.xlsx", ms.ToArray()));
+
+            string exam = Regex.Match(c.Get("/Training/Tool/ClassCompute.aspx"), "<option value=\"([^\"]+)\">期中考试</option>").Groups[1].Value;
+            Assert.Contains("统计成功", c.PostBack("/Training/Tool/ClassCompute.aspx", "submitBtn", new Dictionary<string, string> {
+                { "ddl_byExam", exam }, { "input_Pass", "160" }, { "input_Good", "180" }, { "input_Fine", "185" }, { "input_BestFine", "200" } }));
+            // 一班: 2 人 总分 360 均分 180, 及格 2 人 100%, 良好 1 人 50%; 二班: 均分 150, 无人及格
+            string result = c.Get("/Training/Tool/ClassResult.aspx");
+            Assert.Contains("<td>一班</td><td>2</td><td>360</td><td>180</td><td>2</td><td>100</td><td>1</td><td>50</td>", result);
+            Assert.Contains("<td>二班</td><td>2</td><td>300</td><td>150</td><td>0</td><td>0</td>", result);
+            Assert.Contains("\"ToolResuSou_Chinese\":100", c.Get("/Training/Tool/GetStudentResult.ashx?key=" + Uri.EscapeDataString("一班-1")));
+            Assert.Contains("学生二班0", c.Get("/Training/Tool/StudentResultQuery.aspx?eK=" + exam + "&cK=" + Uri.EscapeDataString("二班")));
+        }
+
+        [Fact]
+        public void UserRights_GrantedCoursesAndExamsAreReadBackAndReplaced()
+        {
+            var c = site.NewClient();
+            c.LoginAdmin();
+            site.NewClient().Post("/Member/Register.aspx", new Dictionary<string, string> { { "i_User_A", "rightsuser" }, { "i_User_N", "权限用户" }, { "i_SysUp", "abc123" }, { "i_DeleteMark", "1" } });
+            string uid = Regex.Match(c.Get("/Training/TeacherOperate/Teacher_UserList.aspx"), "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>rightsuser</td>").Groups[1].Value;
+            Assert.NotEqual("", uid);
+            Assert.Equal("1", c.Get("/Training/UserCE/AddUserCE.ashx?status=0&userkey=" + uid + "&key=cs-a,cs-b").Trim());
+            Assert.Equal("1", c.Get("/Training/UserCE/AddUserCE.ashx?status=1&userkey=" + uid + "&key=ep-a").Trim());
+            string courses = c.Get("/Training/UserCE/GetUserCE.ashx?status=0&key=" + uid);
+            Assert.Contains("\"CEId\":\"cs-a\"", courses);
+            Assert.Contains("\"CEId\":\"cs-b\"", courses);
+            Assert.DoesNotContain("ep-a", courses);
+            Assert.Contains("\"CEId\":\"ep-a\"", c.Get("/Training/UserCE/GetUserCE.ashx?status=1&key=" + uid));
+            // 再次授权替换原有课程权限, 考试权限不受影响
+            c.Get("/Training/UserCE/AddUserCE.ashx?status=0&userkey=" + uid + "&key=cs-c");
+            courses = c.Get("/Training/UserCE/GetUserCE.ashx?status=0&key=" + uid);
+            Assert.Contains("cs-c", courses);
+            Assert.DoesNotContain("cs-a", courses);
+            Assert.Contains("ep-a", c.Get("/Training/UserCE/GetUserCE.ashx?status=1&key=" + uid));
+            Assert.Contains("userkey = \"" + uid + "\"", c.Get("/Training/UserCE/UserRightCE_Form.aspx?key=" + uid));
+        }
+
+        [Fact]
+        public void Messages_AreRepliedAndSmsCodesAreSentAndChecked()
+        {
+            var c = site.NewClient();
+            c.LoginAdmin();
+            Assert.Equal("100", c.Post("/Member/iMessage.ashx", new Dictionary<string, string> { { "action", "msg" }, { "imsg", "下周停课通知" } }).Trim());
+            string mine = c.Get("/Training/UserMessige/GetMessige.ashx?PageSize=10&PageIndex=1");
+            Assert.Contains("下周停课通知", mine);
+            string msgId = Regex.Match(c.Get("/Training/UserMessige/Messige_List.aspx"), "value=\"([^\"]+)\" name=\"checkbox\" />[^<]*：下周停课通知").Groups[1].Value;
+            Assert.Contains("回复成功", c.PostBack("/Training/UserMessige/Message_replay.aspx?key=" + msgId, "Save", new Dictionary<string, string> { { "Shares_AnswerContext", "收到" } }));
+            Assert.Matches("下周停课通知.*\\[对系统管理员\\(admin\\)说\\]：</font>收到", c.Get("/Training/UserMessige/Messige_List.aspx"));
+
+            // 短信验证码: 发到用户的手机 (短信网关替身记下短信), 输对通过, 输错不通过
+            site.NewClient().Post("/Member/Register.aspx", new Dictionary<string, string> { { "i_User_A", "smsuser" }, { "i_User_N", "短信用户" }, { "i_User_Phone", "13800002222" }, { "i_SysUp", "abc123" }, { "i_DeleteMark", "1" } });
+            var phone = site.NewClient();
+            Assert.Equal("1", phone.Get("/WebService/SendMessage.ashx?action=SendOut&account=nobody").Trim());
+            Assert.Equal("0", phone.Get("/WebService/SendMessage.ashx?action=SendOut&account=smsuser").Trim());
+            string[] log = File.ReadAllLines(Path.Combine(site.SiteRoot, "App_Data", "SmsGateway.log"));
+            string last = log[log.Length - 1];
+            Assert.Contains("\t13800002222\t", last);
+            string code = Regex.Match(last, "(\\d{6})\\s*$").Groups[1].Value;
+            Assert.Equal("1", phone.Get("/WebService/SendMessage.ashx?action=GetCheck&account=smsuser&phonepwd=000000x").Trim());
+            Assert.Equal("0", phone.Get("/WebService/SendMessage.ashx?action=GetCheck&account=smsuser&phonepwd=" + code).Trim());
+        }
+    }
+}

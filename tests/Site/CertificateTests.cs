@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Text.RegularExpressions;
+using NPOI.HSSF.UserModel;
+using Xunit;
+
+namespace GARMEREL.Tests.Site
+{
+    /// <summary>J22 证书: 证书类型, 证书, 证书列表, 从 Excel 导入持证人 (只导入系统里有的用户), 线下人员</summary>
+    [Collection("Site")]
+    public class CertificateTests
+    {
+        private readonly SiteFixture site;
+        public CertificateTests(SiteFixture site) { this.site = site; }
+
+        [Fact]
+        public void Certificate_IsIssuedAndHoldersImported()
+        {
+            var c = site.NewClient();
+            c.LoginAdmin();
+            Assert.Contains("分类名称不能包含", c.PostBack("/Training/Certificate/CertificateTypeForm.aspx", "Save", new Dictionary<string, string> { { "CertificateType_Name", "安全?类" } }));
+            Assert.Contains("操作成功", c.PostBack("/Training/Certificate/CertificateTypeForm.aspx", "Save", new Dictionary<string, string> { { "CertificateType_Name", "特种作业" } }));
+            string typeId = Regex.Match(c.Get("/Training/Certificate/CertificateTypeList.aspx"), "特种作业</span></td><td style='display:none'>([^<]+)<").Groups[1].Value;
+            Assert.NotEqual("", typeId);
+
+            Assert.Contains("操作成功", c.PostBack("/Training/Certificate/CertificateForm.aspx", "Save", new Dictionary<string, string> {
+                { "Certificate_Name", "电工证" }, { "Certificate_TypeId", typeId }, { "Certificate_Number", "DG-001" }, { "Certificate_Orgran", "培训中心" },
+                { "Certificate_StartDate", "2024-01-01" }, { "Certificate_EndDate", "2030-01-01" } }));
+            string list = c.Get("/Training/Certificate/Certificate_List.aspx?tId=" + typeId);
+            Assert.Contains("<td>电工证</td><td>特种作业</td><td>DG-001</td>", list);
+            string key = Regex.Match(list, "ImportUserForm.aspx\\?key=([^\"]+)\"").Groups[1].Value;
+
+            var book = new HSSFWorkbook();
+            var sheet = book.CreateSheet("Sheet1");
+            string[][] rows = { new[] { "登录名", "姓名", "证书编号", "颁发日期" }, new[] { "admin", "系统管理员", "DG-777", "2024-05-01" }, new[] { "nobody", "无此人", "DG-778", "" } };
+            for (int r = 0; r < rows.Length; r++)
+                for (int k = 0; k < 4; k++) sheet.CreateRow(r).CreateCell(k);
+            for (int r = 0; r < rows.Length; r++)
+                for (int k = 0; k < 4; k++) sheet.GetRow(r).GetCell(k).SetCellValue(rows[r][k]);
+            var xls = new MemoryStream();
+            book.Write(xls);
+            string imported = MultipartPostBack.Send(c, "/Training/Certificate/ImportUserForm.aspx?key=" + key, "Save", new Dictionary<string, string>(), "file", "holders.xls", xls.ToArray());
+            Assert.Contains("共 2 条,成功导入 1 条", imported);
+            Assert.Contains("<td>电工证</td><td>特种作业</td><td>DG-001</td><td></td><td>培训中心</td><td>1</td>", c.Get("/Training/Certificate/Certificate_List.aspx"));
+            Assert.Contains("电工证", c.Get("/Training/Certificate/UnderlineUser_List.aspx"));
+        }
+    }
+}

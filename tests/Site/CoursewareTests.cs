@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace GARMEREL.Tests.Site
+{
+    /// <summary>J6-J10, J31: 课件、附件共享、Office 预览、学习、学习设置、资源库, 都通过站点的页面和 handler</summary>
+    [Collection("Site")]
+    public class CoursewareTests
+    {
+        private readonly SiteFixture site;
+        public CoursewareTests(SiteFixture site) { this.site = site; }
+
+        /// <summary>回发一个带文件框的表单 (浏览器总会发出空的文件部分)</summary>
+        private static string PostBackMultipart(SiteClient c, string url, string button, IDictionary<string, string> fields)
+        {
+            string page = c.Get(url);
+            var form = SiteClient.HiddenFields(page);
+            foreach (Match m in Regex.Matches(page, "<input name=\"(\\w+)\"[^>]*type=\"text\"(?: value=\"([^\"]*)\")?"))
+                form[m.Groups[1].Value] = System.Net.WebUtility.HtmlDecode(m.Groups[2].Value);
+            foreach (Match m in Regex.Matches(page, "<select name=\"(\\w+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
+            {
+                Match o = Regex.Match(m.Groups[2].Value, "selected=\"selected\" value=\"([^\"]*)\"");
+                if (!o.Success) o = Regex.Match(m.Groups[2].Value, "<option value=\"([^\"]*)\"");
+                form[m.Groups[1].Value] = System.Net.WebUtility.HtmlDecode(o.Groups[1].Value);
+            }
+            foreach (var f in fields) form[f.Key] = f.Value;
+            form["__EVENTTARGET"] = button;
+            var content = new MultipartFormDataContent();
+            foreach (var f in form) content.Add(new StringContent(f.Value ?? "", Encoding.UTF8), f.Key);
+            content.Add(new ByteArrayContent(new byte[0]), "FileUpload1", "\"\"");
+            return c.Post(url, content);
+        }
+
+        private static string Upload(SiteClient c, string url, string name, byte[] data)
+        {
+            var content = new MultipartFormDataContent();
+            content.Add(new ByteArrayContent(data), "Filedata", name);
+            return c.Post(url, content).Trim();
+        }
+
+        /// <summary>经课件分类页和课件页新建一门课 (30 分钟, 一个视频), 返回课件编号</summary>
+        private static string NewCourse(SiteClient c, string name)
+        {
+            c.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> { { "CoursewareType_CtName", "Type " + name }, { "CoursewareType_ParentId", "" }, { "CoursewareType_SortCode", "1" } });
+            string types = c.Get("/Training/Courseware/CoursewareType_Get.ashx");
+            string typeId = Regex.Match(types, "<CoursewareType_CtId>([^<]+)</CoursewareType_CtId>\\s*<CoursewareType_ParentId>0</CoursewareType_ParentId>\\s*<CoursewareType_CtName>Type " + name + "<").Groups[1].Value;
+            Assert.NotEqual("", typeId);
+            string r = PostBackMultipart(c, "/Training/Courseware/Courseware_Form.aspx", "Save", new Dictionary<string, string> {
+                { "Courseware_CsName", name }, { "Courseware_CtId", typeId }, { "Courseware_SumDate", "30" }, { "Courseware_Xuefen", "2" },
+                { "Courseware_State", "0" }, { "Courseware_SortNo", "1" }, { "Courseware_Pattern", "大屏模式" }, { "dd_type", "0" },
+                { "filename", "intro" }, { "filepath", "/Resources/Video/intro.mp4" }, { "filenid", "" }, { "fileChapters", "1" }, { "fileTrySess", "允许" }, { "fileSort", "1" } });
+            Assert.Contains("操作成功", r);
+            string list = c.Get("/Training/Courseware/CS_List.aspx?ctKey=" + typeId);
+            string id = Regex.Match(list, "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>" + Regex.Escape(name) + "</td><td>Type " + Regex.Escape(name) + "</td>").Groups[1].Value;
+            Assert.NotEqual("", id);
+            return id;
+        }
+
+        [Fact]
+        public void J6_Courseware_AddedThroughTheForm_IsListed_EditRenames_EmptyNameRefused()
+        {
+            var c = site.NewClient(); c.LoginAdmin();
+            string id = NewCourse(c, "Safety Basics");
+            Assert.Contains("Safety Basics", c.Get("/Training/Courseware/Courseware_Form.aspx?CoursewareKey=" + id));
+
+            string r = PostBackMultipart(c, "/Training/Courseware/Courseware_Form.aspx?CoursewareKey=" + id, "Save", new Dictionary<string, string> { { "Courseware_CsName", "Safety Advanced" }, { "Courseware_SumDate", "45" } });
+            Assert.Contains("操作成功", r);
+            string list = c.Get("/Training/Courseware/CS_List.aspx");
+            Assert.Contains("<td>Safety Advanced</td>", list);
+            Assert.DoesNotContain("<td>Safety Basics</td>", list);
+
+            r = PostBackMultipart(c, "/Training/Courseware/Courseware_Form.aspx", "Save", new Dictionary<string, string> { { "Courseware_CsName", "" }, { "Courseware_SumDate", "10" } });
+            Assert.DoesNotContain("操作成功", r);
+        }
+
+        [Fact]
+        public void J7_SharedFile_UploadedToACourse_IsListedAndGrouped_BadExtensionRefused()
+        {
+            var c = site.NewClient(); c.LoginAdmin();
+            string id = NewCourse(c, "Shared Course");
+            Assert.Equal("1", Upload(c, "/Training/Courseware/UpLoadShares.ashx?key=" + id, "handout.txt", Encoding.UTF8.GetBytes("read me")));
+            Assert.Equal("-3", Upload(c, "/Training/Courseware/UpLoadShares.ashx?key=" + id, "virus.exe", new byte[] { 1, 2 }));
+            string list = c.Get("/Training/Courseware/CS_SharesList.aspx?CoursewareKey=" + id);
+            Assert.Contains(">handout</a>", list);
+            Assert.DoesNotContain("virus", list);
+            Assert.Matches("<td>Shared Course</td><td>1</td>", c.Get("/Training/Courseware/CS_SharesGroup.aspx"));
+        }
+
+        [Fact]
+        public void J8_OfficeDocument_IsConvertedToPdfForPreview_MissingFileReported()
+        {
+            var c = site.NewClient(); c.LoginAdmin();
+            string path = Upload(c, "/Training/Courseware/UpLoadShares.ashx", "plan.doc", Encoding.ASCII.GetBytes("{\\rtf1\\ansi Preview me}"));
+            Assert.StartsWith("/Resources/SharesFiles/", path);
+            Assert.Equal("go", c.Post("/Training/Courseware/Office/GetOffice.ashx", new Dictionary<string, string> { { "p", path } }).Trim());
+            Assert.StartsWith("%PDF", c.Get(path.Replace(".doc", ".pdf")));
+            Assert.Equal("找不到指定文件！", c.Post("/Training/Courseware/Office/GetOffice.ashx", new Dictionary<string, string> { { "p", "/Resources/none.doc" } }).Trim());
+        }
+
+        [Fact]
+        public void J9_Learning_RecordsTimeProgressInteractionsAndNotes()
+        {
+            var c = site.NewClient(); c.LoginAdmin();
+            string id = NewCourse(c, "Learn Course");
+            string chapters = c.Get("/Training/Learn/Learn_CustomGet.ashx?Code=Chapter&Key=" + id);
+            string part = Regex.Match(chapters, "'([0-9a-f-]{36})'\\)\">intro<").Groups[1].Value;
+            Assert.NotEqual("", part);
+
+            c.Get("/Training/Learn/Interacts.ashx?t=1&time=600&Key=" + id);
+            Assert.Contains("<span id=\"jindu_num\">10</span>/<span id=\"jindu_count\">30</span>", c.Get("/Training/Learn/Learn_CustomGet.ashx?Code=Progress&Key=" + id));
+
+            c.Get("/Training/Learn/CSStuTime.ashx?action=set&time=125&key=" + id);
+            Assert.Equal("125", c.Get("/Training/Learn/CSStuTime.ashx?action=get&key=" + id).Trim());
+
+            Assert.EndsWith("ok", c.Get("/Training/Learn/Interacts.ashx?Time=5&Text=question+one&Key=" + id + "&pid=" + part).Trim());
+            Assert.Equal("ok", c.Get("/Training/Learn/notes.ashx?action=save&Time=7&Text=remember+this&Key=" + id + "&pid=" + part).Trim());
+            Assert.Contains("remember this", c.Get("/Training/Learn/notes.ashx?action=getnotes&pid=" + part));
+        }
+
+        [Fact]
+        public void J10_LearnSetting_SwitchedOnTheForm_ShowsInTheList_AndHoldsInteractionsForReview()
+        {
+            var c = site.NewClient(); c.LoginAdmin();
+            const string review = "2D3A59D3-DA7C-65F2-2AFA-59E020238CC5"; // 学习互动需审核
+            string id = NewCourse(c, "Review Course");
+            Assert.Contains("操作成功", c.PostBack("/Training/LearnToSet/LearnToSet_Form.aspx?Key=" + review, "Save", new Dictionary<string, string> { { "Set_IsOpen", "0" } }));
+            try
+            {
+                Assert.Contains("<td>学习互动需审核</td><td>学习互动需审核</td><td>开启</td>", c.Get("/Training/LearnToSet/LearnToSet_List.aspx"));
+                Assert.Equal("1ok", c.Get("/Training/Learn/Interacts.ashx?Time=3&Text=held+back&pid=p1&Key=" + id).Trim());
+                Assert.DoesNotContain("held back", c.Get("/Training/Learn/Interacts.ashx?Time=3&pid=p1&Key=" + id));
+            }
+            finally
+            {
+                c.PostBack("/Training/LearnToSet/LearnToSet_Form.aspx?Key=" + review, "Save", new Dictionary<string, string> { { "Set_IsOpen", "1" } });
+            }
+            Assert.Contains("<td>学习互动需审核</td><td>学习互动需审核</td><td>关闭</td>", c.Get("/Training/LearnToSet/LearnToSet_List.aspx"));
+        }
+
+        [Fact]
+        public void J31_Resource_AddedOnTheForm_IsListedAndServedByType()
+        {
+            var c = site.NewClient(); c.LoginAdmin();
+            string r = c.PostBack("/Training/ResourceLibrary/ResourceLibrary_Form.aspx", "Save", new Dictionary<string, string> {
+                { "Resource_Name", "Handbook" }, { "Resource_Url", "/Resources/SharesFiles/handbook.pdf" }, { "Resource_TypeID", "lib-type" }, { "Resource_TypeName", "Manuals" },
+                { "Resource_Code", "1" }, { "Resource_IsShow", "1" }, { "Resource_Dis", "staff handbook" } });
+            Assert.Contains("操作成功", r);
+            Assert.Contains("<td>Handbook</td><td>Manuals</td><td>pdf</td>", c.Get("/Training/ResourceLibrary/ResourceLibrary_List.aspx"));
+            string json = c.Get("/Training/ResourceLibrary/ResourceLibrary_Get.ashx?action=GetAllByResource_TypeID&CodeType=1&TypeKey=lib-type");
+            Assert.Contains("\"Resource_Name\":\"Handbook\"", json);
+            Assert.Equal("[]", c.Get("/Training/ResourceLibrary/ResourceLibrary_Get.ashx?action=GetAllByResource_TypeID&CodeType=2&TypeKey=lib-type").Trim());
+        }
+    }
+}

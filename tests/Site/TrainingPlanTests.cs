@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace GARMEREL.Tests.Site
+{
+    /// <summary>J21 培训计划: 表单保存 (参训部门, 课程), 列表, 报告, 参训学员; 没有参训人员不保存</summary>
+    [Collection("Site")]
+    public class TrainingPlanTests
+    {
+        private readonly SiteFixture site;
+        public TrainingPlanTests(SiteFixture site) { this.site = site; }
+
+        [Fact]
+        public void TrainingPlan_IsSavedListedAndReported()
+        {
+            var c = site.NewClient();
+            c.LoginAdmin();
+            var fields = new Dictionary<string, string> {
+                { "PlanName", "新员工入职培训" }, { "PlanStarData", "2024-01-01" }, { "PlanEndData", "2024-12-31" }, { "SortIndex", "1" },
+                { "hege", "buxian" }, { "PlanDescribe", "入职必修" },
+                { "checkbox_cs", "1|cs-safety" }, { "checkbox_name_1", "安全教育" }, { "checkbox_score_1", "2" },
+                { "checkbox_select_1", "1" }, { "checkbox_date_1", "30" }, { "checkbox_Lear_1", "0" } };
+            Assert.Contains("用户数量超出限制", c.PostBack("/Training/plan/Plan_Form.aspx", null, fields));
+            fields["users"] = "00000000-0000-0000-0000-0000000000a1|所属部门|总部";
+            Assert.Contains("操作成功", c.PostBack("/Training/plan/Plan_Form.aspx", null, fields));
+
+            string list = c.Get("/Training/plan/Plan_List.aspx");
+            Assert.Contains("新员工入职培训", list);
+            string key = Regex.Match(list, "Plan_Reports.aspx\\?key=([^\"]+)\"").Groups[1].Value;
+            string report = c.Get("/Training/plan/Plan_Reports.aspx?key=" + key);
+            Assert.Contains("<td>所属部门</td><td>总部</td>", report);
+            Assert.Contains("安全教育</a></td><td>2</td>", report);
+            Assert.Contains("\"User_Account\":\"admin\"", c.Get("/Training/plan/GetPlan_UserList.ashx?key=" + key));
+        }
+    }
+}
