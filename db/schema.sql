@@ -446,6 +446,14 @@ CREATE TABLE Base_WindowsStyle (
     WSystem int DEFAULT 0
 )
 GO
+-- 会员表单 (Member/Member_From.aspx, 表单 Member_Main, 用户标记 <1001>) 的字段 和 会员列表 (Member/Member_List.aspx) 的列表定义; 可在表单设计器 RMBase/SysWindows/Base_WindowsStyleForm.aspx 修改
+INSERT INTO Base_WindowsStyle (WindowName, WUser, WSort, wName, WText, WType, WDisplay, WRequired, WValue, WStyle, WDisable) VALUES (N'Member_Main', N'<1001>', 1, N'Member_CODE', N'会员编号', N'string', 1, 1, N'', N'', 0)
+INSERT INTO Base_WindowsStyle (WindowName, WUser, WSort, wName, WText, WType, WDisplay, WRequired, WValue, WStyle, WDisable) VALUES (N'Member_Main', N'<1001>', 2, N'Member_Name', N'姓名', N'string', 1, 0, N'', N'', 0)
+INSERT INTO Base_WindowsStyle (WindowName, WUser, WSort, wName, WText, WType, WDisplay, WRequired, WValue, WStyle, WDisable) VALUES (N'Member_Main', N'<1001>', 3, N'Member_SEX', N'性别', N'下拉菜单', 1, 1, N'男|女', N'', 0)
+INSERT INTO Base_WindowsStyle (WindowName, WUser, WSort, wName, WText, WType, WDisplay, WRequired, WValue, WStyle, WDisable) VALUES (N'Member_Main', N'<1001>', 4, N'Member_Phone1', N'电话', N'string', 1, 1, N'', N'', 0)
+INSERT INTO Base_WindowsStyle (WindowName, WUser, WSort, wName, WText, WType, WDisplay, WRequired, WValue, WStyle, WDisable) VALUES (N'Member_Main', N'<1001>', 5, N'Member_Email', N'邮箱', N'string', 1, 1, N'', N'', 0)
+INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'ja-Member_Member_List', 1, N'Member_Member_List', N'会员列表', N'Member_ID', N'Member_Main', N'SELECT COUNT(1) FROM Member_Main WHERE DeleteMark=1 @SqlWhere', N'SELECT [KEY], [会员编号], [姓名], [性别], [电话], [邮箱], [登记人], [登记时间] FROM (SELECT ROW_NUMBER() OVER (ORDER BY Member_DATE DESC) AS RowNo, Member_ID AS [KEY], Member_CODE AS [会员编号], Member_Name AS [姓名], Member_SEX AS [性别], Member_Phone1 AS [电话], Member_Email AS [邮箱], UserName AS [登记人], Member_DATE AS [登记时间] FROM Member_Main WHERE DeleteMark=1 @SqlWhere) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize', 0)
+GO
 
 CREATE TABLE Finance_Account (
     Account_ID nvarchar(50) PRIMARY KEY,

@@ -12,13 +12,21 @@ namespace GARMEREL.Tests.Site
         {
             var form = new MultipartFormDataContent();
             foreach (var f in SiteClient.HiddenFields(c.Get(url)))
-                if (!fields.ContainsKey(f.Key)) form.Add(new StringContent(f.Value, Encoding.UTF8), f.Key);
-            if (button != null) form.Add(new StringContent(button), "__EVENTTARGET");
-            foreach (var f in fields) form.Add(new StringContent(f.Value, Encoding.UTF8), f.Key);
+                if (!fields.ContainsKey(f.Key)) form.Add(Text(f.Value), f.Key);
+            if (button != null) form.Add(Text(button), "__EVENTTARGET");
+            foreach (var f in fields) form.Add(Text(f.Value), f.Key);
             var content = new ByteArrayContent(file ?? new byte[0]);
             content.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"" + fileField + "\"", FileName = "\"" + fileName + "\"" };
             form.Add(content);
             return c.Post(url, form);
+        }
+
+        /// <summary>普通字段: 浏览器不给它 Content-Type (有 Content-Type 的部分会被当成文件)</summary>
+        private static HttpContent Text(string value)
+        {
+            var content = new ByteArrayContent(Encoding.UTF8.GetBytes(value));
+            content.Headers.ContentType = null;
+            return content;
         }
     }
 }

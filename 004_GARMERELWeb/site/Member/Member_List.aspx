@@ -3,11 +3,19 @@
 <%@ Register TagPrefix="uc" TagName="PageControl" Src="~/UserControl/PageControl.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head><meta charset="utf-8" /><title>Members</title></head>
 <body>
-<form id="form1" runat="server" method="post" enctype="multipart/form-data">
-    <uc:LoadButton ID="LoadButton1" runat="server" />
-    <uc:PageControl ID="PageControl1" runat="server" />
+<form id="form1" runat="server" method="post">
+<uc:LoadButton ID="LoadButton1" runat="server" />
+<p><a href="Member_From.aspx">Add member</a> | <a href="javascript:void(0)" onclick="edit()">Edit selected</a></p>
+<div id="wintable"><%= wintable %></div>
+<uc:PageControl ID="PageControl1" runat="server" />
 </form>
+<script>
+function edit() {
+  var c = document.querySelector('input[name=checkbox]:checked');
+  if (c) location.href = 'Member_From.aspx?Member_ID=' + encodeURIComponent(c.value);
+}
+</script>
 </body>
 </html>

@@ -39,7 +39,7 @@ namespace GARMEREL.Web.Training.Exam
                     where = " where Examination_EpId in(select Examination_EpId from PRINOVIO_ExaminationPaper where PRINOVIO_ExaminationPaper.Examination_UserID IN ( select user_id from Base_StaffOrganize where Organization_ID in( select Organization_ID from Base_StaffOrganize where User_ID='" + (RequestSession.GetSessionUser().UserId + "").Replace("'", "''") + "' )) or Examination_EpId in(select CEId from PRINOVIO_UserRightCE where  User_ID='" + (RequestSession.GetSessionUser().UserId + "").Replace("'", "''") + "' and status=1) and deletemark=1)";
                 }
             }
-            DataTable dt = exam.GetStatisticsByExam(where, goodScore, fineScore, bestScore);
+            DataTable dt = exam.GetStatisticsByExam(where, goodScore, fineScore, bestScore, null, null);//按试卷统计 (四个参数时会选中按部门统计的重载)
             if (dt == null || dt.Rows.Count < 1)
             {
                 this.PageHtml.Append("<table id=\"table1\" class=\"grid\"><tr><td colspan='14' style='color:red;text-align:center'>" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Null", "") + "</td></tr></table>");
