@@ -8,6 +8,8 @@ CREATE TABLE STU_MemberInfo (
     Per_National nvarchar(20) NULL,
     Per_IdCardNo nvarchar(20) NULL,
     Per_Phone nvarchar(50) NULL,
+    Per_Phone1 nvarchar(50) NULL,
+    Per_Receivedcard nvarchar(50) NULL,
     Per_Mobile nvarchar(50) NULL,
     Per_E_Mail nvarchar(100) NULL,
     Per_Homeaddress nvarchar(200) NULL,

@@ -268,7 +268,7 @@ namespace RM.DataBase.DataBase
         public DataTable GetDataTableBySQL(StringBuilder sql, SqlParam[] param, string cacheName = "", string cacheKey = "", int cacheSeconds = 0)
         {
             DataSet ds = GetDataSetBySQL(sql, param);
-            return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable("Table");
+            return ds != null && ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable("Table");
         }
 
         public DataTable GetDataTableBySQL(StringBuilder sql, string cacheName, string cacheKey = "", int cacheSeconds = 0)
@@ -283,6 +283,8 @@ namespace RM.DataBase.DataBase
 
         public DataSet GetDataSetBySQL(StringBuilder sql, SqlParam[] param)
         {
+            //没有语句 (调用方拼出的语句为空): 数据库不执行, 没有结果, 返回 null (调用方按 null 判断)
+            if (string.IsNullOrWhiteSpace(Text(sql))) return null;
             return Run(Text(sql), param, cmd =>
             {
                 using (DbDataReader reader = cmd.ExecuteReader())

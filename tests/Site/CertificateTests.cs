@@ -34,9 +34,10 @@ namespace GARMEREL.Tests.Site
             var sheet = book.CreateSheet("Sheet1");
             string[][] rows = { new[] { "登录名", "姓名", "证书编号", "颁发日期" }, new[] { "admin", "系统管理员", "DG-777", "2024-05-01" }, new[] { "nobody", "无此人", "DG-778", "" } };
             for (int r = 0; r < rows.Length; r++)
-                for (int k = 0; k < 4; k++) sheet.CreateRow(r).CreateCell(k);
-            for (int r = 0; r < rows.Length; r++)
-                for (int k = 0; k < 4; k++) sheet.GetRow(r).GetCell(k).SetCellValue(rows[r][k]);
+            {
+                var row = sheet.CreateRow(r);
+                for (int k = 0; k < 4; k++) row.CreateCell(k).SetCellValue(rows[r][k]);
+            }
             var xls = new MemoryStream();
             book.Write(xls);
             string imported = MultipartPostBack.Send(c, "/Training/Certificate/ImportUserForm.aspx?key=" + key, "Save", new Dictionary<string, string>(), "file", "holders.xls", xls.ToArray());

@@ -22,9 +22,10 @@ namespace GARMEREL.Tests.Site
         }
 
         /// <summary>开始考试 (CreateExam.ashx), 在考试页答题 (ReplyQuesion.ashx): 第一题答对, 第二题答错; 交卷 (Report.aspx) 返回报告页; out 成绩编号和题目编号</summary>
-        internal static string TakeExam(SiteClient user, string paper, out string resultKey, out string[] questions)
+        internal static string TakeExam(SiteClient user, string paper, out string resultKey, out string[] questions, string plan = null)
         {
-            resultKey = user.Get("/Training/Exam/CreateExam.ashx?ExamKey=" + paper).Trim();
+            string ep = plan == null ? "" : "&EPKey=" + plan;
+            resultKey = user.Get("/Training/Exam/CreateExam.ashx?ExamKey=" + paper + ep).Trim();
             Assert.Matches("^[0-9a-f-]{36}$", resultKey);
             string exam = user.Get("/Training/Exam/Examination.aspx?HashKey=" + resultKey);
             var keys = Regex.Matches(exam, "class=\"ques_Context\" data-key=\"([0-9a-f-]{36})\"");
@@ -34,7 +35,7 @@ namespace GARMEREL.Tests.Site
             for (int i = 0; i < 2; i++)
                 Assert.StartsWith((i + 1) + ",", user.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> {
                     { "resultKey", resultKey }, { "queKey", questions[i] }, { "replay", replies[i] }, { "overplus", "119:30" }, { "index", (i + 1).ToString() } }));
-            return user.Get("/Training/Exam/Report.aspx?key=" + resultKey + "&overplus=119:00");
+            return user.Get("/Training/Exam/Report.aspx?key=" + resultKey + "&overplus=119:00" + ep);
         }
 
         [Fact]
@@ -119,6 +120,51 @@ namespace GARMEREL.Tests.Site
             string print = admin.Get("/Training/Exam/ExamPrint.aspx?key=" + resultKey);
             Assert.Contains("学员成绩:50分", print);
             Assert.Contains("<li>2、D</li>", print);
+        }
+
+        [Fact]
+        public void J18_ExamStatistics_ByPaperByDepartmentAndPlanExport()
+        {
+            var admin = site.NewClient();
+            admin.LoginAdmin();
+            string paper = NewPaper(admin);
+            // 考试计划 (J14 的表单) 指派给管理员所在部门 (种子数据的 "总部")
+            admin.PostBack("/Training/ExamPlan/ExamPlan_Form.aspx", null, new Dictionary<string, string> {
+                { "ExamPlan_Name", "Stats plan" }, { "ExamPlan_State", "1" }, { "users", "00000000-0000-0000-0000-0000000000a1|所属部门|总部" },
+                { "checkbox_cs", "0|" + paper }, { "checkbox_name_0", "新建试卷" } });
+            string plan = Regex.Match(admin.Get("/Training/ExamPlan/MyExamPlan_List.aspx"), "getExamList\\('" + paper + "','([^']+)'\\)").Groups[1].Value;
+            Assert.NotEqual("", plan);
+            Assert.Contains("startExam()", admin.Get("/Training/Exam/ExamIntroduce.aspx?ExamKey=" + paper + "&EPKey=" + plan));
+            string resultKey; string[] q;
+            TakeExam(admin, paper, out resultKey, out q, plan);
+
+            string byPaper = admin.Get("/Training/Exam/ExamStatisticsList.aspx");
+            Assert.Matches("key=" + paper + "'>新建试卷</a></td><td[^>]*>50</td><td[^>]*>50</td><td[^>]*>1</td><td[^>]*>0</td>", byPaper);
+            Assert.Matches("<td title='组织机构' >总部</td><td[^>]*>50</td>", admin.Get("/Training/Exam/ExamStatisticsListByUserGroup.aspx?key=" + paper));
+            string export = admin.Get("/Training/DataStatistics/ExportExcel.ashx?exam=" + plan + "&Province=" + Uri.EscapeDataString("选项省")
+                + "&City=" + Uri.EscapeDataString("选项市") + "&Area=" + Uri.EscapeDataString("选项区"));
+            Assert.Contains("<td>Stats plan</td>", export);
+            Assert.Contains("新建试卷--50", export);
+        }
+
+        [Fact]
+        public void J19_ExamCompetition_CreateListTakeAndRank()
+        {
+            var admin = site.NewClient();
+            admin.LoginAdmin();
+            string paper = NewPaper(admin);
+            string saved = admin.PostBack("/Training/ExamPlan/ExamCompet_Form.aspx", null, new Dictionary<string, string> {
+                { "ExamCompet_Name", "Spring Contest" }, { "ExamCompet_State", "1" }, { "ExamCompet_type", "0" }, { "ExamCompet_MaxUserCount", "10" },
+                { "SortIndex", "0" }, { "users", "48f3889c-af8d-401f-ada2-c383031af92d|用户|admin" }, { "checkbox_cs", "0|" + paper }, { "checkbox_name_0", "新建试卷" } });
+            Assert.Contains("操作成功", saved);
+            string compet = Regex.Match(admin.Get("/Training/ExamPlan/ExamCompet_List.aspx"), "value=\"([0-9a-f-]{36})\" name=\"checkbox\" /></td><td>Spring Contest</td>").Groups[1].Value;
+            Assert.NotEqual("", compet);
+
+            Assert.Contains("getExamList('" + paper + "','" + compet + "',10)", admin.Get("/Training/ExamCompet/MyExamCompet_List.aspx"));
+            string resultKey; string[] q;
+            TakeExam(admin, paper, out resultKey, out q, compet);
+            Assert.Matches("value=\"" + resultKey + "\" name=\"checkbox\" /></td><td>1</td><td>Spring Contest</td><td>新建试卷</td><td>[^<]*</td><td>50</td>",
+                admin.Get("/Training/ExamCompet/CompetResult.aspx"));
         }
     }
 }

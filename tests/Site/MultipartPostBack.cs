@@ -11,10 +11,12 @@ namespace GARMEREL.Tests.Site
         public static string Send(SiteClient c, string url, string button, IDictionary<string, string> fields, string fileField, string fileName = "", byte[] file = null)
         {
             var form = new MultipartFormDataContent();
+            foreach (var p in form.Headers.ContentType.Parameters) // boundary 不加引号, 与浏览器相同 (Mono 的 ASP.NET 不认带引号的 boundary)
+                if (p.Name == "boundary") p.Value = p.Value.Trim('"');
             foreach (var f in SiteClient.HiddenFields(c.Get(url)))
-                if (!fields.ContainsKey(f.Key)) form.Add(Text(f.Value), f.Key);
-            if (button != null) form.Add(Text(button), "__EVENTTARGET");
-            foreach (var f in fields) form.Add(Text(f.Value), f.Key);
+                if (!fields.ContainsKey(f.Key) && !(button != null && f.Key == "__EVENTTARGET")) form.Add(Text(f.Key, f.Value));
+            if (button != null) form.Add(Text("__EVENTTARGET", button));
+            foreach (var f in fields) form.Add(Text(f.Key, f.Value));
             var content = new ByteArrayContent(file ?? new byte[0]);
             content.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"" + fileField + "\"", FileName = "\"" + fileName + "\"" };
             form.Add(content);
@@ -22,10 +24,10 @@ namespace GARMEREL.Tests.Site
         }
 
         /// <summary>普通字段: 浏览器不给它 Content-Type (有 Content-Type 的部分会被当成文件)</summary>
-        private static HttpContent Text(string value)
+        private static HttpContent Text(string name, string value)
         {
             var content = new ByteArrayContent(Encoding.UTF8.GetBytes(value));
-            content.Headers.ContentType = null;
+            content.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"" + name + "\"" };
             return content;
         }
     }

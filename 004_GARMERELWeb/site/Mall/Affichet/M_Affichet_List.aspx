@@ -3,10 +3,11 @@
 <%@ Register TagPrefix="uc" TagName="mobile_head" Src="~/UserControl/mobile_head.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head><meta charset="utf-8" /><meta name="viewport" content="width=device-width, initial-scale=1" /><title>通知公告</title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:mobile_head ID="Head1" runat="server" />
+    <table id="affichets"><%=content %></table>
     <uc:mobile_foot ID="Foot" runat="server" />
 </form>
 </body>

@@ -57,6 +57,7 @@ namespace GARMEREL.Web.Member
         SessionUser user = RequestSession.GetSessionUser();
         protected void Page_Load(object sender, EventArgs e)
         {//判断是否登录
+            user = RequestSession.GetSessionUser();//字段初始化时还没有 Session, 在此取登录用户
             if (user == null)
             {
                 Response.Redirect("/Frame/Login.aspx");

@@ -41,6 +41,7 @@ namespace GARMEREL.Web.T1
                         {
                             UserId = model.Rows[0]["Per_Id"].ToString(),
                             UserAccount = model.Rows[0]["Per_Id"].ToString(),
+                            UserCode = model.Rows[0]["Per_Id"].ToString(),//学员编号 (改密码的 StuUpdatePwdHandler 按它找学员)
                             UserName = model.Rows[0]["Per_Name"].ToString(),
                             UserPwd = model.Rows[0]["Per_Password"].ToString(),
                             Open = ""

@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace GARMEREL.Tests.Site
+{
+    /// <summary>J11 章节练习与错题本, J32 通知公告: 都通过站点的页面和 handler</summary>
+    [Collection("Site")]
+    public class ChapterNoticeTests
+    {
+        private readonly SiteFixture site;
+        public ChapterNoticeTests(SiteFixture site) { this.site = site; }
+
+        /// <summary>注册一个学员并登录, 返回其会话</summary>
+        private SiteClient NewStudent(string account)
+        {
+            site.NewClient().Post("/Member/Register.aspx", new Dictionary<string, string> { { "i_User_A", account }, { "i_User_N", account }, { "i_SysUp", "abc123" }, { "i_DeleteMark", "1" } });
+            var u = site.NewClient();
+            Assert.Equal("3", u.Post("/Mall/MallLogin.ashx", new Dictionary<string, string> { { "action", "login" }, { "user_Account", account }, { "userPwd", "abc123" } }).Trim());
+            return u;
+        }
+
+        [Fact]
+        public void J11_ChapterPractice_WrongAnswerGoesToTheWrongAnswerBook_SmartQuestionsFilterByType()
+        {
+            var admin = site.NewClient(); admin.LoginAdmin();
+            // 章节 = 勾选"章节""试听"的课程分类; 题库的题经试卷归到该章节
+            Assert.Contains("操作成功", admin.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> {
+                { "CoursewareType_CtName", "Chapter Arithmetic" }, { "CoursewareType_ParentId", "" }, { "CoursewareType_SortCode", "1" }, { "isChapter", "on" }, { "isTrial", "on" } }));
+            string ct = Regex.Match(admin.Get("/Training/Courseware/CoursewareType_Get.ashx"), "<CoursewareType_CtId>([^<]+)</CoursewareType_CtId>\\s*<CoursewareType_ParentId>0</CoursewareType_ParentId>\\s*<CoursewareType_CtName>Chapter Arithmetic<").Groups[1].Value;
+            Assert.NotEqual("", ct);
+            string r = admin.Post("/Training/TrainingTest/AddQuestions.ashx", new Dictionary<string, string> { { "pageType", "false" }, { "array",
+                "[{\"Id\":\"\",\"Type\":\"单选题\",\"Score\":\"50\",\"Dis\":\"\",\"Title\":[\"3+4=?\"],\"Answer\":[\"B\"],\"Option\":[\"6\",\"7\",\"8\"]}," +
+                "{\"Id\":\"\",\"Type\":\"判断题\",\"Score\":\"50\",\"Dis\":\"\",\"Title\":[\"Zero is even\"],\"Answer\":[\"A\"],\"Option\":[\"对\",\"错\"]}]" } });
+            string ep = Regex.Match(r, "\"epId\":\"([^\"]+)\"").Groups[1].Value;
+            Assert.Equal("2", admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=" + ct + "&examid=" + ep).Trim());
+            admin.Get("/Training/Courseware/GetTypeQs.ashx");
+
+            var u = NewStudent("chapteruser");
+            Assert.Contains("Chapter Arithmetic（共2题", u.Get("/Training/Chapter/Que_home.aspx"));
+            string page = u.Get("/Training/Chapter/ChapterList.aspx?action=chapter&id=" + ct);
+            Assert.Contains("Zero is even", page);
+            string q = Regex.Match(page, "name=\"([0-9a-f-]{36})\" id=\"[0-9a-f-]{36}_A\"").Groups[1].Value;
+            Assert.Contains("3+4=?", page);
+            u.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "action", "chapte" }, { "ansNum", "0" }, { "chapteid", ct }, { "queKey", q }, { "replay", "C" } });
+
+            Assert.Contains("Chapter Arithmetic（1题）", u.Get("/Training/Chapter/Que_home.aspx?action=cthg"));
+            string review = u.Get("/Training/Chapter/ChapterList.aspx?action=cishu&courtypename=" + ct);
+            Assert.Contains("3+4=?", review);
+            Assert.DoesNotContain("Zero is even", review);
+            Assert.Contains("Chapter Arithmetic( 1 题 )", u.Get("/Training/Chapter/errlist.aspx"));
+
+            // 智能出题: 只要单选题
+            string smart = u.Get("/Training/Chapter/ChapterList.aspx?action=znct&ctid=" + ct + "&items_type=1&rank=&tags=&queNum=10");
+            Assert.Contains("3+4=?", smart);
+            Assert.DoesNotContain("Zero is even", smart);
+        }
+
+        [Fact]
+        public void J32_Notice_PublishedToAUser_ShowsInThatUsersList_NotToOthers_EmptyTitleRefused()
+        {
+            var u = NewStudent("noticereader");
+            var admin = site.NewClient(); admin.LoginAdmin();
+            string form = admin.Get("/Training/Affichet/Affichet_Form.aspx");
+            string to = System.Net.WebUtility.HtmlDecode(Regex.Match(form, "value=\"([^\"]+\\|用户\\|noticereader\\(noticereader\\))\"").Groups[1].Value);
+            Assert.NotEqual("", to);
+            Assert.Contains("操作成功", admin.PostBack("/Training/Affichet/Affichet_Form.aspx", null, new Dictionary<string, string> { { "Affichet_Name", "Exam week notice" }, { "Affichet_Content", "Exams start Monday" }, { "users", to } }));
+            Assert.DoesNotContain("操作成功", admin.PostBack("/Training/Affichet/Affichet_Form.aspx", null, new Dictionary<string, string> { { "Affichet_Name", "" }, { "users", to } }));
+
+            string list = u.Get("/Mall/Affichet/Affichet_List.aspx");
+            string id = Regex.Match(list, "M_Affichet_Info.aspx\\?affid=([0-9a-f-]{36})\">Exam week notice</a>").Groups[1].Value;
+            Assert.NotEqual("", id);
+            Assert.Contains("Exams start Monday", u.Get("/Mall/Affichet/M_Affichet_Info.aspx?affid=" + id));
+            Assert.Contains("Exam week notice", u.Get("/Training/Affichet/Affichet_List.aspx"));
+            Assert.DoesNotContain("Exam week notice", admin.Get("/Mall/Affichet/Affichet_List.aspx"));
+        }
+    }
+}

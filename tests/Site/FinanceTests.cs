@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using System.IO;
+using NPOI.HSSF.UserModel;
+using Xunit;
+
+namespace GARMEREL.Tests.Site
+{
+    /// <summary>J37 财务: 生成充值卡 (导出卡号密码的 Excel), 用卡充值 (一张卡只能用一次), 财务流水</summary>
+    [Collection("Site")]
+    public class FinanceTests
+    {
+        private readonly SiteFixture site;
+        public FinanceTests(SiteFixture site) { this.site = site; }
+
+        [Fact]
+        public void Card_IsGeneratedAndRecharged_Once()
+        {
+            var c = site.NewClient();
+            c.LoginAdmin();
+            var fields = new Dictionary<string, string> { { "Card_BatchNum", "T01" }, { "SumCount", "2" }, { "Card_MarkCount", "1" }, { "Card_EndTime", "365" }, { "Card_Money", "66" } };
+            c.PostBack("/Finance/Card/Funance_CardForm.aspx", null, fields);
+            var sheet = new HSSFWorkbook(new MemoryStream(c.Last.Content.ReadAsByteArrayAsync().Result)).GetSheetAt(0);
+            string cardId = sheet.GetRow(1).GetCell(0).StringCellValue.TrimStart('\'');
+            string pwd = sheet.GetRow(1).GetCell(1).StringCellValue.TrimStart('\'');
+
+            var card = new Dictionary<string, string> { { "Card_ID", cardId }, { "Card_Pwd", pwd } };
+            Assert.Contains("操作成功", c.PostBack("/Finance/Finance_RechargeCard.aspx", "Save", card));
+            Assert.Contains("学习卡信息有误", c.PostBack("/Finance/Finance_RechargeCard.aspx", "Save", card));
+            string flows = c.Get("/Finance/Finflow_List.aspx?isok=ok");
+            Assert.Contains("<td>学习卡充值</td><td>66</td>", flows);
+        }
+    }
+}

@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace GARMEREL.Tests.Site
+{
+    /// <summary>商城会员 (J45 圈子与分享, J47 学员后台, J48 学分/评价): 以注册会员的身份使用</summary>
+    [Collection("Site")]
+    public class MallMemberTests
+    {
+        private readonly SiteFixture site;
+        public MallMemberTests(SiteFixture site) { this.site = site; }
+
+        /// <summary>注册会员 (注册页) 并在商城登录, 返回会员的会话</summary>
+        private SiteClient Member(string account, string name)
+        {
+            site.NewClient().Post("/Member/Register.aspx", new Dictionary<string, string> { { "i_User_A", account }, { "i_User_N", name }, { "i_SysUp", "abc123" }, { "i_DeleteMark", "1" } });
+            var c = site.NewClient();
+            Assert.Equal("3", c.Post("/Mall/MallLogin.ashx", new Dictionary<string, string> { { "action", "login" }, { "user_Account", account }, { "userPwd", "abc123" } }).Trim());
+            return c;
+        }
+
+        [Fact]
+        public void J45_Circle_ShowsTheSignedInUsersOwnProfile_AndMyShareLeadsToIt()
+        {
+            var m = Member("circleuser", "Circle Member");
+            string circle = m.Get("/Mall/QZ/quanzi_Index.aspx");
+            Assert.Contains("Circle: Circle Member", circle);
+            Assert.DoesNotContain("总部", circle);
+            var admin = site.NewClient();
+            admin.LoginAdmin();
+            string own = admin.Get("/Mall/QZ/quanzi_Index.aspx");
+            Assert.Contains("Circle: 系统管理员", own);
+            Assert.Contains("<td>总部,</td>", own);
+            Assert.Contains("<td>系统管理员,</td>", own);
+            Assert.Contains("/Mall/QZ/myshare.aspx", m.Get("/Member/MyShare.aspx"));
+            Assert.Contains("action=mycourselist", m.Get("/Mall/QZ/myshare.aspx"));
+        }
+
+        [Fact]
+        public void J47_UserData_IsServedByTheBackstageHandler_OnlyToTheSignedInUser()
+        {
+            var m = Member("datauser", "Data Member");
+            Assert.Contains("/Mall/Backstage/User_Data.aspx", m.Get("/Mall/Backstage/BackstageIndex.aspx"));
+            Assert.Contains("/Mall/Backstage/BackstageGet.ashx?action=Guser", m.Get("/Mall/Backstage/User_Data.aspx"));
+            Assert.Contains("/Mall/Backstage/BackstageGet.ashx?action=Guser", m.Get("/Mall/UserCeneter/User_Data_Moblie.aspx"));
+            string user = m.Get("/Mall/Backstage/BackstageGet.ashx?action=Guser");
+            Assert.Contains("\"User_Account\":\"datauser\"", user);
+            Assert.Contains("\"User_Name\":\"Data Member\"", user);
+            var visitor = site.NewClient();
+            Assert.DoesNotContain("User_Account", visitor.Get("/Mall/Backstage/BackstageGet.ashx?action=Guser"));
+            Assert.Equal("/", visitor.Last.RequestMessage.RequestUri.AbsolutePath);
+        }
+
+        [Fact]
+        public void J48_CreditsShowInMyCreditsAndRanking_AndACourseEvaluationIsStoredAndListed()
+        {
+            var m = Member("credituser", "Credit Member");
+            string uid = Regex.Match(m.Get("/Mall/Backstage/BackstageGet.ashx?action=Guser"), "\"User_ID\":\"([^\"]+)\"").Groups[1].Value;
+            var admin = site.NewClient();
+            admin.LoginAdmin();
+            Assert.Contains("操作成功", admin.PostBack("/Training/Credit/Credit_Form.aspx?key=" + uid, "Save", new Dictionary<string, string> { { "Credit", "4" }, { "CreditExplain", "Violin theory" } }));
+            string mine = m.Get("/Mall/Mall_MyCredit.aspx");
+            Assert.Contains("<td>4</td><td>Violin theory</td>", mine);
+            Assert.Contains(":4</p>", mine);
+            Assert.Contains("<div style='color:red'>Credit Member</div></td><td>4</td>", m.Get("/Mall/Mall_CreditList.aspx"));
+            Assert.DoesNotContain("Violin theory", admin.Get("/Mall/Mall_MyCredit.aspx"));
+
+            Assert.Contains("/Mall/Eval/EvalUation_Form.aspx?key=cw-eval", m.Get("/Mall/Courseware/MyLearn_ListDetail.aspx?key=cw-eval"));
+            Assert.Contains("/Mall/Evaluation.ashx", m.Get("/Mall/Eval/EvalUation_Form.aspx?key=cw-eval"));
+            Assert.Equal("1", m.Post("/Mall/Evaluation.ashx", new Dictionary<string, string> { { "status", "1" }, { "Evaluation_TCID", "cw-eval" },
+                { "Evaluation_TCName", "" }, { "Evaluation_Star", "4" }, { "Evaluation_Content", "Clear lessons" } }).Trim());
+            string evals = admin.Get("/APPH5/API/Home.ashx?action=GetCourseInfoEvaluation&cid=cw-eval");
+            Assert.Contains("\"Evaluation_Content\":\"Clear lessons\"", evals);
+            Assert.Contains("\"Evaluation_UserName\":\"Credit Member(credituser)\"", evals);
+        }
+    }
+}

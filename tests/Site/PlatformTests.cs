@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using NPOI.HSSF.UserModel;
+using Xunit;
+
+namespace GARMEREL.Tests.Site
+{
+    /// <summary>J2 主框架和菜单, J3 注册, J4 学员, J5 表单设计器, J46 会员中心, J52 错误页: 都通过站点的页面和 handler</summary>
+    [Collection("Site")]
+    public class PlatformTests
+    {
+        private readonly SiteFixture site;
+        public PlatformTests(SiteFixture site) { this.site = site; }
+
+        private static string Tag() { return Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        /// <summary>带文件回发 (点击 button)</summary>
+        private static string PostBackFile(SiteClient c, string url, string button, string field, string fileName, byte[] data)
+        {
+            var form = SiteClient.HiddenFields(c.Get(url));
+            form["__EVENTTARGET"] = button;
+            var content = new MultipartFormDataContent();
+            foreach (var f in form) content.Add(new StringContent(f.Value ?? ""), f.Key);
+            content.Add(new ByteArrayContent(data), field, fileName);
+            return c.Post(url, content);
+        }
+
+        [Fact]
+        public void MainFrame_ShowsTheUsersMenus_FrontMenuCanBeHidden()
+        {
+            var c = site.NewClient();
+            c.Get("/Frame/MainDefault.aspx");
+            Assert.EndsWith("/Frame/Login.aspx", c.Last.RequestMessage.RequestUri.AbsolutePath);
+            c.LoginAdmin();
+            string frame = c.Get("/Frame/MainDefault.aspx");
+            Assert.Contains("id=\"menu_M01\"", frame);
+            Assert.Contains("href=\"/Training/Courseware/CS_List.aspx\" target=\"main\"", frame);
+            Assert.Contains("Menu_Id", c.Get("/Mall/MallLogin.ashx?action=Menu"));
+            Assert.Contains("/Mall/MallLogin.ashx?action=Menu", c.Get("/Frame/MainMobile.aspx"));
+
+            Assert.Contains("EditShow(this,\"F102\",0)", c.Get("/RMBase/SysFrontMenu/FrontMenu_List.aspx"));
+            const string head = "/RMBase/SysFrontMenu/FrontMenu_List1.ashx?action=StuHead";
+            Assert.Contains("\"F102\"", c.Get(head));
+            Assert.Equal("1", c.Get("/RMBase/SysFrontMenu/FrontMenu_List1.ashx?action=IsShow&menu_id=F102&flag=0").Trim());
+            Assert.DoesNotContain("\"F102\"", c.Get(head));
+            Assert.Contains("EditShow(this,\"F102\",1)", c.Get("/RMBase/SysFrontMenu/FrontMenu_List.aspx"));
+            Assert.Equal("1", c.Get("/RMBase/SysFrontMenu/FrontMenu_List1.ashx?action=IsShow&menu_id=F102&flag=1").Trim());
+            Assert.Contains("\"F102\"", c.Get(head));
+        }
+
+        [Fact]
+        public void Register_NewMemberWaitsForApproval_DuplicateAccountRefused()
+        {
+            var c = site.NewClient();
+            string account = "reg" + Tag();
+            Assert.Contains("name=\"i_User_A\"", c.Get("/Member/Register.aspx"));
+            var form = new Dictionary<string, string> { { "i_User_A", account }, { "i_SysUp", "pw1" }, { "i_User_N", "Reg User" }, { "i_User_Sex", "1" }, { "i_E", account + "@x.com" } };
+            Assert.Contains("注册成功", c.Post("/Member/Register.aspx", form));
+            Assert.Equal("2", c.Post("/Member/Register.aspx", form).Trim());
+            // 注册的账号待审核 (DeleteMark 2): 登录答 "2"; 密码错答 "4"
+            Assert.Equal("2", c.Post("/Mall/MallLogin.ashx", new Dictionary<string, string> { { "action", "login" }, { "user_Account", account }, { "userPwd", "pw1" } }).Trim());
+            Assert.Equal("4", c.Post("/Mall/MallLogin.ashx", new Dictionary<string, string> { { "action", "login" }, { "user_Account", account }, { "userPwd", "bad" } }).Trim());
+
+            Assert.Contains("\"Obj2\":\"总部\"", c.Get("/RMBase/SysUser/GetRegisterTo.ashx?action=org"));
+            c.LoginAdmin();
+            Assert.Contains("<td id=\"jihuo\">未激活</td>", c.Get("/RMBase/SysConfig/Zhuce.aspx"));
+        }
+
+        [Fact]
+        public void Students_ImportedFromTheTemplate_AreListedQueriedAndPrinted()
+        {
+            var c = site.NewClient();
+            c.LoginAdmin();
+            string tag = Tag(), account = "stu" + tag, org = "Class" + tag;
+            var book = new HSSFWorkbook(new MemoryStream(c.Http.GetByteArrayAsync("/Training/UserStudents/DownExcel.ashx").Result));
+            var header = book.GetSheet("Sheet1").GetRow(0);
+            var row = book.GetSheet("Sheet1").CreateRow(1);
+            var values = new Dictionary<string, string> { { "用户名", account }, { "密码", "pw2" }, { "姓名", "Name" + tag }, { "工号或学号", "N" + tag }, { "性别", "男" }, { "邮箱", account + "@x.com" }, { "电话号码", "139" }, { "部门", org }, { "角色", "学员" } };
+            for (int i = 0; i < header.LastCellNum; i++)
+                row.CreateCell(i).SetCellValue(values.ContainsKey(header.GetCell(i).StringCellValue) ? values[header.GetCell(i).StringCellValue] : "");
+            var ms = new MemoryStream();
+            book.Write(ms);
+            Assert.Contains("操作成功", PostBackFile(c, "/Training/UserStudents/AddUserForm.aspx", "Save", "file", account + ".xls", ms.ToArray()));
+
+            Assert.Contains("<td>" + account + "</td>", c.Get("/Training/UserStudents/UserStudent_List.aspx"));
+            string orgId = Regex.Match(c.Get("/Training/UserStudents/UserStudent_Left.aspx"), org + "<span style='display:none'>([^<]+)</span>").Groups[1].Value;
+            Assert.NotEqual("", orgId);
+            Assert.Contains("<td>" + account + "</td><td>Name" + tag + "</td>", c.Get("/Training/UserStudents/UserStudent_List.aspx?Organization_ID=" + Uri.EscapeDataString("'" + orgId + "'")));
+            string json = "{\"userlist\":[\"User_Account|" + account + "\"],\"orglist\":[\"" + orgId + "\"]}";
+            Assert.Contains("\\\"User_Account\\\":\\\"" + account + "\\\"", c.Post("/Training/UserStudents/User_serlect.ashx", new Dictionary<string, string> { { "json", json } }));
+            Assert.Contains("Name" + tag + " </a>", c.Get("/Training/UserStudents/StudentStatus.aspx?isok=ok"));
+
+            var s = site.NewClient();
+            Assert.Equal("3", s.Post("/Mall/MallLogin.ashx", new Dictionary<string, string> { { "action", "login" }, { "user_Account", account }, { "userPwd", "pw2" } }).Trim());
+            Assert.Contains("<p>Name" + tag + "</p>", s.Get("/RMBase/SysOrg/StuPrint.aspx"));
+        }
+
+        [Fact]
+        public void FormDesigner_FieldAndListDefinition_DriveTheMemberFormAndList()
+        {
+            var c = site.NewClient();
+            c.LoginAdmin();
+            const string designer = "/RMBase/SysWindows/Base_WindowsStyleForm.aspx?WindowName=Member_Main&SqlCode=Member_Member_List";
+            Assert.Contains("字段已保存", c.Post(designer, new Dictionary<string, string> { { "action", "savefield" }, { "wName", "Member_Add" }, { "WText", "地址" }, { "WType", "string" }, { "WSort", "9" }, { "WUser", "<1001>" }, { "WDisplay", "1" } }));
+            Assert.Contains("名称和字段名", c.Post(designer, new Dictionary<string, string> { { "action", "savefield" }, { "wName", "bad name;" } }));
+            // 列表 SQL 留空: 按表单的字段生成
+            Assert.Contains("列表已保存", c.Post(designer, new Dictionary<string, string> { { "action", "savelist" }, { "SqlName", "会员" }, { "TitleName", "Member_Main" }, { "TitleKey", "Member_ID" }, { "CountSql", "" }, { "ContentSql", "" } }));
+
+            string code = "M" + Tag();
+            Assert.Contains("name='i_Member_Add'", c.Get("/Member/Member_From.aspx"));
+            Assert.Contains("增加成功", c.Post("/Member/Member_From.aspx", new Dictionary<string, string> { { "i", "Member_Main" }, { "i_Member_CODE", code }, { "i_Member_Name", "Zhang" }, { "i_Member_SEX", "男" }, { "i_Member_Add", "Road " + code }, { "aud", "A" } }));
+            string list = c.Get("/Member/Member_List.aspx");
+            Assert.Contains("<th title=\"地址\"", list);
+            string id = Regex.Match(list, "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>" + code + "</td>").Groups[1].Value;
+            Assert.NotEqual("", id);
+            string w = Regex.Match(c.Get("/Member/Member_From.aspx?Member_ID=" + id), "GetInput\\('([0-9A-F]+)'\\)").Groups[1].Value;
+            Assert.Contains("$(\"#i_Member_Add\").val(\"Road " + code + "\");", c.Get("/Ajax/GetForm.ashx?w=" + w));
+        }
+
+        [Fact]
+        public void MemberCentre_ShowsTheProfile_PostsAMessageWithAFile()
+        {
+            var c = site.NewClient();
+            c.Get("/Member/MemberCenter.aspx");
+            Assert.EndsWith("/Frame/Login.aspx", c.Last.RequestMessage.RequestUri.AbsolutePath);
+            c.LoginAdmin();
+            Assert.Contains("系统管理员", c.Get("/Member/MemberCenter.aspx"));
+            Assert.Contains("<b id=\"username\">系统管理员</b>", c.Get("/Member/stuInfo_mobile.aspx"));
+            var content = new MultipartFormDataContent();
+            content.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("notes")), "fillName", "notes.txt");
+            string up = c.Post("/Member/UploadFile.ashx", content);
+            Assert.Matches("^/Resources/SharesFiles/\\d+\\.txt,notes,\\.txt$", up);
+            string text = "Hello " + Tag();
+            Assert.Equal("100", c.Post("/Member/iMessage.ashx", new Dictionary<string, string> { { "action", "msg" }, { "imsg", text }, { "imgstr", up } }).Trim());
+            string msgs = c.Get("/Training/UserMessige/GetMessige.ashx?PageSize=50&PageIndex=1&sqlwhere=");
+            Assert.Contains(text, msgs);
+            Assert.Contains(up.Split(',')[0], msgs);
+        }
+
+        [Fact]
+        public void ErrorPage_ShowsTheLastUnhandledError_TestPagesOpen()
+        {
+            var c = site.NewClient();
+            string body = c.Get("/Member/MyCollection.aspx");//未登录: 页面出错
+            Assert.True(SiteClient.IsServerError(c.Last, body));
+            Assert.Matches("/Member/MyCollection.aspx: NullReferenceException", c.Get("/Error/ErrorPage.aspx"));
+            foreach (string url in new[] { "/test.aspx", "/WebForm1.aspx" })
+            {
+                body = c.Get(url);
+                Assert.False(SiteClient.IsServerError(c.Last, body), url);
+            }
+        }
+    }
+}

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace GARMEREL.Tests.Site
+{
+    /// <summary>题库 (J12)、试卷 (J13)、考试计划 (J14): 试题 -> 试卷 -> 考试计划 -> 我的考试</summary>
+    [Collection("Site")]
+    public class QuestionPaperPlanTests
+    {
+        private readonly SiteFixture site;
+        public QuestionPaperPlanTests(SiteFixture site) { this.site = site; }
+
+        /// <summary>题库编辑器的提交 (AddQuestions.ashx): 一道单选题和一道判断题, 生成试卷; 返回试卷编号</summary>
+        private static string AddQuestions(SiteClient admin, string title)
+        {
+            string array = "[{\"Id\":\"\",\"Type\":\"单选题\",\"Score\":\"60\",\"Dis\":\"\",\"Title\":[\"" + title + "\"],\"Answer\":[\"B\"],\"Option\":[\"1\",\"2\",\"3\"]},"
+                + "{\"Id\":\"\",\"Type\":\"判断题\",\"Score\":\"40\",\"Dis\":\"\",\"Title\":[\"" + title + " 对吗\"],\"Answer\":[\"A\"],\"Option\":[\"对\",\"错\"]}]";
+            string r = admin.Post("/Training/TrainingTest/AddQuestions.ashx", new Dictionary<string, string> { { "array", array }, { "pageType", "false" } });
+            Assert.Contains("\"msg\":\"\"", r);
+            return Regex.Match(r, "\"epId\":\"([0-9a-f-]{36})\"").Groups[1].Value;
+        }
+
+        private static string SavePaper(SiteClient admin, string paper, string name, string pass)
+        {
+            return admin.PostBack("/Training/TrainingTest/ExaminationPaper_Form.aspx?ExamKey=" + paper, "Save", new Dictionary<string, string> {
+                { "Examination_Name", name }, { "Examination_EpTypeId", "d1c3024d-ff70-4bd2-9c92-25fc20910603" }, { "Examination_PassScore", pass }, { "Examination_SumScore", "100" } });
+        }
+
+        [Fact]
+        public void J12_QuestionBank_AddEditTagAndSearch()
+        {
+            var admin = site.NewClient();
+            admin.LoginAdmin();
+            string title = "J12题" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string paper = AddQuestions(admin, title);
+            string found = admin.Get("/Training/TrainingTest/GetQuestionList.ashx?aT=0&kW=" + Uri.EscapeDataString(title));
+            string id = Regex.Match(found, "\"Questions_Id\":\"([0-9a-f-]{36})\",\"Questions_Title\":\"" + title + "\"").Groups[1].Value;
+            Assert.NotEqual("", id);
+
+            string edit = "[{\"Id\":\"" + id + "\",\"Type\":\"单选题\",\"Score\":\"100\",\"Dis\":\"\",\"Title\":[\"" + title + "改\"],\"Answer\":[\"C\"],\"Option\":[\"1\",\"2\",\"3\"]}]";
+            Assert.Contains("\"success\":\"\"", admin.Post("/Training/TrainingTest/SaveQuestionByEdit.ashx", new Dictionary<string, string> { { "array", edit }, { "pageType", "false" }, { "exKey", paper } }));
+            Assert.Contains("操作成功", admin.PostBack("/Training/TrainingTest/Questions_Tags.aspx?key=" + id, "Save", new Dictionary<string, string> { { "txtResult_Discription", "代数,J12" } }));
+
+            string byTag = admin.Get("/Training/TrainingTest/GetQuestionList.ashx?aT=0&items_tag=J12");
+            Assert.Contains("\"Questions_Title\":\"" + title + "改\",\"Questions_Answer\":\"C\"", byTag);
+            Assert.Contains("value=\\u0027J12\\u0027", admin.Get("/Training/TrainingTest/GetQuestionList.ashx?aT=4"));
+            string inPaper = admin.Get("/Training/TrainingTest/Question_List.aspx?examId=" + paper);
+            Assert.Contains("<td>" + title + "改</td><td>单选题</td><td>100</td>", inPaper);
+            Assert.DoesNotContain(title + " 对吗", inPaper);
+
+            Assert.Contains("数据格式异常", admin.Post("/Training/TrainingTest/AddQuestions.ashx", new Dictionary<string, string> { { "array", "[]" }, { "pageType", "false" } }));
+        }
+
+        [Fact]
+        public void J13_Papers_NamedListedRandomAndRulesChecked()
+        {
+            var admin = site.NewClient();
+            admin.LoginAdmin();
+            string name = "J13卷" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string paper = AddQuestions(admin, name + "题");
+            Assert.Contains("操作成功", SavePaper(admin, paper, name, "60"));
+            Assert.Contains("value=\"" + paper + "\" name=\"checkbox\" /></td><td>" + name + "</td><td>统考</td><td>2</td><td>100</td><td>60</td>",
+                admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx"));
+
+            string other = AddQuestions(admin, name + "题二");
+            Assert.Contains("试卷名称已存在", SavePaper(admin, other, name, "60"));
+            Assert.Contains("及格分数不能大于试卷总分", SavePaper(admin, other, name + "二", "120"));
+
+            string rules = "[{\"ExamRandom_TypeId\":\"t1\",\"ExamRandom_QueCount\":2,\"ExamRandom_Proportion\":0,\"ExamRandom_Lv\":0,\"ExamRandom_QtId\":1}]";
+            var random = new Dictionary<string, string> { { "array", rules }, { "sS", "100" }, { "sC", "2" }, { "biliArr", "" }, { "norepeatArr", "" }, { "isAppear", "0" } };
+            string r = admin.Post("/Training/TrainingTest/CreateRandomExam.ashx", random);
+            Assert.Contains("\"success\":\"\"", r);
+            string randomPaper = Regex.Match(r, "\"examID\":\"([0-9a-f-]{36})\"").Groups[1].Value;
+            Assert.Contains("value=\"" + randomPaper + "\" name=\"checkbox\" /></td><td>新建随机试卷</td>", admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx"));
+            random["sC"] = "0";
+            Assert.Contains("随机组卷规则有误", admin.Post("/Training/TrainingTest/CreateRandomExam.ashx", random));
+        }
+
+        [Fact]
+        public void J14_ExamPlan_AssignsPaperToUser_ShownInMyExams()
+        {
+            var admin = site.NewClient();
+            admin.LoginAdmin();
+            string name = "J14卷" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string paper = AddQuestions(admin, name + "题");
+            Assert.Contains("操作成功", SavePaper(admin, paper, name, "60"));
+            admin.PostBack("/Training/ExamPlan/ExamPlan_Form.aspx", null, new Dictionary<string, string> {
+                { "ExamPlan_Name", name + "计划" }, { "ExamPlan_State", "1" }, { "users", "48f3889c-af8d-401f-ada2-c383031af92d|用户|admin" },
+                { "checkbox_cs", "0|" + paper }, { "checkbox_name_0", name } });
+            Assert.EndsWith("/Training/ExamPlan/ExamPlan_List.aspx", admin.Last.RequestMessage.RequestUri.AbsolutePath);
+
+            string plans = admin.Get("/Training/ExamPlan/ExamPlan_List.aspx");
+            string plan = Regex.Match(plans, "value=\"([0-9a-f-]{36})\" name=\"checkbox\" /></td><td>" + name + "计划</td><td>" + name + "</td>").Groups[1].Value;
+            Assert.NotEqual("", plan);
+            string mine = admin.Get("/Training/ExamPlan/MyExamPlan_List.aspx");
+            Assert.Contains(name + "计划</td><td>" + name + "</td>", mine);
+            Assert.Contains("getExamList('" + paper + "','" + plan + "')", mine);
+            Assert.Contains("\"User_Account\":\"admin\"", admin.Get("/Training/ExamPlan/NewGetExamPlanUserList.ashx?status=0&key=" + plan));
+            Assert.Contains("<td>" + name + "</td><td>统考</td>", admin.Get("/Training/ExamPlan/ExamPlan_ListDetail.aspx?epid=" + plan));
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.IO;
+using SqlServerLite;
+using Xunit;
+
+namespace GARMEREL.Tests.Site
+{
+    /// <summary>J36 T1 学员门户: 学校库 (T1 替身) 里的学员登录后看首页、学费、课程、考试; 未登录转到 /Mall/Slogin.aspx</summary>
+    [Collection("Site")]
+    public class T1PortalTests
+    {
+        private readonly SiteFixture site;
+        public T1PortalTests(SiteFixture site) { this.site = site; }
+
+        /// <summary>外部学校库 (替身) 里的学员、院系、学费: 由学校的系统录入, 不经本程序</summary>
+        private void EnrolInSchool()
+        {
+            using (var conn = new SqlServerLiteConnection("Data Source=" + Path.Combine(site.SiteRoot, "App_Data", "garmerel.db")))
+            {
+                conn.Open();
+                var cmd = conn.CreateCommand();
+                cmd.CommandText = "DELETE FROM STU_MemberInfo WHERE Per_Id='S9001'; DELETE FROM STU_PriceInfo WHERE stu_id='S9001'; DELETE FROM STU_PriceList WHERE stu_id='S9001'; DELETE FROM SYS_TypeManager WHERE T_id IN ('XY9','ZY9');"
+                    + "INSERT INTO STU_MemberInfo (Per_Id, Per_Name, Per_Password, Self_C1, Self_C2, State) VALUES ('S9001', N'李四', 'pw9', N'机电专业', N'机电学院', 0);"
+                    + "INSERT INTO SYS_TypeManager (T_id, typename, typecode, remark, state) VALUES ('XY9', N'机电学院', 'XY', '', 1);"
+                    + "INSERT INTO SYS_TypeManager (T_id, typename, typecode, remark, state) VALUES ('ZY9', N'机电专业', 'ZY', N'机电学院', 1);"
+                    + "INSERT INTO STU_PriceInfo (stu_id, stu_ys_money, stu_ss_money, stu_yh_money, stu_qk_money, stu_xf_money, isSettlement) VALUES ('S9001', 4800, 3000, 0, 1800, 0, 1);"
+                    + "INSERT INTO STU_PriceList (stu_id, p_sf_type, p_note, p_money, p_ts_type, p_date, p_paytype) VALUES ('S9001', N'学费', N'第一期', 3000, N'已确认', '2024-09-01', N'现金')";
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        [Fact]
+        public void Student_SignsIn_AndSeesPortalFeesAndCourses()
+        {
+            EnrolInSchool();
+            var guest = site.NewClient();
+            Assert.Contains("/T1/StudentLogin.aspx", guest.Get("/T1/index.aspx"));
+            Assert.EndsWith("/Mall/Slogin.aspx", guest.Last.RequestMessage.RequestUri.AbsolutePath);
+
+            var c = site.NewClient();
+            Assert.StartsWith("4", c.Post("/T1/StudentLogin.aspx", new Dictionary<string, string> { { "username", "S9001" }, { "pwd", "bad" } }));
+            Assert.Equal("3", c.Post("/T1/StudentLogin.aspx", new Dictionary<string, string> { { "username", "S9001" }, { "pwd", "pw9" } }).Trim());
+            Assert.Contains("李四", c.Get("/T1/index.aspx"));
+            string fees = c.Get("/T1/MyFinancial.aspx");
+            Assert.Contains("<td>李四</td><td>4800", fees);
+            Assert.Contains("第一期", fees);
+            foreach (string page in new[] { "/T1/MyList.aspx", "/T1/online_examination.aspx", "/T1/errlist.aspx", "/T1/Chapter_left.aspx", "/T1/EducationalCenter.aspx" })
+                Assert.False(SiteClient.IsServerError(c.Last = c.Http.GetAsync(page).Result, c.Last.Content.ReadAsStringAsync().Result), page);
+
+            Assert.Equal("100", c.Post("/T1/Handler/StuUpdatePwdHandler.ashx", new Dictionary<string, string> { { "txtoldpwd", "cHc5" }, { "txtnewpwd", "cHc5bmV3" } }).Trim());
+            Assert.Equal("3", site.NewClient().Post("/T1/StudentLogin.aspx", new Dictionary<string, string> { { "username", "S9001" }, { "pwd", "pw9new" } }).Trim());
+        }
+    }
+}
