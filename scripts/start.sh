@@ -13,7 +13,7 @@ RUN=$ROOT/run
 mkdir -p "$RUN" "$SITE/App_Data"
 # 网站上传和生成文件的目录 (代码直接往里写)
 for d in AD Campaign CardReader ExamImportWord ExamXml ExcelTemp Face Img/ranking Live LiveTelecast Moive News/Img/fengmian \
-         RaisePlanImg Review SharesFiles htm math movie zhengshu; do mkdir -p "$SITE/Resources/$d"; done
+         RaisePlanImg Review SharesFiles htm math movie zhengshu/Images; do mkdir -p "$SITE/Resources/$d"; done
 
 [ -n "$SKIP_BUILD" ] || dotnet build 004_GARMERELWeb/GARMEREL.Web.csproj -nologo -v q
 

@@ -28,13 +28,21 @@ namespace RM.Common.DotNetBean
         /// </summary>
         public static void Insert(string key, object value)
         {
+            Insert(key, value, DateTime.Now.AddMinutes(ExpireMinutes));
+        }
+
+        /// <summary>
+        /// 写缓存, absoluteExpiration 时失效 (Cache.NoAbsoluteExpiration: 不过期); value 为 null 时删除该键
+        /// </summary>
+        internal static void Insert(string key, object value, DateTime absoluteExpiration)
+        {
             if (string.IsNullOrEmpty(key)) return;
             if (value == null)
             {
                 HttpRuntime.Cache.Remove(key);
                 return;
             }
-            HttpRuntime.Cache.Insert(key, value, null, DateTime.Now.AddMinutes(ExpireMinutes), Cache.NoSlidingExpiration);
+            HttpRuntime.Cache.Insert(key, value, null, absoluteExpiration, Cache.NoSlidingExpiration);
         }
     }
 
@@ -48,8 +56,7 @@ namespace RM.Common.DotNetBean
         /// </summary>
         public static object GetCache(string key)
         {
-            if (string.IsNullOrEmpty(key)) return null;
-            return HttpRuntime.Cache.Get(key);
+            return CacheHelper.GetCache(key);
         }
 
         /// <summary>
@@ -57,13 +64,7 @@ namespace RM.Common.DotNetBean
         /// </summary>
         public static void Insert(string key, object value)
         {
-            if (string.IsNullOrEmpty(key)) return;
-            if (value == null)
-            {
-                HttpRuntime.Cache.Remove(key);
-                return;
-            }
-            HttpRuntime.Cache.Insert(key, value, null, Cache.NoAbsoluteExpiration, Cache.NoSlidingExpiration);
+            CacheHelper.Insert(key, value, Cache.NoAbsoluteExpiration);
         }
 
         /// <summary>

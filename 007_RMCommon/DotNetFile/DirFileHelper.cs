@@ -106,14 +106,14 @@ namespace RM.Common.DotNetFile
             return File.ReadAllText(FilePath.Local(filePath), Encoding.UTF8);
         }
 
-        /// <summary>按行读文本文件, 每行后接 "\n\r" (调用方按此拆行); 文件不存在时返回 ""</summary>
+        /// <summary>按行读文本文件, 每行后接 "\r\n" (调用方去掉 "\n\r" 即去掉空行); 文件不存在时返回 ""</summary>
         public static string GetTextAppend(string filePath)
         {
             string file = FilePath.Local(filePath);
             if (!File.Exists(file)) return "";
             StringBuilder sb = new StringBuilder();
             foreach (string line in File.ReadAllLines(file, Encoding.UTF8))
-                sb.Append(line).Append("\n\r");
+                sb.Append(line).Append("\r\n");
             return sb.ToString();
         }
 

@@ -10,7 +10,7 @@ using System.Drawing.Drawing2D;
 using System.IO;
 using System.Text;
 using System.Web.Hosting;
-using System.Web.Script.Serialization;
+using Stubs;
 
 namespace FaceppSDK
 {
@@ -191,20 +191,7 @@ namespace FaceppSDK
 
         private static T Use<T>(Func<FaceStore, T> work)
         {
-            lock (sync)
-            {
-                string path = ConfigurationManager.AppSettings["FaceStoreFile"];
-                if (string.IsNullOrEmpty(path)) path = "~/App_Data/FaceppStandIn.json";
-                if (path.StartsWith("~/"))
-                    path = HostingEnvironment.IsHosted ? HostingEnvironment.MapPath(path) : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path.Substring(2));
-                JavaScriptSerializer js = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
-                FaceStore store = File.Exists(path) ? js.Deserialize<FaceStore>(File.ReadAllText(path, Encoding.UTF8)) : null;
-                if (store == null) store = new FaceStore();
-                T result = work(store);
-                Directory.CreateDirectory(Path.GetDirectoryName(path));
-                File.WriteAllText(path, js.Serialize(store), Encoding.UTF8);
-                return result;
-            }
+            return StandInFile.Use(sync, StandInFile.FromSetting("FaceStoreFile", "~/App_Data/FaceppStandIn.json"), work);
         }
     }
 

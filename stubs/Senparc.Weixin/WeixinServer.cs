@@ -6,10 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
-using System.IO;
-using System.Text;
-using System.Web.Hosting;
-using System.Web.Script.Serialization;
+using Stubs;
 using Senparc.Weixin.MP.Entities;
 using Senparc.Weixin.MP.Entities.Menu;
 
@@ -74,39 +71,22 @@ namespace Senparc.Weixin.MP.StandIn
             {
                 if (storeFile == null)
                 {
-                    string path = ConfigurationManager.AppSettings["WeixinStoreFile"];
-                    if (string.IsNullOrEmpty(path)) path = "~/App_Data/WeixinServer.json";
-                    storeFile = MapPath(path);
+                    storeFile = StandInFile.FromSetting("WeixinStoreFile", "~/App_Data/WeixinServer.json");
                 }
                 return storeFile;
             }
             set { storeFile = value; }
         }
 
-        internal static string MapPath(string path)
-        {
-            if (!path.StartsWith("~/")) return path;
-            if (HostingEnvironment.IsHosted) return HostingEnvironment.MapPath(path);
-            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path.Substring(2));
-        }
-
         /// <summary>读出状态, 交给 work 修改, 再写回</summary>
         internal static T Use<T>(Func<WeixinState, T> work)
         {
-            lock (sync)
+            return StandInFile.Use<WeixinState, T>(sync, StoreFile, state =>
             {
-                JavaScriptSerializer js = new JavaScriptSerializer();
-                js.MaxJsonLength = int.MaxValue;
-                WeixinState state = null;
-                if (File.Exists(StoreFile))
-                    state = js.Deserialize<WeixinState>(File.ReadAllText(StoreFile, Encoding.UTF8));
-                if (state == null) state = new WeixinState();
                 T result = work(state);
                 state.tokens.RemoveAll(t => t.expires < DateTime.UtcNow);
-                Directory.CreateDirectory(Path.GetDirectoryName(StoreFile));
-                File.WriteAllText(StoreFile, js.Serialize(state), Encoding.UTF8);
                 return result;
-            }
+            });
         }
 
         internal static ErrorJsonResultException Error(ReturnCode code)

@@ -9,8 +9,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Web;
-using System.Web.Hosting;
-using System.Configuration;
+using Stubs;
 
 namespace SmsGateway
 {
@@ -60,10 +59,7 @@ namespace SmsGateway
         {
             get
             {
-                string path = ConfigurationManager.AppSettings["SmsGatewayLog"];
-                if (string.IsNullOrEmpty(path)) path = "~/App_Data/SmsGateway.log";
-                if (!path.StartsWith("~/")) return path;
-                return HostingEnvironment.IsHosted ? HostingEnvironment.MapPath(path) : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path.Substring(2));
+                return StandInFile.FromSetting("SmsGatewayLog", "~/App_Data/SmsGateway.log");
             }
         }
     }

@@ -3,11 +3,7 @@
 // appSettings "T3StoreFile" (默认 ~/App_Data/T3Service.json) 里, 供以后查看。
 using System;
 using System.Collections.Generic;
-using System.Configuration;
-using System.IO;
-using System.Text;
-using System.Web.Hosting;
-using System.Web.Script.Serialization;
+using Stubs;
 
 namespace GARMEREL.Web.T3Sever
 {
@@ -28,10 +24,7 @@ namespace GARMEREL.Web.T3Sever
         {
             get
             {
-                string path = ConfigurationManager.AppSettings["T3StoreFile"];
-                if (string.IsNullOrEmpty(path)) path = "~/App_Data/T3Service.json";
-                if (!path.StartsWith("~/")) return path;
-                return HostingEnvironment.IsHosted ? HostingEnvironment.MapPath(path) : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path.Substring(2));
+                return StandInFile.FromSetting("T3StoreFile", "~/App_Data/T3Service.json");
             }
         }
 
@@ -43,16 +36,7 @@ namespace GARMEREL.Web.T3Sever
 
         internal static T Use<T>(Func<List<T3Row>, T> work)
         {
-            lock (sync)
-            {
-                JavaScriptSerializer js = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
-                List<T3Row> rows = File.Exists(StoreFile) ? js.Deserialize<List<T3Row>>(File.ReadAllText(StoreFile, Encoding.UTF8)) : null;
-                if (rows == null) rows = new List<T3Row>();
-                T result = work(rows);
-                Directory.CreateDirectory(Path.GetDirectoryName(StoreFile));
-                File.WriteAllText(StoreFile, js.Serialize(rows), Encoding.UTF8);
-                return result;
-            }
+            return StandInFile.Use(sync, StoreFile, work);
         }
 
         /// <summary>按主键插入或更新; key 为 null 时总是插入。返回是否新插入</summary>

@@ -10,23 +10,7 @@
 <p><button type="submit">Sign in</button> <span id="msg"></span></p>
 </form>
 <p><a href="/Member/Register.aspx">Register</a> | <a href="/Mall/Mall_Index.aspx">Mall</a></p>
-<script>
-function login(f) {
-  var x = new XMLHttpRequest();
-  x.open('POST', '/Mall/MallLogin.ashx', true);
-  x.setRequestHeader('Content-Type', 'application/x-www-form-urlencoded');
-  x.onload = function () {
-    var r = x.responseText.replace(/\s/g, '');
-    if (r == '3') {
-      var m = /[?&]url=([^&]*)/.exec(location.search);
-      location.href = m ? decodeURIComponent(m[1]) : '/Member/MemberCenter.aspx';
-    } else {
-      document.getElementById('msg').innerHTML = 'Sign in failed (' + r + ')';
-    }
-  };
-  x.send('action=login&user_Account=' + encodeURIComponent(f.user_Account.value) + '&userPwd=' + encodeURIComponent(f.userPwd.value));
-  return false;
-}
-</script>
+<script>var home = '/Member/MemberCenter.aspx';</script>
+<script src="/Template/default/login.js"></script>
 </body>
 </html>

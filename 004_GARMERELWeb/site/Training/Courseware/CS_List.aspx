@@ -7,11 +7,32 @@
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:LoadButton ID="LoadButton1" runat="server" />
-    <a href="/Training/Courseware/Courseware_Form.aspx">新增课件</a> | <a href="/Training/Courseware/CoursewareType_List.aspx">课件分类</a>
+    <a href="/Training/Courseware/Courseware_Form.aspx">新增课件</a> | <a href="/Training/Courseware/CoursewareType_List.aspx">课件分类</a> | <a href="javascript:void(0)" onclick="UpLoadBatch()">批量导入</a> | <a href="/Training/Courseware/Courseware_PublicType.aspx">公开课程</a>
     <input type="text" id="search_Bar" runat="server" />
     <asp:LinkButton ID="lbtSearch" runat="server" OnClick="lbtSearch_Click" Text="查询" />
     <%=TableHtml %>
     <uc:PageControl ID="PageControl1" runat="server" />
+<script>
+    // 批量导入: 共享目录 /Resources/ShareMovie 下 一级目录 = 分类, 二级目录 = 课件, 其中的视频 = 课件的各节
+    function UpLoadBatch() {
+        var x = new XMLHttpRequest();
+        x.open('GET', '/Training/Courseware/UpLoadBatch.ashx?status=1', true);
+        x.onload = function () {
+            if (x.responseText == '1') { alert('共享目录里没有课件'); return; }
+            var d = JSON.parse(x.responseText), types = JSON.parse(d.type), files = JSON.parse(d.file), left = files.length;
+            for (var i = 0; i < files.length; i++) {
+                var parts = files[i].split(/[\\\/]/), tn = parts[parts.length - 2], t = null;
+                for (var j = 0; j < types.length; j++) if (types[j].CoursewareType_CtName == tn) t = types[j];
+                var y = new XMLHttpRequest();
+                y.open('POST', '/Training/Courseware/UpLoadBatch.ashx', true);
+                y.setRequestHeader('Content-Type', 'application/x-www-form-urlencoded');
+                y.onload = function () { if (--left == 0) location.reload(); };
+                y.send('path=' + encodeURIComponent(files[i]) + '&typeid=' + (t ? t.CoursewareType_CtId : '') + '&typename=' + encodeURIComponent(tn));
+            }
+        };
+        x.send();
+    }
+</script>
 </form>
 </body>
 </html>

@@ -115,7 +115,7 @@ namespace GARMEREL.Web.Training.Learn
                             {
                                 dt = m.PlanEndData.ToString(RM.Common.DotNetConfig.LanguageHelper.GetKey("Date", ""));
                             }
-                            cstable.Append("<center><div class=\"pb5 mt10 background\" STYLE=\"padding: 10px;width:96%; \"><ul><li class=\"white lerning_tit1\">" + m.PlanName + "</li><li class=\"lerning_tit2\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("ExamStatisticsList_datetime", "") + "：" + dr + " " + RM.Common.DotNetConfig.LanguageHelper.GetKey("to", "") + " " + dt + " </li></ul><div id=\"" + m.PlanID + "\" ></div></div><script type=\"text/javascript\">$(\"#" + m.PlanID + "\").load(\"Learn_ListMoblie.aspx?action=exampaper&planid=" + m.PlanID + "\"); </script></center>");
+                            cstable.Append("<center><div class=\"pb5 mt10 background\" STYLE=\"padding: 10px;width:96%; \"><ul><li class=\"white lerning_tit1\">" + m.PlanName + "</li><li class=\"lerning_tit2\">" + RM.Common.DotNetConfig.LanguageHelper.GetKey("ExamStatisticsList_datetime", "") + "：" + dr + " " + RM.Common.DotNetConfig.LanguageHelper.GetKey("to", "") + " " + dt + " </li></ul><div id=\"" + m.PlanID + "\" ></div></div><script type=\"text/javascript\">$(\"#" + m.PlanID + "\").load(\"course_center.aspx?action=exampaper&planid=" + m.PlanID + "\"); </script></center>");
 
                         }
                     }

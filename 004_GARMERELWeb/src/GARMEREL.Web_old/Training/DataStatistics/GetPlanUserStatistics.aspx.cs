@@ -47,6 +47,7 @@ namespace GARMEREL.Web.Training.DataStatistics
 
         private void init()
         {
+            TableHtml = ""; // 分页控件加载时已绑定过一次, 查询按钮再绑定时不重复
             GARMEREL.Busines.DAL.WinForms bll = new GARMEREL.Busines.DAL.WinForms();
             if (!string.IsNullOrEmpty(Planlist.Value))
             {

@@ -72,6 +72,7 @@ namespace GARMEREL.Web.Training.DataStatistics
         /// </summary>
         private void DataBindGrid(int isall = 0)
         {
+            TableHtml.Clear(); // 分页控件加载时已绑定过一次, 按钮事件再绑定时不重复
             Mall_DAL dal = new Mall_DAL();
             int totalCount = 0;
             string where = "";

@@ -100,6 +100,7 @@ namespace GARMEREL.Web.Training.DataStatistics
         /// </summary>
         public void DataBindGrid(string str = null)
         {
+            TitHtml.Clear(); TableHtml.Clear(); // 分页控件加载时已绑定过一次, 按钮事件再绑定时不重复
             string orgdi = orgid.Value;
             IList<Base_UserInfo> list = null;
             if (orgdi != "0")

@@ -143,7 +143,7 @@ namespace GARMEREL.Web.Training.Courseware
         //取路径中的名称（不含扩展名）
         public string MovieName(string path)
         {
-            int start = path.LastIndexOf("\\") + 1;
+            int start = path.LastIndexOfAny(new char[] { '\\', '/' }) + 1;
             if (path.LastIndexOf(".") >= 0)
             {
                 try
