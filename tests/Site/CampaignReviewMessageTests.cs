@@ -16,18 +16,6 @@ namespace GARMEREL.Tests.Site
         private readonly SiteFixture site;
         public CampaignReviewMessageTests(SiteFixture site) { this.site = site; }
 
-        /// <summary>像浏览器那样以 multipart 回发 (带文件框的表单), file 为 null 时文件框为空</summary>
-        private static string PostBackMultipart(SiteClient c, string url, string button, IDictionary<string, string> fields, string fileField, string fileName, byte[] file)
-        {
-            var form = SiteClient.HiddenFields(c.Get(url));
-            foreach (var f in fields) form[f.Key] = f.Value;
-            form[button] = button;
-            var content = new MultipartFormDataContent();
-            foreach (var f in form) content.Add(new StringContent(f.Value), f.Key);
-            content.Add(new ByteArrayContent(file ?? new byte[0]), fileField, fileName ?? "\"\"");
-            return c.Post(url, content);
-        }
-
         [Fact]
         public void Campaign_PeopleAreAddedCheckedInListedAndDeleted()
         {
@@ -36,10 +24,10 @@ namespace GARMEREL.Tests.Site
             string camp = Guid.NewGuid().ToString();
             var person = new Dictionary<string, string> { { "CampaignPeople_No", "13900001111" }, { "CampaignPeople_Name", "张三" }, { "CampaignPeople_sex", "男" }, { "CampaignPeople_Pwd", "1" }, { "CampaignPeople_Flag", "0" } };
             string form = "/Training/Campaign/CampaignPeopleForm.aspx?id=" + camp;
-            Assert.Contains("操作成功", PostBackMultipart(c, form, "Save", person, "FileUpload1", null, null));
-            Assert.Contains("该人员已经存在", PostBackMultipart(c, form, "Save", person, "FileUpload1", null, null));
+            Assert.Contains("操作成功", MultipartPostBack.Send(c, form, "Save", person, "FileUpload1"));
+            Assert.Contains("该人员已经存在", MultipartPostBack.Send(c, form, "Save", person, "FileUpload1"));
             person["CampaignPeople_No"] = "139";
-            Assert.Contains("请输入正确的手机号码", PostBackMultipart(c, form, "Save", person, "FileUpload1", null, null));
+            Assert.Contains("请输入正确的手机号码", MultipartPostBack.Send(c, form, "Save", person, "FileUpload1"));
 
             var guest = site.NewClient();
             Assert.Contains("签到成功", guest.PostBack("/Training/Campaign/PeopleCheck.aspx?key=" + camp, "Save", new Dictionary<string, string> { { "user", "13900001111" }, { "Name", "张三" }, { "sex", "男" } }));
@@ -134,9 +122,9 @@ namespace GARMEREL.Tests.Site
             var limits = new Dictionary<string, string> { { "statisticsName", "期中考试" } };
             foreach (string s in new[] { "Chinese", "Math", "English", "Physics", "Chem", "Politics", "History", "Organism", "Geography" })
             { limits["input_" + s + "Pass"] = "72"; limits["input_" + s + "Good"] = "84"; limits["input_" + s + "Fine"] = "96"; limits["input_" + s + "BestFine"] = "108"; }
-            Assert.Contains("导入数据成功", PostBackMultipart(c, "/Training/Tool/ImportNowData.aspx", "submitBtn", limits, "imgFile", "scores.xlsx", ms.ToArray()));
+            Assert.Contains("导入数据成功", MultipartPostBack.Send(c, "/Training/Tool/ImportNowData.aspx", "submitBtn", limits, "imgFile", "scores.xlsx", ms.ToArray()));
             limits["statisticsName"] = " ";
-            Assert.Contains("不允许有空项", PostBackMultipart(c, "/Training/Tool/ImportNowData.aspx", "submitBtn", limits, "imgFile", "scores.xlsx", ms.ToArray()));
+            Assert.Contains("不允许有空项", MultipartPostBack.Send(c, "/Training/Tool/ImportNowData.aspx", "submitBtn", limits, "imgFile", "scores.xlsx", ms.ToArray()));
 
             string exam = Regex.Match(c.Get("/Training/Tool/ClassCompute.aspx"), "<option value=\"([^\"]+)\">期中考试</option>").Groups[1].Value;
             Assert.Contains("统计成功", c.PostBack("/Training/Tool/ClassCompute.aspx", "submitBtn", new Dictionary<string, string> {

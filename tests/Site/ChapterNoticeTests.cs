@@ -11,15 +11,6 @@ namespace GARMEREL.Tests.Site
         private readonly SiteFixture site;
         public ChapterNoticeTests(SiteFixture site) { this.site = site; }
 
-        /// <summary>注册一个学员并登录, 返回其会话</summary>
-        private SiteClient NewStudent(string account)
-        {
-            site.NewClient().Post("/Member/Register.aspx", new Dictionary<string, string> { { "i_User_A", account }, { "i_User_N", account }, { "i_SysUp", "abc123" }, { "i_DeleteMark", "1" } });
-            var u = site.NewClient();
-            Assert.Equal("3", u.Post("/Mall/MallLogin.ashx", new Dictionary<string, string> { { "action", "login" }, { "user_Account", account }, { "userPwd", "abc123" } }).Trim());
-            return u;
-        }
-
         [Fact]
         public void J11_ChapterPractice_WrongAnswerGoesToTheWrongAnswerBook_SmartQuestionsFilterByType()
         {
@@ -36,7 +27,7 @@ namespace GARMEREL.Tests.Site
             Assert.Equal("2", admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=" + ct + "&examid=" + ep).Trim());
             admin.Get("/Training/Courseware/GetTypeQs.ashx");
 
-            var u = NewStudent("chapteruser");
+            var u = site.NewMember("chapteruser", "chapteruser");
             Assert.Contains("Chapter Arithmetic（共2题", u.Get("/Training/Chapter/Que_home.aspx"));
             string page = u.Get("/Training/Chapter/ChapterList.aspx?action=chapter&id=" + ct);
             Assert.Contains("Zero is even", page);
@@ -59,7 +50,7 @@ namespace GARMEREL.Tests.Site
         [Fact]
         public void J32_Notice_PublishedToAUser_ShowsInThatUsersList_NotToOthers_EmptyTitleRefused()
         {
-            var u = NewStudent("noticereader");
+            var u = site.NewMember("noticereader", "noticereader");
             var admin = site.NewClient(); admin.LoginAdmin();
             string form = admin.Get("/Training/Affichet/Affichet_Form.aspx");
             string to = System.Net.WebUtility.HtmlDecode(Regex.Match(form, "value=\"([^\"]+\\|用户\\|noticereader\\(noticereader\\))\"").Groups[1].Value);

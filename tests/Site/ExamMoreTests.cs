@@ -30,7 +30,7 @@ namespace GARMEREL.Tests.Site
             admin.LoginAdmin();
             string paper = ExamTakingTests.NewPaper(admin);
             admin.PostBack("/Training/ExamPlan/ExamPlan_Form.aspx", null, new Dictionary<string, string> {
-                { "ExamPlan_Name", "Card plan" }, { "ExamPlan_State", "1" }, { "users", "48f3889c-af8d-401f-ada2-c383031af92d|用户|admin" },
+                { "ExamPlan_Name", "Card plan" }, { "ExamPlan_State", "1" }, { "users", "00000000-0000-0000-0000-0000000000a1|所属部门|总部" },
                 { "checkbox_cs", "0|" + paper }, { "checkbox_name_0", "新建试卷" } });
             string plan = Regex.Match(admin.Get("/Training/ExamPlan/MyExamPlan_List.aspx"), "getExamList\\('" + paper + "','([^']+)'\\)").Groups[1].Value;
 
@@ -43,14 +43,14 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("操作成功", MultipartPostBack.Send(admin, card, "Save", fields, "file", "card.xlsx",
                 Xlsx(new[] { "考号", "t1", "t2" }, new[] { "admin", "B", "C" })));
 
-            // 成绩导入: 线下考试的成绩 (及格分 60)
-            const string import = "/Training/Exam/CorrectExam_Import.aspx?passmark=60&ExamKey=";
-            MultipartPostBack.Send(admin, import + paper, null, new Dictionary<string, string>(), "FileUpload1", "scores.xlsx",
-                Xlsx(new[] { "登录账户", "学员姓名", "成绩", "总分", "考试计划名称", "备注" }, new[] { "admin", "系统管理员", "80", "100", "Card plan", "offline" }));
+            Assert.Contains("<td>Card plan</td><td><lable class='examname' onMouseOver='mouover(this)' onMouseOut='mouout(this)' data='当前正确率：50%'>新建试卷--50</lable>",
+                admin.Get("/Training/DataStatistics/DataList.aspx?key=" + plan));
 
-            string list = admin.Get("/Training/Exam/CorrectExam_List.aspx");
-            Assert.Matches("<td>系统管理员</td><td>新建试卷</td><td>50</td><td>未通过</td>", list);
-            Assert.Matches("<td>系统管理员</td><td>新建试卷</td><td>80</td><td>通过</td>", list);
+            // 成绩导入: 另一份试卷的线下成绩 (及格分 60)
+            const string import = "/Training/Exam/CorrectExam_Import.aspx?passmark=60&ExamKey=";
+            MultipartPostBack.Send(admin, import + ExamTakingTests.NewPaper(admin), null, new Dictionary<string, string>(), "FileUpload1", "scores.xlsx",
+                Xlsx(new[] { "登录账户", "学员姓名", "成绩", "总分", "考试计划名称", "备注" }, new[] { "admin", "系统管理员", "73", "100", "Card plan", "offline" }));
+            Assert.Contains("<td>系统管理员</td><td>新建试卷</td><td>73</td><td>通过</td>", admin.Get("/Training/Exam/CorrectExam_List.aspx"));
         }
 
         [Fact]
@@ -66,6 +66,7 @@ namespace GARMEREL.Tests.Site
                 rtf.Append("\\par\n");
             }
             var upload = new System.Net.Http.MultipartFormDataContent();
+            foreach (var p in upload.Headers.ContentType.Parameters) if (p.Name == "boundary") p.Value = p.Value.Trim('"');
             upload.Add(new System.Net.Http.ByteArrayContent(Encoding.ASCII.GetBytes(rtf.Append("}").ToString())), "fillName", "questions.doc");
             string path = admin.Post("/Member/UploadFile.ashx", upload).Split(',')[0];
             string converted = admin.Post("/Training/ExamImportWord/ExamImportWordSever_.ashx", new Dictionary<string, string> { { "PathArray", path + "|questions.doc" } });

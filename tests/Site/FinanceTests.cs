@@ -17,7 +17,7 @@ namespace GARMEREL.Tests.Site
         {
             var c = site.NewClient();
             c.LoginAdmin();
-            var fields = new Dictionary<string, string> { { "Card_BatchNum", "T01" }, { "SumCount", "2" }, { "Card_MarkCount", "1" }, { "Card_EndTime", "365" }, { "Card_Money", "66" } };
+            var fields = new Dictionary<string, string> { { "Card_BatchNum", "901" }, { "SumCount", "2" }, { "Card_MarkCount", "1" }, { "Card_EndTime", "365" }, { "Card_Money", "66" } };
             c.PostBack("/Finance/Card/Funance_CardForm.aspx", null, fields);
             var sheet = new HSSFWorkbook(new MemoryStream(c.Last.Content.ReadAsByteArrayAsync().Result)).GetSheetAt(0);
             string cardId = sheet.GetRow(1).GetCell(0).StringCellValue.TrimStart('\'');

@@ -11,19 +11,10 @@ namespace GARMEREL.Tests.Site
         private readonly SiteFixture site;
         public MallMemberTests(SiteFixture site) { this.site = site; }
 
-        /// <summary>注册会员 (注册页) 并在商城登录, 返回会员的会话</summary>
-        private SiteClient Member(string account, string name)
-        {
-            site.NewClient().Post("/Member/Register.aspx", new Dictionary<string, string> { { "i_User_A", account }, { "i_User_N", name }, { "i_SysUp", "abc123" }, { "i_DeleteMark", "1" } });
-            var c = site.NewClient();
-            Assert.Equal("3", c.Post("/Mall/MallLogin.ashx", new Dictionary<string, string> { { "action", "login" }, { "user_Account", account }, { "userPwd", "abc123" } }).Trim());
-            return c;
-        }
-
         [Fact]
         public void J45_Circle_ShowsTheSignedInUsersOwnProfile_AndMyShareLeadsToIt()
         {
-            var m = Member("circleuser", "Circle Member");
+            var m = site.NewMember("circleuser", "Circle Member");
             string circle = m.Get("/Mall/QZ/quanzi_Index.aspx");
             Assert.Contains("Circle: Circle Member", circle);
             Assert.DoesNotContain("总部", circle);
@@ -40,7 +31,7 @@ namespace GARMEREL.Tests.Site
         [Fact]
         public void J47_UserData_IsServedByTheBackstageHandler_OnlyToTheSignedInUser()
         {
-            var m = Member("datauser", "Data Member");
+            var m = site.NewMember("datauser", "Data Member");
             Assert.Contains("/Mall/Backstage/User_Data.aspx", m.Get("/Mall/Backstage/BackstageIndex.aspx"));
             Assert.Contains("/Mall/Backstage/BackstageGet.ashx?action=Guser", m.Get("/Mall/Backstage/User_Data.aspx"));
             Assert.Contains("/Mall/Backstage/BackstageGet.ashx?action=Guser", m.Get("/Mall/UserCeneter/User_Data_Moblie.aspx"));
@@ -55,7 +46,7 @@ namespace GARMEREL.Tests.Site
         [Fact]
         public void J48_CreditsShowInMyCreditsAndRanking_AndACourseEvaluationIsStoredAndListed()
         {
-            var m = Member("credituser", "Credit Member");
+            var m = site.NewMember("credituser", "Credit Member");
             string uid = Regex.Match(m.Get("/Mall/Backstage/BackstageGet.ashx?action=Guser"), "\"User_ID\":\"([^\"]+)\"").Groups[1].Value;
             var admin = site.NewClient();
             admin.LoginAdmin();

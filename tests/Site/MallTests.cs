@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Net.Http;
-using System.Net.Http.Headers;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -20,23 +18,9 @@ namespace GARMEREL.Tests.Site
             var fields = new Dictionary<string, string> { { "AppendProduct_Name", name }, { "AppendProduct_Price", price }, { "AppendProduct_ClassCount", "12" },
                 { "AppendProduct_TeacherName", "Ms Lee" }, { "AppendProduct_Discription", "About " + name } };
             if (users != null) fields["users"] = users;
-            Assert.Contains("操作成功", PostMultipart(admin, "/Mall/AppendShop/AppendProductForm.aspx", "Save", fields));
+            Assert.Contains("操作成功", MultipartPostBack.Send(admin, "/Mall/AppendShop/AppendProductForm.aspx", "Save", fields, "FileUpload1"));
             string list = admin.Get("/Mall/Mall_ProductList.aspx?keyName=" + Uri.EscapeDataString(name));
             return Regex.Match(list, "Mall_ProductInfo.aspx\\?id=([0-9a-f-]{36})\">" + Regex.Escape(name)).Groups[1].Value;
-        }
-
-        /// <summary>打开页面后以 multipart 回发 (表单带文件框的页面), button 为 LinkButton 的名字</summary>
-        private static string PostMultipart(SiteClient client, string url, string button, IDictionary<string, string> fields)
-        {
-            var form = SiteClient.HiddenFields(client.Get(url));
-            form["__EVENTTARGET"] = button;
-            foreach (var f in fields) form[f.Key] = f.Value;
-            var content = new MultipartFormDataContent();
-            foreach (var f in form) content.Add(new StringContent(f.Value), f.Key);
-            var file = new ByteArrayContent(new byte[0]); // 未选文件的文件框 (filename="")
-            file.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"FileUpload1\"", FileName = "\"\"" };
-            content.Add(file);
-            return client.Post(url, content);
         }
 
         /// <summary>下单 (确认订单页 -> AddOrder.ashx 网上支付), 返回订单号</summary>
@@ -151,14 +135,14 @@ namespace GARMEREL.Tests.Site
             var admin = site.NewClient();
             admin.LoginAdmin();
             var news = new Dictionary<string, string> { { "N_title", "" }, { "N_type", "1" }, { "N_Author", "Office" }, { "N_Source", "Site" }, { "N_Recommend", "0" }, { "N_Number", "0" }, { "mate", "" }, { "N_cantent", "Concert on Friday" } };
-            Assert.Contains("不允许存在空项", PostMultipart(admin, "/Mall/Admin/New_Form.aspx", "Save", news));
+            Assert.Contains("不允许存在空项", MultipartPostBack.Send(admin, "/Mall/Admin/New_Form.aspx", "Save", news, "FileUpload1"));
             news["N_title"] = "Spring concert";
-            Assert.Contains("增加成功", PostMultipart(admin, "/Mall/Admin/New_Form.aspx", "Save", news));
+            Assert.Contains("增加成功", MultipartPostBack.Send(admin, "/Mall/Admin/New_Form.aspx", "Save", news, "FileUpload1"));
             Assert.Contains("Spring concert", admin.Get("/Mall/Admin/New_List.aspx"));
             Assert.Contains("Spring concert", site.NewClient().Get("/Mall/Nlist.aspx"));
 
             var link = new Dictionary<string, string> { { "title", "Partner school" }, { "link", "http://partner.example" }, { "Sort", "1" } };
-            Assert.Contains("操作成功", PostMultipart(admin, "/Mall/Admin/Link_Form.aspx", "Save", link));
+            Assert.Contains("操作成功", MultipartPostBack.Send(admin, "/Mall/Admin/Link_Form.aspx", "Save", link, "FileUpload1"));
         }
     
 
@@ -169,7 +153,7 @@ namespace GARMEREL.Tests.Site
             admin.LoginAdmin();
             var ad = new Dictionary<string, string> { { "AD_Size", "300*100" }, { "AD_EndTime", "2030-01-01" }, { "AD_Order", "5" },
                 { "AD_Href", "127.0.0.1:" + SiteFixture.Port + "/Mall/Mall_Index.aspx" }, { "AD_Explain", "Summer sale" } };
-            Assert.Contains("操作成功", PostMultipart(admin, "/Mall/AD/Mall_ADForm.aspx", "Save", ad));
+            Assert.Contains("操作成功", MultipartPostBack.Send(admin, "/Mall/AD/Mall_ADForm.aspx", "Save", ad, "FileUpload1"));
             string list = admin.Get("/Mall/AD/Mall_ADList.aspx");
             string id = Regex.Match(list, "value=\"([0-9a-f-]{36})\" name=\"checkbox\" /></td><td>Summer sale</td>").Groups[1].Value;
             Assert.Contains("<td>5</td><td>0</td>", list);
@@ -187,9 +171,9 @@ namespace GARMEREL.Tests.Site
             var admin = site.NewClient();
             admin.LoginAdmin();
             var type = new Dictionary<string, string> { { "QAType_Name", "Piano a/b" }, { "QAType_Order", "1" }, { "QAType_PrantId", "" } };
-            Assert.Contains("分类名称不能包含", PostMultipart(admin, "/Mall/QA/QAType_Form.aspx", "Save", type));
+            Assert.Contains("分类名称不能包含", MultipartPostBack.Send(admin, "/Mall/QA/QAType_Form.aspx", "Save", type, "FileUpload1"));
             type["QAType_Name"] = "Piano questions";
-            Assert.Contains("操作成功", PostMultipart(admin, "/Mall/QA/QAType_Form.aspx", "Save", type));
+            Assert.Contains("操作成功", MultipartPostBack.Send(admin, "/Mall/QA/QAType_Form.aspx", "Save", type, "FileUpload1"));
             Assert.Contains("Piano questions", admin.Get("/Mall/QA/QAType_List.aspx"));
             var visitor = site.NewClient();
             Assert.Contains("Piano questions", visitor.Get("/Mall/QA/QA_Index.aspx"));

@@ -13,10 +13,7 @@ namespace GARMEREL.Tests.Site
             var form = new MultipartFormDataContent();
             foreach (var p in form.Headers.ContentType.Parameters) // boundary 不加引号, 与浏览器相同 (Mono 的 ASP.NET 不认带引号的 boundary)
                 if (p.Name == "boundary") p.Value = p.Value.Trim('"');
-            foreach (var f in SiteClient.HiddenFields(c.Get(url)))
-                if (!fields.ContainsKey(f.Key) && !(button != null && f.Key == "__EVENTTARGET")) form.Add(Text(f.Key, f.Value));
-            if (button != null) form.Add(Text("__EVENTTARGET", button));
-            foreach (var f in fields) form.Add(Text(f.Key, f.Value));
+            foreach (var f in c.PostBackForm(url, button, fields)) form.Add(Text(f.Key, f.Value));
             var content = new ByteArrayContent(file ?? new byte[0]);
             content.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"" + fileField + "\"", FileName = "\"" + fileName + "\"" };
             form.Add(content);

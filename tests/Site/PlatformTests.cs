@@ -18,17 +18,6 @@ namespace GARMEREL.Tests.Site
 
         private static string Tag() { return Guid.NewGuid().ToString("N").Substring(0, 8); }
 
-        /// <summary>带文件回发 (点击 button)</summary>
-        private static string PostBackFile(SiteClient c, string url, string button, string field, string fileName, byte[] data)
-        {
-            var form = SiteClient.HiddenFields(c.Get(url));
-            form["__EVENTTARGET"] = button;
-            var content = new MultipartFormDataContent();
-            foreach (var f in form) content.Add(new StringContent(f.Value ?? ""), f.Key);
-            content.Add(new ByteArrayContent(data), field, fileName);
-            return c.Post(url, content);
-        }
-
         [Fact]
         public void MainFrame_ShowsTheUsersMenus_FrontMenuCanBeHidden()
         {
@@ -84,7 +73,7 @@ namespace GARMEREL.Tests.Site
                 row.CreateCell(i).SetCellValue(values.ContainsKey(header.GetCell(i).StringCellValue) ? values[header.GetCell(i).StringCellValue] : "");
             var ms = new MemoryStream();
             book.Write(ms);
-            Assert.Contains("操作成功", PostBackFile(c, "/Training/UserStudents/AddUserForm.aspx", "Save", "file", account + ".xls", ms.ToArray()));
+            Assert.Contains("操作成功", MultipartPostBack.Send(c, "/Training/UserStudents/AddUserForm.aspx", "Save", new Dictionary<string, string>(), "file", account + ".xls", ms.ToArray()));
 
             Assert.Contains("<td>" + account + "</td>", c.Get("/Training/UserStudents/UserStudent_List.aspx"));
             string orgId = Regex.Match(c.Get("/Training/UserStudents/UserStudent_Left.aspx"), org + "<span style='display:none'>([^<]+)</span>").Groups[1].Value;
@@ -95,7 +84,7 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("Name" + tag + " </a>", c.Get("/Training/UserStudents/StudentStatus.aspx?isok=ok"));
 
             var s = site.NewClient();
-            Assert.Equal("3", s.Post("/Mall/MallLogin.ashx", new Dictionary<string, string> { { "action", "login" }, { "user_Account", account }, { "userPwd", "pw2" } }).Trim());
+            s.Login(account, "pw2");
             Assert.Contains("<p>Name" + tag + "</p>", s.Get("/RMBase/SysOrg/StuPrint.aspx"));
         }
 

@@ -50,6 +50,15 @@ namespace GARMEREL.Tests.Site
 
         public SiteClient NewClient() { return new SiteClient(BaseUrl); }
 
+        /// <summary>注册会员 (注册页, 密码 abc123) 并在商城登录, 返回会员的会话</summary>
+        public SiteClient NewMember(string account, string name)
+        {
+            NewClient().Post("/Member/Register.aspx", new Dictionary<string, string> { { "i_User_A", account }, { "i_User_N", name }, { "i_SysUp", "abc123" }, { "i_DeleteMark", "1" } });
+            var c = NewClient();
+            c.Login(account, "abc123");
+            return c;
+        }
+
         public void Dispose()
         {
             try
@@ -97,6 +106,12 @@ namespace GARMEREL.Tests.Site
         /// <summary>打开页面, 带上它的隐藏字段 (__VIEWSTATE 等) 和给定的字段回发, button 为点击的按钮名 (或 __EVENTTARGET)</summary>
         public string PostBack(string url, string button, IDictionary<string, string> fields)
         {
+            return Post(url, PostBackForm(url, button, fields));
+        }
+
+        /// <summary>回发的字段 (PostBack 和 MultipartPostBack 共用): 页面的隐藏字段加上给定的字段; 提交按钮按名字提交, 其他 (LinkButton) 放进 __EVENTTARGET</summary>
+        public Dictionary<string, string> PostBackForm(string url, string button, IDictionary<string, string> fields)
+        {
             string page = Get(url);
             var form = HiddenFields(page);
             foreach (var f in fields) form[f.Key] = f.Value;
@@ -107,7 +122,7 @@ namespace GARMEREL.Tests.Site
                 else
                     form[button] = button;
             }
-            return Post(url, form);
+            return form;
         }
 
         public static Dictionary<string, string> HiddenFields(string page)
@@ -125,7 +140,13 @@ namespace GARMEREL.Tests.Site
         /// <summary>管理员登录 (种子账号 admin / 123456), 与登录页调用的 handler 相同</summary>
         public void LoginAdmin()
         {
-            string r = Post("/Mall/MallLogin.ashx", new Dictionary<string, string> { { "action", "login" }, { "user_Account", "admin" }, { "userPwd", "123456" } });
+            Login("admin", "123456");
+        }
+
+        /// <summary>在商城登录 (登录页调用的 handler), 须答 "3" (登录成功)</summary>
+        public void Login(string account, string password)
+        {
+            string r = Post("/Mall/MallLogin.ashx", new Dictionary<string, string> { { "action", "login" }, { "user_Account", account }, { "userPwd", password } });
             Assert.Equal("3", r.Trim());
         }
 
