@@ -41,6 +41,10 @@ fi
 MONO_IOMAP=all fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:$FCGI_PORT >"$RUN/fastcgi.log" 2>&1 &
 pids+=($!)
 
+# Debian 的 fastcgi_params 把 HTTP_HOST 设成 $host (不带端口); 站点按 HTTP_HOST 回取自己的页面 (APPH5/AppH5Location.ashx),
+# 所以用去掉这一行的副本, 下面另给带端口的 HTTP_HOST
+grep -v "HTTP_HOST" /etc/nginx/fastcgi_params >"$RUN/fastcgi_params"
+
 cat >"$RUN/nginx.conf" <<CONF
 worker_processes 1;
 pid $RUN/nginx.pid;
@@ -57,9 +61,10 @@ http {
     root $SITE;
     index Frame/Login.aspx;
     location / {
-      include /etc/nginx/fastcgi_params;
+      include $RUN/fastcgi_params;
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
       fastcgi_param PATH_INFO "";
+      fastcgi_param HTTP_HOST \$host:\$server_port;
       fastcgi_pass 127.0.0.1:$FCGI_PORT;
     }
   }

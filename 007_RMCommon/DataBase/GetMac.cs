@@ -1,8 +1,5 @@
 using System;
-using System.Globalization;
 using System.Net.NetworkInformation;
-using System.Text;
-using RM.DataBase.Base.Factory;
 
 namespace RM.DataBase
 {
@@ -16,7 +13,7 @@ namespace RM.DataBase
     }
 
     /// <summary>
-    /// 本机机器码 (网卡物理地址) 和授权 (appSettings "RegistrationCode": "版本类型|到期日", 可为 Base64)
+    /// 本机机器码 (网卡物理地址) 和授权
     /// </summary>
     public class GetMac
     {
@@ -39,22 +36,13 @@ namespace RM.DataBase
             return "";
         }
 
-        /// <summary>读授权; 没有或读不出时为 null</summary>
+        /// <summary>
+        /// 读授权: 注册码由厂商按机器码签发, 校验方法不在本程序中, 所以这里不认任何注册码, 总是 null (未授权)
+        /// </summary>
         public Shouquan GetZhengshu()
         {
-            string code = (DbFactory.AppSetting("RegistrationCode") ?? "").Trim();
-            if (code.Length == 0) return null;
-            if (code.IndexOf('|') < 0)
-            {
-                try { code = Encoding.UTF8.GetString(Convert.FromBase64String(code)); }
-                catch (FormatException) { return null; }
-            }
-            string[] parts = code.Split('|');
-            DateTime edate;
-            if (parts.Length < 2 || !DateTime.TryParse(parts[1].Trim(), CultureInfo.InvariantCulture, DateTimeStyles.None, out edate)) return null;
-            return new Shouquan { ZcType = parts[0].Trim(), Edate = edate };
+            return null;
         }
-
         /// <summary>自动注册: 要连厂商的授权服务器, 这里没有; 返回提示和机器码, 请手动写 RegistrationCode</summary>
         public string Zidong()
         {

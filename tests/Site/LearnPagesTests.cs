@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace GARMEREL.Tests.Site
+{
+    /// <summary>J6 课件的视频上传和脚本, J9 学员从培训计划打开课程学习 (PC 和手机页面)</summary>
+    [Collection("Site")]
+    public class LearnPagesTests
+    {
+        private readonly SiteFixture site;
+        public LearnPagesTests(SiteFixture site) { this.site = site; }
+
+        /// <summary>经分类页和课件页新建一门 30 分钟的公开课, 一节视频 (video), 下载权限给 users; 返回课件编号</summary>
+        private static string NewCourse(SiteClient c, string name, string video, string users)
+        {
+            c.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> { { "CoursewareType_CtName", "Type " + name }, { "CoursewareType_ParentId", "" }, { "CoursewareType_SortCode", "1" } });
+            string typeId = Regex.Match(c.Get("/Training/Courseware/CoursewareType_Get.ashx"), "<CoursewareType_CtId>([^<]+)</CoursewareType_CtId>\\s*<CoursewareType_ParentId>0</CoursewareType_ParentId>\\s*<CoursewareType_CtName>Type " + name + "<").Groups[1].Value;
+            Assert.Contains("操作成功", MultipartPostBack.Send(c, "/Training/Courseware/Courseware_Form.aspx", "Save", new Dictionary<string, string> {
+                { "Courseware_CsName", name }, { "Courseware_CtId", typeId }, { "Courseware_SumDate", "30" }, { "Courseware_Xuefen", "2" }, { "Courseware_State", "0" },
+                { "Courseware_SortNo", "1" }, { "Courseware_Pattern", "大屏模式" }, { "dd_type", "0" }, { "users", users },
+                { "filename", "intro" }, { "filepath", video }, { "filenid", "" }, { "fileChapters", "1" }, { "fileTrySess", "允许" }, { "fileSort", "1" } }, "FileUpload1"));
+            string id = Regex.Match(c.Get("/Training/Courseware/CS_List.aspx?ctKey=" + typeId), "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>" + Regex.Escape(name) + "</td>").Groups[1].Value;
+            Assert.NotEqual("", id);
+            return id;
+        }
+
+        [Fact]
+        public void J6_UploadedVideo_IsACoursePart_WithAScriptAtItsTime()
+        {
+            var c = site.NewClient(); c.LoginAdmin();
+            var up = new MultipartFormDataContent();
+            up.Add(new ByteArrayContent(Encoding.ASCII.GetBytes("mp4 data")), "Filedata", "lesson.mp4");
+            string video = c.Post("/Training/Courseware/Courseware_movieAdd.ashx", up).Trim();
+            Assert.StartsWith("/Resources/movie/", video);
+            string id = NewCourse(c, "Scripted Course", video, "");
+
+            string part = Regex.Match(c.Get("/Training/Courseware/Courseware_Script.aspx?CoursewareKey=" + id), "OnButton\\('([^']+)',fv0\\)\">intro<").Groups[1].Value;
+            Assert.NotEqual("", part);
+            Assert.Contains("操作成功", c.PostBack("/Training/Courseware/Courseware_Script_Form.aspx?cskey=" + id + "&cs_ID=" + part, "Save",
+                new Dictionary<string, string> { { "Script_Title", "Key point" }, { "Script_Time", "12" }, { "Script_Content", "remember this" }, { "Script_PranterID", "0" } }));
+            Assert.Contains("Key point <font color='#999'>[12秒]</font>", c.Get("/Training/Courseware/Courseware_GetScript.ashx?id=" + part));
+            Assert.Contains("var fv0= {f: '" + video + "',c: 0,p:1,k: '12',n: 'Key point',b: 0};", c.Get("/Training/Courseware/Courseware_Script.aspx?CoursewareKey=" + id));
+        }
+
+        [Fact]
+        public void J9_Student_OpensACourseFromTheirPlan_LearnsIt_AndProgressShows()
+        {
+            var c = site.NewClient(); c.LoginAdmin();
+            const string hq = "00000000-0000-0000-0000-0000000000a1|所属部门|总部";
+            string id = NewCourse(c, "Plan Course", "/Resources/Video/intro.mp4", hq);
+            var up = new MultipartFormDataContent();
+            up.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("read me")), "Filedata", "handout.txt");
+            Assert.Equal("1", c.Post("/Training/Courseware/UpLoadShares.ashx?key=" + id, up).Trim());
+            Assert.Contains("操作成功", c.PostBack("/Training/plan/Plan_Form.aspx", null, new Dictionary<string, string> {
+                { "PlanName", "Learning Plan" }, { "PlanStarData", "2020-01-01" }, { "PlanEndData", "2099-12-31" }, { "SortIndex", "1" }, { "hege", "buxian" }, { "PlanDescribe", "" },
+                { "checkbox_cs", "1|" + id }, { "checkbox_name_1", "Plan Course" }, { "checkbox_score_1", "2" }, { "checkbox_select_1", "1" }, { "checkbox_date_1", "30" }, { "checkbox_Lear_1", "0" }, { "users", hq } }));
+
+            string plan = Regex.Match(c.Get("/Training/Learn/MyLearn_List.aspx"), "Learn_List.aspx\\?key=([^']+)' >(?:<span[^>]*>[^<]*</span>)?Learning Plan<").Groups[1].Value;
+            Assert.NotEqual("", plan);
+            Assert.Contains("/Training/Learn/LearnPC.aspx?key=" + id + "&plankey=" + plan, c.Get("/Training/Learn/Learn_List.aspx?key=" + plan));
+            string pc = c.Get("/Training/Learn/LearnPC.aspx?key=" + id + "&plankey=" + plan);
+            Assert.Contains("<h1 id=\"csname\">Plan Course</h1>", pc);
+            Assert.Matches("href=\"/Resources/SharesFiles/[^\"]+\\.txt\"><img[^>]*/>handout</a>", pc);
+
+            c.Get("/Training/Learn/Interacts.ashx?t=1&time=600&Key=" + id);
+            Assert.Contains("<td>Plan Course</td><td>10</td><td>10,30</td>", c.Get("/Training/Learn/Schedule_List.aspx"));
+            string mobile = c.Get("/Training/Learn/course_center.aspx?action=exampaper&planid=" + plan);
+            Assert.Contains("/Training/Learn/LearnMoblie.aspx?Isokay=yes&key=" + id, mobile);
+            Assert.Contains("10/30", mobile);
+            Assert.Contains(">intro</a></li>", c.Get("/Training/Learn/LearnMoblie.aspx?key=" + id));
+        }
+    }
+}
