@@ -2,12 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
+using System.Text.RegularExpressions;
 using RM.Common.DotNetEncrypt;
 using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J49 微信菜单, J50 APP 接口, J51 T3 接口 WebService</summary>
+    /// <summary>J49 微信菜单与图片, J50 APP 接口 (登录, 考试), J51 T3 接口 WebService</summary>
     [Collection("Site")]
     public class WeiXinAppServiceTests
     {
@@ -31,6 +32,24 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
+        public void J49_WeiXinPageImage_IsStoredAndServed_NonImageRefused()
+        {
+            var c = site.NewClient();
+            c.LoginAdmin();
+            byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==");
+            var content = new MultipartFormDataContent();
+            content.Add(new ByteArrayContent(png), "imgFile", "dot.png");
+            string r = c.Post("/WeiXin/UploadImage.ashx", content);
+            Assert.Contains("\"error\":0", r);
+            string url = Regex.Match(r, "\"url\":\"([^\"]+)\"").Groups[1].Value;
+            Assert.StartsWith(site.BaseUrl + "/WeiXin/WeiXinFile/WeiXinPageImg/", url);
+            Assert.Equal(png, c.Http.GetByteArrayAsync(url).Result);
+            content = new MultipartFormDataContent();
+            content.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("text")), "imgFile", "note.txt");
+            Assert.Contains("\"error\":1", c.Post("/WeiXin/UploadImage.ashx", content));
+        }
+
+        [Fact]
         public void J50_AppLogin_ReturnsTheUser_WrongPasswordIsRefused()
         {
             var c = site.NewClient();
@@ -39,6 +58,31 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("\"open\":\"3\"", ok);
             string bad = c.Get("/APP/userlogin.ashx?action=login&user_name=admin&user_pwd=bad");
             Assert.Contains("\"open\":\"4\"", bad);
+        }
+
+        [Fact]
+        public void J50_AppExam_TakenThroughTheAppApi_IsScoredIntoExamHistory()
+        {
+            var admin = site.NewClient();
+            admin.LoginAdmin();
+            string name = "J50卷" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string array = "[{\"Id\":\"\",\"Type\":\"单选题\",\"Score\":\"60\",\"Dis\":\"\",\"Title\":[\"" + name + "\"],\"Answer\":[\"B\"],\"Option\":[\"1\",\"2\",\"3\"]},"
+                + "{\"Id\":\"\",\"Type\":\"判断题\",\"Score\":\"40\",\"Dis\":\"\",\"Title\":[\"" + name + " 对吗\"],\"Answer\":[\"A\"],\"Option\":[\"对\",\"错\"]}]";
+            string paper = Regex.Match(admin.Post("/Training/TrainingTest/AddQuestions.ashx", new Dictionary<string, string> { { "array", array }, { "pageType", "false" } }), "\"epId\":\"([0-9a-f-]{36})\"").Groups[1].Value;
+            Assert.Contains("操作成功", admin.PostBack("/Training/TrainingTest/ExaminationPaper_Form.aspx?ExamKey=" + paper, "Save", new Dictionary<string, string> {
+                { "Examination_Name", name }, { "Examination_EpTypeId", "d1c3024d-ff70-4bd2-9c92-25fc20910603" }, { "Examination_PassScore", "60" }, { "Examination_SumScore", "100" } }));
+
+            var app = site.NewClient();
+            string user = Regex.Match(app.Get("/APP/userlogin.ashx?action=login&user_name=admin&user_pwd=123456"), "\"UserId\":\"([^\"]+)\"").Groups[1].Value;
+            Assert.Contains("\"Examination_Name\":\"" + name + "\"", app.Get("/WebService/APP/Exam.ashx?action=examinfo&examkey=" + paper));
+            string result = app.Get("/WebService/APP/Exam.ashx?action=createexam&examkey=" + paper + "&userid=" + user + "&epkey=").Split(new[] { "||" }, StringSplitOptions.None)[1].Trim();
+            // 两题都答 B: 单选题对 (60 分), 判断题错
+            foreach (Match q in Regex.Matches(app.Get("/WebService/APP/Exam.ashx?action=queinfo&examkey=" + result), "\"ExamDetail_QuestionsId\":\"([^\"]+)\""))
+                app.Get("/WebService/APP/Exam.ashx?action=reportque&replay=B&overplus=100&resultKey=" + result + "&queKey=" + q.Groups[1].Value);
+            Assert.Contains("\"Result_SumScore\":60", app.Get("/WebService/APP/Exam.ashx?action=report&exam=1&examkey=" + result + "&userid=" + user + "&epkey="));
+            Assert.Contains("<td>" + name + "</td><td>统考</td><td>60</td><td>50</td><td>通过</td>", admin.Get("/Training/Exam/ExamHistory.aspx"));
+            // H5 页由 AppH5Location 按 HTTP_HOST 回取本站的页面
+            Assert.Contains("/APPH5/API/Home.ashx?action=GetMyExamPlanList", app.Get("/APPH5/AppH5Location.ashx?tabname=MyExamPlan"));
         }
 
         private string Soap(SiteClient c, string method, string body)
@@ -63,6 +107,30 @@ namespace GARMEREL.Tests.Site
             string info = Soap(c, "GetMemberInfo", "<Member_ID>t3-m1</Member_ID>");
             Assert.Contains("<Member_Name>张三</Member_Name>", info);
             Assert.Contains("<FIN_AvailableMoney>69.5</FIN_AvailableMoney>", info);
+        }
+
+        [Fact]
+        public void J51_T3Interface_PushedUserOrgCourseAndPlan_ReachTheUserThroughTheDepartment()
+        {
+            var c = site.NewClient();
+            Func<string, string, string> call = (m, body) => Regex.Match(Soap(c, m, body), "<" + m + "Result>([^<]*)<").Groups[1].Value;
+            Assert.Equal("true", call("InsertOrg", "<orgid>t3-org</orgid><Organization_Code>T3O</Organization_Code><Organization_Name>T3部门</Organization_Name><Organization_Remark /><SortCode>1</SortCode><ParentId>0</ParentId><status>0</status>"));
+            Assert.Equal("true", call("InsertUserInfo", "<UserId>t3-u</UserId><UserName>T3学员</UserName><User_Account>t3stu</User_Account><User_Code>S1</User_Code><Email /><User_Remark /><status>0</status><UserPwd>pw3</UserPwd><oldid />"));
+            Assert.Equal("1", call("InsertUserRightOrg", "<userid>t3-u</userid><orgid>t3-org</orgid><CreatUserName>T3</CreatUserName>"));
+            Assert.Equal("true", call("AddPRINOVIO_CoursewareType", "<CoursewareType_CtId>t3-ct</CoursewareType_CtId><CoursewareType_CtName>T3分类</CoursewareType_CtName><CoursewareType_ParentId>0</CoursewareType_ParentId><status>0</status>"));
+            Assert.Equal("true", call("AddCourseware", "<Courseware_CsID>t3-cs</Courseware_CsID><Courseware_CsName>T3课程</Courseware_CsName><Courseware_CtId>t3-ct</Courseware_CtId><CoursewareType_CtName>T3分类</CoursewareType_CtName>"
+                + "<Courseware_SumDate>45</Courseware_SumDate><Courseware_CsTeacherId>t3-t</Courseware_CsTeacherId><Courseware_CsTeacher>老师</Courseware_CsTeacher><status>0</status>"));
+            Assert.Equal("true", call("AddTrainingPlan", "<planid>t3-p</planid><PlanName>T3计划</PlanName><SortIndex>1</SortIndex><PlanDescribe /><CreateUserName>T3</CreateUserName>"
+                + "<PlanStarData>2024-01-01T00:00:00</PlanStarData><PlanEndData>2099-12-31T00:00:00</PlanEndData><status>0</status>"));
+            Assert.Equal("1", call("AddTrainingPlanUser", "<PUserID>t3-pu</PUserID><planid>t3-p</planid><userid>t3-org</userid><username>T3部门</username><PUserClass>所属部门</PUserClass>"));
+            Assert.Equal("1", call("AddPRINOVIO_TrainingPlanCS", "<PCSID>t3-pcs</PCSID><Courseware_CsID>t3-cs</Courseware_CsID><Courseware_CsName>T3课程</Courseware_CsName><PCScredit>3</PCScredit><PlanID>t3-p</PlanID><PCSperiod>45</PCSperiod>"));
+
+            var app = site.NewClient();
+            Assert.Contains("\"UserId\":\"t3-u\"", app.Get("/APP/userlogin.ashx?action=login&user_name=t3stu&user_pwd=pw3"));
+            Assert.Contains("\"PlanName\":\"T3计划\"", app.Get("/APP/task.ashx?action=learnplan&openzu=0&pagesize=5&pagenum=1&userid=t3-u"));
+            Assert.Contains("\"Courseware_CsName\":\"T3课程\"", app.Get("/APP/task.ashx?action=learntask&openzu=0&key=t3-p&pagesize=5&pagenum=1&userid=t3-u"));
+            Assert.Equal("1", call("DeleteUserRightOrg", "<userid>t3-u</userid><Organization_ID>t3-org</Organization_ID>"));
+            Assert.Contains("\"result\":\"\"", app.Get("/APP/task.ashx?action=learnplan&openzu=0&pagesize=5&pagenum=1&userid=t3-u"));
         }
     }
 }
