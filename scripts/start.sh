@@ -37,6 +37,8 @@ if ! redis-cli -p "$REDIS_PORT" ping >/dev/null 2>&1; then
   redis-server --port "$REDIS_PORT" --bind 127.0.0.1 --save "" --dir "$RUN" >"$RUN/redis.log" 2>&1 &
   pids+=($!)
 fi
+# 新数据库时, 清掉 redis 里旧数据的缓存
+[ -z "$FRESH_DB" ] || { for i in $(seq 1 20); do redis-cli -p "$REDIS_PORT" ping >/dev/null 2>&1 && break; sleep 0.5; done; redis-cli -p "$REDIS_PORT" flushall >/dev/null; }
 
 MONO_IOMAP=all fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:$FCGI_PORT >"$RUN/fastcgi.log" 2>&1 &
 pids+=($!)
