@@ -10,21 +10,6 @@ namespace RM.Common.DotNetEncrypt
     /// </summary>
     public static class DESEncrypt
     {
-        /// <summary>不给密钥时用的固定密钥</summary>
-        public const string DefaultKey = "GARMEREL";
-
-        /// <summary>用固定密钥加密</summary>
-        public static string Encrypt(string text)
-        {
-            return Encrypt(text, DefaultKey);
-        }
-
-        /// <summary>用固定密钥解密</summary>
-        public static string Decrypt(string text)
-        {
-            return Decrypt(text, DefaultKey);
-        }
-
         /// <summary>加密</summary>
         public static string Encrypt(string text, string sKey)
         {

@@ -28,7 +28,7 @@ namespace RM.Common.DotNetUI
         /// <summary>
         /// 总页数: 总条数除以每页条数向上取整, 至少 1 页 (每页条数小于 1 时按 1)
         /// </summary>
-        public static int GetPageCount(int recordCount, int pageSize)
+        private static int GetPageCount(int recordCount, int pageSize)
         {
             if (pageSize < 1)
             {
@@ -44,7 +44,7 @@ namespace RM.Common.DotNetUI
         /// <summary>
         /// 把请求的页码限制在 1 到总页数之间; 不是数字时为第 1 页
         /// </summary>
-        public static int GetCurrentPage(string requested, int pageCount)
+        private static int GetCurrentPage(string requested, int pageCount)
         {
             int page;
             if (!int.TryParse(requested, out page) || page < 1)
@@ -57,7 +57,7 @@ namespace RM.Common.DotNetUI
         /// <summary>
         /// 把网址中的 page 参数换成给定页码 (其他参数不变)
         /// </summary>
-        public static string GetPageUrl(string rawUrl, int page)
+        private static string GetPageUrl(string rawUrl, int page)
         {
             string url = rawUrl ?? "";
             int hash = url.IndexOf('#');

@@ -2,7 +2,7 @@
 // 公众号 (appid/secret)、access_token、自定义菜单、关注用户、客服消息, 存在一个 JSON 文件里
 // (appSettings "WeixinStoreFile", 默认 ~/App_Data/WeixinServer.json)。
 // 公众号: appSettings "WeixinAppId" 有值时只认这个 appid; 否则 appid 第一次取 token 时登记 (secret 以后必须一致)。
-// 时间都按 UTC 存。关注用户由 Subscribe 登记 (或直接写进文件的 followers), 客服消息只能发给已关注的用户。
+// 时间都按 UTC 存。关注用户写在文件的 followers 里, 客服消息只能发给已关注的用户。
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -144,32 +144,6 @@ namespace Senparc.Weixin.MP.StandIn
                 }
                 return new AccessTokenResult { errcode = ReturnCode.请求成功, errmsg = "ok", access_token = token.access_token, expires_in = (int)(token.expires - DateTime.UtcNow).TotalSeconds };
             });
-        }
-
-        /// <summary>用户关注公众号 (已有则更新资料)</summary>
-        public static void Subscribe(string openId, string nickname, int sex, string country, string province, string city, string headimgurl)
-        {
-            Use(state =>
-            {
-                WeixinFollower f = state.followers.Find(x => x.openid == openId);
-                if (f == null) { f = new WeixinFollower { openid = openId }; state.followers.Add(f); }
-                f.subscribe = 1;
-                f.nickname = nickname; f.sex = sex; f.country = country; f.province = province; f.city = city; f.headimgurl = headimgurl;
-                f.subscribe_time = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
-                return f;
-            });
-        }
-
-        /// <summary>用户取消关注</summary>
-        public static void Unsubscribe(string openId)
-        {
-            Use(state => { WeixinFollower f = state.followers.Find(x => x.openid == openId); if (f != null) f.subscribe = 0; return f; });
-        }
-
-        /// <summary>发给某用户的客服消息 (按时间顺序)</summary>
-        public static List<WeixinMessage> MessagesTo(string openId)
-        {
-            return Use(state => state.messages.FindAll(m => m.touser == openId));
         }
     }
 }

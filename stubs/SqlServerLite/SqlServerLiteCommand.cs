@@ -179,7 +179,6 @@ namespace SqlServerLite
         DbType? dbType;
 
         public SqlServerLiteParameter() { Direction = ParameterDirection.Input; SourceVersion = DataRowVersion.Current; }
-        public SqlServerLiteParameter(string name, object value) : this() { ParameterName = name; Value = value; }
 
         public override DbType DbType
         {
@@ -230,13 +229,6 @@ namespace SqlServerLite
     public sealed class SqlServerLiteParameterCollection : DbParameterCollection
     {
         readonly List<DbParameter> list = new List<DbParameter>();
-
-        public SqlServerLiteParameter AddWithValue(string name, object value)
-        {
-            var p = new SqlServerLiteParameter(name, value);
-            list.Add(p);
-            return p;
-        }
 
         public override int Add(object value) { list.Add((DbParameter)value); return list.Count - 1; }
         public override void AddRange(Array values) { foreach (object v in values) Add(v); }

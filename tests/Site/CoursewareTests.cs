@@ -13,6 +13,7 @@ namespace GARMEREL.Tests.Site
     {
         private readonly SiteFixture site;
         public CoursewareTests(SiteFixture site) { this.site = site; }
+        private const string Video = "/Resources/Video/intro.mp4";
 
         /// <summary>回发一个带文件框的表单 (浏览器总会发出空的文件部分)</summary>
         private static string PostBackMultipart(SiteClient c, string url, string button, IDictionary<string, string> fields)
@@ -42,29 +43,11 @@ namespace GARMEREL.Tests.Site
             return c.Post(url, content).Trim();
         }
 
-        /// <summary>经课件分类页和课件页新建一门课 (30 分钟, 一个视频), 返回课件编号</summary>
-        private static string NewCourse(SiteClient c, string name)
-        {
-            c.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> { { "CoursewareType_CtName", "Type " + name }, { "CoursewareType_ParentId", "" }, { "CoursewareType_SortCode", "1" } });
-            string types = c.Get("/Training/Courseware/CoursewareType_Get.ashx");
-            string typeId = Regex.Match(types, "<CoursewareType_CtId>([^<]+)</CoursewareType_CtId>\\s*<CoursewareType_ParentId>0</CoursewareType_ParentId>\\s*<CoursewareType_CtName>Type " + name + "<").Groups[1].Value;
-            Assert.NotEqual("", typeId);
-            string r = PostBackMultipart(c, "/Training/Courseware/Courseware_Form.aspx", "Save", new Dictionary<string, string> {
-                { "Courseware_CsName", name }, { "Courseware_CtId", typeId }, { "Courseware_SumDate", "30" }, { "Courseware_Xuefen", "2" },
-                { "Courseware_State", "0" }, { "Courseware_SortNo", "1" }, { "Courseware_Pattern", "大屏模式" }, { "dd_type", "0" },
-                { "filename", "intro" }, { "filepath", "/Resources/Video/intro.mp4" }, { "filenid", "" }, { "fileChapters", "1" }, { "fileTrySess", "允许" }, { "fileSort", "1" } });
-            Assert.Contains("操作成功", r);
-            string list = c.Get("/Training/Courseware/CS_List.aspx?ctKey=" + typeId);
-            string id = Regex.Match(list, "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>" + Regex.Escape(name) + "</td><td>Type " + Regex.Escape(name) + "</td>").Groups[1].Value;
-            Assert.NotEqual("", id);
-            return id;
-        }
-
         [Fact]
         public void J6_Courseware_AddedThroughTheForm_IsListed_EditRenames_EmptyNameRefused()
         {
             var c = site.NewClient(); c.LoginAdmin();
-            string id = NewCourse(c, "Safety Basics");
+            string id = LearnPagesTests.NewCourse(c, "Safety Basics", Video, "");
             Assert.Contains("Safety Basics", c.Get("/Training/Courseware/Courseware_Form.aspx?CoursewareKey=" + id));
 
             string r = PostBackMultipart(c, "/Training/Courseware/Courseware_Form.aspx?CoursewareKey=" + id, "Save", new Dictionary<string, string> { { "Courseware_CsName", "Safety Advanced" }, { "Courseware_SumDate", "45" } });
@@ -81,7 +64,7 @@ namespace GARMEREL.Tests.Site
         public void J7_SharedFile_UploadedToACourse_IsListedAndGrouped_BadExtensionRefused()
         {
             var c = site.NewClient(); c.LoginAdmin();
-            string id = NewCourse(c, "Shared Course");
+            string id = LearnPagesTests.NewCourse(c, "Shared Course", Video, "");
             Assert.Equal("1", Upload(c, "/Training/Courseware/UpLoadShares.ashx?key=" + id, "handout.txt", Encoding.UTF8.GetBytes("read me")));
             Assert.Equal("-3", Upload(c, "/Training/Courseware/UpLoadShares.ashx?key=" + id, "virus.exe", new byte[] { 1, 2 }));
             string list = c.Get("/Training/Courseware/CS_SharesList.aspx?CoursewareKey=" + id);
@@ -105,7 +88,7 @@ namespace GARMEREL.Tests.Site
         public void J9_Learning_RecordsTimeProgressInteractionsAndNotes()
         {
             var c = site.NewClient(); c.LoginAdmin();
-            string id = NewCourse(c, "Learn Course");
+            string id = LearnPagesTests.NewCourse(c, "Learn Course", Video, "");
             string chapters = c.Get("/Training/Learn/Learn_CustomGet.ashx?Code=Chapter&Key=" + id);
             string part = Regex.Match(chapters, "'([0-9a-f-]{36})'\\)\">intro<").Groups[1].Value;
             Assert.NotEqual("", part);
@@ -126,7 +109,7 @@ namespace GARMEREL.Tests.Site
         {
             var c = site.NewClient(); c.LoginAdmin();
             const string review = "2D3A59D3-DA7C-65F2-2AFA-59E020238CC5"; // 学习互动需审核
-            string id = NewCourse(c, "Review Course");
+            string id = LearnPagesTests.NewCourse(c, "Review Course", Video, "");
             Assert.Contains("操作成功", c.PostBack("/Training/LearnToSet/LearnToSet_Form.aspx?Key=" + review, "Save", new Dictionary<string, string> { { "Set_IsOpen", "0" } }));
             try
             {

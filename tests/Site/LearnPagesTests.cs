@@ -14,7 +14,7 @@ namespace GARMEREL.Tests.Site
         public LearnPagesTests(SiteFixture site) { this.site = site; }
 
         /// <summary>经分类页和课件页新建一门 30 分钟的公开课, 一节视频 (video), 下载权限给 users; 返回课件编号</summary>
-        private static string NewCourse(SiteClient c, string name, string video, string users)
+        internal static string NewCourse(SiteClient c, string name, string video, string users)
         {
             c.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> { { "CoursewareType_CtName", "Type " + name }, { "CoursewareType_ParentId", "" }, { "CoursewareType_SortCode", "1" } });
             string typeId = Regex.Match(c.Get("/Training/Courseware/CoursewareType_Get.ashx"), "<CoursewareType_CtId>([^<]+)</CoursewareType_CtId>\\s*<CoursewareType_ParentId>0</CoursewareType_ParentId>\\s*<CoursewareType_CtName>Type " + name + "<").Groups[1].Value;

@@ -99,7 +99,6 @@ namespace GARMEREL.Tests.Site
             Assert.DoesNotContain("Gobuy.aspx?oid=" + oid, orders);
             Assert.Contains("已付款", orders);
         }
-    
 
         [Fact]
         public void J41_ShopItemAndProduct_AreSavedAndListedInAdminAndShop()
@@ -127,7 +126,6 @@ namespace GARMEREL.Tests.Site
             AddProduct(admin, "Harp Pack", "300", null);
             Assert.Contains("Harp Pack", admin.Get("/Mall/AppendShop/AppendProductList.aspx"));
         }
-    
 
         [Fact]
         public void J42_News_NeedsTitle_IsListedInAdminAndStorefront()
@@ -144,7 +142,6 @@ namespace GARMEREL.Tests.Site
             var link = new Dictionary<string, string> { { "title", "Partner school" }, { "link", "http://partner.example" }, { "Sort", "1" } };
             Assert.Contains("操作成功", MultipartPostBack.Send(admin, "/Mall/Admin/Link_Form.aspx", "Save", link, "FileUpload1"));
         }
-    
 
         [Fact]
         public void J43_Advert_IsListed_AndEachClickIsCountedAndRedirected()
@@ -163,7 +160,6 @@ namespace GARMEREL.Tests.Site
             Assert.EndsWith("/Mall/Mall_Index.aspx", visitor.Last.RequestMessage.RequestUri.AbsolutePath);
             Assert.Contains("<td>5</td><td>1</td>", admin.Get("/Mall/AD/Mall_ADList.aspx"));
         }
-    
 
         [Fact]
         public void J44_QAType_RefusesSpecialCharacters_IsListed_AndAnsweringNeedsSignIn()

@@ -13,7 +13,7 @@ namespace GARMEREL.Tests.Site
         public QuestionPaperPlanTests(SiteFixture site) { this.site = site; }
 
         /// <summary>题库编辑器的提交 (AddQuestions.ashx): 一道单选题和一道判断题, 生成试卷; 返回试卷编号</summary>
-        private static string AddQuestions(SiteClient admin, string title)
+        internal static string AddQuestions(SiteClient admin, string title)
         {
             string array = "[{\"Id\":\"\",\"Type\":\"单选题\",\"Score\":\"60\",\"Dis\":\"\",\"Title\":[\"" + title + "\"],\"Answer\":[\"B\"],\"Option\":[\"1\",\"2\",\"3\"]},"
                 + "{\"Id\":\"\",\"Type\":\"判断题\",\"Score\":\"40\",\"Dis\":\"\",\"Title\":[\"" + title + " 对吗\"],\"Answer\":[\"A\"],\"Option\":[\"对\",\"错\"]}]";
@@ -22,7 +22,7 @@ namespace GARMEREL.Tests.Site
             return Regex.Match(r, "\"epId\":\"([0-9a-f-]{36})\"").Groups[1].Value;
         }
 
-        private static string SavePaper(SiteClient admin, string paper, string name, string pass)
+        internal static string SavePaper(SiteClient admin, string paper, string name, string pass)
         {
             return admin.PostBack("/Training/TrainingTest/ExaminationPaper_Form.aspx?ExamKey=" + paper, "Save", new Dictionary<string, string> {
                 { "Examination_Name", name }, { "Examination_EpTypeId", "d1c3024d-ff70-4bd2-9c92-25fc20910603" }, { "Examination_PassScore", pass }, { "Examination_SumScore", "100" } });

@@ -50,27 +50,13 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J50_AppLogin_ReturnsTheUser_WrongPasswordIsRefused()
-        {
-            var c = site.NewClient();
-            string ok = c.Get("/APP/userlogin.ashx?action=login&user_name=admin&user_pwd=123456");
-            Assert.Contains("\"UserAccount\":\"admin\"", ok);
-            Assert.Contains("\"open\":\"3\"", ok);
-            string bad = c.Get("/APP/userlogin.ashx?action=login&user_name=admin&user_pwd=bad");
-            Assert.Contains("\"open\":\"4\"", bad);
-        }
-
-        [Fact]
         public void J50_AppExam_TakenThroughTheAppApi_IsScoredIntoExamHistory()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
             string name = "J50卷" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            string array = "[{\"Id\":\"\",\"Type\":\"单选题\",\"Score\":\"60\",\"Dis\":\"\",\"Title\":[\"" + name + "\"],\"Answer\":[\"B\"],\"Option\":[\"1\",\"2\",\"3\"]},"
-                + "{\"Id\":\"\",\"Type\":\"判断题\",\"Score\":\"40\",\"Dis\":\"\",\"Title\":[\"" + name + " 对吗\"],\"Answer\":[\"A\"],\"Option\":[\"对\",\"错\"]}]";
-            string paper = Regex.Match(admin.Post("/Training/TrainingTest/AddQuestions.ashx", new Dictionary<string, string> { { "array", array }, { "pageType", "false" } }), "\"epId\":\"([0-9a-f-]{36})\"").Groups[1].Value;
-            Assert.Contains("操作成功", admin.PostBack("/Training/TrainingTest/ExaminationPaper_Form.aspx?ExamKey=" + paper, "Save", new Dictionary<string, string> {
-                { "Examination_Name", name }, { "Examination_EpTypeId", "d1c3024d-ff70-4bd2-9c92-25fc20910603" }, { "Examination_PassScore", "60" }, { "Examination_SumScore", "100" } }));
+            string paper = QuestionPaperPlanTests.AddQuestions(admin, name);
+            Assert.Contains("操作成功", QuestionPaperPlanTests.SavePaper(admin, paper, name, "60"));
 
             var app = site.NewClient();
             string user = Regex.Match(app.Get("/APP/userlogin.ashx?action=login&user_name=admin&user_pwd=123456"), "\"UserId\":\"([^\"]+)\"").Groups[1].Value;

@@ -13,7 +13,7 @@ namespace GARMEREL.Web.WebService
     public class iboxpay : IHttpHandler
     {
         protected LogHelper Logger = new LogHelper("SSO");
-        public static string iboxurl = "http://203.0.113.10:38080";
+        public static string iboxurl = ConfigHelper.GetAppSettings("IboxUrl");
 
         public void ProcessRequest(HttpContext context)
         {
