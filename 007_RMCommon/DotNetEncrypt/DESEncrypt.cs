@@ -10,6 +10,9 @@ namespace RM.Common.DotNetEncrypt
     /// </summary>
     public static class DESEncrypt
     {
+        /// <summary>不给密钥时用的固定密钥</summary>
+        private const string DefaultKey = "GARMEREL";
+
         /// <summary>加密</summary>
         public static string Encrypt(string text, string sKey)
         {

@@ -36,13 +36,8 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("操作成功", c.PostBack("/Training/LearnToSet/LearnToSet_Form.aspx?Key=1", "Save", new Dictionary<string, string> { { "Set_IsOpen", "0" } }));
             try
             {
-                string resultKey = c.Get("/Training/Exam/CreateExam.ashx?ExamKey=" + paper).Trim();
-                var keys = Regex.Matches(c.Get("/Training/Exam/Examination.aspx?HashKey=" + resultKey), "class=\"ques_Context\" data-key=\"([0-9a-f-]{36})\"");
-                string[] replies = { "B", "D" };
-                for (int i = 0; i < 2; i++)
-                    c.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> {
-                        { "resultKey", resultKey }, { "queKey", keys[i].Groups[1].Value }, { "replay", replies[i] }, { "overplus", "119:30" }, { "index", (i + 1).ToString() } });
-                Assert.Contains("<span id=\"score\">100</span>", c.Get("/Training/Exam/Report.aspx?key=" + resultKey + "&overplus=119:00"));
+                string resultKey; string[] q;
+                Assert.Contains("<span id=\"score\">100</span>", ExamTakingTests.TakeExam(c, paper, out resultKey, out q, null, "D"));
             }
             finally
             {

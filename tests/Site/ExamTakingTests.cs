@@ -21,8 +21,8 @@ namespace GARMEREL.Tests.Site
             return Regex.Match(r, "\"epId\":\"([0-9a-f-]{36})\"").Groups[1].Value;
         }
 
-        /// <summary>开始考试 (CreateExam.ashx), 在考试页答题 (ReplyQuesion.ashx): 第一题答对, 第二题答错; 交卷 (Report.aspx) 返回报告页; out 成绩编号和题目编号</summary>
-        internal static string TakeExam(SiteClient user, string paper, out string resultKey, out string[] questions, string plan = null)
+        /// <summary>开始考试 (CreateExam.ashx), 在考试页答题 (ReplyQuesion.ashx): 第一题答对, 第二题答 second (默认答错); 交卷 (Report.aspx) 返回报告页; out 成绩编号和题目编号</summary>
+        internal static string TakeExam(SiteClient user, string paper, out string resultKey, out string[] questions, string plan = null, string second = "A")
         {
             string ep = plan == null ? "" : "&EPKey=" + plan;
             resultKey = user.Get("/Training/Exam/CreateExam.ashx?ExamKey=" + paper + ep).Trim();
@@ -31,7 +31,7 @@ namespace GARMEREL.Tests.Site
             var keys = Regex.Matches(exam, "class=\"ques_Context\" data-key=\"([0-9a-f-]{36})\"");
             Assert.Equal(2, keys.Count);
             questions = new[] { keys[0].Groups[1].Value, keys[1].Groups[1].Value };
-            string[] replies = { "B", "A" };
+            string[] replies = { "B", second };
             for (int i = 0; i < 2; i++)
                 Assert.StartsWith((i + 1) + ",", user.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> {
                     { "resultKey", resultKey }, { "queKey", questions[i] }, { "replay", replies[i] }, { "overplus", "119:30" }, { "index", (i + 1).ToString() } }));

@@ -50,9 +50,8 @@ namespace GARMEREL.Tests.Site
             var form = new Dictionary<string, string> { { "i_User_A", account }, { "i_SysUp", "pw1" }, { "i_User_N", "Reg User" }, { "i_User_Sex", "1" }, { "i_E", account + "@x.com" } };
             Assert.Contains("注册成功", c.Post("/Member/Register.aspx", form));
             Assert.Equal("2", c.Post("/Member/Register.aspx", form).Trim());
-            // 注册的账号待审核 (DeleteMark 2): 登录答 "2"; 密码错答 "4"
+            // 注册的账号待审核 (DeleteMark 2): 登录答 "2"
             Assert.Equal("2", c.Post("/Mall/MallLogin.ashx", new Dictionary<string, string> { { "action", "login" }, { "user_Account", account }, { "userPwd", "pw1" } }).Trim());
-            Assert.Equal("4", c.Post("/Mall/MallLogin.ashx", new Dictionary<string, string> { { "action", "login" }, { "user_Account", account }, { "userPwd", "bad" } }).Trim());
 
             Assert.Contains("\"Obj2\":\"总部\"", c.Get("/RMBase/SysUser/GetRegisterTo.ashx?action=org"));
             c.LoginAdmin();

@@ -27,7 +27,8 @@ namespace GARMEREL.Tests.Site
 
             string list = c.Get("/Training/plan/Plan_List.aspx");
             Assert.Contains("新员工入职培训", list);
-            string key = Regex.Match(list, "Plan_Reports.aspx\\?key=([^\"]+)\"").Groups[1].Value;
+            string row = Regex.Match(list, "<tr[^>]*>((?!</tr>).)*新员工入职培训((?!</tr>).)*</tr>", RegexOptions.Singleline).Value;
+            string key = Regex.Match(row, "Plan_Reports.aspx\\?key=([^\"]+)\"").Groups[1].Value;
             string report = c.Get("/Training/plan/Plan_Reports.aspx?key=" + key);
             Assert.Contains("<td>所属部门</td><td>总部</td>", report);
             Assert.Contains("安全教育</a></td><td>2</td>", report);
