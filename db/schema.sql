@@ -2618,6 +2618,91 @@ INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VAL
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M1005', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M1005', N'系统')
 GO
+-- 列表页工具栏按钮 (Menu_Type 3, ParentId = 列表页菜单; LoadButton 显示): NavigateUrl 为网址则打开, 否则是列表页标记中的脚本 (edit()/del() 取选中行的主键); 管理员角色有权限
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0101B1', N'M0101', N'新增', N'新增', NULL, 3, N'/Training/Courseware/CoursewareType_Form.aspx', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0101B1', N'00000000-0000-0000-0000-0000000000b1', N'M0101B1', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0101B2', N'M0101', N'编辑', N'编辑', NULL, 3, N'edit()', N'Iframe', 0, 2, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0101B2', N'00000000-0000-0000-0000-0000000000b1', N'M0101B2', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0102B1', N'M0102', N'新增', N'新增', NULL, 3, N'/Training/Courseware/Courseware_Form.aspx', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0102B1', N'00000000-0000-0000-0000-0000000000b1', N'M0102B1', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0102B2', N'M0102', N'编辑', N'编辑', NULL, 3, N'edit()', N'Iframe', 0, 2, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0102B2', N'00000000-0000-0000-0000-0000000000b1', N'M0102B2', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0106B1', N'M0106', N'新增', N'新增', NULL, 3, N'/Training/plan/Plan_Form.aspx', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0106B1', N'00000000-0000-0000-0000-0000000000b1', N'M0106B1', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0106B2', N'M0106', N'编辑', N'编辑', NULL, 3, N'edit()', N'Iframe', 0, 2, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0106B2', N'00000000-0000-0000-0000-0000000000b1', N'M0106B2', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0201B1', N'M0201', N'新增', N'新增', NULL, 3, N'/Training/TrainingTest/TrainingTest_AddQuestions.aspx', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0201B1', N'00000000-0000-0000-0000-0000000000b1', N'M0201B1', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0201B3', N'M0201', N'删除', N'删除', NULL, 3, N'del()', N'Iframe', 0, 3, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0201B3', N'00000000-0000-0000-0000-0000000000b1', N'M0201B3', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0203B1', N'M0203', N'新增', N'新增', NULL, 3, N'/Training/ExamPlan/ExamPlan_Form.aspx', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0203B1', N'00000000-0000-0000-0000-0000000000b1', N'M0203B1', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0203B2', N'M0203', N'编辑', N'编辑', NULL, 3, N'edit()', N'Iframe', 0, 2, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0203B2', N'00000000-0000-0000-0000-0000000000b1', N'M0203B2', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0203B3', N'M0203', N'删除', N'删除', NULL, 3, N'del()', N'Iframe', 0, 3, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0203B3', N'00000000-0000-0000-0000-0000000000b1', N'M0203B3', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0401B1', N'M0401', N'新增', N'新增', NULL, 3, N'/Training/Certificate/CertificateTypeForm.aspx', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0401B1', N'00000000-0000-0000-0000-0000000000b1', N'M0401B1', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0401B2', N'M0401', N'编辑', N'编辑', NULL, 3, N'edit()', N'Iframe', 0, 2, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0401B2', N'00000000-0000-0000-0000-0000000000b1', N'M0401B2', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0402B1', N'M0402', N'新增', N'新增', NULL, 3, N'/Training/Certificate/CertificateForm.aspx', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0402B1', N'00000000-0000-0000-0000-0000000000b1', N'M0402B1', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0402B2', N'M0402', N'编辑', N'编辑', NULL, 3, N'edit()', N'Iframe', 0, 2, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0402B2', N'00000000-0000-0000-0000-0000000000b1', N'M0402B2', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0801B1', N'M0801', N'新增', N'新增', NULL, 3, N'/Mall/Admin/New_Form.aspx', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0801B1', N'00000000-0000-0000-0000-0000000000b1', N'M0801B1', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0801B2', N'M0801', N'编辑', N'编辑', NULL, 3, N'edit()', N'Iframe', 0, 2, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0801B2', N'00000000-0000-0000-0000-0000000000b1', N'M0801B2', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0803B1', N'M0803', N'新增', N'新增', NULL, 3, N'/Mall/AD/Mall_ADForm.aspx', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0803B1', N'00000000-0000-0000-0000-0000000000b1', N'M0803B1', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0803B2', N'M0803', N'编辑', N'编辑', NULL, 3, N'edit()', N'Iframe', 0, 2, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0803B2', N'00000000-0000-0000-0000-0000000000b1', N'M0803B2', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0804B1', N'M0804', N'新增', N'新增', NULL, 3, N'/Mall/AppendShop/AppendProductForm.aspx', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0804B1', N'00000000-0000-0000-0000-0000000000b1', N'M0804B1', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0804B2', N'M0804', N'编辑', N'编辑', NULL, 3, N'edit()', N'Iframe', 0, 2, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0804B2', N'00000000-0000-0000-0000-0000000000b1', N'M0804B2', N'系统')
+GO
 -- 前台菜单 (Base_FrontMenu): Menu_Type 1 学员, 0 在校; IsShow 0 = 显示
 INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F101', N'0', N'首页', N'首页', N'/Mall/Mall_Index.aspx', N'_self', 0, 1, 1, 1, N'系统')
 GO

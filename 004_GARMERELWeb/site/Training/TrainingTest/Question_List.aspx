@@ -11,6 +11,12 @@
     <a href="/Training/TrainingTest/TrainingTest_AddQuestions.aspx">添加试题</a>
     <%=TableHtml %>
     <uc:PageControl ID="PageControl1" runat="server" />
+<script>
+    // 工具栏按钮 (LoadButton) 的脚本: 选中行的主键 = 表格行首复选框的值
+    function selectedKey() { var b = document.querySelector('input[name=checkbox]:checked'); if (!b) { alert('请先选择一行'); return null; } return b.value; }
+    function del() { var k = selectedKey(); if (!k || !confirm('删除选中的试题?')) return; var x = new XMLHttpRequest(); x.open('GET', '/Training/TrainingTest/Question_List.aspx?action=delque&keys=' + encodeURIComponent("'" + k + "'"), true);
+        x.onload = function () { var r = x.responseText.split(','); if (r[0] == '1') alert('试题已用于试卷: ' + r[1]); else location.reload(); }; x.send(); }
+</script>
 </form>
 </body>
 </html>
