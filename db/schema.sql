@@ -2703,6 +2703,15 @@ INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Me
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0804B2', N'00000000-0000-0000-0000-0000000000b1', N'M0804B2', N'系统')
 GO
+-- 学员列表 (学员页的右框架) 的菜单行: Menu_Type 3 不进导航, IsShow 1 不作学员页的按钮; 其下是列表的按钮
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0501L', N'M0501', N'学员列表', N'学员列表', NULL, 3, N'/Training/UserStudents/UserStudent_List.aspx', N'Iframe', 1, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0501L', N'00000000-0000-0000-0000-0000000000b1', N'M0501L', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0501LB1', N'M0501L', N'审核', N'审核', NULL, 3, N'shenhe()', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0501LB1', N'00000000-0000-0000-0000-0000000000b1', N'M0501LB1', N'系统')
+GO
 -- 前台菜单 (Base_FrontMenu): Menu_Type 1 学员, 0 在校; IsShow 0 = 显示
 INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F101', N'0', N'首页', N'首页', N'/Mall/Mall_Index.aspx', N'_self', 0, 1, 1, 1, N'系统')
 GO

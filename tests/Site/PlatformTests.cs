@@ -51,7 +51,16 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("注册成功", c.Post("/Member/Register.aspx", form));
             Assert.Equal("2", c.Post("/Member/Register.aspx", form).Trim());
             // 注册的账号待审核 (DeleteMark 2): 登录答 "2"
-            Assert.Equal("2", c.Post("/Mall/MallLogin.ashx", new Dictionary<string, string> { { "action", "login" }, { "user_Account", account }, { "userPwd", "pw1" } }).Trim());
+            var login = new Dictionary<string, string> { { "action", "login" }, { "user_Account", account }, { "userPwd", "pw1" } };
+            Assert.Equal("2", c.Post("/Mall/MallLogin.ashx", login).Trim());
+            // 管理员在学员列表勾选该学员, 点 "审核" (action=shenhe): 之后可以登录 ("3")
+            var admin = site.NewClient();
+            admin.LoginAdmin();
+            string list = admin.PostBack("/Training/UserStudents/UserStudent_List.aspx", "lbtSearch", new Dictionary<string, string> { { "Searchwhere", "User_Account" }, { "txt_Search", account } });
+            Assert.Contains("onclick=\"shenhe()\">审核</a>", list);
+            string uid = Regex.Match(list, "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>[^<]*</td><td>" + account + "</td>").Groups[1].Value;
+            Assert.Equal("1", admin.Get("/Training/UserStudents/UserStudent_List.aspx?action=shenhe&keys=" + Uri.EscapeDataString("'" + uid + "'")).Trim());
+            Assert.Equal("3", c.Post("/Mall/MallLogin.ashx", login).Trim());
 
             Assert.Contains("\"Obj2\":\"总部\"", c.Get("/RMBase/SysUser/GetRegisterTo.ashx?action=org"));
             c.LoginAdmin();

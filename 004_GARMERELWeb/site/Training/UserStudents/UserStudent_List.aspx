@@ -12,6 +12,11 @@
  | <a href="/Training/UserStudents/AddUserForm.aspx">Import</a></p>
 <div id="stutable"><%= stutable %></div>
 <uc:PageControl ID="PageControl1" runat="server" />
+<script>
+    // 工具栏 "审核" 按钮: 审核通过打勾的学员 (主键 = 行首复选框的值)
+    function shenhe() { var k = [].map.call(document.querySelectorAll('input[name=checkbox]:checked'), function (b) { return "'" + b.value + "'"; }).join(','); if (!k) { alert('请先选择学员'); return; }
+        var x = new XMLHttpRequest(); x.open('GET', '/Training/UserStudents/UserStudent_List.aspx?action=shenhe&keys=' + encodeURIComponent(k), true); x.onload = function () { location.reload(); }; x.send(); }
+</script>
 </form>
 </body>
 </html>

@@ -40,6 +40,11 @@ namespace GARMEREL.Web.Training.UserStudents
         protected void Page_Load(object sender, EventArgs e)
         {
 
+            if (Request["action"] == "shenhe")//审核通过选中的学员 (keys: 'id','id')
+            {
+                Response.Write(new ADOBase_UserInfo().UpdShenHe(Request["keys"], 1));
+                Response.End();
+            }
             _Organization_ID = Request["Organization_ID"];
             PageControl1.pageHandler += new EventHandler(this.pager_PageChanged);
             if (!IsPostBack)
