@@ -21,6 +21,8 @@ namespace GARMEREL.Tests.Site
         public readonly string Root;
         public readonly string SiteRoot;
         private readonly Process start;
+        /// <summary>微信设置文件 (J49 的测试会写入 AppId), 测试后还原</summary>
+        private readonly string weixinConfig, weixinConfigText;
 
         public SiteFixture()
         {
@@ -28,6 +30,8 @@ namespace GARMEREL.Tests.Site
             while (!File.Exists(Path.Combine(Root, "GARMEREL.sln")))
                 Root = Path.GetDirectoryName(Root.TrimEnd('/'));
             SiteRoot = Path.Combine(Root, "004_GARMERELWeb", "site");
+            weixinConfig = Path.Combine(SiteRoot, "WeiXin", "WeiXinConfig.xml");
+            weixinConfigText = File.ReadAllText(weixinConfig);
             var psi = new ProcessStartInfo("bash", "scripts/start.sh " + Port)
             {
                 WorkingDirectory = Root,
@@ -67,6 +71,7 @@ namespace GARMEREL.Tests.Site
                 start.WaitForExit(30000);
             }
             catch (Exception) { }
+            File.WriteAllText(weixinConfig, weixinConfigText);
         }
     }
 
