@@ -16,7 +16,8 @@ namespace GARMEREL.Tests.Site
     /// </summary>
     public class SiteFixture : IDisposable
     {
-        public const int Port = 18080;
+        /// <summary>网站测试端口 (环境变量 SITE_PORT 可改, 默认 18080)</summary>
+        public static readonly int Port = int.Parse(Environment.GetEnvironmentVariable("SITE_PORT") ?? "18080");
         public readonly string BaseUrl = "http://127.0.0.1:" + Port;
         public readonly string Root;
         public readonly string SiteRoot;
