@@ -2738,19 +2738,19 @@ INSERT INTO PRINOVIO_QuestionTypes (QuestionTypes_QtId, QuestionTypes_Name, Ques
 GO
 INSERT INTO PRINOVIO_QuestionTypes (QuestionTypes_QtId, QuestionTypes_Name, QuestionTypes_SortCode, QuestionTypes_Craete, QuestionTypes_CreateMemberName, QuestionTypes_Discription, DeleteMark) VALUES (N'9fa3b2b4-c5e5-400a-99a4-2033c00ac776', N'多选题', 2, getdate(), N'系统', N'多选题', 1)
 GO
-INSERT INTO PRINOVIO_QuestionTypes (QuestionTypes_QtId, QuestionTypes_Name, QuestionTypes_SortCode, QuestionTypes_Craete, QuestionTypes_CreateMemberName, QuestionTypes_Discription, DeleteMark) VALUES (N'33404960-f317-4fdc-8d4b-ede53436afe3', N'判断题', 3, getdate(), N'系统', N'判断题', 1)
+INSERT INTO PRINOVIO_QuestionTypes (QuestionTypes_QtId, QuestionTypes_Name, QuestionTypes_SortCode, QuestionTypes_Craete, QuestionTypes_CreateMemberName, QuestionTypes_Discription, DeleteMark) VALUES (N'33404960-f317-4fdc-8d4b-ede53436afe3', N'问答题', 3, getdate(), N'系统', N'问答题', 1)
 GO
-INSERT INTO PRINOVIO_QuestionTypes (QuestionTypes_QtId, QuestionTypes_Name, QuestionTypes_SortCode, QuestionTypes_Craete, QuestionTypes_CreateMemberName, QuestionTypes_Discription, DeleteMark) VALUES (N'50367a53-a774-40fa-8cfa-d21e9ca43b9e', N'对错题', 4, getdate(), N'系统', N'对错题', 1)
+INSERT INTO PRINOVIO_QuestionTypes (QuestionTypes_QtId, QuestionTypes_Name, QuestionTypes_SortCode, QuestionTypes_Craete, QuestionTypes_CreateMemberName, QuestionTypes_Discription, DeleteMark) VALUES (N'50367a53-a774-40fa-8cfa-d21e9ca43b9e', N'判断题', 4, getdate(), N'系统', N'判断题', 1)
 GO
 INSERT INTO PRINOVIO_QuestionTypes (QuestionTypes_QtId, QuestionTypes_Name, QuestionTypes_SortCode, QuestionTypes_Craete, QuestionTypes_CreateMemberName, QuestionTypes_Discription, DeleteMark) VALUES (N'bb393b43-9162-5e6b-8ae7-33c8z3b19221', N'排序题', 5, getdate(), N'系统', N'排序题', 1)
 GO
 INSERT INTO PRINOVIO_QuestionTypes (QuestionTypes_QtId, QuestionTypes_Name, QuestionTypes_SortCode, QuestionTypes_Craete, QuestionTypes_CreateMemberName, QuestionTypes_Discription, DeleteMark) VALUES (N'ae393b43-9163-4c1a-8ae7-33c8c3b12', N'填空题', 6, getdate(), N'系统', N'填空题', 1)
 GO
-INSERT INTO PRINOVIO_QuestionTypes (QuestionTypes_QtId, QuestionTypes_Name, QuestionTypes_SortCode, QuestionTypes_Craete, QuestionTypes_CreateMemberName, QuestionTypes_Discription, DeleteMark) VALUES (N'bb393b43-9162-5e6b-8ae7-33c8z12', N'问答题', 7, getdate(), N'系统', N'问答题', 1)
+INSERT INTO PRINOVIO_QuestionTypes (QuestionTypes_QtId, QuestionTypes_Name, QuestionTypes_SortCode, QuestionTypes_Craete, QuestionTypes_CreateMemberName, QuestionTypes_Discription, DeleteMark) VALUES (N'bb393b43-9162-5e6b-8ae7-33c8z12', N'综合题', 7, getdate(), N'系统', N'综合题', 1)
 GO
 INSERT INTO PRINOVIO_QuestionTypes (QuestionTypes_QtId, QuestionTypes_Name, QuestionTypes_SortCode, QuestionTypes_Craete, QuestionTypes_CreateMemberName, QuestionTypes_Discription, DeleteMark) VALUES (N'czp67a53-a774-40fa-8cfa-d21e9ca43czp', N'B型题', 8, getdate(), N'系统', N'B型题', 1)
 GO
-INSERT INTO PRINOVIO_QuestionTypes (QuestionTypes_QtId, QuestionTypes_Name, QuestionTypes_SortCode, QuestionTypes_Craete, QuestionTypes_CreateMemberName, QuestionTypes_Discription, DeleteMark) VALUES (N'67aczp53-a774-40fa-8cfa-d21e9cczpa43', N'连线题', 9, getdate(), N'系统', N'连线题', 1)
+INSERT INTO PRINOVIO_QuestionTypes (QuestionTypes_QtId, QuestionTypes_Name, QuestionTypes_SortCode, QuestionTypes_Craete, QuestionTypes_CreateMemberName, QuestionTypes_Discription, DeleteMark) VALUES (N'67aczp53-a774-40fa-8cfa-d21e9cczpa43', N'三项选择题', 9, getdate(), N'系统', N'三项选择题', 1)
 GO
 -- 试卷类型 (代码按这些 Id/名称 区分统考、自考、作业、练习、问卷)
 INSERT INTO PRINOVIO_ExaminationType (ExaminationType_EtId, ExaminationType_Name, ExaminationType_Discription, ExaminationType_SortCode, DeleteMark) VALUES (N'd1c3024d-ff70-4bd2-9c92-25fc20910603', N'统考', N'统考', 1, 1)

@@ -22,7 +22,7 @@ namespace GARMEREL.Tests.Site
             Assert.NotEqual("", ct);
             string r = admin.Post("/Training/TrainingTest/AddQuestions.ashx", new Dictionary<string, string> { { "pageType", "false" }, { "array",
                 "[{\"Id\":\"\",\"Type\":\"单选题\",\"Score\":\"50\",\"Dis\":\"\",\"Title\":[\"3+4=?\"],\"Answer\":[\"B\"],\"Option\":[\"6\",\"7\",\"8\"]}," +
-                "{\"Id\":\"\",\"Type\":\"判断题\",\"Score\":\"50\",\"Dis\":\"\",\"Title\":[\"Zero is even\"],\"Answer\":[\"A\"],\"Option\":[\"对\",\"错\"]}]" } });
+                "{\"Id\":\"\",\"Type\":\"判断题\",\"Score\":\"50\",\"Dis\":\"\",\"Title\":[\"Zero is even\"],\"Answer\":[\"对\"],\"Option\":[]}]" } });
             string ep = Regex.Match(r, "\"epId\":\"([^\"]+)\"").Groups[1].Value;
             Assert.Equal("2", admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=" + ct + "&examid=" + ep).Trim());
             admin.Get("/Training/Courseware/GetTypeQs.ashx");

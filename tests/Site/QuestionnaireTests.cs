@@ -19,7 +19,7 @@ namespace GARMEREL.Tests.Site
             string built = c.Post("/Training/TrainingTest/AddQuestions.ashx", new Dictionary<string, string> {
                 { "pageType", "true" },
                 { "array", "[{\"Id\":\"\",\"Type\":\"单选题\",\"Score\":\"0\",\"Dis\":\"\",\"Title\":[\"最喜欢的课程\"],\"Answer\":[\"\"],\"Option\":[\"视频\",\"文档\"]}," +
-                           "{\"Id\":\"\",\"Type\":\"判断题\",\"Score\":\"0\",\"Dis\":\"\",\"Title\":[\"你的建议\"],\"Answer\":[\"\"],\"Option\":[]}]" } });
+                           "{\"Id\":\"\",\"Type\":\"问答题\",\"Score\":\"0\",\"Dis\":\"\",\"Title\":[\"你的建议\"],\"Answer\":[\"\"],\"Option\":[]}]" } });
             string ep = Regex.Match(built, "\"epId\":\"([^\"]+)\"").Groups[1].Value;
             Assert.NotEqual("", ep);
             Assert.Contains("操作成功", c.PostBack("/Training/QuesNaire/Questionnaire_Form.aspx?ExamKey=" + ep, "Save", new Dictionary<string, string> { { "Examination_Name", "课程满意度调查" } }));

@@ -32,7 +32,7 @@
 <body onload="addRow()">
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <script type="text/html" id="tpl">
-        <select class="type"><option value="单选题">单选题</option><option value="多选题">多选题</option><option value="判断题">文本题</option></select>
+        <select class="type"><option value="单选题">单选题</option><option value="多选题">多选题</option><option value="问答题">文本题</option></select>
         <input type="text" class="title" placeholder="题目" /><br /><textarea class="options" rows="4" placeholder="选项, 一行一个"></textarea>
     </script>
     <div id="ques"></div>

@@ -18,7 +18,7 @@ function createRandom() {
     <p>知识点 (点选): <span id="pickedName"></span></p>
     <ul id="typeTree" onclick="pick(event)"><%=strHtml %></ul>
     <p>标签 <%=tag_html %></p>
-    <p>题型 <select id="qt"><option value="1">单选题</option><option value="2">多选题</option><option value="3">判断题</option><option value="4">对错题</option><option value="6">填空题</option><option value="7">问答题</option></select>
+    <p>题型 <select id="qt"><option value="1">单选题</option><option value="2">多选题</option><option value="3">问答题</option><option value="4">判断题</option><option value="6">填空题</option><option value="7">综合题</option></select>
        题数 <input type="text" id="queCount" value="10" /> 总分 <input type="text" id="sumScore" value="100" />
        <input type="button" value="生成随机试卷" onclick="createRandom()" /> <span id="msg"></span></p>
     <div id="IsShow" runat="server"></div>

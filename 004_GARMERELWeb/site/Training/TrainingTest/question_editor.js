@@ -1,6 +1,6 @@
 // 试题编辑器: 按页面右侧说明的文本格式录入试题 (每题空一行; 首行题目, 其后每行一个选项; 答案：/注释：/分数: 行), 转成 QueObj 数组提交
 // 题型: 试卷明细 (ADOTKS_ExamDetail.GetQuestionsByExamId) 给出的题型编号 -> 题型说明 (QuestionTypes_Discription)
-var QT = { '1': '单选题', '2': '多选题', '3': '判断题', '4': '对错题', '5': '排序题', '6': '填空题', '7': '问答题', '8': 'B型题', '9': '连线题' };
+var QT = { '1': '单选题', '2': '多选题', '3': '问答题', '4': '判断题', '5': '排序题', '6': '填空题', '7': '综合题', '8': 'B型题', '9': '三项选择题' };
 var ques = [];
 function queObj(qtId, title, o1, o2, o3, o4, o5, o6, o7, o8, o9, o10, answer, dis, id, fen) {
   this.Id = id; this.Type = QT[qtId] || qtId; this.Title = [title]; this.Answer = answer == null ? [] : [answer]; this.Dis = dis || '';
