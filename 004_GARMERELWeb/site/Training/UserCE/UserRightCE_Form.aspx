@@ -21,6 +21,7 @@
 </head>
 <body>
 <form id="form1" runat="server" method="post">
+    课程权限 | <a href="UserRightExam.aspx?key=<%= HttpUtility.UrlEncode(userkey) %>">考试权限</a>
     <input type="button" value="保存" onclick="save()" />
     <uc:LoadButton ID="LoadButton1" runat="server" />
     <%= TableHtml %>
