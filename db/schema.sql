@@ -370,6 +370,24 @@ INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleK
 GO
 INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'jb-PRINOVIO_ResourceLibraryList', 1, N'PRINOVIO_ResourceLibraryList', N'资源库', N'Resource_ID', N'PRINOVIO_ResourceLibrary', N'SELECT COUNT(1) FROM PRINOVIO_ResourceLibrary WHERE DeleteMark=1 @SqlWhere', N'SELECT [KEY], 资源名称, 分类, 格式, 上传人, 使用次数, 下载次数, 上传时间 FROM (SELECT ROW_NUMBER() OVER (ORDER BY Resource_Date DESC) AS RowNo, Resource_ID AS [KEY], Resource_Name AS 资源名称, Resource_TypeName AS 分类, Resource_FilePostfix AS 格式, Resource_UserName AS 上传人, Resource_UseCount AS 使用次数, Resource_DownCount AS 下载次数, Resource_Date AS 上传时间 FROM PRINOVIO_ResourceLibrary WHERE DeleteMark=1 @SqlWhere) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize', 0)
 GO
+INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'jg-MallCW', 1, N'MallCW', N'商城课件', N'Courseware_CsID', N'PRINOVIO_Courseware', N'SELECT COUNT(1) FROM PRINOVIO_Courseware WHERE PRINOVIO_Courseware.DeleteMark=1 @SqlWhere', N'SELECT [KEY], 课件名称, 课件分类, 讲师, 价格, 原价, 学时, 上传时间 FROM (SELECT ROW_NUMBER() OVER (ORDER BY PRINOVIO_Courseware.Courseware_SortNo, PRINOVIO_Courseware.Courseware_CsUploadDate DESC) AS RowNo, PRINOVIO_Courseware.Courseware_CsID AS [KEY], PRINOVIO_Courseware.Courseware_CsName AS 课件名称, PRINOVIO_CoursewareType.CoursewareType_CtName AS 课件分类, PRINOVIO_Courseware.Courseware_CsTeacher AS 讲师, PRINOVIO_Courseware.Courseware_Price AS 价格, PRINOVIO_Courseware.Courseware_OldPrice AS 原价, PRINOVIO_Courseware.Courseware_SumDate AS 学时, PRINOVIO_Courseware.Courseware_CsUploadDate AS 上传时间 FROM PRINOVIO_Courseware LEFT JOIN PRINOVIO_CoursewareType ON PRINOVIO_CoursewareType.CoursewareType_CtId = PRINOVIO_Courseware.Courseware_CtId WHERE PRINOVIO_Courseware.DeleteMark=1 @SqlWhere) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize', 0)
+GO
+INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'jg-GetQADetail', 1, N'GetQADetail', N'问答回复', N'QADetail_Id', N'PRINOVIO_QADetail', N'SELECT COUNT(1) FROM PRINOVIO_QADetail WHERE DeleteMark IN (1,2) @SqlWhere', N'SELECT [KEY], 回复内容, 回复人, 回复时间, 采纳, 状态 FROM (SELECT ROW_NUMBER() OVER (ORDER BY QADetail_CrateDate DESC) AS RowNo, QADetail_Id AS [KEY], QADetail_Content AS 回复内容, QADetail_UserName AS 回复人, QADetail_CrateDate AS 回复时间, CASE QADetail_Take WHEN ''1'' THEN ''已采纳'' ELSE '''' END AS 采纳, CASE DeleteMark WHEN 2 THEN ''待审核'' ELSE ''已审核'' END AS 状态 FROM PRINOVIO_QADetail WHERE DeleteMark IN (1,2) @SqlWhere) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize', 0)
+GO
+INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'jb-PRINOVIO_LearningModelList', 1, N'PRINOVIO_LearningModelList', N'学习模式', N'Learning_ID', N'PRINOVIO_LearningModel', N'SELECT COUNT(1) FROM PRINOVIO_LearningModel WHERE DeleteMark=1 @SqlWhere', N'SELECT [KEY], 模式名称 FROM (SELECT ROW_NUMBER() OVER (ORDER BY Learning_Name) AS RowNo, Learning_ID AS [KEY], Learning_Name AS 模式名称 FROM PRINOVIO_LearningModel WHERE DeleteMark=1 @SqlWhere) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize', 0)
+GO
+INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'jb-InteractsSet_List', 1, N'InteractsSet_List', N'互动审核', N'Interacts_ItId', N'PRINOVIO_Interacts', N'SELECT COUNT(1) FROM PRINOVIO_Interacts WHERE PRINOVIO_Interacts.DeleteMark=2 @SqlWhere', N'SELECT [KEY], 课件名称, 互动内容, 发布人, 发布时间 FROM (SELECT ROW_NUMBER() OVER (ORDER BY PRINOVIO_Interacts.Interacts_Datetime DESC) AS RowNo, PRINOVIO_Interacts.Interacts_ItId AS [KEY], PRINOVIO_Courseware.Courseware_CsName AS 课件名称, PRINOVIO_Interacts.Shares_AnswerContext AS 互动内容, PRINOVIO_Interacts.Interacts_AnswerName AS 发布人, PRINOVIO_Interacts.Interacts_Datetime AS 发布时间 FROM PRINOVIO_Interacts LEFT JOIN PRINOVIO_Courseware ON PRINOVIO_Courseware.Courseware_CsID = PRINOVIO_Interacts.Interacts_CsId WHERE PRINOVIO_Interacts.DeleteMark=2 @SqlWhere) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize', 0)
+GO
+INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'jb-PRINOVIO_Evaluation', 1, N'PRINOVIO_Evaluation', N'评价审核', N'Evaluation_ID', N'PRINOVIO_Evaluation', N'SELECT COUNT(1) FROM PRINOVIO_Evaluation WHERE DeleteMark=2 @SqlWhere', N'SELECT [KEY], 评价对象, 星级, 评价内容, 评价人, 评价时间 FROM (SELECT ROW_NUMBER() OVER (ORDER BY Evaluation_Date DESC) AS RowNo, Evaluation_ID AS [KEY], Evaluation_TCName AS 评价对象, Evaluation_Star AS 星级, Evaluation_Content AS 评价内容, Evaluation_UserName AS 评价人, Evaluation_Date AS 评价时间 FROM PRINOVIO_Evaluation WHERE DeleteMark=2 @SqlWhere) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize', 0)
+GO
+INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'jb-PRINOVIO_ShenHe', 1, N'PRINOVIO_ShenHe', N'课件审核', N'Order_ID', N'Finance_Order', N'SELECT COUNT(1) FROM (SELECT Finance_Order.Order_ID, Finance_Order.Order_UserID AS user_id, Finance_OrderInfo.Product_Name, Finance_Order.Order_Date, Finance_Order.Order_UserName AS User_Name, Finance_Order.Order_Complete FROM Finance_Order INNER JOIN Finance_OrderInfo ON Finance_OrderInfo.Order_ID = Finance_Order.Order_ID INNER JOIN PRINOVIO_Courseware ON PRINOVIO_Courseware.Courseware_CsID = Finance_OrderInfo.Product_ID WHERE Finance_Order.DeleteMark=1 AND Finance_OrderInfo.DeleteMark=1) v WHERE 1=1 @SqlWhere', N'SELECT [KEY], 课件名称, 学员, 选课时间, 状态 FROM (SELECT ROW_NUMBER() OVER (ORDER BY v.Order_Complete, v.Order_Date DESC) AS RowNo, v.Order_ID AS [KEY], v.Product_Name AS 课件名称, v.User_Name AS 学员, v.Order_Date AS 选课时间, CASE v.Order_Complete WHEN 1 THEN ''已审核'' ELSE ''待审核'' END AS 状态 FROM (SELECT Finance_Order.Order_ID, Finance_Order.Order_UserID AS user_id, Finance_OrderInfo.Product_Name, Finance_Order.Order_Date, Finance_Order.Order_UserName AS User_Name, Finance_Order.Order_Complete FROM Finance_Order INNER JOIN Finance_OrderInfo ON Finance_OrderInfo.Order_ID = Finance_Order.Order_ID INNER JOIN PRINOVIO_Courseware ON PRINOVIO_Courseware.Courseware_CsID = Finance_OrderInfo.Product_ID WHERE Finance_Order.DeleteMark=1 AND Finance_OrderInfo.DeleteMark=1) v WHERE 1=1 @SqlWhere) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize', 0)
+GO
+INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'jb-GetNewSheHe', 1, N'GetNewSheHe', N'资讯审核', N'N_ID', N'Mall_News', N'SELECT COUNT(1) FROM Mall_News WHERE DeleteMark=2 @SqlWhere', N'SELECT [KEY], 标题, 分类, 作者, 来源, 提交时间 FROM (SELECT ROW_NUMBER() OVER (ORDER BY Mall_News.N_date DESC) AS RowNo, Mall_News.N_ID AS [KEY], Mall_News.N_title AS 标题, Mall_NewType.T_TypeName AS 分类, Mall_News.N_Author AS 作者, Mall_News.N_Source AS 来源, Mall_News.N_date AS 提交时间 FROM Mall_News LEFT JOIN Mall_NewType ON Mall_NewType.T_ID = Mall_News.N_type WHERE Mall_News.DeleteMark=2 @SqlWhere) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize', 0)
+GO
+INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'jb-PRINOVIO_Recorded2', 1, N'PRINOVIO_Recorded2', N'课件录像', N'Recorded_Id', N'PRINOVIO_Recorded2', N'SELECT COUNT(1) FROM PRINOVIO_Recorded2 WHERE DeleteMark=1 AND @SqlWhere', N'SELECT [KEY], 课件名称, 学员, 录制时间, 操作 FROM (SELECT ROW_NUMBER() OVER (ORDER BY PRINOVIO_Recorded2.Recorded_AddDate DESC) AS RowNo, PRINOVIO_Recorded2.Recorded_Id AS [KEY], PRINOVIO_Courseware.Courseware_CsName AS 课件名称, Base_UserInfo.User_Name AS 学员, PRINOVIO_Recorded2.Recorded_AddDate AS 录制时间, ''<a target="_blank" href="/Training/Learn/LearnVide.aspx?Key='' + PRINOVIO_Recorded2.Recorded_Id + ''">播放</a>'' AS 操作 FROM PRINOVIO_Recorded2 LEFT JOIN Base_UserInfo ON Base_UserInfo.User_ID = PRINOVIO_Recorded2.userId LEFT JOIN PRINOVIO_Courseware ON PRINOVIO_Courseware.Courseware_CsID = PRINOVIO_Recorded2.LiveTelecast_Id WHERE PRINOVIO_Recorded2.DeleteMark=1 AND @SqlWhere) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize', 0)
+GO
+INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'jd-PRINOVIO_Result', 1, N'PRINOVIO_Result', N'答卷统计', N'Result_ExamId', N'PRINOVIO_Result', N'SELECT COUNT(1) FROM (SELECT Result_ExamId FROM PRINOVIO_Result WHERE DeleteMark=1 AND @SqlWhere GROUP BY Result_ExamId) g', N'SELECT [KEY], 试卷名称, 答卷数, 通过数, 平均分, 最高分 FROM (SELECT ROW_NUMBER() OVER (ORDER BY MAX(PRINOVIO_Result.Result_CreateDate) DESC) AS RowNo, PRINOVIO_Result.Result_ExamId AS [KEY], MAX(PRINOVIO_ExaminationPaper.Examination_Name) AS 试卷名称, COUNT(1) AS 答卷数, SUM(CASE PRINOVIO_Result.Result_IsThrough WHEN 1 THEN 1 ELSE 0 END) AS 通过数, AVG(PRINOVIO_Result.Result_SumScore) AS 平均分, MAX(PRINOVIO_Result.Result_SumScore) AS 最高分 FROM PRINOVIO_Result LEFT JOIN PRINOVIO_ExaminationPaper ON PRINOVIO_ExaminationPaper.Examination_EpId = PRINOVIO_Result.Result_ExamId WHERE PRINOVIO_Result.DeleteMark=1 AND @SqlWhere GROUP BY PRINOVIO_Result.Result_ExamId) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize', 0)
+GO
 INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'jb2-PRINOVIO_ChapterPlan_List', 1, N'PRINOVIO_ChapterPlan_List', N'章节计划', N'CP_id', N'PRINOVIO_ChapterPlan', N'SELECT COUNT(1) FROM PRINOVIO_ChapterPlan WHERE DeleteMark=1 @SqlWhere', N'SELECT [KEY], 计划名称, 说明, 章节数, 开始时间, 结束时间, 创建人, 创建时间 FROM (SELECT ROW_NUMBER() OVER (ORDER BY CP_addDate DESC) AS RowNo, CP_id AS [KEY], CP_name AS 计划名称, CP_Describe AS 说明, (SELECT COUNT(1) FROM PRINOVIO_ChapterPlanChap WHERE PRINOVIO_ChapterPlanChap.CP_id = PRINOVIO_ChapterPlan.CP_id AND PRINOVIO_ChapterPlanChap.DeleteMark=1) AS 章节数, PlanStarData AS 开始时间, PlanEndData AS 结束时间, User_Name AS 创建人, CP_addDate AS 创建时间 FROM PRINOVIO_ChapterPlan WHERE DeleteMark=1 @SqlWhere) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize', 0)
 GO
 
@@ -428,7 +446,7 @@ INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleK
 GO
 INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'jc-Question_List', 1, N'Question_List', N'试卷试题/知识点试题', N'Questions_Id', N'PRINOVIO_Questions', N'SELECT COUNT(1) FROM PRINOVIO_Questions LEFT JOIN PRINOVIO_ExamDetail ON PRINOVIO_ExamDetail.ExamDetail_QuestionsId = PRINOVIO_Questions.Questions_Id LEFT JOIN PRINOVIO_ExaminationPaper ON PRINOVIO_ExaminationPaper.Examination_EpId = PRINOVIO_ExamDetail.ExamDetail_ExaminationId WHERE PRINOVIO_Questions.DeleteMark=1 @SqlWhere', N'SELECT [KEY], 题目, 题型, 分数, 试卷, 标签, 操作 FROM (SELECT ROW_NUMBER() OVER (ORDER BY PRINOVIO_ExamDetail.ExamDetail_SortCode, PRINOVIO_Questions.Questions_SourceToDate DESC) AS RowNo, PRINOVIO_Questions.Questions_Id AS [KEY], PRINOVIO_Questions.Questions_Title AS 题目, PRINOVIO_QuestionTypes.QuestionTypes_Name AS 题型, ISNULL(PRINOVIO_ExamDetail.ExamDetail_Fen, PRINOVIO_Questions.Questions_DefaultScore) AS 分数, ISNULL(PRINOVIO_ExaminationPaper.Examination_Name, '''') AS 试卷, ISNULL(PRINOVIO_Questions.Questions_Tags, '''') AS 标签, ''<a href="/Training/TrainingTest/Questions_Tags.aspx?key='' + PRINOVIO_Questions.Questions_Id + ''">标签</a>'' AS 操作 FROM PRINOVIO_Questions LEFT JOIN PRINOVIO_ExamDetail ON PRINOVIO_ExamDetail.ExamDetail_QuestionsId = PRINOVIO_Questions.Questions_Id LEFT JOIN PRINOVIO_ExaminationPaper ON PRINOVIO_ExaminationPaper.Examination_EpId = PRINOVIO_ExamDetail.ExamDetail_ExaminationId LEFT JOIN PRINOVIO_QuestionTypes ON PRINOVIO_QuestionTypes.QuestionTypes_QtId = PRINOVIO_Questions.Questions_QtId WHERE PRINOVIO_Questions.DeleteMark=1 @SqlWhere) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize ORDER BY RowNo', 0)
 GO
-INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'jc-ExaminationPaper_List', 1, N'ExaminationPaper_List', N'试卷列表', N'Examination_EpId', N'PRINOVIO_ExaminationPaper', N'SELECT COUNT(1) FROM PRINOVIO_ExaminationPaper WHERE PRINOVIO_ExaminationPaper.DeleteMark=1 AND ISNULL(PRINOVIO_ExaminationPaper.Examination_EpTypeId, '''')<>''72f6cd82-430c-493b-baf2-b3fab2ab4d62'' @SqlWhere', N'SELECT [KEY], 试卷名称, 试卷类型, 题数, 总分, 及格分, 时长, 创建时间, 操作 FROM (SELECT ROW_NUMBER() OVER (ORDER BY PRINOVIO_ExaminationPaper.Examination_CreateDate DESC) AS RowNo, PRINOVIO_ExaminationPaper.Examination_EpId AS [KEY], PRINOVIO_ExaminationPaper.Examination_Name AS 试卷名称, PRINOVIO_ExaminationPaper.Examination_TypeName AS 试卷类型, PRINOVIO_ExaminationPaper.Examination_QuestionCount AS 题数, PRINOVIO_ExaminationPaper.Examination_SumScore AS 总分, PRINOVIO_ExaminationPaper.Examination_PassScore AS 及格分, PRINOVIO_ExaminationPaper.Examination_QuestionDate AS 时长, PRINOVIO_ExaminationPaper.Examination_CreateDate AS 创建时间, ''<a href="/Training/TrainingTest/ExaminationPaper_Form.aspx?ExamKey='' + PRINOVIO_ExaminationPaper.Examination_EpId + ''">编辑</a> <a href="/Training/TrainingTest/Question_List.aspx?examId='' + PRINOVIO_ExaminationPaper.Examination_EpId + ''">试题</a> <a href="/Training/TrainingTest/EditQuestionByExam.aspx?exKey='' + PRINOVIO_ExaminationPaper.Examination_EpId + ''">修改试题</a> <a target="_blank" href="/Training/Exam/ExamPrint.aspx?HashKey='' + PRINOVIO_ExaminationPaper.Examination_EpId + ''">预览</a>'' AS 操作 FROM PRINOVIO_ExaminationPaper WHERE PRINOVIO_ExaminationPaper.DeleteMark=1 AND ISNULL(PRINOVIO_ExaminationPaper.Examination_EpTypeId, '''')<>''72f6cd82-430c-493b-baf2-b3fab2ab4d62'' @SqlWhere) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize ORDER BY RowNo', 0)
+INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'jc-ExaminationPaper_List', 1, N'ExaminationPaper_List', N'试卷列表', N'Examination_EpId', N'PRINOVIO_ExaminationPaper', N'SELECT COUNT(1) FROM PRINOVIO_ExaminationPaper WHERE PRINOVIO_ExaminationPaper.DeleteMark=1 AND ISNULL(PRINOVIO_ExaminationPaper.Examination_EpTypeId, '''')<>''72f6cd82-430c-493b-baf2-b3fab2ab4d62'' @SqlWhere', N'SELECT [KEY], 试卷名称, 试卷类型, 题数, 总分, 及格分, 时长, 创建时间, 操作 FROM (SELECT ROW_NUMBER() OVER (ORDER BY PRINOVIO_ExaminationPaper.Examination_CreateDate DESC) AS RowNo, PRINOVIO_ExaminationPaper.Examination_EpId AS [KEY], PRINOVIO_ExaminationPaper.Examination_Name AS 试卷名称, PRINOVIO_ExaminationPaper.Examination_TypeName AS 试卷类型, PRINOVIO_ExaminationPaper.Examination_QuestionCount AS 题数, PRINOVIO_ExaminationPaper.Examination_SumScore AS 总分, PRINOVIO_ExaminationPaper.Examination_PassScore AS 及格分, PRINOVIO_ExaminationPaper.Examination_QuestionDate AS 时长, PRINOVIO_ExaminationPaper.Examination_CreateDate AS 创建时间, ''<a href="/Training/TrainingTest/ExaminationPaper_Form.aspx?ExamKey='' + PRINOVIO_ExaminationPaper.Examination_EpId + ''">编辑</a> <a href="/Training/TrainingTest/Question_List.aspx?examId='' + PRINOVIO_ExaminationPaper.Examination_EpId + ''">试题</a> <a href="/Training/TrainingTest/EditQuestionByExam.aspx?exKey='' + PRINOVIO_ExaminationPaper.Examination_EpId + ''">修改试题</a> <a target="_blank" href="/Training/Exam/ExamPrint.aspx?HashKey='' + PRINOVIO_ExaminationPaper.Examination_EpId + ''">预览</a> <a href="/Training/TrainingTest/ExaminationPaper_StrategyForm.aspx?ExamKey='' + PRINOVIO_ExaminationPaper.Examination_EpId + ''">成绩策略</a> <a href="/Training/Exam/CorrectExam_Import.aspx?ExamKey='' + PRINOVIO_ExaminationPaper.Examination_EpId + ''&amp;passmark='' + CONVERT(nvarchar(20), PRINOVIO_ExaminationPaper.Examination_PassScore) + ''">成绩导入</a>'' AS 操作 FROM PRINOVIO_ExaminationPaper WHERE PRINOVIO_ExaminationPaper.DeleteMark=1 AND ISNULL(PRINOVIO_ExaminationPaper.Examination_EpTypeId, '''')<>''72f6cd82-430c-493b-baf2-b3fab2ab4d62'' @SqlWhere) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize ORDER BY RowNo', 0)
 GO
 INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'jc-PRINOVIO_ExamPlanList', 1, N'PRINOVIO_ExamPlanList', N'考试计划', N'ExamPlan_Id', N'PRINOVIO_ExamPlan', N'SELECT COUNT(1) FROM PRINOVIO_ExamPlan WHERE PRINOVIO_ExamPlan.DeleteMark=1 @SqlWhere', N'SELECT [KEY], 计划名称, 试卷, 开始时间, 结束时间, 状态, 应考人次, 已考人次, 创建人, 操作 FROM (SELECT ROW_NUMBER() OVER (ORDER BY PRINOVIO_ExamPlan.SortIndex, PRINOVIO_ExamPlan.ExamPlan_PlanDate DESC) AS RowNo, PRINOVIO_ExamPlan.ExamPlan_Id AS [KEY], PRINOVIO_ExamPlan.ExamPlan_Name AS 计划名称, PRINOVIO_ExamPlan.Exam_Plan_ExamName AS 试卷, ISNULL(CONVERT(varchar(16), PRINOVIO_ExamPlan.ExamPlan_PlanStart, 120), '''') AS 开始时间, ISNULL(CONVERT(varchar(16), PRINOVIO_ExamPlan.ExamPlan_PlanEnd, 120), '''') AS 结束时间, CASE PRINOVIO_ExamPlan.ExamPlan_State WHEN 1 THEN ''启用'' ELSE ''停用'' END AS 状态, PRINOVIO_ExamPlan.ExamPlan_SumUserCount AS 应考人次, PRINOVIO_ExamPlan.ExamPlan_EndUserCount AS 已考人次, PRINOVIO_ExamPlan.ExamPlan_Username AS 创建人, ''<a href="/Training/ExamPlan/ExamPlan_Form.aspx?key='' + PRINOVIO_ExamPlan.ExamPlan_Id + ''">编辑</a> <a href="/Training/ExamPlan/ExamPlan_ListDetail.aspx?epid='' + PRINOVIO_ExamPlan.ExamPlan_Id + ''">试卷</a> <a href="/Training/ExamPlan/ExamPlan_List.aspx?action=delete&planid='' + PRINOVIO_ExamPlan.ExamPlan_Id + ''" onclick="return confirm(''''删除该考试计划?'''')">删除</a>'' AS 操作 FROM PRINOVIO_ExamPlan WHERE PRINOVIO_ExamPlan.DeleteMark=1 @SqlWhere) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize ORDER BY RowNo', 0)
 GO
@@ -2210,7 +2228,7 @@ INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VAL
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0102', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0102', N'系统')
 GO
-INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0103', N'M01', N'课件共享', N'课件共享', NULL, 1, N'/Training/Courseware/CS_SharesList.aspx', N'Iframe', 0, 3, 1, N'系统')
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0103', N'M01', N'课件共享', N'课件共享', NULL, 1, N'/Training/Courseware/CS_SharesGroup.aspx', N'Iframe', 0, 3, 1, N'系统')
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0103', N'00000000-0000-0000-0000-0000000000b1', N'M0103', N'系统')
 GO
@@ -2263,6 +2281,30 @@ GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0111', N'00000000-0000-0000-0000-0000000000b1', N'M0111', N'系统')
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0111', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0111', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0112', N'M01', N'学习模式', N'学习模式', NULL, 1, N'/Training/Learn/LearnModel_List.aspx', N'Iframe', 0, 12, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0112', N'00000000-0000-0000-0000-0000000000b1', N'M0112', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0112', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0112', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0113', N'M01', N'互动审核', N'互动审核', NULL, 1, N'/Training/LearnToSet/InteractsSet_List.aspx', N'Iframe', 0, 13, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0113', N'00000000-0000-0000-0000-0000000000b1', N'M0113', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0113', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0113', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0114', N'M01', N'评价审核', N'评价审核', NULL, 1, N'/Training/LearnToSet/EvaluationSet_List.aspx', N'Iframe', 0, 14, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0114', N'00000000-0000-0000-0000-0000000000b1', N'M0114', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0114', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0114', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0115', N'M01', N'资讯审核', N'资讯审核', NULL, 1, N'/Training/LearnToSet/NewsSet_List.aspx', N'Iframe', 0, 15, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0115', N'00000000-0000-0000-0000-0000000000b1', N'M0115', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0115', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0115', N'系统')
 GO
 INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M02', N'0', N'考试管理', N'考试管理', NULL, 1, NULL, N'Iframe', 0, 2, 1, N'系统')
 GO
@@ -2323,6 +2365,18 @@ GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0209', N'00000000-0000-0000-0000-0000000000b1', N'M0209', N'系统')
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0209', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0209', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0210', N'M02', N'读卡导入', N'读卡导入', NULL, 1, N'/Training/Exam/ImportCardReader.aspx', N'Iframe', 0, 10, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0210', N'00000000-0000-0000-0000-0000000000b1', N'M0210', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0210', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0210', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0211', N'M02', N'作业批改', N'作业批改', NULL, 1, N'/Training/Exam/ExamBusyworkCorrect.aspx', N'Iframe', 0, 11, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0211', N'00000000-0000-0000-0000-0000000000b1', N'M0211', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0211', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0211', N'系统')
 GO
 INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M03', N'0', N'问卷评审', N'问卷评审', NULL, 1, NULL, N'Iframe', 0, 3, 1, N'系统')
 GO
@@ -2444,12 +2498,6 @@ INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VAL
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0505', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0505', N'系统')
 GO
-INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0506', N'M05', N'用户课程权限', N'用户课程权限', NULL, 1, N'/Training/UserCE/UserRightCE_Form.aspx', N'Iframe', 0, 6, 1, N'系统')
-GO
-INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0506', N'00000000-0000-0000-0000-0000000000b1', N'M0506', N'系统')
-GO
-INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0506', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0506', N'系统')
-GO
 INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M06', N'0', N'活动直播', N'活动直播', NULL, 1, NULL, N'Iframe', 0, 6, 1, N'系统')
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M06', N'00000000-0000-0000-0000-0000000000b1', N'M06', N'系统')
@@ -2473,6 +2521,12 @@ GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0603', N'00000000-0000-0000-0000-0000000000b1', N'M0603', N'系统')
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0603', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0603', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0604', N'M06', N'新建直播', N'新建直播', NULL, 1, N'/LiveTelecast/LiveTelecast_Form.aspx', N'Iframe', 0, 4, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0604', N'00000000-0000-0000-0000-0000000000b1', N'M0604', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0604', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0604', N'系统')
 GO
 INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M07', N'0', N'统计', N'统计', NULL, 1, NULL, N'Iframe', 0, 7, 1, N'系统')
 GO
@@ -2503,6 +2557,12 @@ GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0704', N'00000000-0000-0000-0000-0000000000b1', N'M0704', N'系统')
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0704', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0704', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0705', N'M07', N'答卷统计', N'答卷统计', NULL, 1, N'/Training/Tool/CountAnswerNum.aspx', N'Iframe', 0, 5, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0705', N'00000000-0000-0000-0000-0000000000b1', N'M0705', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0705', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0705', N'系统')
 GO
 INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M08', N'0', N'商城', N'商城', NULL, 1, NULL, N'Iframe', 0, 8, 1, N'系统')
 GO
@@ -2557,6 +2617,12 @@ GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0808', N'00000000-0000-0000-0000-0000000000b1', N'M0808', N'系统')
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0808', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0808', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0809', N'M08', N'商城课件', N'商城课件', NULL, 1, N'/Mall/Admin/Mall_Courseware.aspx', N'Iframe', 0, 9, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0809', N'00000000-0000-0000-0000-0000000000b1', N'M0809', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0809', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0809', N'系统')
 GO
 INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M09', N'0', N'财务', N'财务', NULL, 1, NULL, N'Iframe', 0, 9, 1, N'系统')
 GO
@@ -2635,6 +2701,42 @@ INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Me
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0102B2', N'00000000-0000-0000-0000-0000000000b1', N'M0102B2', N'系统')
 GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0102B3', N'M0102', N'脚本', N'脚本', NULL, 3, N'script()', N'Iframe', 0, 3, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0102B3', N'00000000-0000-0000-0000-0000000000b1', N'M0102B3', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0102B4', N'M0102', N'附件', N'附件', NULL, 3, N'shares()', N'Iframe', 0, 4, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0102B4', N'00000000-0000-0000-0000-0000000000b1', N'M0102B4', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0103B1', N'M0103', N'附件', N'附件', NULL, 3, N'shares()', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0103B1', N'00000000-0000-0000-0000-0000000000b1', N'M0103B1', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0104B1', N'M0104', N'编辑', N'编辑', NULL, 3, N'edit()', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0104B1', N'00000000-0000-0000-0000-0000000000b1', N'M0104B1', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0105B1', N'M0105', N'审核', N'审核', NULL, 3, N'shenhe()', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0105B1', N'00000000-0000-0000-0000-0000000000b1', N'M0105B1', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0109B1', N'M0109', N'编辑', N'编辑', NULL, 3, N'edit()', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0109B1', N'00000000-0000-0000-0000-0000000000b1', N'M0109B1', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0112B1', N'M0112', N'查看', N'查看', NULL, 3, N'edit()', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0112B1', N'00000000-0000-0000-0000-0000000000b1', N'M0112B1', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0113B1', N'M0113', N'审核', N'审核', NULL, 3, N'shenhe()', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0113B1', N'00000000-0000-0000-0000-0000000000b1', N'M0113B1', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0114B1', N'M0114', N'审核', N'审核', NULL, 3, N'shenhe()', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0114B1', N'00000000-0000-0000-0000-0000000000b1', N'M0114B1', N'系统')
+GO
 INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0106B1', N'M0106', N'新增', N'新增', NULL, 3, N'/Training/plan/Plan_Form.aspx', N'Iframe', 0, 1, 1, N'系统')
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0106B1', N'00000000-0000-0000-0000-0000000000b1', N'M0106B1', N'系统')
@@ -2712,6 +2814,10 @@ INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Me
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0501LB1', N'00000000-0000-0000-0000-0000000000b1', N'M0501LB1', N'系统')
 GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0501LB2', N'M0501L', N'课程权限', N'课程权限', NULL, 3, N'right()', N'Iframe', 0, 2, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0501LB2', N'00000000-0000-0000-0000-0000000000b1', N'M0501LB2', N'系统')
+GO
 -- 前台菜单 (Base_FrontMenu): Menu_Type 1 学员, 0 在校; IsShow 0 = 显示
 INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F101', N'0', N'首页', N'首页', N'/Mall/Mall_Index.aspx', N'_self', 0, 1, 1, 1, N'系统')
 GO
@@ -2784,6 +2890,8 @@ GO
 INSERT INTO PRINOVIO_LearnToSet (Set_ID, Set_Name, Set_CreateDate, Set_UserName, Set_Dis, Set_SortIndex, Set_IsOpen, DeleteMark) VALUES (N'1b9a5577-b7a4-e2cb-e06e-fb49779e25fe', N'下单设置', getdate(), N'系统', N'下单设置', 9, 1, 1)
 GO
 INSERT INTO PRINOVIO_LearnToSet (Set_ID, Set_Name, Set_CreateDate, Set_UserName, Set_Dis, Set_SortIndex, Set_IsOpen, DeleteMark) VALUES (N'1', N'考试通过自动认证证书', getdate(), N'系统', N'考试通过自动认证证书', 10, 1, 1)
+GO
+INSERT INTO PRINOVIO_LearnToSet (Set_ID, Set_Name, Set_CreateDate, Set_UserName, Set_Dis, Set_SortIndex, Set_IsOpen, DeleteMark) VALUES (N'8208995D-D079-CF9E-C1D7-A5E5C3165240', N'课程评价需审核', getdate(), N'系统', N'课程评价需审核', 11, 1, 1)
 GO
 -- 学分/积分参数 (PRINOVIO_Param, 按 ParamName 读取)
 INSERT INTO PRINOVIO_Param (ParamName, ParamValue, ParamRemark, ParamExplain, Param_Coeffic) VALUES (N'Credit_Startdate', N'2000-01-01', NULL, N'学分统计开始日期', N'1')

@@ -142,23 +142,34 @@ namespace GARMEREL.Tests.Site
         {
             var c = site.NewClient();
             c.LoginAdmin();
+            string cs = LearnPagesTests.NewCourse(c, "Rights Course", "/Resources/Video/intro.mp4", "");
+            string ep = ExamTakingTests.NewPaper(c);
             site.NewClient().Post("/Member/Register.aspx", new Dictionary<string, string> { { "i_User_A", "rightsuser" }, { "i_User_N", "权限用户" }, { "i_SysUp", "abc123" }, { "i_DeleteMark", "1" } });
-            string uid = Regex.Match(c.Get("/Training/TeacherOperate/Teacher_UserList.aspx"), "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>rightsuser</td>").Groups[1].Value;
+            // 学员列表选一行, "课程权限" 按钮打开该学员的课程权限页, 页里的链接到考试权限页; 勾选后 "保存" 调 AddUserCE.ashx, 打开时 GetUserCE.ashx 勾回已有的
+            string students = c.PostBack("/Training/UserStudents/UserStudent_List.aspx", "lbtSearch", new Dictionary<string, string> { { "Searchwhere", "User_Account" }, { "txt_Search", "rightsuser" } });
+            Assert.Contains("onclick=\"right()\">课程权限</a>", students);
+            string uid = Regex.Match(students, "value=\"([^\"]+)\" name=\"checkbox\" /></td><td></td><td>rightsuser</td>").Groups[1].Value;
             Assert.NotEqual("", uid);
-            Assert.Equal("1", c.Get("/Training/UserCE/AddUserCE.ashx?status=0&userkey=" + uid + "&key=cs-a,cs-b").Trim());
-            Assert.Equal("1", c.Get("/Training/UserCE/AddUserCE.ashx?status=1&userkey=" + uid + "&key=ep-a").Trim());
+            string form = c.Get("/Training/UserCE/UserRightCE_Form.aspx?key=" + uid);
+            Assert.Contains("userkey = \"" + uid + "\"", form);
+            Assert.Contains("value=\"" + cs + "\" name=\"checkbox\" /></td><td>Rights Course</td>", form);
+            Assert.Equal("1", c.Get("/Training/UserCE/AddUserCE.ashx?status=0&userkey=" + uid + "&key=" + cs).Trim());
+            string exams = c.Get("/Training/UserCE/UserRightExam.aspx?key=" + uid);
+            Assert.Contains("href=\"UserRightExam.aspx?key=" + uid + "\">考试权限</a>", form);
+            Assert.Contains("value=\"" + ep + "\" name=\"checkbox\" /></td><td>新建试卷</td>", exams);
+            Assert.Contains("AddUserCE.ashx?status=1&userkey=", exams);
+            Assert.Equal("1", c.Get("/Training/UserCE/AddUserCE.ashx?status=1&userkey=" + uid + "&key=" + ep).Trim());
             string courses = c.Get("/Training/UserCE/GetUserCE.ashx?status=0&key=" + uid);
-            Assert.Contains("\"CEId\":\"cs-a\"", courses);
-            Assert.Contains("\"CEId\":\"cs-b\"", courses);
-            Assert.DoesNotContain("ep-a", courses);
-            Assert.Contains("\"CEId\":\"ep-a\"", c.Get("/Training/UserCE/GetUserCE.ashx?status=1&key=" + uid));
-            // 再次授权替换原有课程权限, 考试权限不受影响
-            c.Get("/Training/UserCE/AddUserCE.ashx?status=0&userkey=" + uid + "&key=cs-c");
+            Assert.Contains("\"CEId\":\"" + cs + "\"", courses);
+            Assert.DoesNotContain(ep, courses);
+            Assert.Contains("\"CEId\":\"" + ep + "\"", c.Get("/Training/UserCE/GetUserCE.ashx?status=1&key=" + uid));
+            // 再次保存替换原有课程权限, 考试权限不受影响
+            string cs2 = LearnPagesTests.NewCourse(c, "Rights Course Two", "/Resources/Video/intro.mp4", "");
+            c.Get("/Training/UserCE/AddUserCE.ashx?status=0&userkey=" + uid + "&key=" + cs2);
             courses = c.Get("/Training/UserCE/GetUserCE.ashx?status=0&key=" + uid);
-            Assert.Contains("cs-c", courses);
-            Assert.DoesNotContain("cs-a", courses);
-            Assert.Contains("ep-a", c.Get("/Training/UserCE/GetUserCE.ashx?status=1&key=" + uid));
-            Assert.Contains("userkey = \"" + uid + "\"", c.Get("/Training/UserCE/UserRightCE_Form.aspx?key=" + uid));
+            Assert.Contains(cs2, courses);
+            Assert.DoesNotContain(cs, courses);
+            Assert.Contains(ep, c.Get("/Training/UserCE/GetUserCE.ashx?status=1&key=" + uid));
         }
 
         [Fact]

@@ -65,12 +65,23 @@ namespace GARMEREL.Tests.Site
         {
             var c = site.NewClient(); c.LoginAdmin();
             string id = LearnPagesTests.NewCourse(c, "Shared Course", Video, "");
-            Assert.Equal("1", Upload(c, "/Training/Courseware/UpLoadShares.ashx?key=" + id, "handout.txt", Encoding.UTF8.GetBytes("read me")));
-            Assert.Equal("-3", Upload(c, "/Training/Courseware/UpLoadShares.ashx?key=" + id, "virus.exe", new byte[] { 1, 2 }));
-            string list = c.Get("/Training/Courseware/CS_SharesList.aspx?CoursewareKey=" + id);
+            // 课件列表的 "附件" 按钮 -> 该课件的附件页 -> "上传附件" -> 上传页的脚本: 文件交给 UpLoadShares.ashx, 再由 CoursewareShares_Add.ashx 记在该课件下
+            Assert.Contains("onclick=\"shares()\">附件</a>", c.Get("/Training/Courseware/CS_List.aspx"));
+            string shares = "/Training/Courseware/CS_SharesList.aspx?CoursewareKey=" + id;
+            Assert.Contains("href=\"/Training/Courseware/CS_AddShares.aspx?CoursewareKey=" + id + "\">上传附件</a>", c.Get(shares));
+            Assert.Contains("/Training/Courseware/CoursewareShares_Add.ashx?", c.Get("/Training/Courseware/CS_AddShares.aspx?CoursewareKey=" + id));
+            string path = Upload(c, "/Training/Courseware/UpLoadShares.ashx", "handout.txt", Encoding.UTF8.GetBytes("read me"));
+            Assert.StartsWith("/Resources/SharesFiles/", path);
+            Assert.Equal("true", c.Get("/Training/Courseware/CoursewareShares_Add.ashx?Shares_SaId=" + Guid.NewGuid() + "&DeleteMark=1&Shares_SaDownloadCount=0&Shares_SaCsId=" + id
+                + "&Shares_SaMemberId=admin&Shares_FileName=handout&Shares_FilePostfix=.txt&Shares_FileSize=7&Shares_FilePath=" + Uri.EscapeDataString(path) + "&Shares_SaDiscription=").Trim());
+            Assert.Equal("-3", Upload(c, "/Training/Courseware/UpLoadShares.ashx", "virus.exe", new byte[] { 1, 2 }));
+            string list = c.Get(shares);
             Assert.Contains(">handout</a>", list);
-            Assert.DoesNotContain("virus", list);
-            Assert.Matches("<td>Shared Course</td><td>1</td>", c.Get("/Training/Courseware/CS_SharesGroup.aspx"));
+            Assert.Contains("<td>Shared Course</td>", list);
+            // 菜单 "课件共享" = 按课件汇总, 选一行的 "附件" 按钮打开该课件的附件页
+            string group = c.Get("/Training/Courseware/CS_SharesGroup.aspx");
+            Assert.Contains("value=\"" + id + "\" name=\"checkbox\" /></td><td>Shared Course</td><td>1</td>", group);
+            Assert.Contains("location.href = '/Training/Courseware/CS_SharesList.aspx?CoursewareKey=' + encodeURIComponent(k)", group);
         }
 
         [Fact]
@@ -102,6 +113,13 @@ namespace GARMEREL.Tests.Site
             Assert.EndsWith("ok", c.Get("/Training/Learn/Interacts.ashx?Time=5&Text=question+one&Key=" + id + "&pid=" + part).Trim());
             Assert.Equal("ok", c.Get("/Training/Learn/notes.ashx?action=save&Time=7&Text=remember+this&Key=" + id + "&pid=" + part).Trim());
             Assert.Contains("remember this", c.Get("/Training/Learn/notes.ashx?action=getnotes&pid=" + part));
+
+            // 学习模式 (AddLearningModel.ashx 存的版式): 列在 "学习模式" 列表, "查看" 打开它, 课件表单可选它
+            c.Post("/Training/Learn/AddLearningModel.ashx", new Dictionary<string, string> { { "Name", "Split view" }, { "ID", "" }, { "Data", "{\"left\":\"video\"}" } });
+            string model = Regex.Match(c.Get("/Training/Learn/LearnModel_List.aspx"), "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>Split view</td>").Groups[1].Value;
+            Assert.NotEqual("", model);
+            Assert.Contains("<h2 id=\"name\">Split view</h2>", c.Get("/Training/Learn/Learn_Custom_Sys.aspx?Key=" + model));
+            Assert.Contains("<option value=\"Split view\">Split view</option>", c.Get("/Training/Courseware/Courseware_Form.aspx"));
         }
 
         [Fact]
@@ -110,18 +128,69 @@ namespace GARMEREL.Tests.Site
             var c = site.NewClient(); c.LoginAdmin();
             const string review = "2D3A59D3-DA7C-65F2-2AFA-59E020238CC5"; // 学习互动需审核
             string id = LearnPagesTests.NewCourse(c, "Review Course", Video, "");
+            // 设置列表选一行, "编辑" 按钮打开它的表单
+            string settings = c.Get("/Training/LearnToSet/LearnToSet_List.aspx");
+            Assert.Contains("value=\"" + review + "\" name=\"checkbox\"", settings);
+            Assert.Contains("onclick=\"edit()\">编辑</a>", settings);
+            Assert.Contains("location.href = '/Training/LearnToSet/LearnToSet_Form.aspx?Key=' + encodeURIComponent(k)", settings);
             Assert.Contains("操作成功", c.PostBack("/Training/LearnToSet/LearnToSet_Form.aspx?Key=" + review, "Save", new Dictionary<string, string> { { "Set_IsOpen", "0" } }));
             try
             {
                 Assert.Contains("<td>学习互动需审核</td><td>学习互动需审核</td><td>开启</td>", c.Get("/Training/LearnToSet/LearnToSet_List.aspx"));
                 Assert.Equal("1ok", c.Get("/Training/Learn/Interacts.ashx?Time=3&Text=held+back&pid=p1&Key=" + id).Trim());
                 Assert.DoesNotContain("held back", c.Get("/Training/Learn/Interacts.ashx?Time=3&pid=p1&Key=" + id));
+                // 互动审核列表的 "审核" 按钮: 打勾的主键交给 Coursware_ToExamin.ashx (action=Interacts); 审核后学员看得到
+                string held = Regex.Match(c.Get("/Training/LearnToSet/InteractsSet_List.aspx"), "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>Review Course</td><td>held back</td>").Groups[1].Value;
+                Assert.NotEqual("", held);
+                Assert.Equal("1", c.Post("/Training/LearnToSet/Coursware_ToExamin.ashx", new Dictionary<string, string> { { "key", held }, { "action", "Interacts" } }));
+                Assert.Contains("held back", c.Get("/Training/Learn/Interacts.ashx?Time=3&pid=p1&Key=" + id));
+                Assert.DoesNotContain("held back", c.Get("/Training/LearnToSet/InteractsSet_List.aspx"));
             }
             finally
             {
                 c.PostBack("/Training/LearnToSet/LearnToSet_Form.aspx?Key=" + review, "Save", new Dictionary<string, string> { { "Set_IsOpen", "1" } });
             }
             Assert.Contains("<td>学习互动需审核</td><td>学习互动需审核</td><td>关闭</td>", c.Get("/Training/LearnToSet/LearnToSet_List.aspx"));
+        }
+
+        [Fact]
+        public void J10_HeldCourseSelectionAndEvaluation_ShowOnceApprovedInTheirLists()
+        {
+            var c = site.NewClient(); c.LoginAdmin();
+            const string order = "1b9a5577-b7a4-e2cb-e06e-fb49779e25fe", eval = "8208995D-D079-CF9E-C1D7-A5E5C3165240"; // 下单设置, 课程评价需审核
+            string id = LearnPagesTests.NewCourse(c, "Closed Course", Video, "", "1");
+            var m = site.NewMember("selectuser", "选课学员");
+            string menu = c.Get("/Frame/MainDefault.aspx");
+            foreach (string page in new[] { "Courseware_ToExamineList", "InteractsSet_List", "EvaluationSet_List" })
+                Assert.Contains("<a href=\"/Training/LearnToSet/" + page + ".aspx\" target=\"main\">", menu);
+            foreach (string set in new[] { order, eval })
+                c.PostBack("/Training/LearnToSet/LearnToSet_Form.aspx?Key=" + set, "Save", new Dictionary<string, string> { { "Set_IsOpen", "0" } });
+            try
+            {
+                // 选课 (AddOrder.ashx status=1) 待审核: 课件审核列表有它, 审核后学员能学这门非公开课
+                Assert.Equal("3", m.Post("/Mall/Order/AddOrder.ashx", new Dictionary<string, string> { { "status", "1" }, { "csid", id }, { "money", "0" } }).Trim());
+                Assert.Contains("您还没有购买该课程", m.Get("/Training/Learn/LearnPC.aspx?key=" + id));
+                string row = Regex.Escape("name=\"checkbox\" /></td><td>Closed Course</td><td>选课学员(selectuser)</td>");
+                string held = Regex.Match(c.Get("/Training/LearnToSet/Courseware_ToExamineList.aspx"), "value=\"([^\"]+)\" " + row + "<td>[^<]*</td><td>待审核</td>").Groups[1].Value;
+                Assert.NotEqual("", held);
+                Assert.Equal("1", c.Post("/Training/LearnToSet/Coursware_ToExamin.ashx", new Dictionary<string, string> { { "key", held } }));
+                Assert.Matches(row + "<td>[^<]*</td><td>已审核</td>", c.Get("/Training/LearnToSet/Courseware_ToExamineList.aspx"));
+                Assert.DoesNotContain("您还没有购买该课程", m.Get("/Training/Learn/LearnPC.aspx?key=" + id));
+
+                // 评价 (Mall/Evaluation.ashx) 待审核: 评价审核列表有它 (action=Eval), 审核后列在课程的评价里
+                Assert.Equal("3", m.Post("/Mall/Evaluation.ashx", new Dictionary<string, string> { { "status", "1" }, { "Evaluation_TCID", id }, { "Evaluation_TCName", "" }, { "Evaluation_Star", "5" }, { "Evaluation_Content", "Worth it" } }).Trim());
+                var evals = new Dictionary<string, string> { { "status", "2" }, { "sqlwhere", "and Evaluation_TCID='" + id + "'" }, { "PageIndex", "1" }, { "PageSize", "10" }, { "orderfile", "Evaluation_Date" }, { "ordertype", "desc" } };
+                Assert.DoesNotContain("Worth it", m.Post("/Mall/Evaluation.ashx", evals));
+                held = Regex.Match(c.Get("/Training/LearnToSet/EvaluationSet_List.aspx"), "value=\"([^\"]+)\" name=\"checkbox\" /></td><td></td><td>5</td><td>Worth it</td>").Groups[1].Value;
+                Assert.NotEqual("", held);
+                Assert.Equal("1", c.Post("/Training/LearnToSet/Coursware_ToExamin.ashx", new Dictionary<string, string> { { "key", held }, { "action", "Eval" } }));
+                Assert.Contains("Worth it", m.Post("/Mall/Evaluation.ashx", evals));
+            }
+            finally
+            {
+                foreach (string set in new[] { order, eval })
+                    c.PostBack("/Training/LearnToSet/LearnToSet_Form.aspx?Key=" + set, "Save", new Dictionary<string, string> { { "Set_IsOpen", "1" } });
+            }
         }
 
         [Fact]
@@ -132,10 +201,17 @@ namespace GARMEREL.Tests.Site
                 { "Resource_Name", "Handbook" }, { "Resource_Url", "/Resources/SharesFiles/handbook.pdf" }, { "Resource_TypeID", "lib-type" }, { "Resource_TypeName", "Manuals" },
                 { "Resource_Code", "1" }, { "Resource_IsShow", "1" }, { "Resource_Dis", "staff handbook" } });
             Assert.Contains("操作成功", r);
-            Assert.Contains("<td>Handbook</td><td>Manuals</td><td>pdf</td>", c.Get("/Training/ResourceLibrary/ResourceLibrary_List.aspx"));
+            string list = c.Get("/Training/ResourceLibrary/ResourceLibrary_List.aspx");
+            Assert.Contains("<td>Handbook</td><td>Manuals</td><td>pdf</td>", list);
             string json = c.Get("/Training/ResourceLibrary/ResourceLibrary_Get.ashx?action=GetAllByResource_TypeID&CodeType=1&TypeKey=lib-type");
             Assert.Contains("\"Resource_Name\":\"Handbook\"", json);
             Assert.Equal("[]", c.Get("/Training/ResourceLibrary/ResourceLibrary_Get.ashx?action=GetAllByResource_TypeID&CodeType=2&TypeKey=lib-type").Trim());
+            // 列表选一行, "编辑" 按钮打开 ResourceLibraryEdit.aspx?key=
+            Assert.Contains("location.href = '/Training/ResourceLibrary/ResourceLibraryEdit.aspx?key=' + encodeURIComponent(k)", list);
+            string key = Regex.Match(list, "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>Handbook</td>").Groups[1].Value;
+            Assert.Contains("操作成功", c.PostBack("/Training/ResourceLibrary/ResourceLibraryEdit.aspx?key=" + key, "Save", new Dictionary<string, string> {
+                { "Resource_Name", "Staff Handbook" }, { "Resource_Code", "1" }, { "Resource_IsShow", "1" }, { "Resource_FileSize", "1" }, { "Resource_FilePostfix", "pdf" }, { "Resource_UseCount", "0" }, { "Resource_DownCount", "0" } }));
+            Assert.Contains("<td>Staff Handbook</td><td>Manuals</td>", c.Get("/Training/ResourceLibrary/ResourceLibrary_List.aspx"));
         }
     }
 }

@@ -34,8 +34,9 @@ namespace GARMEREL.Tests.Site
                 { "checkbox_cs", "0|" + paper }, { "checkbox_name_0", "新建试卷" } });
             string plan = Regex.Match(admin.Get("/Training/ExamPlan/MyExamPlan_List.aspx"), "getExamList\\('" + paper + "','([^']+)'\\)").Groups[1].Value;
 
-            // 读卡机: 选计划 (回发列出其试卷), 再上传答题卡 (考号=学员编号, t1.. 各题答案): 第一题对, 第二题错
+            // 读卡机 (菜单 "读卡导入"): 选计划 (回发列出其试卷), 再上传答题卡 (考号=学员编号, t1.. 各题答案): 第一题对, 第二题错
             const string card = "/Training/Exam/ImportCardReader.aspx";
+            Assert.Contains("<a href=\"" + card + "\" target=\"main\">读卡导入</a>", admin.Get("/Frame/MainDefault.aspx"));
             string chosen = admin.PostBack(card, "Plan_Name", new Dictionary<string, string> { { "Plan_Name", plan } });
             Assert.Contains("<option value=\"" + paper + "\">新建试卷</option>", chosen);
             var fields = SiteClient.HiddenFields(chosen);
@@ -46,9 +47,12 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("<td>Card plan</td><td><lable class='examname' onMouseOver='mouover(this)' onMouseOut='mouout(this)' data='当前正确率：50%'>新建试卷--50</lable>",
                 admin.Get("/Training/DataStatistics/DataList.aspx?key=" + plan));
 
-            // 成绩导入: 另一份试卷的线下成绩 (及格分 60)
-            const string import = "/Training/Exam/CorrectExam_Import.aspx?passmark=60&ExamKey=";
-            MultipartPostBack.Send(admin, import + ExamTakingTests.NewPaper(admin), null, new Dictionary<string, string>(), "FileUpload1", "scores.xlsx",
+            // 成绩导入: 试卷列表里另一份试卷的 "成绩导入" 链接 (带试卷编号和及格分), 导入线下成绩
+            string other = ExamTakingTests.NewPaper(admin);
+            string import = System.Net.WebUtility.HtmlDecode(Regex.Match(admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx"),
+                "href=\"(/Training/Exam/CorrectExam_Import.aspx\\?ExamKey=" + other + "&amp;passmark=\\d+)\">成绩导入</a>").Groups[1].Value);
+            Assert.NotEqual("", import);
+            MultipartPostBack.Send(admin, import, null, new Dictionary<string, string>(), "FileUpload1", "scores.xlsx",
                 Xlsx(new[] { "登录账户", "学员姓名", "成绩", "总分", "考试计划名称", "备注" }, new[] { "admin", "系统管理员", "73", "100", "Card plan", "offline" }));
             Assert.Contains("<td>系统管理员</td><td>新建试卷</td><td>73</td><td>通过</td>", admin.Get("/Training/Exam/CorrectExam_List.aspx"));
         }

@@ -21,7 +21,7 @@ namespace GARMEREL.Tests.Site
             return Regex.Match(r, "\"epId\":\"([0-9a-f-]{36})\"").Groups[1].Value;
         }
 
-        /// <summary>开始考试 (CreateExam.ashx), 在考试页答题 (ReplyQuesion.ashx): 第一题答对, 第二题答 second (默认答错); 交卷 (Report.aspx) 返回报告页; out 成绩编号和题目编号</summary>
+        /// <summary>开始考试 (CreateExam.ashx), 在考试页答题 (ReplyQuesion.ashx): 第一题答 B, 第二题答 second; 交卷 (Report.aspx, 带试卷编号 exam) 返回报告页; out 成绩编号和题目编号</summary>
         internal static string TakeExam(SiteClient user, string paper, out string resultKey, out string[] questions, string plan = null, string second = "A")
         {
             string ep = plan == null ? "" : "&EPKey=" + plan;
@@ -35,7 +35,7 @@ namespace GARMEREL.Tests.Site
             for (int i = 0; i < 2; i++)
                 Assert.StartsWith((i + 1) + ",", user.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> {
                     { "resultKey", resultKey }, { "queKey", questions[i] }, { "replay", replies[i] }, { "overplus", "119:30" }, { "index", (i + 1).ToString() } }));
-            return user.Get("/Training/Exam/Report.aspx?key=" + resultKey + "&overplus=119:00" + ep);
+            return user.Get("/Training/Exam/Report.aspx?key=" + resultKey + "&overplus=119:00&exam=" + paper + ep);
         }
 
         [Fact]
@@ -60,6 +60,8 @@ namespace GARMEREL.Tests.Site
 
             string history = admin.PostBack("/Training/Exam/ExamHistory.aspx", "btnQuery", new Dictionary<string, string> { { "ddl_PpType", "0" } });
             Assert.Contains("value=\"" + resultKey + "\"", history);
+            // 答卷统计 (菜单): 每份试卷的答卷数、通过数、平均分、最高分
+            Assert.Contains("value=\"" + paper + "\" name=\"checkbox\" /></td><td>新建试卷</td><td>1</td><td>0</td><td>50</td><td>50</td>", admin.Get("/Training/Tool/CountAnswerNum.aspx"));
         }
 
         [Fact]

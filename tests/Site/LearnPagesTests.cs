@@ -13,13 +13,13 @@ namespace GARMEREL.Tests.Site
         private readonly SiteFixture site;
         public LearnPagesTests(SiteFixture site) { this.site = site; }
 
-        /// <summary>经分类页和课件页新建一门 30 分钟的公开课, 一节视频 (video), 下载权限给 users; 返回课件编号</summary>
-        internal static string NewCourse(SiteClient c, string name, string video, string users)
+        /// <summary>经分类页和课件页新建一门 30 分钟的课 (state 0 公开课), 一节视频 (video), 下载权限给 users; 返回课件编号</summary>
+        internal static string NewCourse(SiteClient c, string name, string video, string users, string state = "0")
         {
             c.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> { { "CoursewareType_CtName", "Type " + name }, { "CoursewareType_ParentId", "" }, { "CoursewareType_SortCode", "1" } });
             string typeId = Regex.Match(c.Get("/Training/Courseware/CoursewareType_Get.ashx"), "<CoursewareType_CtId>([^<]+)</CoursewareType_CtId>\\s*<CoursewareType_ParentId>0</CoursewareType_ParentId>\\s*<CoursewareType_CtName>Type " + name + "<").Groups[1].Value;
             Assert.Contains("操作成功", MultipartPostBack.Send(c, "/Training/Courseware/Courseware_Form.aspx", "Save", new Dictionary<string, string> {
-                { "Courseware_CsName", name }, { "Courseware_CtId", typeId }, { "Courseware_SumDate", "30" }, { "Courseware_Xuefen", "2" }, { "Courseware_State", "0" },
+                { "Courseware_CsName", name }, { "Courseware_CtId", typeId }, { "Courseware_SumDate", "30" }, { "Courseware_Xuefen", "2" }, { "Courseware_State", state },
                 { "Courseware_SortNo", "1" }, { "Courseware_Pattern", "大屏模式" }, { "dd_type", "0" }, { "users", users },
                 { "filename", "intro" }, { "filepath", video }, { "filenid", "" }, { "fileChapters", "1" }, { "fileTrySess", "允许" }, { "fileSort", "1" } }, "FileUpload1"));
             string id = Regex.Match(c.Get("/Training/Courseware/CS_List.aspx?ctKey=" + typeId), "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>" + Regex.Escape(name) + "</td>").Groups[1].Value;

@@ -141,6 +141,13 @@ namespace GARMEREL.Tests.Site
 
             var link = new Dictionary<string, string> { { "title", "Partner school" }, { "link", "http://partner.example" }, { "Sort", "1" } };
             Assert.Contains("操作成功", MultipartPostBack.Send(admin, "/Mall/Admin/Link_Form.aspx", "Save", link, "FileUpload1"));
+
+            // 商城课件 (菜单): 按课件名称查
+            string cs = LearnPagesTests.NewCourse(admin, "Mall Violin", "/Resources/Video/intro.mp4", "");
+            Assert.Contains("<a href=\"/Mall/Admin/Mall_Courseware.aspx\" target=\"main\">商城课件</a>", admin.Get("/Frame/MainDefault.aspx"));
+            string found = admin.PostBack("/Mall/Admin/Mall_Courseware.aspx", null, new Dictionary<string, string> { { "like", "1" }, { "getby", "Violin" } });
+            Assert.Contains("value=\"" + cs + "\" name=\"checkbox\" /></td><td>Mall Violin</td><td>Type Mall Violin</td>", found);
+            Assert.DoesNotContain("<td>Safety", found);
         }
 
         [Fact]

@@ -16,7 +16,7 @@ namespace GARMEREL.Tests.Site
         internal static string AddQuestions(SiteClient admin, string title)
         {
             string array = "[{\"Id\":\"\",\"Type\":\"单选题\",\"Score\":\"60\",\"Dis\":\"\",\"Title\":[\"" + title + "\"],\"Answer\":[\"B\"],\"Option\":[\"1\",\"2\",\"3\"]},"
-                + "{\"Id\":\"\",\"Type\":\"判断题\",\"Score\":\"40\",\"Dis\":\"\",\"Title\":[\"" + title + " 对吗\"],\"Answer\":[\"A\"],\"Option\":[\"对\",\"错\"]}]";
+                + "{\"Id\":\"\",\"Type\":\"判断题\",\"Score\":\"40\",\"Dis\":\"\",\"Title\":[\"" + title + " 对吗\"],\"Answer\":[\"对\"],\"Option\":[]}]";
             string r = admin.Post("/Training/TrainingTest/AddQuestions.ashx", new Dictionary<string, string> { { "array", array }, { "pageType", "false" } });
             Assert.Contains("\"msg\":\"\"", r);
             return Regex.Match(r, "\"epId\":\"([0-9a-f-]{36})\"").Groups[1].Value;
@@ -61,8 +61,17 @@ namespace GARMEREL.Tests.Site
             string name = "J13卷" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string paper = AddQuestions(admin, name + "题");
             Assert.Contains("操作成功", SavePaper(admin, paper, name, "60"));
-            Assert.Contains("value=\"" + paper + "\" name=\"checkbox\" /></td><td>" + name + "</td><td>统考</td><td>2</td><td>100</td><td>60</td>",
-                admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx"));
+            string list = admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx");
+            Assert.Contains("value=\"" + paper + "\" name=\"checkbox\" /></td><td>" + name + "</td><td>统考</td><td>2</td><td>100</td><td>60</td>", list);
+
+            // 成绩策略: 试卷行里的链接 (带 ExamKey); 交卷后成绩报告显示策略内容. 判断题在考试页是 Y/N 单选, 答 Y (对) 得分: 两题全对
+            string strategy = "/Training/TrainingTest/ExaminationPaper_StrategyForm.aspx?ExamKey=" + paper;
+            Assert.Contains("href=\"" + strategy + "\">成绩策略</a>", list);
+            Assert.Contains("操作成功", admin.PostBack(strategy, "Save", new Dictionary<string, string> { { "IsShow", "1" }, { "Textarea1", "请复习第二章" } }));
+            string resultKey; string[] q;
+            string report = ExamTakingTests.TakeExam(admin, paper, out resultKey, out q, null, "Y");
+            Assert.Contains("<span id=\"score\">100</span>", report);
+            Assert.Contains("请复习第二章", report);
 
             string other = AddQuestions(admin, name + "题二");
             Assert.Contains("试卷名称已存在", SavePaper(admin, other, name, "60"));

@@ -37,6 +37,8 @@
     // 工具栏按钮 (LoadButton) 的脚本: 选中行的主键 = 表格行首复选框的值
     function selectedKey() { var b = document.querySelector('input[name=checkbox]:checked'); if (!b) { alert('请先选择一行'); return null; } return b.value; }
     function edit() { var k = selectedKey(); if (k) location.href = '/Training/Courseware/Courseware_Form.aspx?CoursewareKey=' + encodeURIComponent(k); }
+    function script() { var k = selectedKey(); if (k) location.href = '/Training/Courseware/Courseware_Script.aspx?CoursewareKey=' + encodeURIComponent(k); }
+    function shares() { var k = selectedKey(); if (k) location.href = '/Training/Courseware/CS_SharesList.aspx?CoursewareKey=' + encodeURIComponent(k); }
 </script>
 </form>
 </body>

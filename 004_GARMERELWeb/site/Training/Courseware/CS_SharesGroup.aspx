@@ -9,6 +9,11 @@
     <uc:LoadButton ID="LoadButton1" runat="server" />
     <%=TableHtml %>
     <uc:PageControl ID="PageControl1" runat="server" />
+<script>
+    // 工具栏按钮 (LoadButton) 的脚本: 选中行的主键 = 表格行首复选框的值
+    function selectedKey() { var b = document.querySelector('input[name=checkbox]:checked'); if (!b) { alert('请先选择一行'); return null; } return b.value; }
+    function shares() { var k = selectedKey(); if (k) location.href = '/Training/Courseware/CS_SharesList.aspx?CoursewareKey=' + encodeURIComponent(k); }
+</script>
 </form>
 </body>
 </html>

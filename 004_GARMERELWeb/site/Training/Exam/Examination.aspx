@@ -29,6 +29,7 @@
     document.getElementById('questions').onchange = function (e) { reply(e.target.name, 0); };
     function submitExam() {
         location.href = 'Report.aspx?key=' + resultKey + '&overplus=' + encodeURIComponent(document.getElementById('surplusDate').innerHTML)
+            + '&exam=<%= exam == null ? "" : exam.Examination_EpId %>'
             + '<%= string.IsNullOrEmpty(Request["EPKey"]) ? "" : "&EPKey=" + HttpUtility.UrlEncode(Request["EPKey"]) %>';
     }
 </script>

@@ -9,6 +9,12 @@
     <uc:LoadButton ID="LoadButton1" runat="server" />
     <%=wintable %>
     <uc:PageControl ID="PageControl1" runat="server" />
+<script>
+    // 工具栏 "审核" 按钮: 审核通过打勾的选课 (主键 = 行首复选框的值)
+    function shenhe() { var k = [].map.call(document.querySelectorAll('input[name=checkbox]:checked'), function (b) { return b.value; }).join(','); if (!k) { alert('请先选择一行'); return; }
+        var x = new XMLHttpRequest(); x.open('POST', '/Training/LearnToSet/Coursware_ToExamin.ashx', true); x.setRequestHeader('Content-Type', 'application/x-www-form-urlencoded');
+        x.onload = function () { alert(x.responseText == '1' ? '操作成功' : '操作失败'); location.reload(); }; x.send('key=' + encodeURIComponent(k)); }
+</script>
 </form>
 </body>
 </html>

@@ -4,8 +4,8 @@
 <head runat="server"><meta charset="utf-8" /><title></title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
-    <select id="Set_IsOpen" runat="server"></select>
-    <asp:LinkButton ID="Save" runat="server" OnClick="Save_Click" />
+    状态 <select id="Set_IsOpen" runat="server"></select>
+    <asp:LinkButton ID="Save" runat="server" OnClick="Save_Click" Text="保存" />
 </form>
 </body>
 </html>

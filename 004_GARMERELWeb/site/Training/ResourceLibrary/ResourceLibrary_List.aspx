@@ -10,6 +10,11 @@
     <a href="/Training/ResourceLibrary/ResourceLibrary_Form.aspx">上传资源</a>
     <%=TableHtml %>
     <uc:PageControl ID="PageControl1" runat="server" />
+<script>
+    // 工具栏按钮 (LoadButton) 的脚本: 选中行的主键 = 表格行首复选框的值
+    function selectedKey() { var b = document.querySelector('input[name=checkbox]:checked'); if (!b) { alert('请先选择一行'); return null; } return b.value; }
+    function edit() { var k = selectedKey(); if (k) location.href = '/Training/ResourceLibrary/ResourceLibraryEdit.aspx?key=' + encodeURIComponent(k); }
+</script>
 </form>
 </body>
 </html>

@@ -7,7 +7,6 @@
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <asp:DropDownList ID="ddlSelect" runat="server" OnSelectedIndexChanged="ddlSelect_SelectedIndexChanged" AutoPostBack="true" />
     <a href="/Training/TrainingTest/TrainingTest_AddQuestions.aspx">手动组卷</a>
-    <a href="/Training/TrainingTest/ExaminationPaper_StrategyForm.aspx">策略组卷</a>
     <a href="/Training/TrainingTest/RandomMakeQues.aspx">随机组卷</a>
     <%=TableHtml %>
     <uc:PageControl ID="PageControl1" runat="server" />

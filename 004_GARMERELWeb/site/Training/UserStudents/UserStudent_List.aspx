@@ -16,6 +16,8 @@
     // 工具栏 "审核" 按钮: 审核通过打勾的学员 (主键 = 行首复选框的值)
     function shenhe() { var k = [].map.call(document.querySelectorAll('input[name=checkbox]:checked'), function (b) { return "'" + b.value + "'"; }).join(','); if (!k) { alert('请先选择学员'); return; }
         var x = new XMLHttpRequest(); x.open('GET', '/Training/UserStudents/UserStudent_List.aspx?action=shenhe&keys=' + encodeURIComponent(k), true); x.onload = function () { location.reload(); }; x.send(); }
+    // 工具栏 "课程权限" 按钮: 打开打勾学员的课程/考试权限
+    function right() { var b = document.querySelector('input[name=checkbox]:checked'); if (!b) { alert('请先选择学员'); return; } location.href = '/Training/UserCE/UserRightCE_Form.aspx?key=' + encodeURIComponent(b.value); }
 </script>
 </form>
 </body>

@@ -100,7 +100,7 @@ namespace  CalroTra.Dal
                     names.Add(name);
                     parameters.Add(new SqlParam(name, item.Trim().Trim('\'')));
                 }
-                strSql.Append("update PRINOVIO_Interacts set deletemark=0 where Interacts_ItId in(" + (names.Count > 0 ? string.Join(",", names.ToArray()) : "NULL") + ")");
+                strSql.Append("update PRINOVIO_Interacts set deletemark=1 where Interacts_ItId in(" + (names.Count > 0 ? string.Join(",", names.ToArray()) : "NULL") + ")");
                 return idb.ExecuteBySql(strSql, parameters.ToArray());
 		}
         public int Delete(string interacts_ItId)
