@@ -36,7 +36,9 @@ namespace GARMEREL.Tests.Site
 
             // 读卡机 (菜单 "读卡导入"): 选计划 (回发列出其试卷), 再上传答题卡 (考号=学员编号, t1.. 各题答案): 第一题对, 第二题错
             const string card = "/Training/Exam/ImportCardReader.aspx";
-            Assert.Contains("<a href=\"" + card + "\" target=\"main\">读卡导入</a>", admin.Get("/Frame/MainDefault.aspx"));
+            string menu = admin.Get("/Frame/MainDefault.aspx");
+            Assert.Contains("<a href=\"" + card + "\" target=\"main\">读卡导入</a>", menu);
+            Assert.Contains("<a href=\"/Training/Exam/ExamBusyworkCorrect.aspx\" target=\"main\">作业批改</a>", menu);
             string chosen = admin.PostBack(card, "Plan_Name", new Dictionary<string, string> { { "Plan_Name", plan } });
             Assert.Contains("<option value=\"" + paper + "\">新建试卷</option>", chosen);
             var fields = SiteClient.HiddenFields(chosen);

@@ -36,6 +36,8 @@ namespace GARMEREL.Tests.Site
             string video = c.Post("/Training/Courseware/Courseware_movieAdd.ashx", up).Trim();
             Assert.StartsWith("/Resources/movie/", video);
             string id = NewCourse(c, "Scripted Course", video, "");
+            // 课件列表选一行, "脚本" 按钮打开它的脚本页
+            Assert.Contains("location.href = '/Training/Courseware/Courseware_Script.aspx?CoursewareKey=' + encodeURIComponent(k)", c.Get("/Training/Courseware/CS_List.aspx"));
 
             string part = Regex.Match(c.Get("/Training/Courseware/Courseware_Script.aspx?CoursewareKey=" + id), "OnButton\\('([^']+)',fv0\\)\">intro<").Groups[1].Value;
             Assert.NotEqual("", part);
