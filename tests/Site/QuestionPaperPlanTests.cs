@@ -39,16 +39,30 @@ namespace GARMEREL.Tests.Site
             string id = Regex.Match(found, "\"Questions_Id\":\"([0-9a-f-]{36})\",\"Questions_Title\":\"" + title + "\"").Groups[1].Value;
             Assert.NotEqual("", id);
 
-            string edit = "[{\"Id\":\"" + id + "\",\"Type\":\"单选题\",\"Score\":\"100\",\"Dis\":\"\",\"Title\":[\"" + title + "改\"],\"Answer\":[\"C\"],\"Option\":[\"1\",\"2\",\"3\"]}]";
-            Assert.Contains("\"success\":\"\"", admin.Post("/Training/TrainingTest/SaveQuestionByEdit.ashx", new Dictionary<string, string> { { "array", edit }, { "pageType", "false" }, { "exKey", paper } }));
+            // 修改试题 (试卷列表的链接): 页面把试题连同本卷分数恢复成文本 (queObj(...)), 改后按文本原样提交, 分数不变
+            Assert.Contains("/Training/TrainingTest/EditQuestionByExam.aspx?exKey=" + paper, admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx"));
+            string page = admin.Get("/Training/TrainingTest/EditQuestionByExam.aspx?exKey=" + paper);
+            var restored = Regex.Matches(page, "new queObj\\('(\\d)', '([^']*)', '([^']*)', '([^']*)', (?:'([^']*)'|null), [^']*'([^']*)', '[^']*', '([0-9a-f-]{36})',(\\d+)\\)");
+            Assert.Equal(2, restored.Count);
+            Assert.Equal("60", restored[0].Groups[8].Value);
+            Assert.Equal("40", restored[1].Groups[8].Value);
+            var sent = new List<string>();
+            foreach (Match q in restored)
+            {
+                string t = q.Groups[7].Value == id ? title + "改" : q.Groups[2].Value, a = q.Groups[7].Value == id ? "C" : q.Groups[6].Value;
+                string options = "\"" + q.Groups[3].Value + "\",\"" + q.Groups[4].Value + "\"" + (q.Groups[5].Success ? ",\"" + q.Groups[5].Value + "\"" : "");
+                sent.Add("{\"Id\":\"" + q.Groups[7].Value + "\",\"Type\":\"" + (q.Groups[1].Value == "1" ? "单选题" : "判断题") + "\",\"Dis\":\"\",\"Title\":[\"" + t + "\"],\"Answer\":[\"" + a
+                    + "\"],\"Option\":[" + options + "],\"Score\":\"" + q.Groups[8].Value + "\"}");
+            }
+            Assert.Contains("\"success\":\"\"", admin.Post("/Training/TrainingTest/SaveQuestionByEdit.ashx", new Dictionary<string, string> { { "array", "[" + string.Join(",", sent) + "]" }, { "pageType", "false" }, { "exKey", paper } }));
             Assert.Contains("操作成功", admin.PostBack("/Training/TrainingTest/Questions_Tags.aspx?key=" + id, "Save", new Dictionary<string, string> { { "txtResult_Discription", "代数,J12" } }));
 
             string byTag = admin.Get("/Training/TrainingTest/GetQuestionList.ashx?aT=0&items_tag=J12");
             Assert.Contains("\"Questions_Title\":\"" + title + "改\",\"Questions_Answer\":\"C\"", byTag);
             Assert.Contains("value=\\u0027J12\\u0027", admin.Get("/Training/TrainingTest/GetQuestionList.ashx?aT=4"));
             string inPaper = admin.Get("/Training/TrainingTest/Question_List.aspx?examId=" + paper);
-            Assert.Contains("<td>" + title + "改</td><td>单选题</td><td>100</td>", inPaper);
-            Assert.DoesNotContain(title + " 对吗", inPaper);
+            Assert.Contains("<td>" + title + "改</td><td>单选题</td><td>60</td>", inPaper);
+            Assert.Contains("<td>" + title + " 对吗</td>", inPaper);
 
             Assert.Contains("数据格式异常", admin.Post("/Training/TrainingTest/AddQuestions.ashx", new Dictionary<string, string> { { "array", "[]" }, { "pageType", "false" } }));
         }
@@ -68,12 +82,20 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("试卷名称已存在", SavePaper(admin, other, name, "60"));
             Assert.Contains("及格分数不能大于试卷总分", SavePaper(admin, other, name + "二", "120"));
 
-            string rules = "[{\"ExamRandom_TypeId\":\"t1\",\"ExamRandom_QueCount\":2,\"ExamRandom_Proportion\":0,\"ExamRandom_Lv\":0,\"ExamRandom_QtId\":1}]";
+            // 随机组卷 (RandomMakeQues 页): 知识点 = 课程分类, 题库的题经试卷归到该分类; 页面的规则带上总分, 每题 100/2 分
+            Assert.Contains("操作成功", admin.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> {
+                { "CoursewareType_CtName", name + "点" }, { "CoursewareType_ParentId", "" }, { "CoursewareType_SortCode", "1" } }));
+            string point = Regex.Match(admin.Get("/Training/TrainingTest/RandomMakeQues.aspx"), "<label>" + name + "点</label><label  class=\"typeCount\">\\d+</label><span style='display:none'>([^<]+)</span>").Groups[1].Value;
+            Assert.NotEqual("", point);
+            foreach (string p in new[] { paper, other }) admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=" + point + "&examid=" + p);
+            string rules = "[{\"ExamRandom_TypeId\":\"" + point + "\",\"ExamRandom_QueCount\":2,\"ExamRandom_Proportion\":100,\"ExamRandom_Lv\":0,\"ExamRandom_QtId\":1}]";
             var random = new Dictionary<string, string> { { "array", rules }, { "sS", "100" }, { "sC", "2" }, { "biliArr", "" }, { "norepeatArr", "" }, { "isAppear", "0" } };
             string r = admin.Post("/Training/TrainingTest/CreateRandomExam.ashx", random);
             Assert.Contains("\"success\":\"\"", r);
             string randomPaper = Regex.Match(r, "\"examID\":\"([0-9a-f-]{36})\"").Groups[1].Value;
             Assert.Contains("value=\"" + randomPaper + "\" name=\"checkbox\" /></td><td>新建随机试卷</td>", admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx"));
+            string exam = admin.Get("/Training/Exam/Examination.aspx?HashKey=" + admin.Get("/Training/Exam/CreateExam.ashx?ExamKey=" + randomPaper).Trim());
+            Assert.Equal(2, Regex.Matches(exam, "\\[单选题\\]&nbsp;（50分）").Count);
             random["sC"] = "0";
             Assert.Contains("随机组卷规则有误", admin.Post("/Training/TrainingTest/CreateRandomExam.ashx", random));
         }
@@ -99,6 +121,20 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("getExamList('" + paper + "','" + plan + "')", mine);
             Assert.Contains("\"User_Account\":\"admin\"", admin.Get("/Training/ExamPlan/NewGetExamPlanUserList.ashx?status=0&key=" + plan));
             Assert.Contains("<td>" + name + "</td><td>统考</td>", admin.Get("/Training/ExamPlan/ExamPlan_ListDetail.aspx?epid=" + plan));
+
+            // 学员只看到指派给自己的计划 (上面的计划指派给管理员); 两份试卷的计划也在 APP 的考试计划里
+            var student = site.NewMember("j14student", "J14学员");
+            string studentId = Regex.Match(site.NewClient().Get("/APP/userlogin.ashx?action=login&user_name=j14student&user_pwd=abc123"), "\"UserId\":\"([^\"]+)\"").Groups[1].Value;
+            string second = AddQuestions(admin, name + "题二");
+            admin.PostBack("/Training/ExamPlan/ExamPlan_Form.aspx", null, new Dictionary<string, string> {
+                { "ExamPlan_Name", name + "学员计划" }, { "ExamPlan_State", "1" }, { "users", studentId + "|用户|j14student" },
+                { "checkbox_cs", "0|" + paper + ",1|" + second }, { "checkbox_name_0", name }, { "checkbox_name_1", "新建试卷" } });
+            foreach (string list in new[] { student.Get("/Training/ExamPlan/MyExamPlan_List.aspx"), student.Get("/Mall/Exam/MyExamList.aspx") })
+            {
+                Assert.Contains(name + "学员计划</td>", list);
+                Assert.DoesNotContain(name + "计划</td>", list);
+            }
+            Assert.Contains("\"ExamPlan_Name\":\"" + name + "学员计划\"", student.Get("/APP/task.ashx?action=examplan&openzu=0&pagesize=5&pagenum=1&userid=" + studentId));
         }
     }
 }

@@ -95,7 +95,7 @@ namespace GARMEREL.Web.Training.ExamPlan
                         if (list != null && list.Count > 0)
                         {
                             //在循环每个考试计划
-                            foreach (PRINOVIO_ExamPlan model in list)
+                            foreach (PRINOVIO_ExamPlan model in list.ToList())
                             {
                                 IList<PRINOVIO_ExamPlanUsers> usersList = new ADOTKS_ExamPlanUsers().GetAll("  and ExamPlanUsers_PlanId='" + model.ExamPlan_Id.Replace("'", "''") + "'");
                                 //判断考试计划是否有设置用户，如果有
@@ -110,23 +110,28 @@ namespace GARMEREL.Web.Training.ExamPlan
                                     foreach (PRINOVIO_ExamPlanUsers users in usersList)
                                     {
                                         //如果是部门，将部门拼接到部门包含字符串上
-                                        if (users.ExamPlanUsers_ClassName == "所属部门")
+                                        if (users.ExamPlanUsers_UserClass == "所属部门")
                                         {
                                             moredept += users.ExamPlanUsers_ClassId + "|";
                                             //如果是工作组，将工作组拼接到工作组包含字符串上
                                         }
-                                        else if (users.ExamPlanUsers_ClassName == "用户工作组")
+                                        else if (users.ExamPlanUsers_UserClass == "用户工作组")
                                         {
                                             moregroup += users.ExamPlanUsers_ClassId + "|";
                                             //如果是角色，将角色拼接到角色包含字符串上
                                         }
-                                        else if (users.ExamPlanUsers_ClassName == "所属角色")
+                                        else if (users.ExamPlanUsers_UserClass == "所属角色")
                                         {
                                             morerole += users.ExamPlanUsers_ClassId + "|";
                                         }
+                                        //如果是指定给登录用户本人，开启包含关系
+                                        else if (users.ExamPlanUsers_UserClass == "用户" && users.ExamPlanUsers_ClassId == uid)
+                                        {
+                                            isbool = true;
+                                        }
                                     }
                                     //拿登陆用户的部门拆字符串部门id，在判断是否在部门包含字符串范围内，如果在，开启包含关系
-                                    foreach (string deptstring in deptid.Split('|'))
+                                    foreach (string deptstring in deptid.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
                                     {
                                         if (moredept.Contains(deptstring))
                                         {

@@ -241,6 +241,7 @@ namespace CalroTra.Dal
                         if (questions != null && questions.Count > 0)
                         {
                             source.PRINOVIO_Questions = (questions != null && questions.Count >= 1) ? questions[0] : null;
+                            source.PRINOVIO_Questions.ExamDetail_Fen = source.ExamDetail_Fen; //该题在本试卷中的分数
                             //使id识别
                             switch (source.PRINOVIO_Questions.PRINOVIO_QuestionTypes.QuestionTypes_QtId)
                             {

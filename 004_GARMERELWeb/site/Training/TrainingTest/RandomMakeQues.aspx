@@ -5,8 +5,9 @@
 <script type="text/javascript">
 var picked = '';
 function pick(e) { var d = e.target.closest('div'); if (!d) return; picked = d.querySelector('span').textContent; document.getElementById('pickedName').innerHTML = d.querySelector('label').textContent; }
+// 一条规则: 所选知识点、题型抽 n 题, 这些题共占试卷总分 (ExamRandom_Proportion, 每题分 = 总分 / 题数)
 function createRandom() {
-  var n = parseInt(document.getElementById('queCount').value, 10) || 0, rule = [{ ExamRandom_TypeId: picked, ExamRandom_QueCount: n, ExamRandom_Proportion: 0, ExamRandom_Lv: 0, ExamRandom_QtId: parseInt(document.getElementById('qt').value, 10) }];
+  var n = parseInt(document.getElementById('queCount').value, 10) || 0, rule = [{ ExamRandom_TypeId: picked, ExamRandom_QueCount: n, ExamRandom_Proportion: parseInt(document.getElementById('sumScore').value, 10) || 0, ExamRandom_Lv: 0, ExamRandom_QtId: parseInt(document.getElementById('qt').value, 10) }];
   var x = new XMLHttpRequest(); x.open('POST', '/Training/TrainingTest/CreateRandomExam.ashx', true); x.setRequestHeader('Content-Type', 'application/x-www-form-urlencoded');
   x.onload = function () { var r = JSON.parse(x.responseText); if (r.success) document.getElementById('msg').innerHTML = r.success; else location.href = '/Training/TrainingTest/ExaminationPaper_Form.aspx?ExamKey=' + r.examID; };
   x.send('array=' + encodeURIComponent(JSON.stringify(rule)) + '&sS=' + encodeURIComponent(document.getElementById('sumScore').value) + '&sC=' + n + '&biliArr=&norepeatArr=&isAppear=0');

@@ -91,20 +91,24 @@ namespace GARMEREL.Web.Mall.Exam
                                             string pusRole = "";
                                             foreach (PRINOVIO_ExamPlanUsers pu in pus)
                                             {
-                                                if (pu.ExamPlanUsers_ClassName == "所属部门")
+                                                if (pu.ExamPlanUsers_UserClass == "所属部门")
                                                 {
                                                     pusOrg += pu.ExamPlanUsers_ClassId + "|";
                                                 }
-                                                else if (pu.ExamPlanUsers_ClassName == "用户工作组")
+                                                else if (pu.ExamPlanUsers_UserClass == "用户工作组")
                                                 {
                                                     pusGroup += pu.ExamPlanUsers_ClassId + "|";
                                                 }
-                                                else if (pu.ExamPlanUsers_ClassName == "所属角色")
+                                                else if (pu.ExamPlanUsers_UserClass == "所属角色")
                                                 {
                                                     pusRole += pu.ExamPlanUsers_ClassId + "|";
                                                 }
+                                                else if (pu.ExamPlanUsers_UserClass == "用户" && pu.ExamPlanUsers_ClassId == userid)
+                                                {
+                                                    loop = true;
+                                                }
                                             }
-                                            foreach (string stro in orgType.Split('|'))
+                                            foreach (string stro in orgType.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
                                             {
                                                 if (pusOrg.Contains(stro))
                                                 {
