@@ -60,6 +60,28 @@ namespace GARMEREL.Tests.Site
 
             string history = admin.PostBack("/Training/Exam/ExamHistory.aspx", "btnQuery", new Dictionary<string, string> { { "ddl_PpType", "0" } });
             Assert.Contains("value=\"" + resultKey + "\"", history);
+            string mobile = admin.Get("/Training/Exam/ResultExam_mobile.aspx?HashKey=" + resultKey);
+            Assert.Contains("√</abbr>&nbsp;你的答案：B", mobile);
+            Assert.Contains("×</abbr>&nbsp;你的答案：A", mobile);
+            // 练习页: 每题带隐藏的答案, 作答后脚本显示对 (a1_) 或错 (a2_)
+            string practise = admin.Get("/Training/Exam/Practise.aspx?EKey=" + paper);
+            Assert.Contains("<span class=\"answer\" id=\"a_1\" style=\"display:none;\">B</span>", practise);
+            Assert.Contains("document.getElementById('a1_' + id).style.display = ok ? 'block' : 'none';", practise);
+
+            // 多选题: 考试页把勾选的选项按答案的写法 ("B、D") 提交; 试卷的考后策略 (试卷列表的"考后显示策略") 交卷后显示
+            string multi = Regex.Match(admin.Post("/Training/TrainingTest/AddQuestions.ashx", new Dictionary<string, string> { { "pageType", "false" }, { "array",
+                "[{\"Type\":\"多选题\",\"Score\":\"100\",\"Dis\":\"\",\"Title\":[\"Even numbers?\"],\"Answer\":[\"B、D\"],\"Option\":[\"1\",\"2\",\"3\",\"4\"]}]" } }), "\"epId\":\"([0-9a-f-]{36})\"").Groups[1].Value;
+            Assert.Contains("javascript:strategy()", admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx"));
+            Assert.Contains("操作成功", admin.PostBack("/Training/TrainingTest/ExaminationPaper_StrategyForm.aspx?ExamKey=" + multi, "Save", new Dictionary<string, string> { { "IsShow", "1" }, { "Textarea1", "请复习第三章" } }));
+            string key = admin.Get("/Training/Exam/CreateExam.ashx?ExamKey=" + multi).Trim();
+            string exam = admin.Get("/Training/Exam/Examination.aspx?HashKey=" + key);
+            Assert.Contains("encodeURIComponent(vals.join('、'))", exam);
+            Assert.Contains("+ '&exam=" + multi + "'", exam);
+            admin.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "resultKey", key }, { "replay", "B、D" }, { "overplus", "119:30" }, { "index", "0" },
+                { "queKey", Regex.Match(exam, "class=\"ques_Context\" data-key=\"([0-9a-f-]{36})\" data-type=\"2\"").Groups[1].Value } });
+            string strategy = admin.Get("/Training/Exam/Report.aspx?key=" + key + "&overplus=119:00&exam=" + multi);
+            Assert.Contains("<span id=\"score\">100</span>", strategy);
+            Assert.Contains("请复习第三章", strategy);
         }
 
         [Fact]

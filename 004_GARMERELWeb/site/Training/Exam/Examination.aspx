@@ -12,7 +12,7 @@
 </form>
 <script type="text/javascript">
     var resultKey = '<%= resultKey %>';
-    // 作答: 每答一题存到考试XML (ReplyQuesion.ashx), 交卷: 到成绩报告页计分 (Report.aspx)
+    // 作答: 每答一题存到考试XML (ReplyQuesion.ashx), 多个选项/填空按试题答案的写法用 "、" 连接, 交卷: 到成绩报告页计分 (Report.aspx, exam = 试卷, 报告页显示试卷的考后策略)
     function reply(name, index) {
         var els = document.getElementsByName(name), vals = [];
         for (var i = 0; i < els.length; i++) {
@@ -23,12 +23,13 @@
         var x = new XMLHttpRequest();
         x.open('POST', 'ReplyQuesion.ashx', true);
         x.setRequestHeader('Content-Type', 'application/x-www-form-urlencoded');
-        x.send('resultKey=' + resultKey + '&queKey=' + encodeURIComponent(name) + '&replay=' + encodeURIComponent(vals.join(''))
+        x.send('resultKey=' + resultKey + '&queKey=' + encodeURIComponent(name) + '&replay=' + encodeURIComponent(vals.join('、'))
             + '&overplus=' + encodeURIComponent(document.getElementById('surplusDate').innerHTML) + '&index=' + index);
     }
     document.getElementById('questions').onchange = function (e) { reply(e.target.name, 0); };
     function submitExam() {
         location.href = 'Report.aspx?key=' + resultKey + '&overplus=' + encodeURIComponent(document.getElementById('surplusDate').innerHTML)
+            + '&exam=<%= exam == null ? "" : exam.Examination_EpId %>'
             + '<%= string.IsNullOrEmpty(Request["EPKey"]) ? "" : "&EPKey=" + HttpUtility.UrlEncode(Request["EPKey"]) %>';
     }
 </script>

@@ -102,7 +102,7 @@ namespace GARMEREL.Web.Training.Exam
                         qList[i].Reply = "错";
                     }
                     bool isErr =score>=0 ? (score <= 0 ? false : true)
-                        : qList[i].Reply != qList[i].PRINOVIO_Questions.Questions_Answer;
+                        : qList[i].Reply == qList[i].PRINOVIO_Questions.Questions_Answer;
                     QuestionHtml.Append(QuesionHtml.GetQuesionHtml(qList[i], (i + 1).ToString(), isErr, score, examDetailList, examNode, "", ref indexD));
 
                     LinkStateHtml.Append(GetLinkStateHtml(
