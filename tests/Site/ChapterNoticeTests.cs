@@ -34,6 +34,10 @@ namespace GARMEREL.Tests.Site
             string q = Regex.Match(page, "name=\"([0-9a-f-]{36})\" id=\"[0-9a-f-]{36}_A\"").Groups[1].Value;
             Assert.Contains("3+4=?", page);
             u.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "action", "chapte" }, { "ansNum", "0" }, { "chapteid", ct }, { "queKey", q }, { "replay", "C" } });
+            // 答对的题 (判断题作答框填 A) 也记入答题记录, 但不进错题回顾
+            string right = Regex.Match(page, "name=\"([0-9a-f-]{36})\" id=\"wd_").Groups[1].Value;
+            Assert.NotEqual("", right);
+            u.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "action", "chapte" }, { "ansNum", "0" }, { "chapteid", ct }, { "queKey", right }, { "replay", "A" } });
 
             Assert.Contains("Chapter Arithmetic（1题）", u.Get("/Training/Chapter/Que_home.aspx?action=cthg"));
             string review = u.Get("/Training/Chapter/ChapterList.aspx?action=cishu&courtypename=" + ct);

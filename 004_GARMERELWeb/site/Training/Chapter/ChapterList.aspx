@@ -9,15 +9,16 @@
     function checkAnswers() {
         var qs = document.querySelectorAll(".ques_Context, .ques_Context2");
         for (var i = 0; i < qs.length; i++) {
-            var q = qs[i], reply = "", key = "";
+            var q = qs[i], vals = [], key = "";
             var ins = q.querySelectorAll("input, textarea");
             for (var j = 0; j < ins.length; j++) {
                 var t = ins[j];
                 if (t.closest(".ques_Context, .ques_Context2") != q) continue;
                 key = t.name;
-                if (t.type == "radio" || t.type == "checkbox") { if (t.checked) reply += t.getAttribute("data"); }
-                else reply += t.value;
+                if (t.type == "radio" || t.type == "checkbox") { if (t.checked) vals.push(t.getAttribute("data")); }
+                else if (t.value != "") vals.push(t.value);
             }
+            var reply = vals.join("、"); // 多个选项/填空按试题答案的写法用 "、" 连接
             var ans = q.querySelector(".answer");
             if (!key || reply == "" || !ans) continue;
             var x = new XMLHttpRequest();

@@ -521,7 +521,7 @@ namespace GARMEREL.Web.Training.Chapter
         {
             
             string _result ="";
-            List<PRINOVIO_QuestionsErr> errList = adoredis.GetAll<PRINOVIO_QuestionsErr>("ADOTKS_QuestionsErrList" + userid);
+            List<PRINOVIO_QuestionsErr> errList = adoredis.GetAll<PRINOVIO_QuestionsErr>("ADOTKS_QuestionsErrList" + userid).Where(p => p.ErrCount > 0).ToList();
             DataTable cwtList = ado_cwtype.GetAllTable();//章节
             try
             {

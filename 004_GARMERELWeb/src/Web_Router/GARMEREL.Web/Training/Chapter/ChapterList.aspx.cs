@@ -120,7 +120,7 @@ namespace GARMEREL.Web.Training.Chapter
                     IList<PRINOVIO_Questions> list = null;
                     if (!string.IsNullOrEmpty(courtypename))
                     {
-                        var quesList = adoredis.GetAll<PRINOVIO_QuestionsErr>("ADOTKS_QuestionsErrList" + userid).Where(p => p.quesTypeId == courtypename).ToList();
+                        var quesList = adoredis.GetAll<PRINOVIO_QuestionsErr>("ADOTKS_QuestionsErrList" + userid).Where(p => p.quesTypeId == courtypename && p.ErrCount > 0).ToList();
 
                         string[] strList;
                         strList = new string[quesList.Count];
