@@ -43,8 +43,17 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("操作成功", MultipartPostBack.Send(admin, card, "Save", fields, "file", "card.xlsx",
                 Xlsx(new[] { "考号", "t1", "t2" }, new[] { "admin", "B", "C" })));
 
-            Assert.Contains("<td>Card plan</td><td><lable class='examname' onMouseOver='mouover(this)' onMouseOut='mouout(this)' data='当前正确率：50%'>新建试卷--50</lable>",
-                admin.Get("/Training/DataStatistics/DataList.aspx?key=" + plan));
+            const string row = "<td>Card plan</td><td><lable class='examname' onMouseOver='mouover(this)' onMouseOut='mouout(this)' data='当前正确率：50%'>新建试卷--50</lable>";
+            Assert.Contains(row, admin.Get("/Training/DataStatistics/DataList.aspx?key=" + plan));
+            // 导出: 回发后页面脚本把表格 (#table1) 提交给 WindowsExport.ashx, 下载为 Excel
+            string exported = admin.PostBack("/Training/DataStatistics/DataList.aspx?key=" + plan, "daochu", new Dictionary<string, string> {
+                { "Uname", "" }, { "txtProvince", "选项省" }, { "txtCity", "选项市" }, { "txtArea", "选项区" } });
+            Assert.Contains("post('/RMBase/SysWindows/WindowsExport.ashx', { ExportType: \"not\", ExportHTML: html, TableName: \"result\" });", exported);
+            string table = "<table border=1>" + Regex.Match(exported, "<table id=\"table1\" class=\"grid\">(.*?)</table>", RegexOptions.Singleline).Groups[1].Value + "</table>";
+            var xls = admin.Http.PostAsync("/RMBase/SysWindows/WindowsExport.ashx", new System.Net.Http.FormUrlEncodedContent(new Dictionary<string, string> {
+                { "ExportType", "not" }, { "ExportHTML", table }, { "TableName", "result" } })).Result;
+            Assert.Equal("application/ms-excel", xls.Content.Headers.ContentType.MediaType);
+            Assert.Contains(row, Encoding.UTF8.GetString(xls.Content.ReadAsByteArrayAsync().Result));
 
             // 成绩导入: 另一份试卷的线下成绩 (及格分 60)
             const string import = "/Training/Exam/CorrectExam_Import.aspx?passmark=60&ExamKey=";

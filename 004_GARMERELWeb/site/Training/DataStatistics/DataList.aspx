@@ -11,9 +11,9 @@
     <select id="Province" runat="server"></select>
     <select id="City" runat="server"></select>
     <select id="Area" runat="server"></select>
-    <input type="text" id="txtProvince" runat="server" />
-    <input type="text" id="txtCity" runat="server" />
-    <input type="text" id="txtArea" runat="server" />
+    <input type="text" id="txtProvince" runat="server" value="选项省" />
+    <input type="text" id="txtCity" runat="server" value="选项市" />
+    <input type="text" id="txtArea" runat="server" value="选项区" />
     <asp:Button ID="Unnamed1" runat="server" OnClick="Unnamed1_Click" />
     <asp:Button ID="daochu" runat="server" OnClick="daochu_Click" />
     <%-- 每行: 学员在计划各试卷上的最好成绩 (试卷名--分数), 部门排名与总排名; 导出 (daochu) 把 #table1 交给 WindowsExport.ashx --%>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="GARMEREL.Web.RMBase.SysWindows.WindowsExport" %>
