@@ -20,7 +20,7 @@ namespace GARMEREL.Tests.Site
                 conn.Open();
                 var cmd = conn.CreateCommand();
                 cmd.CommandText = "DELETE FROM STU_MemberInfo WHERE Per_Id='S9001'; DELETE FROM STU_PriceInfo WHERE stu_id='S9001'; DELETE FROM STU_PriceList WHERE stu_id='S9001'; DELETE FROM SYS_TypeManager WHERE T_id IN ('XY9','ZY9');"
-                    + "INSERT INTO STU_MemberInfo (Per_Id, Per_Name, Per_Password, Self_C1, Self_C2, State) VALUES ('S9001', N'李四', 'pw9', N'机电专业', N'机电学院', 0);"
+                    + "INSERT INTO STU_MemberInfo (Per_Id, Per_Name, Per_Password, Per_Feptletelanleee, Per_RecordCode, Self_C1, Self_C2, State) VALUES ('S9001', N'李四', 'pw9', '2024', 'JD01', N'机电专业', N'机电学院', 0);"
                     + "INSERT INTO SYS_TypeManager (T_id, typename, typecode, remark, state) VALUES ('XY9', N'机电学院', 'XY', '', 1);"
                     + "INSERT INTO SYS_TypeManager (T_id, typename, typecode, remark, state) VALUES ('ZY9', N'机电专业', 'ZY', N'机电学院', 1);"
                     + "INSERT INTO STU_PriceInfo (stu_id, stu_ys_money, stu_ss_money, stu_yh_money, stu_qk_money, stu_xf_money, isSettlement) VALUES ('S9001', 4800, 3000, 0, 1800, 0, 1);"
@@ -46,6 +46,21 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("第一期", fees);
             foreach (string page in new[] { "/T1/MyList.aspx", "/T1/online_examination.aspx", "/T1/errlist.aspx", "/T1/Chapter_left.aspx", "/T1/EducationalCenter.aspx" })
                 Assert.False(SiteClient.IsServerError(c.Last = c.Http.GetAsync(page).Result, c.Last.Content.ReadAsStringAsync().Result), page);
+
+            // 章节练习: 学员的章节 = 名为 "年级-班号-专业" 的课程分类 (管理员建, 题库的题经试卷归入); 核对答案后答错的进错题
+            var admin = site.NewClient(); admin.LoginAdmin();
+            admin.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> {
+                { "CoursewareType_CtName", "2024-JD01-机电专业" }, { "CoursewareType_ParentId", "" }, { "CoursewareType_SortCode", "1" }, { "isChapter", "on" }, { "isTrial", "on" } });
+            string paper = QuestionPaperPlanTests.AddQuestions(admin, "Ohm law");
+            Assert.Contains("/T1/Chapter_left.aspx", c.Get("/T1/ChapterIndex.aspx"));
+            string ct = System.Text.RegularExpressions.Regex.Match(c.Get("/T1/Chapter_left.aspx"), "questionNum\\('2024-JD01-机电专业', '([^']+)'\\)").Groups[1].Value;
+            admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=" + ct + "&examid=" + paper);
+            string chapter = c.Get("/T1/ChapterList.aspx?action=chapter&id=" + ct);
+            Assert.Contains("<input type=\"button\" value=\"核对答案\" onclick=\"checkAnswers()\" />", chapter);
+            string q = System.Text.RegularExpressions.Regex.Match(chapter, "name=\"([0-9a-f-]{36})\" id=\"[0-9a-f-]{36}_A\"").Groups[1].Value;
+            c.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "action", "chapte" }, { "ansNum", "0" }, { "chapteid", ct }, { "queKey", q }, { "replay", "A" } });
+            Assert.Contains("Ohm law", c.Get("/T1/ChapterList.aspx?action=chapter&id=" + ct));
+            Assert.Contains("2024-JD01-机电专业( 1 题 )", c.Get("/T1/errlist.aspx"));
 
             Assert.Equal("100", c.Post("/T1/Handler/StuUpdatePwdHandler.ashx", new Dictionary<string, string> { { "txtoldpwd", "cHc5" }, { "txtnewpwd", "cHc5bmV3" } }).Trim());
             Assert.Equal("3", site.NewClient().Post("/T1/StudentLogin.aspx", new Dictionary<string, string> { { "username", "S9001" }, { "pwd", "pw9new" } }).Trim());

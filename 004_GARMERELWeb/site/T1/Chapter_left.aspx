@@ -6,7 +6,7 @@
     // 点章节: 在右边 (或本窗口) 打开该章节的练习题
     function questionNum(name, id) {
         if (window.parent && window.parent != window && window.parent.questionNum) { window.parent.questionNum(name, id); return; }
-        location.href = "/T1/ChapterList.aspx?action=chapter&id=" + encodeURIComponent("'" + id + "'"); // 题目按知识点 IN ('分类ID') 查
+        location.href = "/T1/ChapterList.aspx?action=chapter&id=" + encodeURIComponent(id);
     }
 </script>
 </head>
