@@ -53,6 +53,10 @@ namespace GARMEREL.Tests.Site
             }
             byte[] png = File.ReadAllBytes(Path.Combine(site.SiteRoot, "Resources", "zhengshu", "Images", holder + ".png"));
             Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, new[] { png[0], png[1], png[2], png[3] });
+            // 二维码指向的证书详情页
+            string detail = c.Get("/Training/Certificate/Detail.aspx?key=" + holder);
+            Assert.Contains("<td class='tdValue'>焊工证</td>", detail);
+            Assert.Contains("<img src='/Resources/zhengshu/Images/" + holder + ".png'", detail);
         }
     }
 }

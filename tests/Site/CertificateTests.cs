@@ -44,6 +44,12 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("共 2 条,成功导入 1 条", imported);
             Assert.Contains("<td>电工证</td><td>特种作业</td><td>DG-001</td><td></td><td>培训中心</td><td>1</td>", c.Get("/Training/Certificate/Certificate_List.aspx"));
             Assert.Contains("电工证", c.Get("/Training/Certificate/UnderlineUser_List.aspx"));
+            // 证书查询 (持证人本人) 链到证书详情
+            string holder = Regex.Match(c.Get("/Mall/Query.aspx"), "href='/Training/Certificate/Detail.aspx\\?key=([^']+)' class='detailLink' target='_blank'>电工证<").Groups[1].Value;
+            string detail = c.Get("/Training/Certificate/Detail.aspx?key=" + holder);
+            Assert.Contains("<td class='tdValue'>电工证</td>", detail);
+            Assert.Contains("<td class='tdValue'>系统管理员</td>", detail);
+            Assert.Contains("<td class='tdValue'>DG-777</td>", detail);
         }
     }
 }
