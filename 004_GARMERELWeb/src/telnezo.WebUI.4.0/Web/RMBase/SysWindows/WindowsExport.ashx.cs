@@ -14,7 +14,6 @@ namespace GARMEREL.Web.RMBase.SysWindows
         {
             string html = context.Request["ExportHTML"] ?? "";
             string tableName = string.IsNullOrEmpty(context.Request["TableName"]) ? "export" : context.Request["TableName"];
-            context.Response.Charset = "UTF8";
             context.Response.ContentEncoding = System.Text.Encoding.UTF8;
             context.Response.ContentType = "application/ms-excel";
             context.Response.AppendHeader("content-disposition", "attachment;filename=" + HttpUtility.UrlEncode(tableName, System.Text.Encoding.UTF8) + ".xls");
