@@ -31,18 +31,18 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("Chapter Arithmetic（共2题", u.Get("/Training/Chapter/Que_home.aspx"));
             string page = u.Get("/Training/Chapter/ChapterList.aspx?action=chapter&id=" + ct);
             Assert.Contains("Zero is even", page);
-            string q = Regex.Match(page, "name=\"([0-9a-f-]{36})\" id=\"[0-9a-f-]{36}_A\"").Groups[1].Value;
+            string q = Regex.Match(page, "name=\"([0-9a-f-]{36})\" id=\"[0-9a-f-]{36}_Y\"").Groups[1].Value;
             Assert.Contains("3+4=?", page);
-            u.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "action", "chapte" }, { "ansNum", "0" }, { "chapteid", ct }, { "queKey", q }, { "replay", "C" } });
-            // 答对的题 (判断题作答框填 A) 也记入答题记录, 但不进错题回顾
-            string right = Regex.Match(page, "name=\"([0-9a-f-]{36})\" id=\"wd_").Groups[1].Value;
+            u.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "action", "chapte" }, { "ansNum", "0" }, { "chapteid", ct }, { "queKey", q }, { "replay", "N" } });
+            // 答对的题也记入答题记录, 但不进错题回顾
+            string right = Regex.Match(page, "name=\"([0-9a-f-]{36})\" id=\"[0-9a-f-]{36}_A\"").Groups[1].Value;
             Assert.NotEqual("", right);
-            u.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "action", "chapte" }, { "ansNum", "0" }, { "chapteid", ct }, { "queKey", right }, { "replay", "A" } });
+            u.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "action", "chapte" }, { "ansNum", "0" }, { "chapteid", ct }, { "queKey", right }, { "replay", "B" } });
 
             Assert.Contains("Chapter Arithmetic（1题）", u.Get("/Training/Chapter/Que_home.aspx?action=cthg"));
             string review = u.Get("/Training/Chapter/ChapterList.aspx?action=cishu&courtypename=" + ct);
-            Assert.Contains("3+4=?", review);
-            Assert.DoesNotContain("Zero is even", review);
+            Assert.Contains("Zero is even", review);
+            Assert.DoesNotContain("3+4=?", review);
             Assert.Contains("Chapter Arithmetic( 1 题 )", u.Get("/Training/Chapter/errlist.aspx"));
 
             // 智能出题: 只要单选题

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -42,7 +43,7 @@ namespace GARMEREL.Tests.Site
             // 修改试题 (试卷列表的链接): 页面把试题连同本卷分数恢复成文本 (queObj(...)), 改后按文本原样提交, 分数不变
             Assert.Contains("/Training/TrainingTest/EditQuestionByExam.aspx?exKey=" + paper, admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx"));
             string page = admin.Get("/Training/TrainingTest/EditQuestionByExam.aspx?exKey=" + paper);
-            var restored = Regex.Matches(page, "new queObj\\('(\\d)', '([^']*)', '([^']*)', '([^']*)', (?:'([^']*)'|null), [^']*'([^']*)', '[^']*', '([0-9a-f-]{36})',(\\d+)\\)");
+            var restored = Regex.Matches(page, "new queObj\\('(\\d)', '([^']*)', (?:'([^']*)'|null), (?:'([^']*)'|null), (?:'([^']*)'|null), [^']*'([^']*)', '[^']*', '([0-9a-f-]{36})',(\\d+)\\)");
             Assert.Equal(2, restored.Count);
             Assert.Equal("60", restored[0].Groups[8].Value);
             Assert.Equal("40", restored[1].Groups[8].Value);
@@ -50,7 +51,7 @@ namespace GARMEREL.Tests.Site
             foreach (Match q in restored)
             {
                 string t = q.Groups[7].Value == id ? title + "改" : q.Groups[2].Value, a = q.Groups[7].Value == id ? "C" : q.Groups[6].Value;
-                string options = "\"" + q.Groups[3].Value + "\",\"" + q.Groups[4].Value + "\"" + (q.Groups[5].Success ? ",\"" + q.Groups[5].Value + "\"" : "");
+                string options = string.Join(",", new[] { q.Groups[3], q.Groups[4], q.Groups[5] }.Where(o => o.Success).Select(o => "\"" + o.Value + "\""));
                 sent.Add("{\"Id\":\"" + q.Groups[7].Value + "\",\"Type\":\"" + (q.Groups[1].Value == "1" ? "单选题" : "判断题") + "\",\"Dis\":\"\",\"Title\":[\"" + t + "\"],\"Answer\":[\"" + a
                     + "\"],\"Option\":[" + options + "],\"Score\":\"" + q.Groups[8].Value + "\"}");
             }
