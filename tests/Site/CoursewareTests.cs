@@ -50,11 +50,14 @@ namespace GARMEREL.Tests.Site
             string id = LearnPagesTests.NewCourse(c, "Safety Basics", Video, "");
             Assert.Contains("Safety Basics", c.Get("/Training/Courseware/Courseware_Form.aspx?CoursewareKey=" + id));
 
-            string r = PostBackMultipart(c, "/Training/Courseware/Courseware_Form.aspx?CoursewareKey=" + id, "Save", new Dictionary<string, string> { { "Courseware_CsName", "Safety Advanced" }, { "Courseware_SumDate", "45" } });
+            string r = PostBackMultipart(c, "/Training/Courseware/Courseware_Form.aspx?CoursewareKey=" + id, "Save", new Dictionary<string, string> { { "Courseware_CsName", "Safety Advanced" }, { "Courseware_SumDate", "45" },
+                { "Courseware_Price", "88" }, { "Courseware_recommended", "on" } });
             Assert.Contains("操作成功", r);
             string list = c.Get("/Training/Courseware/CS_List.aspx");
             Assert.Contains("<td>Safety Advanced</td>", list);
             Assert.DoesNotContain("<td>Safety Basics</td>", list);
+            // 推荐的课程带价格出现在商城首页 (和 H5 首页) 的推荐列表
+            Assert.Matches("\"Courseware_CsName\":\"Safety Advanced\"[^}]*\"Courseware_Price\":88", c.Get("/APPH5/API/Home.ashx?action=homelist"));
 
             r = PostBackMultipart(c, "/Training/Courseware/Courseware_Form.aspx", "Save", new Dictionary<string, string> { { "Courseware_CsName", "" }, { "Courseware_SumDate", "10" } });
             Assert.DoesNotContain("操作成功", r);
@@ -74,13 +77,19 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J8_OfficeDocument_IsConvertedToPdfForPreview_MissingFileReported()
+        public void J8_OfficeDocument_OpenedFromTheCourseFiles_IsConvertedAndShownAsPdf_MissingFileReported()
         {
             var c = site.NewClient(); c.LoginAdmin();
-            string path = Upload(c, "/Training/Courseware/UpLoadShares.ashx", "plan.doc", Encoding.ASCII.GetBytes("{\\rtf1\\ansi Preview me}"));
+            string id = LearnPagesTests.NewCourse(c, "Office Course", Video, "");
+            Assert.Equal("1", Upload(c, "/Training/Courseware/UpLoadShares.ashx?key=" + id, "plan.doc", Encoding.ASCII.GetBytes("{\\rtf1\\ansi Preview me}")));
+            string link = Regex.Match(c.Get("/Training/Learn/Learn_SharesList.aspx?Key=" + id), "href='(/Training/Courseware/Office/OfficeShow.aspx\\?p=[0-9A-F]+&key=" + id + ")'").Groups[1].Value;
+            Assert.NotEqual("", link);
+            // 预览页的脚本把文件路径交给 GetOffice.ashx, 答 go 后显示生成的 PDF
+            string show = c.Get(link);
+            string path = Regex.Match(show, "GetOffice.ashx', \\{ p: '([^']+)' \\}").Groups[1].Value;
             Assert.StartsWith("/Resources/SharesFiles/", path);
             Assert.Equal("go", c.Post("/Training/Courseware/Office/GetOffice.ashx", new Dictionary<string, string> { { "p", path } }).Trim());
-            Assert.StartsWith("%PDF", c.Get(path.Replace(".doc", ".pdf")));
+            Assert.StartsWith("%PDF", c.Get(Regex.Match(show, "var pdf = '([^']+)'").Groups[1].Value));
             Assert.Equal("找不到指定文件！", c.Post("/Training/Courseware/Office/GetOffice.ashx", new Dictionary<string, string> { { "p", "/Resources/none.doc" } }).Trim());
         }
 
@@ -96,12 +105,20 @@ namespace GARMEREL.Tests.Site
             c.Get("/Training/Learn/Interacts.ashx?t=1&time=600&Key=" + id);
             Assert.Contains("<span id=\"jindu_num\">10</span>/<span id=\"jindu_count\">30</span>", c.Get("/Training/Learn/Learn_CustomGet.ashx?Code=Progress&Key=" + id));
 
-            c.Get("/Training/Learn/CSStuTime.ashx?action=set&time=125&key=" + id);
-            Assert.Equal("125", c.Get("/Training/Learn/CSStuTime.ashx?action=get&key=" + id).Trim());
+            // 学习页: 笔记框和这一节的互动; 脚本 (learn.js) 记下播放到的时间, 存取笔记
+            string pc = c.Get("/Training/Learn/LearnPC.aspx?key=" + id);
+            Assert.Contains("<ul id=\"notesMain\"></ul>", pc);
+            Assert.Contains("onclick=\"saveNote(learnKey)\"", pc);
+            Assert.Contains("keepPlayTime(learnKey);", pc);
+            Assert.Contains("'/Training/Learn/Learn_Interacts.aspx?Key=' + learnKey + '&pid='", pc);
+            c.Get("/Training/Learn/CSStuTime.ashx?key=" + id + "&action=set&time=125");
+            Assert.Equal("125", c.Get("/Training/Learn/CSStuTime.ashx?key=" + id + "&action=get").Trim());
 
-            Assert.EndsWith("ok", c.Get("/Training/Learn/Interacts.ashx?Time=5&Text=question+one&Key=" + id + "&pid=" + part).Trim());
-            Assert.Equal("ok", c.Get("/Training/Learn/notes.ashx?action=save&Time=7&Text=remember+this&Key=" + id + "&pid=" + part).Trim());
-            Assert.Contains("remember this", c.Get("/Training/Learn/notes.ashx?action=getnotes&pid=" + part));
+            Assert.Contains("ChartText", c.Get("/Training/Learn/Learn_Interacts.aspx?Key=" + id + "&pid=" + part));
+            Assert.EndsWith("ok", c.Get("/Training/Learn/Interacts.ashx?Key=" + id + "&pid=" + part + "&Time=0&ChartText=question+one").Trim());
+            Assert.Contains("question one", c.Get("/Training/Learn/GetInteracts.ashx?action=Interacts&key=" + id + "&pid=" + part));
+            Assert.Equal("ok", c.Get("/Training/Learn/notes.ashx?action=save&Key=" + id + "&pid=" + part + "&Time=7&Text=remember+this").Trim());
+            Assert.Contains("$(\"#notesMain\").prepend(\"<li", c.Get("/Training/Learn/notes.ashx?action=getnotes&pid=" + part));
         }
 
         [Fact]
@@ -125,17 +142,23 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J31_Resource_AddedOnTheForm_IsListedAndServedByType()
+        public void J31_Resource_AddedOnTheForm_IsListedAndServedByType_EditKeepsTheTypeName()
         {
             var c = site.NewClient(); c.LoginAdmin();
+            string manuals = LearnPagesTests.NewType(c, "Manuals"), forms = LearnPagesTests.NewType(c, "Forms");
             string r = c.PostBack("/Training/ResourceLibrary/ResourceLibrary_Form.aspx", "Save", new Dictionary<string, string> {
-                { "Resource_Name", "Handbook" }, { "Resource_Url", "/Resources/SharesFiles/handbook.pdf" }, { "Resource_TypeID", "lib-type" }, { "Resource_TypeName", "Manuals" },
+                { "Resource_Name", "Handbook" }, { "Resource_Url", "/Resources/SharesFiles/handbook.pdf" }, { "Resource_TypeID", manuals }, { "Resource_TypeName", "Manuals" },
                 { "Resource_Code", "1" }, { "Resource_IsShow", "1" }, { "Resource_Dis", "staff handbook" } });
             Assert.Contains("操作成功", r);
-            Assert.Contains("<td>Handbook</td><td>Manuals</td><td>pdf</td>", c.Get("/Training/ResourceLibrary/ResourceLibrary_List.aspx"));
-            string json = c.Get("/Training/ResourceLibrary/ResourceLibrary_Get.ashx?action=GetAllByResource_TypeID&CodeType=1&TypeKey=lib-type");
+            Match row = Regex.Match(c.Get("/Training/ResourceLibrary/ResourceLibrary_List.aspx"), "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>Handbook</td><td>Manuals</td><td>pdf</td>");
+            Assert.True(row.Success);
+            string json = c.Get("/Training/ResourceLibrary/ResourceLibrary_Get.ashx?action=GetAllByResource_TypeID&CodeType=1&TypeKey=" + manuals);
             Assert.Contains("\"Resource_Name\":\"Handbook\"", json);
-            Assert.Equal("[]", c.Get("/Training/ResourceLibrary/ResourceLibrary_Get.ashx?action=GetAllByResource_TypeID&CodeType=2&TypeKey=lib-type").Trim());
+            Assert.Equal("[]", c.Get("/Training/ResourceLibrary/ResourceLibrary_Get.ashx?action=GetAllByResource_TypeID&CodeType=2&TypeKey=" + manuals).Trim());
+
+            // 编辑页换分类: 列表显示新分类的名称
+            Assert.Contains("操作成功", PostBackMultipart(c, "/Training/ResourceLibrary/ResourceLibraryEdit.aspx?key=" + row.Groups[1].Value, "Save", new Dictionary<string, string> { { "Resource_TypeID", forms } }));
+            Assert.Contains("<td>Handbook</td><td>Forms</td><td>pdf</td>", c.Get("/Training/ResourceLibrary/ResourceLibrary_List.aspx"));
         }
     }
 }

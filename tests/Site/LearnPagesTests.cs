@@ -13,11 +13,17 @@ namespace GARMEREL.Tests.Site
         private readonly SiteFixture site;
         public LearnPagesTests(SiteFixture site) { this.site = site; }
 
+        /// <summary>经分类页新建一个顶层课件分类, 返回分类编号</summary>
+        internal static string NewType(SiteClient c, string name)
+        {
+            c.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> { { "CoursewareType_CtName", name }, { "CoursewareType_ParentId", "" }, { "CoursewareType_SortCode", "1" } });
+            return Regex.Match(c.Get("/Training/Courseware/CoursewareType_Get.ashx"), "<CoursewareType_CtId>([^<]+)</CoursewareType_CtId>\\s*<CoursewareType_ParentId>0</CoursewareType_ParentId>\\s*<CoursewareType_CtName>" + name + "<").Groups[1].Value;
+        }
+
         /// <summary>经分类页和课件页新建一门 30 分钟的公开课, 一节视频 (video), 下载权限给 users; 返回课件编号</summary>
         internal static string NewCourse(SiteClient c, string name, string video, string users)
         {
-            c.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> { { "CoursewareType_CtName", "Type " + name }, { "CoursewareType_ParentId", "" }, { "CoursewareType_SortCode", "1" } });
-            string typeId = Regex.Match(c.Get("/Training/Courseware/CoursewareType_Get.ashx"), "<CoursewareType_CtId>([^<]+)</CoursewareType_CtId>\\s*<CoursewareType_ParentId>0</CoursewareType_ParentId>\\s*<CoursewareType_CtName>Type " + name + "<").Groups[1].Value;
+            string typeId = NewType(c, "Type " + name);
             Assert.Contains("操作成功", MultipartPostBack.Send(c, "/Training/Courseware/Courseware_Form.aspx", "Save", new Dictionary<string, string> {
                 { "Courseware_CsName", name }, { "Courseware_CtId", typeId }, { "Courseware_SumDate", "30" }, { "Courseware_Xuefen", "2" }, { "Courseware_State", "0" },
                 { "Courseware_SortNo", "1" }, { "Courseware_Pattern", "大屏模式" }, { "dd_type", "0" }, { "users", users },
@@ -63,7 +69,12 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("/Training/Learn/LearnPC.aspx?key=" + id + "&plankey=" + plan, c.Get("/Training/Learn/Learn_List.aspx?key=" + plan));
             string pc = c.Get("/Training/Learn/LearnPC.aspx?key=" + id + "&plankey=" + plan);
             Assert.Contains("<h1 id=\"csname\">Plan Course</h1>", pc);
-            Assert.Matches("href=\"/Resources/SharesFiles/[^\"]+\\.txt\"><img[^>]*/>handout</a>", pc);
+            Assert.Matches("href=\"/Resources/SharesFiles/[^\"]+\\.txt\" ?><img[^>]*/>handout</a>", pc);
+            // 附件的“点击下载”: learn.js 的 DownFile 经 Download_recording.ashx 普通下载
+            Match down = Regex.Match(pc, "onclick=\"DownFile\\('([^']+)','handout'\\);\">点击下载</a>");
+            Assert.True(down.Success);
+            Assert.Contains("Download_recording.ashx?action=OrdinaryDown&status=1&Shares_SaId=", c.Get("/Training/Learn/learn.js"));
+            Assert.Equal("read me", c.Get("/Mall/Download_recording.ashx?action=OrdinaryDown&status=1&Shares_SaId=" + down.Groups[1].Value + "&Shares_FileName=handout"));
 
             c.Get("/Training/Learn/Interacts.ashx?t=1&time=600&Key=" + id);
             Assert.Contains("<td>Plan Course</td><td>10</td><td>10,30</td>", c.Get("/Training/Learn/Schedule_List.aspx"));
@@ -71,6 +82,19 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("/Training/Learn/LearnMoblie.aspx?Isokay=yes&key=" + id, mobile);
             Assert.Contains("10/30", mobile);
             Assert.Contains(">intro</a></li>", c.Get("/Training/Learn/LearnMoblie.aspx?key=" + id));
+        }
+        [Fact]
+        public void J9_LearningModel_SavedOnItsForm_IsOfferedOnTheCourseForm_DuplicateNameReported()
+        {
+            var c = site.NewClient(); c.LoginAdmin();
+            Assert.Contains("<a href=\"/Training/Learn/Learn_Custom_Sys.aspx\">新增</a>", c.Get("/Training/Learn/LearnModel_List.aspx"));
+            string form = c.Get("/Training/Learn/Learn_Custom_Sys.aspx");
+            Assert.Contains("post('/Training/Learn/AddLearningModel.ashx', { Name: n, ID: key, Data: d }", form);
+            // 表单的脚本: 先问 GetLearningModel.ashx 名称是否已有 (0 没有), 再交给 AddLearningModel.ashx
+            Assert.Equal("0", c.Post("/Training/Learn/GetLearningModel.ashx", new Dictionary<string, string> { { "Name", "双屏模式" }, { "Key", "" } }).Trim());
+            Assert.Equal("True", c.Post("/Training/Learn/AddLearningModel.ashx", new Dictionary<string, string> { { "Name", "双屏模式" }, { "ID", "" }, { "Data", "{\"left\":\"video\"}" } }));
+            Assert.Equal("1", c.Post("/Training/Learn/GetLearningModel.ashx", new Dictionary<string, string> { { "Name", "双屏模式" }, { "Key", "" } }).Trim());
+            Assert.Contains("<option value=\"双屏模式\">双屏模式</option>", c.Get("/Training/Courseware/Courseware_Form.aspx"));
         }
     }
 }

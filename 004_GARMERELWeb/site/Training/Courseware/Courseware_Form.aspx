@@ -10,6 +10,8 @@
     <select id="Courseware_CtId" runat="server"></select>
     <input type="text" id="Courseware_SumDate" runat="server" />
     <input type="text" id="Courseware_Xuefen" runat="server" />
+    <label for="Courseware_Price">价格</label> <input type="text" id="Courseware_Price" runat="server" value="0" />
+    <label><input type="checkbox" id="Courseware_recommended" runat="server" />推荐</label>
     <select id="Courseware_State" runat="server"></select>
     <input type="text" id="Courseware_SortNo" runat="server" />
     <input type="text" id="Courseware_CsTeacher" runat="server" />

@@ -7,8 +7,14 @@
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:LoadButton ID="LoadButton1" runat="server" />
+    <a href="/Training/Learn/Learn_Custom_Sys.aspx">新增</a> <a href="javascript:void(0)" onclick="edit()">编辑</a>
     <%=TableHtml %>
     <uc:PageControl ID="PageControl1" runat="server" />
+<script>
+    // 学习模式的表单 Learn_Custom_Sys.aspx?Key=, 选中行的主键 = 表格行首复选框的值
+    function selectedKey() { var b = document.querySelector('input[name=checkbox]:checked'); if (!b) { alert('请先选择一行'); return null; } return b.value; }
+    function edit() { var k = selectedKey(); if (k) location.href = '/Training/Learn/Learn_Custom_Sys.aspx?Key=' + encodeURIComponent(k); }
+</script>
 </form>
 </body>
 </html>

@@ -16,7 +16,6 @@ namespace GARMEREL.Web.Training.Learn
         public void ProcessRequest(HttpContext context)
         {
             context.Response.ContentType = "text/plain";
-            context.Response.Write("Hello World");
             string name = context.Request["Name"];
             string id = context.Request["ID"];
             string data = context.Request["Data"];

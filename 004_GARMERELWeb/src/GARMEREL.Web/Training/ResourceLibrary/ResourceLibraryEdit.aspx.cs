@@ -51,6 +51,8 @@ namespace GARMEREL.Web.Training.ResourceLibrary
         {
             System.Collections.Hashtable htWebControl = new System.Collections.Hashtable();
             htWebControl = RM.Common.DotNetUI.ControlBindHelper.GetWebControls(this.Page);
+            //分类名称随分类一起保存 (列表显示分类名称)
+            htWebControl["Resource_TypeName"] = Resource_TypeID.Items[Resource_TypeID.SelectedIndex].Text;
             bool isSubmit = GARMEREL.Busines.DataFactory.SqlDataBase().Submit_AddOrEdit("PRINOVIO_ResourceLibrary", "Resource_ID", str_key.Split('`')[0], htWebControl);
             if (isSubmit)
             {

@@ -49,7 +49,7 @@ namespace GARMEREL.Web.Training.Learn
                         string pix = mo.Shares_FilePostfix.ToLower();
                         if (pix == ".doc" || pix == ".ppt" || pix == ".xls" || pix == ".pdf" || pix == ".docx" || pix == ".xlsx" || pix == ".pptx")
                         {
-                            fileShares += "<p class='Shareslist'><a href='/Training/Courseware/Office/OfficeShow.aspx?p=" + mo.Shares_FilePath + "&key=" + skuid + "' target=\"_blank\" title='" + LanguageHelper.GetKey("Learn_clickylwd") + "'>" + dal.Cate2Ico(mo.Shares_FilePostfix) + " " + mo.Shares_FileName + "</a><br /><span>" + LanguageHelper.GetKey("Learn_clickyl")+"</span></p>";
+                            fileShares += "<p class='Shareslist'><a href='/Training/Courseware/Office/OfficeShow.aspx?p=" + RM.Common.DotNetEncrypt.DESEncrypt.Encrypt(mo.Shares_FilePath, "key") + "&key=" + skuid + "' target=\"_blank\" title='" + LanguageHelper.GetKey("Learn_clickylwd") + "'>" + dal.Cate2Ico(mo.Shares_FilePostfix) + " " + mo.Shares_FileName + "</a><br /><span>" + LanguageHelper.GetKey("Learn_clickyl")+"</span></p>";
                         }
                         else
                         {

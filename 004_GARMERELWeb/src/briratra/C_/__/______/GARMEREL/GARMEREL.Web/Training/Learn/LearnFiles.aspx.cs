@@ -101,7 +101,7 @@ namespace GARMEREL.Web.Training.Learn
                                  FileHelper.CountSize(sharItem.Shares_FileSize),         //文件大小
                                  this.adoShar.Cate2Ico(sharItem.Shares_FilePostfix),     //ICO图标
                                  sharItem.Shares_FileName,                               //文件名称
-                                 sharItem.Shares_FilePath,                               //文件路径
+                                 RM.Common.DotNetEncrypt.DESEncrypt.Encrypt(sharItem.Shares_FilePath, "key"), //文件路径
                                  item.Courseware_CsID);                                  //课件编号
                         }
                         else if (post == ".jpg" || post == ".gif" || post == ".bmp" || post == ".png")
