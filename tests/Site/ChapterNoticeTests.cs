@@ -48,7 +48,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J32_Notice_PublishedToAUser_ShowsInThatUsersList_NotToOthers_EmptyTitleRefused()
+        public void J32_Notice_PublishedToAUser_ShowsInThatUsersList_NotToOthers_ToAllUsersInEveryList_EmptyTitleRefused()
         {
             var u = site.NewMember("noticereader", "noticereader");
             var admin = site.NewClient(); admin.LoginAdmin();
@@ -64,6 +64,13 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("Exams start Monday", u.Get("/Mall/Affichet/M_Affichet_Info.aspx?affid=" + id));
             Assert.Contains("Exam week notice", u.Get("/Training/Affichet/Affichet_List.aspx"));
             Assert.DoesNotContain("Exam week notice", admin.Get("/Mall/Affichet/Affichet_List.aspx"));
+
+            // 发给全体用户的公告: 每个列表 (商城、后台、手机) 都有
+            Assert.Contains("value=\"|全体|全体用户\"", form);
+            Assert.Contains("操作成功", admin.PostBack("/Training/Affichet/Affichet_Form.aspx", null, new Dictionary<string, string> { { "Affichet_Name", "Holiday notice" }, { "Affichet_Content", "Closed Friday" }, { "users", "|全体|全体用户" } }));
+            Assert.Contains("Holiday notice", u.Get("/Mall/Affichet/Affichet_List.aspx"));
+            Assert.Contains("Holiday notice", u.Get("/Training/Affichet/Affichet_List.aspx"));
+            Assert.Contains("Holiday notice", u.Get("/Mall/Affichet/AffichetList_Mobile.aspx"));
         }
     }
 }

@@ -291,6 +291,8 @@ namespace CalroTra.Dal
 		                                                        SELECT Roles_ID as ID FROM dbo.Base_UserRole where User_ID =@userid  --查询用户角色ID
 		                                                        UNION
                                                                 select @userid as ID                                     --查询指定用户的id（王五加的）
+                                                                UNION
+                                                                SELECT '' AS ID                                          --全体用户
 	                                                        ) 
                                                         )" + sqlwhere + "");
             SqlParam[] parameters = { new SqlParam("@userid", userid) };
