@@ -164,6 +164,7 @@ namespace GARMEREL.Web.Training.CustomGroup
                 }
             }
 
+            htGetData = ControlBindHelper.GetWebControls(this.Page);
             #region 更换头像
             if (FileUpload1.PostedFile.FileName != "")
             {
@@ -206,7 +207,6 @@ namespace GARMEREL.Web.Training.CustomGroup
                 }
             }
             #endregion
-            htGetData = ControlBindHelper.GetWebControls(this.Page);
             if (htGetData["CGName"].ToString().IndexOf("#") > 0 || htGetData["CGName"].ToString().IndexOf("/") > 0 || htGetData["CGName"].ToString().IndexOf("?") > 0 ||htGetData["CGName"].ToString().IndexOf("&") > 0)
             {
                 ShowMsgHelper.Alert_Error(LanguageHelper.GetKey("CertificateType_Category names"));
