@@ -1976,7 +1976,7 @@ CREATE TABLE PRINOVIO_ToolClassResult (
     ToolClassResult_FineRate nvarchar(max),
     ToolClassResult_BestCount int DEFAULT 0,
     ToolClassResult_BestRate nvarchar(max),
-    ToolClassResult_TeacherScore nvarchar(max),
+    ToolClassResult_TeacherScore float,
     ToolClassResult_Teacher nvarchar(max),
     ToolClassResult_Nums int DEFAULT 0,
     ToolClassResult_ExamCode_Id nvarchar(50)

@@ -90,7 +90,16 @@ namespace GARMEREL.Tests.Site
             string planId = Regex.Match(mine, "key=([^\"]+)\" class=\"a1 fl aMar\">教师视图计划").Groups[1].Value;
             Assert.Contains("Teacher_UserList.aspx?status=0&&planid=" + planId + "\" class=\"a1\">1</a>", mine);
             Assert.Contains("<td>admin</td>", c.Get("/Training/TeacherOperate/Teacher_UserList.aspx?status=0&planid=" + planId));
-            Assert.Contains("教师视图计划", c.Get("/Training/TeachingMent/GetTeachingPlanAndExam.ashx?orgid=" + Org));
+            // 教学管理页把登录人所属机构的编号交给 TeachingRight 的脚本; 两个视图的进行中/未开始一致 (0 人学习中, 1 人未开始)
+            string org = Regex.Match(c.Get("/Training/TeachingMent/Teaching_management.aspx"), "var ORG = '([^']*)';").Groups[1].Value;
+            Assert.Equal(Org, org);
+            Assert.Contains("'/Training/TeachingMent/GetTeachingPlanAndExam.ashx?orgid=' + org", c.Get("/Training/TeachingMent/TeachingRight.aspx"));
+            string teaching = c.Get("/Training/TeachingMent/GetTeachingPlanAndExam.ashx?orgid=" + org);
+            foreach (string view in new[] { mine, teaching })
+            {
+                Assert.Contains("status=2&&planid=" + planId + "\" class=\"a1\">0</a>", view);
+                Assert.Contains("status=3&&planid=" + planId + "\" class=\"a1\">1</a>", view);
+            }
             Assert.Contains("系统管理员", c.Get("/Training/TeachingMent/GetTeaching.ashx?status=3&orgid=" + Org));
             Assert.Contains("待批改试卷(0)", c.Get("/Training/TeacherOperate/Teacher_Remind.ashx"));
         }
@@ -102,7 +111,7 @@ namespace GARMEREL.Tests.Site
             c.LoginAdmin();
             var book = new XSSFWorkbook();
             string[] head = { "ToolResuSou_ExamId", "ToolResuSou_Name", "语文", "数学", "ToolResuSou_SumResult" };
-            foreach (string cls in new[] { "一班", "二班" })
+            foreach (string cls in new[] { "一班", "二班", "三班" })
             {
                 var sheet = book.CreateSheet(cls);
                 var h = sheet.CreateRow(2);
@@ -113,8 +122,8 @@ namespace GARMEREL.Tests.Site
                     row.CreateCell(0).SetCellValue(cls + "-" + r);
                     row.CreateCell(1).SetCellValue("学生" + cls + r);
                     row.CreateCell(2).SetCellValue(cls == "一班" ? 80 + r * 20 : 60);
-                    row.CreateCell(3).SetCellValue(90);
-                    row.CreateCell(4).SetCellValue(cls == "一班" ? 170 + r * 20 : 150);
+                    row.CreateCell(3).SetCellValue(cls == "三班" ? 30 : 90);
+                    row.CreateCell(4).SetCellValue(cls == "一班" ? 170 + r * 20 : cls == "二班" ? 150 : 90);
                 }
             }
             var ms = new MemoryStream();
@@ -129,10 +138,13 @@ namespace GARMEREL.Tests.Site
             string exam = Regex.Match(c.Get("/Training/Tool/ClassCompute.aspx"), "<option value=\"([^\"]+)\">期中考试</option>").Groups[1].Value;
             Assert.Contains("统计成功", c.PostBack("/Training/Tool/ClassCompute.aspx", "submitBtn", new Dictionary<string, string> {
                 { "ddl_byExam", exam }, { "input_Pass", "160" }, { "input_Good", "180" }, { "input_Fine", "185" }, { "input_BestFine", "200" } }));
-            // 一班: 2 人 总分 360 均分 180, 及格 2 人 100%, 良好 1 人 50%; 二班: 均分 150, 无人及格
+            // 一班: 2 人 总分 360 均分 180, 及格 2 人 100%, 良好 1 人 50%, 综合分 (均分加各率) 第 1 名; 二班: 均分 150, 无人及格, 综合分 150 第 2 名; 三班: 综合分 90 第 3 名
             string result = c.Get("/Training/Tool/ClassResult.aspx");
             Assert.Contains("<td>一班</td><td>2</td><td>360</td><td>180</td><td>2</td><td>100</td><td>1</td><td>50</td>", result);
+            Assert.Matches("<td>一班</td>(<td>[^<]*</td>){12}<td>1</td></tr>", result);
             Assert.Contains("<td>二班</td><td>2</td><td>300</td><td>150</td><td>0</td><td>0</td>", result);
+            Assert.Matches("<td>二班</td>(<td>[^<]*</td>){11}<td>150</td><td>2</td></tr>", result);
+            Assert.Matches("<td>三班</td>(<td>[^<]*</td>){11}<td>90</td><td>3</td></tr>", result);
             Assert.Contains("\"ToolResuSou_Chinese\":100", c.Get("/Training/Tool/GetStudentResult.ashx?key=" + Uri.EscapeDataString("一班-1")));
             Assert.Contains("学生二班0", c.Get("/Training/Tool/StudentResultQuery.aspx?eK=" + exam + "&cK=" + Uri.EscapeDataString("二班")));
         }

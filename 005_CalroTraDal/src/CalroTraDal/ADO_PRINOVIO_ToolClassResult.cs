@@ -225,7 +225,7 @@ namespace CalroTra.Dal
                                                       ,[ToolClassResult_TeacherScore]
                                                       ,[ToolClassResult_Teacher]
                                                       ,ToolExamCode_Name as  'ToolClassResult_ExamCode_Id'
-	                                                  ,ROW_NUMBER() over(order by [ToolClassResult_TeacherScore]) as 'ToolClassResult_Nums'
+	                                                  ,ROW_NUMBER() over(order by [ToolClassResult_TeacherScore] desc) as 'ToolClassResult_Nums'
 		                                                FROM PRINOVIO_ToolClassResult
                                                 INNER JOIN PRINOVIO_ToolExamCode ON PRINOVIO_ToolExamCode.ToolExamCode_Id=PRINOVIO_ToolClassResult.ToolClassResult_ExamCode_Id
                                                 WHERE ToolClassResult_ExamCode_Id=@ToolClassResult_ExamCode_Id

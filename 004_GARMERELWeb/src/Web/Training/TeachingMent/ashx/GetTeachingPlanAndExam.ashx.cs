@@ -38,8 +38,8 @@ namespace GARMEREL.Web.Training.TeachingMent
                 web.Append(" <div class=\"t_bottom\"><ul>");
                 web.Append(" <li>" + LanguageHelper.GetKey("Teach_sjxy") + "：<a href=\"/Training/TeacherOperate/Teacher_UserList.aspx?status=0&&planid=" + plan.PlanID + "\" class=\"a1\">" + dt.Rows[0]["allcount"] + "</a></li>");
                 web.Append(" <li>" + LanguageHelper.GetKey("Teach_wcrs") + "：<a href=\"/Training/TeacherOperate/Teacher_UserList.aspx?status=1&&planid=" + plan.PlanID + "\" class=\"a1\">" + dt.Rows[0]["completecount"] + "</a></li>");
-                web.Append(" <li>" + LanguageHelper.GetKey("Teach_jxz") + "：<a href=\"/Training/TeacherOperate/Teacher_UserList.aspx?status=2&&planid=" + plan.PlanID + "\" class=\"a1\">" + noout + "</a></li>");
-                web.Append(" <li>" + LanguageHelper.GetKey("Teach_wks") + "：<a href=\"/Training/TeacherOperate/Teacher_UserList.aspx?status=3&&planid=" + plan.PlanID + "\" class=\"a1\">" + dt.Rows[0]["notcount"] + "</a></li> </ul>");
+                web.Append(" <li>" + LanguageHelper.GetKey("Teach_jxz") + "：<a href=\"/Training/TeacherOperate/Teacher_UserList.aspx?status=2&&planid=" + plan.PlanID + "\" class=\"a1\">" + dt.Rows[0]["notcount"] + "</a></li>");
+                web.Append(" <li>" + LanguageHelper.GetKey("Teach_wks") + "：<a href=\"/Training/TeacherOperate/Teacher_UserList.aspx?status=3&&planid=" + plan.PlanID + "\" class=\"a1\">" + noout + "</a></li> </ul>");
                 web.Append("  <a href=\"/Training/plan/Plan_Reports.aspx?key=" + plan.PlanID + "\" class=\"fr aR\">" + LanguageHelper.GetKey("Teach_ckmd") + "</a></div></div>");
 
             }

@@ -42,7 +42,7 @@ namespace GARMEREL.Web.Training.TeachingMent
             {
                 str.Replace("<$UserName %>", RM.Common.DotNetBean.RequestSession.GetSessionUser().UserName.ToString());
 
-                string org = string.Join(",", new ADOBase_UserInfo().GetPersonOrganization(RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString()).Rows.Cast<System.Data.DataRow>().Select(r => r["Organization_Name"].ToString()));
+                string org = string.Join(",", new ADOBase_UserInfo().GetPersonOrganization(RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString()).Rows.Cast<System.Data.DataRow>().Select(r => r["Organization_ID"].ToString()));
                 template.Add("org", org);
 
             }
