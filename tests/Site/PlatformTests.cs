@@ -94,6 +94,11 @@ namespace GARMEREL.Tests.Site
             var s = site.NewClient();
             s.Login(account, "pw2");
             Assert.Contains("<p>Name" + tag + "</p>", s.Get("/RMBase/SysOrg/StuPrint.aspx"));
+            // 导入时新建的角色“学员”也给了导入的学员: 发给这个角色的公告学员能看到
+            string role = System.Net.WebUtility.HtmlDecode(Regex.Match(c.Get("/Training/Affichet/Affichet_Form.aspx"), "value=\"([^\"|]+\\|所属角色\\|学员)\"").Groups[1].Value);
+            Assert.NotEqual("", role);
+            Assert.Contains("操作成功", c.PostBack("/Training/Affichet/Affichet_Form.aspx", null, new Dictionary<string, string> { { "Affichet_Name", "Students " + tag }, { "Affichet_Content", "" }, { "users", role } }));
+            Assert.Contains("Students " + tag, s.Get("/Mall/Affichet/Affichet_List.aspx"));
         }
 
         [Fact]

@@ -260,6 +260,7 @@ namespace GARMEREL.Web.Training.UserStudents
                                 organdr["DeleteMark"] = htOrgan["DeleteMark"] + "";
                                 organdr["CreateDate"] = Convert.ToDateTime(htOrgan["CreateDate"]);
                                 roledt.Rows.Add(organdr);
+                                roleimport = new DataRow[] { organdr }.CopyToDataTable();
                             }
                         }
                         #endregion
