@@ -5,7 +5,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J36 T1 学员门户: 学校库 (T1 替身) 里的学员登录后看首页、学费、课程、考试; 未登录转到 /Mall/Slogin.aspx</summary>
+    /// <summary>J36 T1 学员门户: 学校库 (T1 替身) 里的学员登录后看首页、学费、课程、考试, 改联系方式, 退出; 未登录转到 /Mall/Slogin.aspx</summary>
     [Collection("Site")]
     public class T1PortalTests
     {
@@ -49,6 +49,20 @@ namespace GARMEREL.Tests.Site
 
             Assert.Equal("100", c.Post("/T1/Handler/StuUpdatePwdHandler.ashx", new Dictionary<string, string> { { "txtoldpwd", "cHc5" }, { "txtnewpwd", "cHc5bmV3" } }).Trim());
             Assert.Equal("3", site.NewClient().Post("/T1/StudentLogin.aspx", new Dictionary<string, string> { { "username", "S9001" }, { "pwd", "pw9new" } }).Trim());
+
+            // 我的档案: “确定修改”把联系方式交给 GetGraphicData.ashx (status=2), 再打开时显示新的
+            string records = c.Get("/T1/EducationalCenter.aspx");
+            Assert.Contains("onclick='BtnUpdate()'", records);
+            Assert.Contains("post('/T1/GetGraphicData.ashx', { status: 2, moblie: v('moblie'), diermoblie: v('diermoblie'), qq: v('qq'), Email: v('Email'), address: v('address') }", records);
+            Assert.Equal("1", c.Post("/T1/GetGraphicData.ashx", new Dictionary<string, string> { { "status", "2" }, { "moblie", "13900001111" }, { "diermoblie", "" }, { "qq", "9001" }, { "Email", "s9001@school.cn" }, { "address", "机电路 1 号" } }).Trim());
+            Assert.Contains("id='moblie' value='13900001111'", c.Get("/T1/EducationalCenter.aspx"));
+
+            // 退出: 顶部的“Sign out”之后, 学员页面又要求登录
+            string signOut = System.Text.RegularExpressions.Regex.Match(c.Get("/T1/index.aspx"), "<a href=\"([^\"]+)\">Sign out</a>").Groups[1].Value;
+            Assert.Equal("/Mall/Mall_HeadLoginStatus.ashx?id=1", signOut);
+            c.Get(signOut);
+            c.Get("/T1/index.aspx");
+            Assert.EndsWith("/Mall/Slogin.aspx", c.Last.RequestMessage.RequestUri.AbsolutePath);
         }
     }
 }
