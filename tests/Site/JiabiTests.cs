@@ -1,10 +1,12 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Text.RegularExpressions;
+using SqlServerLite;
 using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J35 假币鉴别考试: 欢迎页进入考试, 交卷计分 (张数与设置不符为 0 分), 成绩列表, 答卷详情, 删除成绩</summary>
+    /// <summary>J35 假币鉴别考试: 特征选项, 欢迎页进入考试 (列出特征选项), 交卷计分 (张数与设置不符为 0 分), 成绩列表, 答卷详情, 删除成绩</summary>
     [Collection("Site")]
     public class JiabiTests
     {
@@ -17,12 +19,40 @@ namespace GARMEREL.Tests.Site
                 { "array", "[{\"Cid\":\"1\",\"Info_num\":\"W1\",\"Option\":[],\"Qid\":[]},{\"Cid\":\"2\",\"Info_num\":\"B1\",\"Option\":[],\"Qid\":[]}]" } };
         }
 
+        /// <summary>伪造币 (类别 1) 的特征, 冠字号 W1 的伪造币及其特征的正确选项: 程序没有录入它们的页面, 由测试写入</summary>
+        private void FeatureAndNote(string optionId)
+        {
+            using (var conn = new SqlServerLiteConnection("Data Source=" + Path.Combine(site.SiteRoot, "App_Data", "garmerel.db")))
+            {
+                conn.Open();
+                var cmd = conn.CreateCommand();
+                cmd.CommandText = "DELETE FROM jb_Features WHERE feat_id='feat-1'; DELETE FROM jb_info WHERE info_id='info-w1'; DELETE FROM jb_Questions WHERE Questions_Id='q-w1';"
+                    + "INSERT INTO jb_Features (feat_id, feat_Name, DeleteMark, FeatSort, Currency_id) VALUES ('feat-1', N'水印特征', 1, 1, '1');"
+                    + "INSERT INTO jb_info (info_id, info_Num, currency_id, DeleteMark) VALUES ('info-w1', 'W1', '1', 1);"
+                    + "INSERT INTO jb_Questions (Questions_Id, info_id, option_ID, Questions_answer, DeleteMark) VALUES ('q-w1', 'info-w1', '" + optionId + "', N'水印', 1)";
+                cmd.ExecuteNonQuery();
+            }
+        }
+
         [Fact]
         public void Exam_IsTakenScoredAndListed()
         {
             var c = site.NewClient();
             c.LoginAdmin();
+            Assert.Contains("保存成功", c.PostBack("/jiabi/Options_From.aspx?FeaKey=feat-1", "btn_Save", new Dictionary<string, string> { { "option1", "水印" }, { "option2", "安全线" } }));
+            string form = c.Get("/jiabi/Options_From.aspx?FeaKey=feat-1");
+            Assert.Contains("value=\"水印\"", form);
+            FeatureAndNote(Regex.Match(form, "id=\"option_id\"[^>]*value=\"([^\"]+)\"").Groups[1].Value);
+
+            // 考试页列出特征的选项; 选对伪造币 W1 的特征加分
             Assert.Contains("jbExamination.aspx", c.Get("/jiabi/jbwelcome.aspx"));
+            string exam = c.Get("/jiabi/jbExamination.aspx");
+            Assert.Contains(">安全线</label>", exam);
+            string qid = Regex.Match(exam, "name=\"wzOption\" value=\"水印\" data-qid=\"([^\"]+)\"").Groups[1].Value;
+            Assert.NotEqual("", qid);
+            var answer = Answer("0", "KS-0");
+            answer["array"] = "[{\"Cid\":\"1\",\"Info_num\":\"W1\",\"Option\":[\"水印\"],\"Qid\":[\"" + qid + "\"]},{\"Cid\":\"2\",\"Info_num\":\"\",\"Option\":[],\"Qid\":[]},{\"Cid\":\"3\",\"Info_num\":\"\",\"Option\":[],\"Qid\":[]}]";
+            Assert.Equal("82", c.Post("/jiabi/jbExamination.aspx", answer).Trim());
             Assert.Equal("80", c.Post("/jiabi/jbExamination.aspx", Answer("0", "KS-1")).Trim());
             Assert.Equal("0", c.Post("/jiabi/jbExamination.aspx", Answer("3", "KS-2")).Trim());
 
@@ -32,9 +62,6 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("\"ExamNum\":\"KS-1\"", c.Get("/jiabi/ResultExam.aspx?rid=" + rid));
             Assert.Equal("1", c.Get("/jiabi/jbResult.aspx?action=del&key=" + rid).Trim());
             Assert.DoesNotContain(rid, c.Get("/jiabi/jbResult.aspx"));
-
-            Assert.Contains("保存成功", c.PostBack("/jiabi/Options_From.aspx?FeaKey=feat-1", "btn_Save", new Dictionary<string, string> { { "option1", "水印" } }));
-            Assert.Contains("value=\"水印\"", c.Get("/jiabi/Options_From.aspx?FeaKey=feat-1"));
         }
     }
 }

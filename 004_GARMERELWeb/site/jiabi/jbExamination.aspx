@@ -48,7 +48,10 @@
         <tr><th>假币张数：</th><td><input type="text" id="jbnum" /></td></tr>
         <tr><th>假币冠字号 (每行一个)：</th><td><asp:TextBox ID="txtjbNum" runat="server" TextMode="MultiLine" Rows="6" /></td></tr>
         <tr><th>伪造币编号：</th><td><input type="text" id="txtwzNum" runat="server" /> <%=wzbDesc %></td></tr>
+        <tr><th>伪造币特征：</th><td><%=OptionHtml("1", "wzOption") %></td></tr>
         <tr><th>变造币编号：</th><td><input type="text" id="txtbzNum" runat="server" /> <%=bzbDesc %></td></tr>
+        <tr><th>变造币特征：</th><td><%=OptionHtml("2", "bzOption") %></td></tr>
+        <tr><th>准备状态：</th><td><%=OptionHtml("3", "ztOption") %></td></tr>
     </table>
     <input type="button" value="交卷" onclick="submitExam()" />
     </div>
