@@ -51,6 +51,14 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("88", info);
             Assert.Contains("About Violin Starter", info);
             Assert.False(SiteClient.IsServerError(visitor.Last, visitor.Get("/Mall/Mall_Teacher.aspx")));
+
+            // 课程中心的搜索框: 提交时页面的脚本把关键字同时放进 keyName (课程分类名), 只找到名称或分类含关键字的课程
+            LearnPagesTests.NewCourse(admin, "Oboe Lessons", "/Resources/Video/intro.mp4", "");
+            LearnPagesTests.NewCourse(admin, "Tuba Lessons", "/Resources/Video/intro.mp4", "");
+            Assert.Contains("onsubmit=\"this.keyName.value = this.keywork.value\"", visitor.Get("/Mall/Mall_CourseCenterList.aspx"));
+            string found = visitor.Get("/Mall/Mall_CourseCenterList.aspx?keywork=Oboe&keyName=Oboe");
+            Assert.Contains(">Oboe Lessons</a>", found);
+            Assert.DoesNotContain(">Tuba Lessons</a>", found);
         }
 
         [Fact]
