@@ -149,6 +149,7 @@ namespace GARMEREL.Tests.Site
 
             var link = new Dictionary<string, string> { { "title", "Partner school" }, { "link", "http://partner.example" }, { "Sort", "1" } };
             Assert.Contains("操作成功", MultipartPostBack.Send(admin, "/Mall/Admin/Link_Form.aspx", "Save", link, "FileUpload1"));
+            Assert.Contains("<a href=\"http://partner.example\" target=\"_blank\">Partner school</a>", site.NewClient().Get("/Mall/Mall_Index.aspx"));
         }
 
         [Fact]
@@ -163,7 +164,9 @@ namespace GARMEREL.Tests.Site
             string id = Regex.Match(list, "value=\"([0-9a-f-]{36})\" name=\"checkbox\" /></td><td>Summer sale</td>").Groups[1].Value;
             Assert.Contains("<td>5</td><td>0</td>", list);
 
+            // 店面首页显示广告, 点击经 ClickCount.ashx 计数后转到广告地址
             var visitor = site.NewClient();
+            Assert.Contains("<a href=\"/Mall/AD/ClickCount.ashx?id=" + id + "\">", visitor.Get("/Mall/Mall_Index.aspx"));
             visitor.Get("/Mall/AD/ClickCount.ashx?id=" + id);
             Assert.EndsWith("/Mall/Mall_Index.aspx", visitor.Last.RequestMessage.RequestUri.AbsolutePath);
             Assert.Contains("<td>5</td><td>1</td>", admin.Get("/Mall/AD/Mall_ADList.aspx"));
