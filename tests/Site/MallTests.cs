@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text.RegularExpressions;
+using NPOI.HSSF.UserModel;
 using Xunit;
 
 namespace GARMEREL.Tests.Site
@@ -77,6 +79,35 @@ namespace GARMEREL.Tests.Site
             var visitor = site.NewClient();
             visitor.Get("/Mall/Mall_Finance_Order.aspx?paitem=" + Uri.EscapeDataString("'" + id + "',") + "&Prcountitem=1,");
             Assert.DoesNotContain("Mall_Finance_Order", visitor.Last.RequestMessage.RequestUri.AbsolutePath);
+        }
+
+        [Fact]
+        public void J39_BalancePayment_FromTheMobileOrderPageAndTheOrderList_NeedsEnoughBalance()
+        {
+            var admin = site.NewClient();
+            admin.LoginAdmin();
+            string id = AddProduct(admin, "Oud Circle", "120", "G-oud|用户工作组|Oud group");
+            // 会员用管理员生成的充值卡 (150) 充值
+            admin.PostBack("/Finance/Card/Funance_CardForm.aspx", null, new Dictionary<string, string> { { "Card_BatchNum", "952" }, { "SumCount", "1" }, { "Card_MarkCount", "1" }, { "Card_EndTime", "365" }, { "Card_Money", "150" } });
+            var card = new HSSFWorkbook(new MemoryStream(admin.Last.Content.ReadAsByteArrayAsync().Result)).GetSheetAt(0).GetRow(1);
+            var m = site.NewMember("balanceuser", "Balance Member");
+            Assert.Contains("操作成功", m.PostBack("/Finance/Finance_RechargeCard.aspx", "Save", new Dictionary<string, string> {
+                { "Card_ID", card.GetCell(0).StringCellValue.TrimStart('\'') }, { "Card_Pwd", card.GetCell(1).StringCellValue.TrimStart('\'') } }));
+
+            // 手机确认订单页的 "余额付款": 页面脚本先下单 (status 2, 答订单号), 再用余额付这笔订单 (status 6)
+            string page = m.Get("/Mall/Order/Mall_Finance_Order_m.aspx?paitem=" + Uri.EscapeDataString("'" + id + "',") + "&Prcountitem=1,");
+            Assert.Contains("pay('6')", page);
+            Assert.Contains("{ status: '6', oid: r }", page);
+            string paid = Order(m, id, "120");
+            Assert.Equal("1", m.Post("/Mall/Order/AddOrder.ashx", new Dictionary<string, string> { { "status", "6" }, { "oid", paid } }).Trim());
+
+            // 订单列表里未付订单的 "余额付款" 付同一格 "去付款" 链接里的订单; 余额 (30) 不够时答 5, 订单仍未付
+            string unpaid = Order(m, id, "120");
+            string orders = m.Get("/Mall/Order/Mall_Finarlce_OrderIList.aspx");
+            Assert.Contains("Gobuy.aspx?oid=" + unpaid + "'/><strong>去付款</strong></a> <a href=\"javascript:onclickbtn(120);\" >余额付款</a>", orders);
+            Assert.DoesNotContain("Gobuy.aspx?oid=" + paid, orders);
+            Assert.Equal("5", m.Post("/Mall/Order/AddOrder.ashx", new Dictionary<string, string> { { "status", "6" }, { "oid", unpaid } }).Trim());
+            Assert.Contains("Gobuy.aspx?oid=" + unpaid, m.Get("/Mall/Order/Mall_Finarlce_OrderIList.aspx"));
         }
 
         [Fact]
