@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net.Http;
 using System.Text.RegularExpressions;
 using NPOI.HSSF.UserModel;
 using Xunit;
@@ -146,6 +147,18 @@ namespace GARMEREL.Tests.Site
             admin.LoginAdmin();
             string page = admin.Get("/Mall/AppendShop/AppendShopForm.aspx");
             string key = Regex.Match(page, "name=\"KeyF\" value=\"([^\"]+)\"").Groups[1].Value;
+            // 物品图片: 页面脚本把选的文件连同物品主键发给 AddAppendPhoto.ashx (Loadcontrol 为文件域名称); 不是图片答 3
+            Func<string, byte[], string> upload = (name, data) =>
+            {
+                var photo = new MultipartFormDataContent();
+                photo.Add(new ByteArrayContent(System.Text.Encoding.ASCII.GetBytes(key)), "Key");
+                photo.Add(new ByteArrayContent(System.Text.Encoding.ASCII.GetBytes("ShopPhotoFile")), "Loadcontrol");
+                photo.Add(new ByteArrayContent(data), "ShopPhotoFile", name);
+                return admin.Post("/Mall/AppendShop/AddAppendPhoto.ashx", photo).Trim();
+            };
+            Assert.Contains("d.append('Loadcontrol', 'ShopPhotoFile');", page);
+            Assert.Equal("3", upload("stand.txt", System.Text.Encoding.UTF8.GetBytes("not a picture")));
+            Assert.Equal("1", upload("stand.png", Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==")));
             var form = SiteClient.HiddenFields(page);
             form["KeyF"] = key;
             form["ShopWare_Name"] = "Music Stand";
@@ -161,6 +174,7 @@ namespace GARMEREL.Tests.Site
             string info = site.NewClient().Get("/Mall/Mall_AppendShopInfo.aspx?id=" + key);
             Assert.Contains("Music Stand", info);
             Assert.Contains("Foldable stand", info);
+            Assert.Matches("<img id='\\d+' style='display:block;' src='/Resources/Img/200x200_\\d+\\.png'", info);
 
             AddProduct(admin, "Harp Pack", "300", null);
             Assert.Contains("Harp Pack", admin.Get("/Mall/AppendShop/AppendProductList.aspx"));

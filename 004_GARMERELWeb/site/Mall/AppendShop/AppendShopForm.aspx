@@ -8,16 +8,30 @@
     <uc:LoadButton ID="LoadButton1" runat="server" />
     <input type="hidden" id="ShopPhoto" runat="server" />
     <input type="hidden" id="AppendProperty_value" runat="server" />
-    <input type="text" id="ShopWare_Name" runat="server" />
-    <select id="ShopWare_Type" runat="server"></select>
-    <input type="text" id="ShopWare_Price" runat="server" />
-    <select id="ShopWare_Unit" runat="server"></select>
-    <select id="ShopWare_Dispatching" runat="server"></select>
-    <input type="text" id="ShopWare_City" runat="server" />
-    <textarea id="ShopWare_Discription" runat="server"></textarea>
+    名称 <input type="text" id="ShopWare_Name" runat="server" />
+    分类 <select id="ShopWare_Type" runat="server"></select>
+    价格 <input type="text" id="ShopWare_Price" runat="server" />
+    单位 <select id="ShopWare_Unit" runat="server"></select>
+    配送 <select id="ShopWare_Dispatching" runat="server"></select>
+    城市 <input type="text" id="ShopWare_City" runat="server" />
+    描述 <textarea id="ShopWare_Discription" runat="server"></textarea>
     <table><%= appenstr %></table>
     <input type="hidden" name="KeyF" value="<%= Key %>" />
+    <p>物品图片 <input type="file" id="ShopPhotoFile" accept="image/*" /> <input type="button" value="上传图片" onclick="uploadPhoto()" /> <span id="photoMsg"></span></p>
     <button type="submit" formaction="/Mall/AppendShop/AddAppendShop.ashx">Save</button>
 </form>
+<script>
+// 上传物品图片: AddAppendPhoto.ashx 按物品主键 (KeyF) 存图片 (Loadcontrol 为文件域的名称), 答 1 成功, 3 不是图片; 保存物品时用这张图片
+function uploadPhoto() {
+  var d = new FormData();
+  d.append('Key', document.getElementsByName('KeyF')[0].value);
+  d.append('Loadcontrol', 'ShopPhotoFile');
+  d.append('ShopPhotoFile', document.getElementById('ShopPhotoFile').files[0]);
+  var x = new XMLHttpRequest();
+  x.open('POST', '/Mall/AppendShop/AddAppendPhoto.ashx', true);
+  x.onload = function () { document.getElementById('photoMsg').innerHTML = x.responseText == '1' ? '上传成功' : '上传失败 (' + x.responseText + ')'; };
+  x.send(d);
+}
+</script>
 </body>
 </html>
