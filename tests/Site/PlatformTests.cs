@@ -125,7 +125,11 @@ namespace GARMEREL.Tests.Site
             c.Get("/Member/MemberCenter.aspx");
             Assert.EndsWith("/Frame/Login.aspx", c.Last.RequestMessage.RequestUri.AbsolutePath);
             c.LoginAdmin();
-            Assert.Contains("系统管理员", c.Get("/Member/MemberCenter.aspx"));
+            string centre = c.Get("/Member/MemberCenter.aspx");
+            Assert.Contains("系统管理员", centre);
+            // 会员中心的发言框: 选了附件先发给 UploadFile.ashx (文件域 fillName), 它的回答作 imgstr 随发言发给 iMessage.ashx (action=msg)
+            Assert.Contains("d.append('fillName', f);", centre);
+            Assert.Contains("var data = { action: 'msg', imsg: document.getElementById('imsg').value };", centre);
             Assert.Contains("<b id=\"username\">系统管理员</b>", c.Get("/Member/stuInfo_mobile.aspx"));
             var content = new MultipartFormDataContent();
             content.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("notes")), "fillName", "notes.txt");
@@ -136,6 +140,15 @@ namespace GARMEREL.Tests.Site
             string msgs = c.Get("/Training/UserMessige/GetMessige.ashx?PageSize=50&PageIndex=1&sqlwhere=");
             Assert.Contains(text, msgs);
             Assert.Contains(up.Split(',')[0], msgs);
+
+            // "我的资料" 的编辑资料打开本人的会员记录 (Member_ID 为用户编号), 保存改的是这条记录
+            string uid = Regex.Match(c.Get("/Mall/Backstage/BackstageGet.ashx?action=Guser"), "\"User_ID\":\"([^\"]+)\"").Groups[1].Value;
+            Assert.Contains("/Member/Member_From.aspx?Member_ID=" + uid + "\">", c.Get("/Mall/Backstage/User_Data.aspx"));
+            string form = c.Get("/Member/Member_From.aspx?Member_ID=" + uid);
+            Assert.Contains("name=\"aud\" value=\"U\"", form);
+            Assert.Contains("编辑成功", c.Post("/Member/Member_From.aspx", new Dictionary<string, string> { { "i", "Member_Main" }, { "i_Member_Phone1", "0400111222" }, { "aud", "U" }, { "Member_ID", uid } }));
+            string w = Regex.Match(c.Get("/Member/Member_From.aspx?Member_ID=" + uid), "GetInput\\('([0-9A-F]+)'\\)").Groups[1].Value;
+            Assert.Contains("$(\"#i_Member_Phone1\").val(\"0400111222\");", c.Get("/Ajax/GetForm.ashx?w=" + w));
         }
 
         [Fact]
