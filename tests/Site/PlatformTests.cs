@@ -46,8 +46,15 @@ namespace GARMEREL.Tests.Site
         {
             var c = site.NewClient();
             string account = "reg" + Tag();
-            Assert.Contains("name=\"i_User_A\"", c.Get("/Member/Register.aspx"));
-            var form = new Dictionary<string, string> { { "i_User_A", account }, { "i_SysUp", "pw1" }, { "i_User_N", "Reg User" }, { "i_User_Sex", "1" }, { "i_E", account + "@x.com" } };
+            string page = c.Get("/Member/Register.aspx");
+            Assert.Contains("name=\"i_User_A\"", page);
+            // 部门选择: 页面脚本从 GetRegisterTo.ashx 取部门, 选项值为 "部门编号|所属部门"
+            Assert.Contains("<select name=\"z_Org\" id=\"z_Org\"></select>", page);
+            Assert.Contains("/RMBase/SysUser/GetRegisterTo.ashx?action=org", page);
+            string orgs = c.Get("/RMBase/SysUser/GetRegisterTo.ashx?action=org");
+            Assert.Contains("\"Obj2\":\"总部\"", orgs);
+            string hq = Regex.Match(orgs, "\"Obj1\":\"([^\"]+)\",\"Obj2\":\"总部\"").Groups[1].Value;
+            var form = new Dictionary<string, string> { { "z_Org", hq + "|所属部门" }, { "i_User_A", account }, { "i_SysUp", "pw1" }, { "i_User_N", "Reg User" }, { "i_User_Sex", "1" }, { "i_E", account + "@x.com" } };
             Assert.Contains("注册成功", c.Post("/Member/Register.aspx", form));
             Assert.Equal("2", c.Post("/Member/Register.aspx", form).Trim());
             // 注册的账号待审核 (DeleteMark 2): 登录答 "2"
@@ -61,8 +68,8 @@ namespace GARMEREL.Tests.Site
             string uid = Regex.Match(list, "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>[^<]*</td><td>" + account + "</td>").Groups[1].Value;
             Assert.Equal("1", admin.Get("/Training/UserStudents/UserStudent_List.aspx?action=shenhe&keys=" + Uri.EscapeDataString("'" + uid + "'")).Trim());
             Assert.Equal("3", c.Post("/Mall/MallLogin.ashx", login).Trim());
+            Assert.Contains("<td>" + account + "</td>", admin.Get("/Training/UserStudents/UserStudent_List.aspx?Organization_ID=" + Uri.EscapeDataString("'" + hq + "'")));
 
-            Assert.Contains("\"Obj2\":\"总部\"", c.Get("/RMBase/SysUser/GetRegisterTo.ashx?action=org"));
             c.LoginAdmin();
             Assert.Contains("<td id=\"jihuo\">未激活</td>", c.Get("/RMBase/SysConfig/Zhuce.aspx"));
         }
