@@ -2723,6 +2723,20 @@ INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUr
 GO
 INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F105', N'0', N'题库练习', N'题库练习', N'/Training/tiku/index.aspx', N'_self', 0, 5, 1, 1, N'系统')
 GO
+INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F106', N'0', N'课程', N'课程', N'/Mall/Mall_List.aspx', N'_self', 0, 6, 1, 1, N'系统')
+GO
+INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F107', N'0', N'商品', N'商品', N'/Mall/Mall_ProductList.aspx', N'_self', 0, 7, 1, 1, N'系统')
+GO
+INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F108', N'0', N'商店', N'商店', N'/Mall/Mall_AppendShopList.aspx', N'_self', 0, 8, 1, 1, N'系统')
+GO
+INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F109', N'0', N'讲师', N'讲师', N'/Mall/Mall_Teacher.aspx', N'_self', 0, 9, 1, 1, N'系统')
+GO
+INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F110', N'0', N'资讯', N'资讯', N'/Mall/Nlist.aspx', N'_self', 0, 10, 1, 1, N'系统')
+GO
+INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F111', N'0', N'问答', N'问答', N'/Mall/QA/QA_Index.aspx', N'_self', 0, 11, 1, 1, N'系统')
+GO
+INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F112', N'0', N'直播', N'直播', N'/LiveTelecast/Live_TelecastList.aspx', N'_self', 0, 12, 1, 1, N'系统')
+GO
 INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F001', N'0', N'首页', N'首页', N'/Mall/Mall_Index.aspx', N'_self', 0, 1, 1, 0, N'系统')
 GO
 INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F002', N'0', N'课程中心', N'课程中心', N'/Mall/Mall_CourseCenterList.aspx', N'_self', 0, 2, 1, 0, N'系统')

@@ -39,6 +39,15 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("EditShow(this,\"F102\",1)", c.Get("/RMBase/SysFrontMenu/FrontMenu_List.aspx"));
             Assert.Equal("1", c.Get("/RMBase/SysFrontMenu/FrontMenu_List1.ashx?action=IsShow&menu_id=F102&flag=1").Trim());
             Assert.Contains("\"F102\"", c.Get(head));
+
+            // 前台页面的导航条由 StuHead 生成, 颜色取自 color.css; 管理员改栏目颜色 (页面回发文本框的值), 再恢复默认
+            string front = site.NewClient().Get("/Mall/Mall_Index.aspx");
+            Assert.Contains("x.open('GET', '" + head + "', true);", front);
+            Assert.Contains("<link href=\"/Themes/Styles/color.css\" rel=\"stylesheet\" />", front);
+            Assert.Contains("操作成功", c.PostBack("/RMBase/SysFrontMenu/FrontMenu_List.aspx", "Save", new Dictionary<string, string> { { "ColID", "#aa2200" }, { "FonID", "#ffff00" } }));
+            Assert.Contains(".navbar, .menu-bar { background-color: #aa2200; color: #ffff00; }", c.Get("/Themes/Styles/color.css"));
+            Assert.Contains("操作成功", c.PostBack("/RMBase/SysFrontMenu/FrontMenu_List.aspx", "Save", new Dictionary<string, string> { { "ColID", "#aa2200" }, { "FonID", "#ffff00" }, { "Res", "on" } }));
+            Assert.Contains(".navbar, .menu-bar { background-color: #1c5fa5; color: #ffffff; }", c.Get("/Themes/Styles/color.css"));
         }
 
         [Fact]
