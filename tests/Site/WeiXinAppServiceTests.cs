@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
 using RM.Common.DotNetEncrypt;
+using Senparc.Weixin.MP.StandIn;
+using SqlServerLite;
+using Stubs;
 using Xunit;
 
 namespace GARMEREL.Tests.Site
@@ -29,6 +33,37 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("课程", c.Post("/WeiXin/SetMenu.ashx", new Dictionary<string, string> { { "dotype", "GetMenu" }, { "token", token } }));
             c.Post("/WeiXin/SetMenu.ashx", new Dictionary<string, string> { { "dotype", "DeleteMenu" }, { "token", token } });
             Assert.DoesNotContain("课程", c.Post("/WeiXin/SetMenu.ashx", new Dictionary<string, string> { { "dotype", "GetMenu" }, { "token", token } }));
+        }
+
+        [Fact]
+        public void J49_CustomerMessagesPage_SavesTheAccount_SyncsTheUsers_AndCountsASpeedyAnswerSent()
+        {
+            // 关注用户和他发来的消息来自微信 (程序里没有接收消息的代码): 由测试写进微信服务器替身和消息表
+            StandInFile.Use<WeixinState, int>(new object(), Path.Combine(site.SiteRoot, "App_Data", "WeixinServer.json"), s =>
+            {
+                if (!s.followers.Exists(f => f.openid == "o-fan1")) s.followers.Add(new WeixinFollower { openid = "o-fan1", nickname = "Fan One" });
+                return 0;
+            });
+            using (var conn = new SqlServerLiteConnection("Data Source=" + Path.Combine(site.SiteRoot, "App_Data", "garmerel.db")))
+            {
+                conn.Open();
+                var cmd = conn.CreateCommand();
+                cmd.CommandText = "INSERT INTO PRINOVIO_WeiXinInfo (WeiXinInfo_Id, WeiXinInfo_Date, WeiXinInfo_UserId, WeiXinInfo_IsAnswer, WeiXinInfo_IsCanAnswer, WeiXinInfo_Context, WeiXinInfo_Type, DeleteMark) VALUES ('wx-m1', getdate(), 'o-fan1', 0, 1, 'When is the next class?', 0, 1)";
+                cmd.ExecuteNonQuery();
+            }
+            var c = site.NewClient();
+            c.LoginAdmin();
+            // 客服消息页: 保存公众号 (SetMenu.ashx GetToken 把 AppId/AppSecret 存进设置文件), 同步用户信息 (CreateWeiXinUserInfo.ashx)
+            string page = c.Get("/WeiXin/Custom_List.aspx");
+            Assert.Contains("post(\"/WeiXin/SetMenu.ashx\", { dotype: \"GetToken\", appId: document.getElementById(\"appId\").value", page);
+            Assert.Contains("post(\"/WeiXin/CreateWeiXinUserInfo.ashx\", {}", page);
+            Assert.Contains("<td>o-fan1</td>", page);
+            Assert.StartsWith("-1", c.Post("/WeiXin/SetMenu.ashx", new Dictionary<string, string> { { "dotype", "GetToken" }, { "appId", "" }, { "appSecret", "" } }).Trim());
+            Assert.NotEqual("-1", c.Post("/WeiXin/SetMenu.ashx", new Dictionary<string, string> { { "dotype", "GetToken" }, { "appId", "wxfans" }, { "appSecret", "fans" } }).Trim());
+            Assert.Equal("1", c.Post("/WeiXin/CreateWeiXinUserInfo.ashx", new Dictionary<string, string>()).Trim());
+            Assert.Contains("<td>Fan One</td>", c.Get("/WeiXin/Custom_List.aspx"));
+            // 一键回复: 发出的一条记作成功
+            Assert.Equal("{\"success\":1,\"failed\":0}", c.Post("/WeiXin/SpeedyAnswerInfomation.ashx", new Dictionary<string, string> { { "aC", "Next class is Monday" } }).Trim());
         }
 
         [Fact]

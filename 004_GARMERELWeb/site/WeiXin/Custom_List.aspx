@@ -12,6 +12,16 @@
         var h = a.className == "getHistory" ? a : a.parentNode.querySelector(".getHistory");
         location.href = "/WeiXin/HistoryData.aspx?key=" + encodeURIComponent(h.getAttribute("data"));
     });
+    // 公众号设置: SetMenu.ashx (dotype=GetToken) 用 AppId/AppSecret 向微信取 access_token, 取到时把它们存进 WeiXinConfig.xml (本页、回复都从那里取), 取不到答 -1 开头
+    function saveAccount() {
+        post("/WeiXin/SetMenu.ashx", { dotype: "GetToken", appId: document.getElementById("appId").value, appSecret: document.getElementById("appSecret").value }, function (r) {
+            document.getElementById("accountResult").innerHTML = r.indexOf("-1") == 0 ? "AppId 或 AppSecret 不正确" : "已保存";
+        });
+    }
+    // 同步用户信息: CreateWeiXinUserInfo.ashx 按消息里的 openid 从微信取用户的昵称、头像等, 答 1 成功
+    function syncUsers() {
+        post("/WeiXin/CreateWeiXinUserInfo.ashx", {}, function (r) { document.getElementById("syncResult").innerHTML = r == "1" ? "同步完成" : r; });
+    }
     // 一键回复 24 小时内所有未回复的用户
     function speedyAnswer() {
         post("/WeiXin/SpeedyAnswerInfomation.ashx", { aC: document.getElementById("aC").value }, function (r) { document.getElementById("speedyResult").innerHTML = r; });
@@ -20,6 +30,8 @@
 </head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
+    <p>AppId <input type="text" id="appId" /> AppSecret <input type="text" id="appSecret" /> <input type="button" value="保存公众号设置" onclick="saveAccount()" /> <span id="accountResult"></span></p>
+    <p><input type="button" value="同步用户信息" onclick="syncUsers()" /> <span id="syncResult"></span></p>
     <%=pageHtml %>
     <uc:PageControl ID="PageControl1" runat="server" />
     <p><textarea id="aC" rows="3" cols="60"></textarea> <input type="button" value="一键回复" onclick="speedyAnswer()" /> <span id="speedyResult"></span></p>

@@ -69,7 +69,7 @@ namespace GARMEREL.Web.WeiXin
 
                 if (result == null || result.errcode != Senparc.Weixin.MP.ReturnCode.请求成功)
                 {
-                    sucNum++;
+                    failedNum++;
                     continue;
                 }
                 CalroTra.Models.PRINOVIO_WeiXinInfo Infomation = new CalroTra.Models.PRINOVIO_WeiXinInfo()
@@ -84,6 +84,8 @@ namespace GARMEREL.Web.WeiXin
                     WeiXinInfo_IsAnswer = 0
                 };
                 if (CalroTra.Dal.ADOTKS_WeiXinInfo.AddDataAndUpdateHistory(Infomation, item.WeiXinInfo_Id) < 1)
+                    failedNum++;
+                else
                     sucNum++;
             }
             context.Response.Write(js.Serialize(new bn<int, int>(sucNum, failedNum)));
