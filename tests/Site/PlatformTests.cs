@@ -53,8 +53,11 @@ namespace GARMEREL.Tests.Site
         [Fact]
         public void Register_NewMemberWaitsForApproval_DuplicateAccountRefused()
         {
+            var admin = site.NewClient();
+            admin.LoginAdmin();
+            string tag = Tag(), account = "reg" + tag, dept = "Dept" + tag;
+            ImportStudent(admin, tag, "imp" + tag, dept);
             var c = site.NewClient();
-            string account = "reg" + Tag();
             string page = c.Get("/Member/Register.aspx");
             Assert.Contains("name=\"i_User_A\"", page);
             // 部门选择: 页面脚本从 GetRegisterTo.ashx 取部门, 选项值为 "部门编号|所属部门"
@@ -62,33 +65,28 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("/RMBase/SysUser/GetRegisterTo.ashx?action=org", page);
             string orgs = c.Get("/RMBase/SysUser/GetRegisterTo.ashx?action=org");
             Assert.Contains("\"Obj2\":\"总部\"", orgs);
-            string hq = Regex.Match(orgs, "\"Obj1\":\"([^\"]+)\",\"Obj2\":\"总部\"").Groups[1].Value;
-            var form = new Dictionary<string, string> { { "z_Org", hq + "|所属部门" }, { "i_User_A", account }, { "i_SysUp", "pw1" }, { "i_User_N", "Reg User" }, { "i_User_Sex", "1" }, { "i_E", account + "@x.com" } };
+            string org = Regex.Match(orgs, "\"Obj1\":\"([^\"]+)\",\"Obj2\":\"" + dept + "\"").Groups[1].Value;
+            var form = new Dictionary<string, string> { { "z_Org", org + "|所属部门" }, { "i_User_A", account }, { "i_SysUp", "pw1" }, { "i_User_N", "Reg User" }, { "i_User_Sex", "1" }, { "i_E", account + "@x.com" } };
             Assert.Contains("注册成功", c.Post("/Member/Register.aspx", form));
             Assert.Equal("2", c.Post("/Member/Register.aspx", form).Trim());
             // 注册的账号待审核 (DeleteMark 2): 登录答 "2"
             var login = new Dictionary<string, string> { { "action", "login" }, { "user_Account", account }, { "userPwd", "pw1" } };
             Assert.Equal("2", c.Post("/Mall/MallLogin.ashx", login).Trim());
             // 管理员在学员列表勾选该学员, 点 "审核" (action=shenhe): 之后可以登录 ("3")
-            var admin = site.NewClient();
-            admin.LoginAdmin();
             string list = admin.PostBack("/Training/UserStudents/UserStudent_List.aspx", "lbtSearch", new Dictionary<string, string> { { "Searchwhere", "User_Account" }, { "txt_Search", account } });
             Assert.Contains("onclick=\"shenhe()\">审核</a>", list);
             string uid = Regex.Match(list, "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>[^<]*</td><td>" + account + "</td>").Groups[1].Value;
             Assert.Equal("1", admin.Get("/Training/UserStudents/UserStudent_List.aspx?action=shenhe&keys=" + Uri.EscapeDataString("'" + uid + "'")).Trim());
             Assert.Equal("3", c.Post("/Mall/MallLogin.ashx", login).Trim());
-            Assert.Contains("<td>" + account + "</td>", admin.Get("/Training/UserStudents/UserStudent_List.aspx?Organization_ID=" + Uri.EscapeDataString("'" + hq + "'")));
+            Assert.Contains("<td>" + account + "</td>", admin.Get("/Training/UserStudents/UserStudent_List.aspx?Organization_ID=" + Uri.EscapeDataString("'" + org + "'")));
 
             c.LoginAdmin();
             Assert.Contains("<td id=\"jihuo\">未激活</td>", c.Get("/RMBase/SysConfig/Zhuce.aspx"));
         }
 
-        [Fact]
-        public void Students_ImportedFromTheTemplate_AreListedQueriedAndPrinted()
+        /// <summary>管理员按模板 (DownExcel.ashx) 导入一个学员, 部门 org 不存在时导入时建立</summary>
+        private static void ImportStudent(SiteClient c, string tag, string account, string org)
         {
-            var c = site.NewClient();
-            c.LoginAdmin();
-            string tag = Tag(), account = "stu" + tag, org = "Class" + tag;
             var book = new HSSFWorkbook(new MemoryStream(c.Http.GetByteArrayAsync("/Training/UserStudents/DownExcel.ashx").Result));
             var header = book.GetSheet("Sheet1").GetRow(0);
             var row = book.GetSheet("Sheet1").CreateRow(1);
@@ -98,6 +96,15 @@ namespace GARMEREL.Tests.Site
             var ms = new MemoryStream();
             book.Write(ms);
             Assert.Contains("操作成功", MultipartPostBack.Send(c, "/Training/UserStudents/AddUserForm.aspx", "Save", new Dictionary<string, string>(), "file", account + ".xls", ms.ToArray()));
+        }
+
+        [Fact]
+        public void Students_ImportedFromTheTemplate_AreListedQueriedAndPrinted()
+        {
+            var c = site.NewClient();
+            c.LoginAdmin();
+            string tag = Tag(), account = "stu" + tag, org = "Class" + tag;
+            ImportStudent(c, tag, account, org);
 
             Assert.Contains("<td>" + account + "</td>", c.Get("/Training/UserStudents/UserStudent_List.aspx"));
             string orgId = Regex.Match(c.Get("/Training/UserStudents/UserStudent_Left.aspx"), org + "<span style='display:none'>([^<]+)</span>").Groups[1].Value;
