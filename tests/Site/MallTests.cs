@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
 using System.Text.RegularExpressions;
+using NPOI.HSSF.UserModel;
 using Xunit;
 
 namespace GARMEREL.Tests.Site
@@ -51,6 +54,14 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("88", info);
             Assert.Contains("About Violin Starter", info);
             Assert.False(SiteClient.IsServerError(visitor.Last, visitor.Get("/Mall/Mall_Teacher.aspx")));
+
+            // 课程中心的搜索框: 提交时页面的脚本把关键字同时放进 keyName (课程分类名), 只找到名称或分类含关键字的课程
+            LearnPagesTests.NewCourse(admin, "Oboe Lessons", "/Resources/Video/intro.mp4", "");
+            LearnPagesTests.NewCourse(admin, "Tuba Lessons", "/Resources/Video/intro.mp4", "");
+            Assert.Contains("onsubmit=\"this.keyName.value = this.keywork.value\"", visitor.Get("/Mall/Mall_CourseCenterList.aspx"));
+            string found = visitor.Get("/Mall/Mall_CourseCenterList.aspx?keywork=Oboe&keyName=Oboe");
+            Assert.Contains(">Oboe Lessons</a>", found);
+            Assert.DoesNotContain(">Tuba Lessons</a>", found);
         }
 
         [Fact]
@@ -69,6 +80,35 @@ namespace GARMEREL.Tests.Site
             var visitor = site.NewClient();
             visitor.Get("/Mall/Mall_Finance_Order.aspx?paitem=" + Uri.EscapeDataString("'" + id + "',") + "&Prcountitem=1,");
             Assert.DoesNotContain("Mall_Finance_Order", visitor.Last.RequestMessage.RequestUri.AbsolutePath);
+        }
+
+        [Fact]
+        public void J39_BalancePayment_FromTheMobileOrderPageAndTheOrderList_NeedsEnoughBalance()
+        {
+            var admin = site.NewClient();
+            admin.LoginAdmin();
+            string id = AddProduct(admin, "Oud Circle", "120", "G-oud|用户工作组|Oud group");
+            // 会员用管理员生成的充值卡 (150) 充值
+            admin.PostBack("/Finance/Card/Funance_CardForm.aspx", null, new Dictionary<string, string> { { "Card_BatchNum", "952" }, { "SumCount", "1" }, { "Card_MarkCount", "1" }, { "Card_EndTime", "365" }, { "Card_Money", "150" } });
+            var card = new HSSFWorkbook(new MemoryStream(admin.Last.Content.ReadAsByteArrayAsync().Result)).GetSheetAt(0).GetRow(1);
+            var m = site.NewMember("balanceuser", "Balance Member");
+            Assert.Contains("操作成功", m.PostBack("/Finance/Finance_RechargeCard.aspx", "Save", new Dictionary<string, string> {
+                { "Card_ID", card.GetCell(0).StringCellValue.TrimStart('\'') }, { "Card_Pwd", card.GetCell(1).StringCellValue.TrimStart('\'') } }));
+
+            // 手机确认订单页的 "余额付款": 页面脚本先下单 (status 2, 答订单号), 再用余额付这笔订单 (status 6)
+            string page = m.Get("/Mall/Order/Mall_Finance_Order_m.aspx?paitem=" + Uri.EscapeDataString("'" + id + "',") + "&Prcountitem=1,");
+            Assert.Contains("pay('6')", page);
+            Assert.Contains("{ status: '6', oid: r }", page);
+            string paid = Order(m, id, "120");
+            Assert.Equal("1", m.Post("/Mall/Order/AddOrder.ashx", new Dictionary<string, string> { { "status", "6" }, { "oid", paid } }).Trim());
+
+            // 订单列表里未付订单的 "余额付款" 付同一格 "去付款" 链接里的订单; 余额 (30) 不够时答 5, 订单仍未付
+            string unpaid = Order(m, id, "120");
+            string orders = m.Get("/Mall/Order/Mall_Finarlce_OrderIList.aspx");
+            Assert.Contains("Gobuy.aspx?oid=" + unpaid + "'/><strong>去付款</strong></a> <a href=\"javascript:onclickbtn(120);\" >余额付款</a>", orders);
+            Assert.DoesNotContain("Gobuy.aspx?oid=" + paid, orders);
+            Assert.Equal("5", m.Post("/Mall/Order/AddOrder.ashx", new Dictionary<string, string> { { "status", "6" }, { "oid", unpaid } }).Trim());
+            Assert.Contains("Gobuy.aspx?oid=" + unpaid, m.Get("/Mall/Order/Mall_Finarlce_OrderIList.aspx"));
         }
 
         [Fact]
@@ -107,6 +147,18 @@ namespace GARMEREL.Tests.Site
             admin.LoginAdmin();
             string page = admin.Get("/Mall/AppendShop/AppendShopForm.aspx");
             string key = Regex.Match(page, "name=\"KeyF\" value=\"([^\"]+)\"").Groups[1].Value;
+            // 物品图片: 页面脚本把选的文件连同物品主键发给 AddAppendPhoto.ashx (Loadcontrol 为文件域名称); 不是图片答 3
+            Func<string, byte[], string> upload = (name, data) =>
+            {
+                var photo = new MultipartFormDataContent();
+                photo.Add(new ByteArrayContent(System.Text.Encoding.ASCII.GetBytes(key)), "Key");
+                photo.Add(new ByteArrayContent(System.Text.Encoding.ASCII.GetBytes("ShopPhotoFile")), "Loadcontrol");
+                photo.Add(new ByteArrayContent(data), "ShopPhotoFile", name);
+                return admin.Post("/Mall/AppendShop/AddAppendPhoto.ashx", photo).Trim();
+            };
+            Assert.Contains("d.append('Loadcontrol', 'ShopPhotoFile');", page);
+            Assert.Equal("3", upload("stand.txt", System.Text.Encoding.UTF8.GetBytes("not a picture")));
+            Assert.Equal("1", upload("stand.png", Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==")));
             var form = SiteClient.HiddenFields(page);
             form["KeyF"] = key;
             form["ShopWare_Name"] = "Music Stand";
@@ -122,6 +174,7 @@ namespace GARMEREL.Tests.Site
             string info = site.NewClient().Get("/Mall/Mall_AppendShopInfo.aspx?id=" + key);
             Assert.Contains("Music Stand", info);
             Assert.Contains("Foldable stand", info);
+            Assert.Matches("<img id='\\d+' style='display:block;' src='/Resources/Img/200x200_\\d+\\.png'", info);
 
             AddProduct(admin, "Harp Pack", "300", null);
             Assert.Contains("Harp Pack", admin.Get("/Mall/AppendShop/AppendProductList.aspx"));
@@ -141,6 +194,7 @@ namespace GARMEREL.Tests.Site
 
             var link = new Dictionary<string, string> { { "title", "Partner school" }, { "link", "http://partner.example" }, { "Sort", "1" } };
             Assert.Contains("操作成功", MultipartPostBack.Send(admin, "/Mall/Admin/Link_Form.aspx", "Save", link, "FileUpload1"));
+            Assert.Contains("<a href=\"http://partner.example\" target=\"_blank\">Partner school</a>", site.NewClient().Get("/Mall/Mall_Index.aspx"));
 
             // 商城课件 (菜单): 按课件名称查
             string cs = LearnPagesTests.NewCourse(admin, "Mall Violin", "/Resources/Video/intro.mp4", "");
@@ -162,7 +216,9 @@ namespace GARMEREL.Tests.Site
             string id = Regex.Match(list, "value=\"([0-9a-f-]{36})\" name=\"checkbox\" /></td><td>Summer sale</td>").Groups[1].Value;
             Assert.Contains("<td>5</td><td>0</td>", list);
 
+            // 店面首页显示广告, 点击经 ClickCount.ashx 计数后转到广告地址
             var visitor = site.NewClient();
+            Assert.Contains("<a href=\"/Mall/AD/ClickCount.ashx?id=" + id + "\">", visitor.Get("/Mall/Mall_Index.aspx"));
             visitor.Get("/Mall/AD/ClickCount.ashx?id=" + id);
             Assert.EndsWith("/Mall/Mall_Index.aspx", visitor.Last.RequestMessage.RequestUri.AbsolutePath);
             Assert.Contains("<td>5</td><td>1</td>", admin.Get("/Mall/AD/Mall_ADList.aspx"));

@@ -39,40 +39,54 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("EditShow(this,\"F102\",1)", c.Get("/RMBase/SysFrontMenu/FrontMenu_List.aspx"));
             Assert.Equal("1", c.Get("/RMBase/SysFrontMenu/FrontMenu_List1.ashx?action=IsShow&menu_id=F102&flag=1").Trim());
             Assert.Contains("\"F102\"", c.Get(head));
+
+            // 前台页面的导航条由 StuHead 生成, 颜色取自 color.css; 管理员改栏目颜色 (页面回发文本框的值), 再恢复默认
+            string front = site.NewClient().Get("/Mall/Mall_Index.aspx");
+            Assert.Contains("x.open('GET', '" + head + "', true);", front);
+            Assert.Contains("<link href=\"/Themes/Styles/color.css\" rel=\"stylesheet\" />", front);
+            Assert.Contains("操作成功", c.PostBack("/RMBase/SysFrontMenu/FrontMenu_List.aspx", "Save", new Dictionary<string, string> { { "ColID", "#aa2200" }, { "FonID", "#ffff00" } }));
+            Assert.Contains(".navbar, .menu-bar { background-color: #aa2200; color: #ffff00; }", c.Get("/Themes/Styles/color.css"));
+            Assert.Contains("操作成功", c.PostBack("/RMBase/SysFrontMenu/FrontMenu_List.aspx", "Save", new Dictionary<string, string> { { "ColID", "#aa2200" }, { "FonID", "#ffff00" }, { "Res", "on" } }));
+            Assert.Contains(".navbar, .menu-bar { background-color: #1c5fa5; color: #ffffff; }", c.Get("/Themes/Styles/color.css"));
         }
 
         [Fact]
         public void Register_NewMemberWaitsForApproval_DuplicateAccountRefused()
         {
+            var admin = site.NewClient();
+            admin.LoginAdmin();
+            string tag = Tag(), account = "reg" + tag, dept = "Dept" + tag;
+            ImportStudent(admin, tag, "imp" + tag, dept);
             var c = site.NewClient();
-            string account = "reg" + Tag();
-            Assert.Contains("name=\"i_User_A\"", c.Get("/Member/Register.aspx"));
-            var form = new Dictionary<string, string> { { "i_User_A", account }, { "i_SysUp", "pw1" }, { "i_User_N", "Reg User" }, { "i_User_Sex", "1" }, { "i_E", account + "@x.com" } };
+            string page = c.Get("/Member/Register.aspx");
+            Assert.Contains("name=\"i_User_A\"", page);
+            // 部门选择: 页面脚本从 GetRegisterTo.ashx 取部门, 选项值为 "部门编号|所属部门"
+            Assert.Contains("<select name=\"z_Org\" id=\"z_Org\"></select>", page);
+            Assert.Contains("/RMBase/SysUser/GetRegisterTo.ashx?action=org", page);
+            string orgs = c.Get("/RMBase/SysUser/GetRegisterTo.ashx?action=org");
+            Assert.Contains("\"Obj2\":\"总部\"", orgs);
+            string org = Regex.Match(orgs, "\"Obj1\":\"([^\"]+)\",\"Obj2\":\"" + dept + "\"").Groups[1].Value;
+            var form = new Dictionary<string, string> { { "z_Org", org + "|所属部门" }, { "i_User_A", account }, { "i_SysUp", "pw1" }, { "i_User_N", "Reg User" }, { "i_User_Sex", "1" }, { "i_E", account + "@x.com" } };
             Assert.Contains("注册成功", c.Post("/Member/Register.aspx", form));
             Assert.Equal("2", c.Post("/Member/Register.aspx", form).Trim());
             // 注册的账号待审核 (DeleteMark 2): 登录答 "2"
             var login = new Dictionary<string, string> { { "action", "login" }, { "user_Account", account }, { "userPwd", "pw1" } };
             Assert.Equal("2", c.Post("/Mall/MallLogin.ashx", login).Trim());
             // 管理员在学员列表勾选该学员, 点 "审核" (action=shenhe): 之后可以登录 ("3")
-            var admin = site.NewClient();
-            admin.LoginAdmin();
             string list = admin.PostBack("/Training/UserStudents/UserStudent_List.aspx", "lbtSearch", new Dictionary<string, string> { { "Searchwhere", "User_Account" }, { "txt_Search", account } });
             Assert.Contains("onclick=\"shenhe()\">审核</a>", list);
             string uid = Regex.Match(list, "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>[^<]*</td><td>" + account + "</td>").Groups[1].Value;
             Assert.Equal("1", admin.Get("/Training/UserStudents/UserStudent_List.aspx?action=shenhe&keys=" + Uri.EscapeDataString("'" + uid + "'")).Trim());
             Assert.Equal("3", c.Post("/Mall/MallLogin.ashx", login).Trim());
+            Assert.Contains("<td>" + account + "</td>", admin.Get("/Training/UserStudents/UserStudent_List.aspx?Organization_ID=" + Uri.EscapeDataString("'" + org + "'")));
 
-            Assert.Contains("\"Obj2\":\"总部\"", c.Get("/RMBase/SysUser/GetRegisterTo.ashx?action=org"));
             c.LoginAdmin();
             Assert.Contains("<td id=\"jihuo\">未激活</td>", c.Get("/RMBase/SysConfig/Zhuce.aspx"));
         }
 
-        [Fact]
-        public void Students_ImportedFromTheTemplate_AreListedQueriedAndPrinted()
+        /// <summary>管理员按模板 (DownExcel.ashx) 导入一个学员, 部门 org 不存在时导入时建立</summary>
+        private static void ImportStudent(SiteClient c, string tag, string account, string org)
         {
-            var c = site.NewClient();
-            c.LoginAdmin();
-            string tag = Tag(), account = "stu" + tag, org = "Class" + tag;
             var book = new HSSFWorkbook(new MemoryStream(c.Http.GetByteArrayAsync("/Training/UserStudents/DownExcel.ashx").Result));
             var header = book.GetSheet("Sheet1").GetRow(0);
             var row = book.GetSheet("Sheet1").CreateRow(1);
@@ -82,6 +96,15 @@ namespace GARMEREL.Tests.Site
             var ms = new MemoryStream();
             book.Write(ms);
             Assert.Contains("操作成功", MultipartPostBack.Send(c, "/Training/UserStudents/AddUserForm.aspx", "Save", new Dictionary<string, string>(), "file", account + ".xls", ms.ToArray()));
+        }
+
+        [Fact]
+        public void Students_ImportedFromTheTemplate_AreListedQueriedAndPrinted()
+        {
+            var c = site.NewClient();
+            c.LoginAdmin();
+            string tag = Tag(), account = "stu" + tag, org = "Class" + tag;
+            ImportStudent(c, tag, account, org);
 
             Assert.Contains("<td>" + account + "</td>", c.Get("/Training/UserStudents/UserStudent_List.aspx"));
             string orgId = Regex.Match(c.Get("/Training/UserStudents/UserStudent_Left.aspx"), org + "<span style='display:none'>([^<]+)</span>").Groups[1].Value;
@@ -130,7 +153,11 @@ namespace GARMEREL.Tests.Site
             c.Get("/Member/MemberCenter.aspx");
             Assert.EndsWith("/Frame/Login.aspx", c.Last.RequestMessage.RequestUri.AbsolutePath);
             c.LoginAdmin();
-            Assert.Contains("系统管理员", c.Get("/Member/MemberCenter.aspx"));
+            string centre = c.Get("/Member/MemberCenter.aspx");
+            Assert.Contains("系统管理员", centre);
+            // 会员中心的发言框: 选了附件先发给 UploadFile.ashx (文件域 fillName), 它的回答作 imgstr 随发言发给 iMessage.ashx (action=msg)
+            Assert.Contains("d.append('fillName', f);", centre);
+            Assert.Contains("var data = { action: 'msg', imsg: document.getElementById('imsg').value };", centre);
             Assert.Contains("<b id=\"username\">系统管理员</b>", c.Get("/Member/stuInfo_mobile.aspx"));
             var content = new MultipartFormDataContent();
             content.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("notes")), "fillName", "notes.txt");
@@ -141,6 +168,15 @@ namespace GARMEREL.Tests.Site
             string msgs = c.Get("/Training/UserMessige/GetMessige.ashx?PageSize=50&PageIndex=1&sqlwhere=");
             Assert.Contains(text, msgs);
             Assert.Contains(up.Split(',')[0], msgs);
+
+            // "我的资料" 的编辑资料打开本人的会员记录 (Member_ID 为用户编号), 保存改的是这条记录
+            string uid = Regex.Match(c.Get("/Mall/Backstage/BackstageGet.ashx?action=Guser"), "\"User_ID\":\"([^\"]+)\"").Groups[1].Value;
+            Assert.Contains("/Member/Member_From.aspx?Member_ID=" + uid + "\">", c.Get("/Mall/Backstage/User_Data.aspx"));
+            string form = c.Get("/Member/Member_From.aspx?Member_ID=" + uid);
+            Assert.Contains("name=\"aud\" value=\"U\"", form);
+            Assert.Contains("编辑成功", c.Post("/Member/Member_From.aspx", new Dictionary<string, string> { { "i", "Member_Main" }, { "i_Member_Phone1", "0400111222" }, { "aud", "U" }, { "Member_ID", uid } }));
+            string w = Regex.Match(c.Get("/Member/Member_From.aspx?Member_ID=" + uid), "GetInput\\('([0-9A-F]+)'\\)").Groups[1].Value;
+            Assert.Contains("$(\"#i_Member_Phone1\").val(\"0400111222\");", c.Get("/Ajax/GetForm.ashx?w=" + w));
         }
 
         [Fact]
