@@ -72,7 +72,7 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("操作成功", c.PostBack("/Training/Review/PRINOVIO_Review_UE_Form.aspx?id=" + uploadId + "&tid=" + up.Groups[1].Value, "Save",
                 new Dictionary<string, string> { { "PRINOVIO_Review_UEVote", "0" }, { "PRINOVIO_Review_UEContent", "构图不错" } }));
             Assert.Contains("<td>构图不错</td>", c.Get("/Training/Review/PRINOVIO_Review_UE.aspx?key=" + uploadId));
-            Assert.Contains("晨光", c.PostBack("/Training/Review/PRINOVIO_Review_UE_List.aspx", "PRINOVIO_Reviewlist", new Dictionary<string, string> { { "PRINOVIO_Reviewlist", up.Groups[1].Value } }));
+            Assert.Single(Regex.Matches(c.PostBack("/Training/Review/PRINOVIO_Review_UE_List.aspx", "PRINOVIO_Reviewlist", new Dictionary<string, string> { { "PRINOVIO_Reviewlist", up.Groups[1].Value } }), "晨光"));
         }
 
         [Fact]

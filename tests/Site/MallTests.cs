@@ -118,6 +118,7 @@ namespace GARMEREL.Tests.Site
             Assert.Equal("1", admin.Post("/Mall/AppendShop/AddAppendShop.ashx", form).Trim());
 
             string list = admin.PostBack("/Mall/AppendShop/AppendShopList.aspx", "lbtSearch", new Dictionary<string, string> { { "Searchwhere", "ShopWare_Name" }, { "txt_Search", "Stand" } });
+            Assert.Single(Regex.Matches(list, "name=\"checkbox\""));
             Assert.Contains("value=" + key + ">", list);
             string info = site.NewClient().Get("/Mall/Mall_AppendShopInfo.aspx?id=" + key);
             Assert.Contains("Music Stand", info);

@@ -89,7 +89,8 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("<td>" + account + "</td><td>Name" + tag + "</td>", c.Get("/Training/UserStudents/UserStudent_List.aspx?Organization_ID=" + Uri.EscapeDataString("'" + orgId + "'")));
             string json = "{\"userlist\":[\"User_Account|" + account + "\"],\"orglist\":[\"" + orgId + "\"]}";
             Assert.Contains("\\\"User_Account\\\":\\\"" + account + "\\\"", c.Post("/Training/UserStudents/User_serlect.ashx", new Dictionary<string, string> { { "json", json } }));
-            Assert.Contains("Name" + tag + " </a>", c.Get("/Training/UserStudents/StudentStatus.aspx?isok=ok"));
+            // 学习状态: 查询按钮回发 (表单提交到 ?isok=ok), 每个学员只列一次
+            Assert.Single(Regex.Matches(c.PostBack("/Training/UserStudents/StudentStatus.aspx?isok=ok", null, new Dictionary<string, string> { { "StudentStatus_Start", "" }, { "StudentStatus_End", "" } }), "Name" + tag + " </a>"));
 
             var s = site.NewClient();
             s.Login(account, "pw2");

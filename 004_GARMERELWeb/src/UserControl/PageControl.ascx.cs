@@ -8,7 +8,8 @@ namespace GARMEREL.Web.UserControl
 {
     /// <summary>
     /// 分页控件: 页面在 Page_Load 中挂上 pageHandler, 在处理方法里按 PageIndex / PageSize 取数据并设置 RecordCount。
-    /// 每次请求 (首次打开和每次回发) 在本控件加载时引发一次 pageHandler;
+    /// 页面自己已绑定 (在 Page_Load 或按钮事件里设置了 RecordCount) 时不再引发 pageHandler;
+    /// 没有绑定时 (首次打开, 翻页) 在页面事件都处理完后 (LoadComplete) 引发一次。
     /// 翻页按钮以回发 (__doPostBack) 提交新页码, 表单里的查询条件随之提交。
     /// </summary>
     public class PageControl : System.Web.UI.UserControl, IPostBackEventHandler
@@ -21,6 +22,7 @@ namespace GARMEREL.Web.UserControl
         private int pageIndex = 1;
         private int pageSize = 0;
         private int recordCount = 0;
+        private bool bound = false;
 
         /// <summary>
         /// 分页按钮的 HTML (标记中输出)
@@ -59,7 +61,7 @@ namespace GARMEREL.Web.UserControl
         public int RecordCount
         {
             get { return recordCount; }
-            set { recordCount = value < 0 ? 0 : value; }
+            set { recordCount = value < 0 ? 0 : value; bound = true; }
         }
 
         /// <summary>
@@ -83,12 +85,12 @@ namespace GARMEREL.Web.UserControl
         }
 
         /// <summary>
-        /// 取回发的页码, 然后引发 pageHandler (页面的 Page_Load 已先执行, 处理方法已挂上)
+        /// 取回发的页码 (页面的 Page_Load 里绑定时已是新页码)
         /// </summary>
-        /// <param name="sender">The event sender.</param>
         /// <param name="e">The event data.</param>
-        protected void Page_Load(object sender, EventArgs e)
+        protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             if (IsPostBack)
             {
                 int index;
@@ -101,14 +103,24 @@ namespace GARMEREL.Web.UserControl
                     PageIndex = index;
                 }
             }
-            if (pageHandler != null)
+            Page.LoadComplete += new EventHandler(PageControl_LoadComplete);
+        }
+
+        /// <summary>
+        /// 页面的加载和按钮事件都已处理: 页面没有自己绑定时引发 pageHandler
+        /// </summary>
+        /// <param name="sender">The event sender.</param>
+        /// <param name="e">The event data.</param>
+        private void PageControl_LoadComplete(object sender, EventArgs e)
+        {
+            if (!bound && pageHandler != null)
             {
                 pageHandler(this, EventArgs.Empty);
             }
         }
 
         /// <summary>
-        /// 翻页回发: 新页码已在加载时取用并绑定, 这里不再重复绑定
+        /// 翻页回发: 新页码已在初始化时取用, 在 LoadComplete 时绑定, 这里不再重复绑定
         /// </summary>
         /// <param name="eventArgument">新页码</param>
         public void RaisePostBackEvent(string eventArgument)
