@@ -20,6 +20,9 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("操作成功", c.PostBack("/Training/Credit/Credit_Form.aspx?key=" + Admin, "Save", new Dictionary<string, string> { { "Credit", "2.5" }, { "CreditExplain", "安全课程" } }));
             Assert.Contains("操作成功", c.PostBack("/Training/Credit/Credit_Form.aspx?key=" + Admin, "Save", new Dictionary<string, string> { { "Credit", "1" }, { "CreditExplain", "消防课程" } }));
             Assert.Contains("<td>admin</td><td>3.5</td>", c.Get("/Training/Credit/Credit_List.aspx?Organization_ID=00000000-0000-0000-0000-0000000000a1"));
+            // 列表里排在前面的学员没有学分 (合计为 0): 管理员的 3.5 仍是 3.5
+            site.NewMember("aacredit", "无学分学员");
+            Assert.Contains("<td>admin</td><td>3.5</td>", c.Get("/Training/Credit/Credit_List.aspx"));
 
             Assert.Contains("操作成功", c.PostBack("/Training/Credit/Integra_Form.aspx?key=" + Admin, "Save", new Dictionary<string, string> { { "Integra", "10" }, { "IntegraExplain", "发帖奖励" } }));
             Assert.Contains("<td>admin</td><td>10</td>", c.Get("/Training/Credit/Integra_List.aspx"));

@@ -125,7 +125,11 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("Foldable stand", info);
 
             AddProduct(admin, "Harp Pack", "300", null);
-            Assert.Contains("Harp Pack", admin.Get("/Mall/AppendShop/AppendProductList.aspx"));
+            string products = admin.Get("/Mall/AppendShop/AppendProductList.aspx");
+            Assert.Contains("Harp Pack", products);
+            // 修改 (列表的 edit: 选中行的主键): 表单带出价格 300 (数据库给 300.00)
+            string product = Regex.Match(products, "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>Harp Pack").Groups[1].Value;
+            Assert.Contains("id=\"AppendProduct_Price\" type=\"text\" value=\"300\"", admin.Get("/Mall/AppendShop/AppendProductForm.aspx?key=" + product));
         }
 
         [Fact]

@@ -92,7 +92,7 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("<AddMember_MainResult>true</AddMember_MainResult>", Soap(c, "AddMember_Main", member + fresh + "</strText>"));
             string info = Soap(c, "GetMemberInfo", "<Member_ID>t3-m1</Member_ID>");
             Assert.Contains("<Member_Name>张三</Member_Name>", info);
-            Assert.Contains("<FIN_AvailableMoney>69.5</FIN_AvailableMoney>", info);
+            Assert.Contains("<FIN_AvailableMoney>69.50</FIN_AvailableMoney>", info); // decimal(18,2), as SQL Server gives it
         }
 
         [Fact]
