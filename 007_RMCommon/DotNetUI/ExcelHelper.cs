@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.IO;
@@ -14,7 +15,8 @@ namespace RM.Common.DotNetUI
     public static class ExcelHelper
     {
         /// <summary>
-        /// 读工作表为 DataTable: 第一个非空行为列名, 以下每个非空行一条, 值为单元格显示的文字。
+        /// 读工作表为 DataTable: 第一个非空行为列名, 以下每个非空行一条, 值为单元格显示的文字;
+        /// 同 Excel 的 OLE DB 读法, 一列的单元格都是数字时该列为 double (空单元格为 DBNull)。
         /// 找不到给定名称的工作表时读第一个工作表。
         /// </summary>
         /// <param name="sheetName">工作表名, 如 "Sheet1"</param>
@@ -53,17 +55,35 @@ namespace RM.Common.DotNetUI
                 {
                     ExcelReader.AddColumn(dt, ExcelReader.CellText(header.GetCell(c), evaluator), typeof(string));
                 }
+                List<IRow> rows = new List<IRow>();
                 for (int r = headerRow + 1; r <= sheet.LastRowNum; r++)
                 {
-                    IRow row = sheet.GetRow(r);
-                    if (ExcelReader.IsEmptyRow(row, evaluator))
+                    if (!ExcelReader.IsEmptyRow(sheet.GetRow(r), evaluator))
                     {
-                        continue;
+                        rows.Add(sheet.GetRow(r));
                     }
+                }
+                for (int c = 0; c < dt.Columns.Count; c++)
+                {
+                    if (ExcelReader.IsNumberColumn(rows, c, evaluator))
+                    {
+                        dt.Columns[c].DataType = typeof(double);
+                    }
+                }
+                foreach (IRow row in rows)
+                {
                     DataRow dr = dt.NewRow();
                     for (int c = 0; c < dt.Columns.Count; c++)
                     {
-                        dr[c] = ExcelReader.CellText(row.GetCell(c), evaluator);
+                        if (dt.Columns[c].DataType == typeof(double))
+                        {
+                            double? number = ExcelReader.CellNumber(row.GetCell(c), evaluator);
+                            dr[c] = number.HasValue ? (object)number.Value : DBNull.Value;
+                        }
+                        else
+                        {
+                            dr[c] = ExcelReader.CellText(row.GetCell(c), evaluator);
+                        }
                     }
                     dt.Rows.Add(dr);
                 }
@@ -130,6 +150,51 @@ namespace RM.Common.DotNetUI.NPOIExcel
             {
                 return (cell.ToString() ?? "").Trim();
             }
+        }
+
+        /// <summary>
+        /// 单元格的数字 (公式取计算结果); 不是数字 (文字, 日期, 空) 时为 null
+        /// </summary>
+        public static double? CellNumber(ICell cell, IFormulaEvaluator evaluator)
+        {
+            if (cell == null)
+            {
+                return null;
+            }
+            try
+            {
+                CellType type = cell.CellType == CellType.Formula ? evaluator.Evaluate(cell).CellType : cell.CellType;
+                if (type != CellType.Numeric || DateUtil.IsCellDateFormatted(cell))
+                {
+                    return null;
+                }
+                return cell.CellType == CellType.Formula ? evaluator.Evaluate(cell).NumberValue : cell.NumericCellValue;
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// 一列有数字, 且不空的单元格都是数字
+        /// </summary>
+        public static bool IsNumberColumn(List<IRow> rows, int column, IFormulaEvaluator evaluator)
+        {
+            bool number = false;
+            foreach (IRow row in rows)
+            {
+                ICell cell = row.GetCell(column);
+                if (CellNumber(cell, evaluator).HasValue)
+                {
+                    number = true;
+                }
+                else if (CellText(cell, evaluator).Length > 0)
+                {
+                    return false;
+                }
+            }
+            return number;
         }
 
         /// <summary>

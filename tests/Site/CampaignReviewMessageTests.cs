@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
+using System.Text;
 using System.Text.RegularExpressions;
+using NPOI.HSSF.UserModel;
 using NPOI.XSSF.UserModel;
 using Xunit;
 
@@ -36,6 +38,30 @@ namespace GARMEREL.Tests.Site
             Assert.Matches("13900001111</td><td>张三</td><td>男</td><td></td><td>已签到</td><td>[^<]+</td><td>管理员", list);
             Assert.Contains("李四</td><td>女</td><td></td><td>已签到</td><td>", list);
             Assert.Contains("游客", list);
+
+            // 导入人员 (列表页的 "导入人员"): 人员模板 (DownExcel.ashx) 里手机号照 Excel 的习惯是数字
+            var book = new HSSFWorkbook(new MemoryStream(c.Http.GetByteArrayAsync("/Training/Campaign/DownExcel.ashx").Result));
+            var header = book.GetSheetAt(0).GetRow(0);
+            var people = new[] { new object[] { 13900003333d, "王五" }, new object[] { 139d, "赵六" } };
+            for (int r = 0; r < people.Length; r++)
+            {
+                var row = book.GetSheetAt(0).CreateRow(r + 1);
+                for (int i = 0; i < header.LastCellNum; i++)
+                {
+                    string h = header.GetCell(i).StringCellValue;
+                    if (h == "手机号") row.CreateCell(i).SetCellValue((double)people[r][0]);
+                    else if (h == "姓名") row.CreateCell(i).SetCellValue((string)people[r][1]);
+                    else if (h == "性别") row.CreateCell(i).SetCellValue("男");
+                }
+            }
+            var xls = new MemoryStream();
+            book.Write(xls);
+            Assert.Contains("导入人员", list);
+            // 错的手机号不导入, 列在下载的错误清单里
+            MultipartPostBack.Send(c, "/Training/Campaign/InportCampaignPeople.aspx?id=" + camp, "Save", new Dictionary<string, string>(), "file", "people.xls", xls.ToArray());
+            string errors = Encoding.UTF8.GetString(c.Last.Content.ReadAsByteArrayAsync().Result); // 页面写 UTF-8, 头里却是 GB2312
+            Assert.Matches("<td>139</td>\\s*<td>赵六</td>\\s*<td>男</td>\\s*<td>\\[手机号重复或手机号错误\\]", errors);
+            Assert.Contains("13900003333</td><td>王五</td><td>男</td>", c.Get("/Training/Campaign/CampaignPeopleList.aspx?key=" + camp));
 
             c.Post("/Ajax/Campaign_Del.ashx", new Dictionary<string, string> { { "action", "Delete" }, { "tableName", "PRINOVIO_Campaign" }, { "pkName", "Campaign_Id" }, { "pkVal", camp } });
             Assert.DoesNotContain("13900001111", c.Get("/Training/Campaign/CampaignPeopleList.aspx?key=" + camp));
