@@ -108,8 +108,21 @@ namespace GARMEREL.Tests.Site
             Assert.NotEqual("", compet);
             Assert.Contains("biaoming('" + compet + "')", admin.Get("/Training/ExamCompet/UserCompet_List.aspx?type=1&key=" + compet));
 
-            Assert.Contains("name=\"ExamCompet_Id\" id=\"ExamCompet_Id\" value=\"" + compet + "\"", admin.Get("/Training/ExamCompet/compet_Form.aspx?key=" + compet));
-            admin.Post("/Training/ExamCompet/compet_Form.aspx", new Dictionary<string, string> { { "ExamCompet_Id", compet }, { "i_DeleteMark", "1" }, { "z_note", "hi" } });
+            // 报名表 (竞赛报名信息的字段 + 竞赛编号), 浏览器以 multipart 提交到本页
+            string signUp = "/Training/ExamCompet/compet_Form.aspx?key=" + compet;
+            string form = admin.Get(signUp);
+            Assert.Contains("name=\"ExamCompet_Id\" id=\"ExamCompet_Id\" value=\"" + compet + "\"", form);
+            Assert.Contains("name=\"z_Compet_Phone\" style=\"width:200px\" datacol=\"yes\" err=\"联系电话\" checkexpession=\"NotNull\"", form);
+            Assert.Contains("name=\"z_Compet_Email\"", form);
+            var fields = new System.Net.Http.MultipartFormDataContent();
+            foreach (var p in fields.Headers.ContentType.Parameters) if (p.Name == "boundary") p.Value = p.Value.Trim('"');
+            foreach (var f in new Dictionary<string, string> { { "z_Compet_Phone", "13900001234" }, { "z_Compet_Email", "" }, { "ExamCompet_Id", compet } })
+            {
+                var part = new System.Net.Http.ByteArrayContent(System.Text.Encoding.UTF8.GetBytes(f.Value));
+                part.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data") { Name = "\"" + f.Key + "\"" };
+                fields.Add(part);
+            }
+            Assert.Contains(">0</a>", admin.Post(signUp, fields));
             Assert.Equal("已报名", admin.Get("/Training/ExamCompet/UserCompet_List.aspx?type=1&key=" + compet).Trim());
             Assert.Equal("1", admin.Get("/Training/ExamCompet/UserCompet_List.aspx?type=2&key=" + compet).Trim());
             Assert.Contains("<td>Signup Contest</td><td>admin</td><td>系统管理员</td>", admin.Get("/Training/ExamCompet/User_List.aspx"));

@@ -46,7 +46,9 @@ namespace GARMEREL.Tests.Site
         {
             var c = site.NewClient();
             string account = "reg" + Tag();
-            Assert.Contains("name=\"i_User_A\"", c.Get("/Member/Register.aspx"));
+            string page = c.Get("/Member/Register.aspx");
+            Assert.Contains("name=\"i_User_A\"  type=\"text\" class=\"txt\" datacol=\"yes\" err=\"用户名\" checkexpession=\"NotNull\"", page);
+            Assert.Contains("if (!CheckDataValid('form1')) return false;", page); // 提交前检查带 datacol 的字段 (Themes/Scripts/CheckDataValid.js)
             var form = new Dictionary<string, string> { { "i_User_A", account }, { "i_SysUp", "pw1" }, { "i_User_N", "Reg User" }, { "i_User_Sex", "1" }, { "i_E", account + "@x.com" } };
             Assert.Contains("注册成功", c.Post("/Member/Register.aspx", form));
             Assert.Equal("2", c.Post("/Member/Register.aspx", form).Trim());
