@@ -7,7 +7,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>以管理员登录后打开网站的每个入口 (site 下的每个 .aspx/.ashx/.asmx), 不能有服务器错误页</summary>
+    /// <summary>以管理员登录后打开网站的每个入口 (site 下的每个 .aspx/.ashx/.asmx), 不能有服务器错误 (含转到错误页)</summary>
     [Collection("Site")]
     public class EntryPointWalkTests
     {
@@ -66,7 +66,8 @@ namespace GARMEREL.Tests.Site
 
         private static string ErrorMessage(string body)
         {
-            var m = Regex.Match(body, "<h2 class=\"exceptionMessage\">([^<]*)</h2>");
+            var m = Regex.Match(body, "<h2 class=\"exceptionMessage\">([^<]*)</h2>|<span id=\"Label1\">([^<]*)</span>"); // 错误页显示记下的错误
+            if (m.Success && m.Groups[2].Success) return WebUtility.HtmlDecode(m.Groups[2].Value.Trim());
             if (m.Success) return WebUtility.HtmlDecode(m.Groups[1].Value.Trim());
             return body.Length > 200 ? body.Substring(0, 200) : body;
         }

@@ -145,9 +145,9 @@ namespace GARMEREL.Tests.Site
         public void ErrorPage_ShowsTheLastUnhandledError_TestPagesOpen()
         {
             var c = site.NewClient();
-            string body = c.Get("/Member/MyCollection.aspx");//未登录: 页面出错
+            string body = c.Get("/Member/MyCollection.aspx");//未登录: 页面出错, 转到错误页
             Assert.True(SiteClient.IsServerError(c.Last, body));
-            Assert.Matches("/Member/MyCollection.aspx: NullReferenceException", c.Get("/Error/ErrorPage.aspx"));
+            Assert.Matches("<span id=\"Label1\">[^<]*/Member/MyCollection.aspx: NullReferenceException", body);
             foreach (string url in new[] { "/test.aspx", "/WebForm1.aspx" })
             {
                 body = c.Get(url);

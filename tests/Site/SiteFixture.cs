@@ -156,9 +156,12 @@ namespace GARMEREL.Tests.Site
             Assert.Equal("3", r.Trim());
         }
 
+        /// <summary>服务器错误: 500 / 错误页, 或被 customErrors 转到错误页 (/Error/ErrorPage.aspx?aspxerrorpath=出错的页)</summary>
         public static bool IsServerError(HttpResponseMessage response, string body)
         {
-            return (int)response.StatusCode >= 500 || body.Contains("Server Error in '/' Application");
+            Uri final = response.RequestMessage.RequestUri;
+            return (int)response.StatusCode >= 500 || body.Contains("Server Error in '/' Application")
+                || (final.AbsolutePath == "/Error/ErrorPage.aspx" && final.Query.Contains("aspxerrorpath="));
         }
     }
 }
