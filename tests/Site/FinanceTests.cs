@@ -27,7 +27,13 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("操作成功", c.PostBack("/Finance/Finance_RechargeCard.aspx", "Save", card));
             Assert.Contains("学习卡信息有误", c.PostBack("/Finance/Finance_RechargeCard.aspx", "Save", card));
             string flows = c.Get("/Finance/Finflow_List.aspx?isok=ok");
-            Assert.Contains("<td>学习卡充值</td><td>66</td>", flows);
+            Assert.Contains("<td>学习卡充值</td><td>66.00</td>", flows); // decimal(18,2), as SQL Server gives it
+
+            // 新学员 (还没有学习记录和学分) 用第二张卡充值, 手机端个人信息页显示余额
+            var member = site.NewMember("card" + System.Guid.NewGuid().ToString("N").Substring(0, 8), "充值学员");
+            var card2 = new Dictionary<string, string> { { "Card_ID", sheet.GetRow(2).GetCell(0).StringCellValue.TrimStart('\'') }, { "Card_Pwd", sheet.GetRow(2).GetCell(1).StringCellValue.TrimStart('\'') } };
+            Assert.Contains("操作成功", member.PostBack("/Finance/Finance_RechargeCard.aspx", "Save", card2));
+            Assert.Contains("Balance: 66 |", member.Get("/Member/stuInfo_mobile.aspx"));
         }
     }
 }

@@ -155,7 +155,7 @@ where a.[DELETEMARK]=1 AND [PRINOVIO_ExaminationPaper].[Examination_TypeName]<>'
 
                     #endregion
                         #region 学习统计
-                        int hs = Convert.ToInt32(ds.Tables[4].Compute("sum(学时)", "TRUE"));
+                        int hs = ds.Tables[4].Rows.Count == 0 ? 0 : Convert.ToInt32(ds.Tables[4].Compute("sum(学时)", "TRUE"));//没有学习记录时 sum 为 DBNull
                         if (hs > 60)
                         {
                             this.huizong += " <b>" + (hs / 60).ToString() + LanguageHelper.GetKey("Member_xiaoshi") + (hs % 60).ToString() + " " + LanguageHelper.GetKey("Courseware_Minute") + "</b>（" + LanguageHelper.GetKey("Learn_gong") + hs + LanguageHelper.GetKey("Courseware_Minute") + "）";
@@ -180,7 +180,8 @@ where a.[DELETEMARK]=1 AND [PRINOVIO_ExaminationPaper].[Examination_TypeName]<>'
                         myPlace = ds.Tables[6].Select(" User_id='" + Userid + "'")[0]["rowNum"].ToString();
 
                         //机构组织内部排名
-                        OrganPlace = ds.Tables[7].Select(" user_id='" + Userid + "'")[0]["Place"].ToString();
+                        System.Data.DataRow[] organ = ds.Tables[7].Select(" user_id='" + Userid + "'");//没有学分的学员不在机构排名里
+                        if (organ.Length > 0) OrganPlace = organ[0]["Place"].ToString();
 
 
                         #endregion
