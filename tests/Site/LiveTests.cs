@@ -36,5 +36,27 @@ namespace GARMEREL.Tests.Site
             c.Get("/Training/LiveTelecast/DeleteLive.ashx?action=delete&key=" + key);
             Assert.DoesNotContain(key, c.Get("/LiveTelecast/LoadTelecastData.ashx?curIndex=1"));
         }
+
+        [Fact]
+        public void Live_CreatedThroughTheLiveService_OpensItsTeacherAndStudentRooms()
+        {
+            var c = site.NewClient();
+            c.LoginAdmin();
+            // 直播信息页 (Edupass 直播服务, 替身 stubs/EdupassLive): 讲师/助教的名称由页面脚本随选择写进隐藏框
+            Assert.Contains("操作成功", c.PostBack("/Training/LiveTelecast/LiveTelecastFrom.aspx", "Save", new Dictionary<string, string> {
+                { "LiveTelecast_Name", "化学直播课" }, { "LiveTelecast_StartDate", DateTime.Now.AddDays(1).ToString("yyyy-MM-dd 09:00") }, { "LiveTelecast_MaxCount", "30" },
+                { "LiveTelecast_IsOpen", "1" }, { "LiveTelecast_Teacher", "系统管理员" }, { "LiveTelecast_AssTeacher", "系统管理员" } }));
+            string key = Regex.Match(c.Get("/LiveTelecast/LoadTelecastData.ashx?curIndex=1&keywords=化学"), "\"LiveTelecast_Id\":\"([^\"]+)\",\"LiveTelecast_Name\":\"化学直播课\"").Groups[1].Value;
+            Assert.NotEqual("", key);
+            foreach (var room in new[] { new[] { "LivePage", "讲师" }, new[] { "LiveStuPage", "学员" } })
+            {
+                string src = Regex.Match(c.Get("/Training/LiveTelecast/" + room[0] + ".aspx?liveid=" + key), "<iframe[^>]*src=\"([^\"]+)\"").Groups[1].Value;
+                Assert.StartsWith("/EdupassLive/", src);
+                string page = c.Get(System.Net.WebUtility.HtmlDecode(src));
+                Assert.Contains("<h3>化学直播课</h3>", page);
+                Assert.Contains("<p>" + room[1] + ": 系统管理员", page);
+            }
+            Assert.Equal("3", c.Get("/Training/LiveTelecast/DeleteLive.ashx?action=delete&key=" + key).Trim()); // 直播服务答 108: 操作成功
+        }
     }
 }
