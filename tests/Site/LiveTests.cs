@@ -56,6 +56,18 @@ namespace GARMEREL.Tests.Site
                 Assert.Contains("<h3>化学直播课</h3>", page);
                 Assert.Contains("<p>" + room[1] + ": 系统管理员", page);
             }
+            // 直播服务上传录像 (WebService/LiveVideo.ashx): LiveDes 为 Web.config 的 LiveDesText 用 LiveDesKey 加密; 别的密文不收 (8)
+            var service = site.NewClient();
+            foreach (var des in new[] { new[] { "GARMEREL live recording", "OK" }, new[] { "another text", "8" } })
+            {
+                var upload = new System.Net.Http.MultipartFormDataContent();
+                foreach (var p in upload.Headers.ContentType.Parameters) if (p.Name == "boundary") p.Value = p.Value.Trim('"');
+                upload.Add(new System.Net.Http.StringContent(key), "LiveId");
+                upload.Add(new System.Net.Http.StringContent(RM.Common.DotNetEncrypt.DESEncrypt.Encrypt(des[0], "GARMEREL-LiveVideo")), "LiveDes");
+                upload.Add(new System.Net.Http.ByteArrayContent(new byte[] { 1, 2, 3 }), "file", "lesson.flv");
+                Assert.Equal(des[1], service.Post("/WebService/LiveVideo.ashx", upload).Trim());
+            }
+            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(site.SiteRoot, "Resources", "Live", key, "lesson.flv")));
             Assert.Equal("3", c.Get("/Training/LiveTelecast/DeleteLive.ashx?action=delete&key=" + key).Trim()); // 直播服务答 108: 操作成功
         }
     }
