@@ -96,6 +96,16 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
+        public void J51_Iboxpay_ExchangesAnAuthorizationCodeForAToken_Once()
+        {
+            // iboxpay 授权服务器 (替身 stubs/Iboxpay) 按 Web.config 的应用号和密钥发令牌; 同一授权码再换答 0
+            var c = site.NewClient();
+            string code = "code" + Guid.NewGuid().ToString("N");
+            Assert.Matches("^[0-9a-f]{32}$", c.Get("/WebService/iboxpay.ashx?code=" + code).Trim());
+            Assert.Equal("0", c.Get("/WebService/iboxpay.ashx?code=" + code).Trim());
+        }
+
+        [Fact]
         public void J51_T3Interface_PushedUserOrgCourseAndPlan_ReachTheUserThroughTheDepartment()
         {
             var c = site.NewClient();
