@@ -23,7 +23,6 @@ namespace GARMEREL.Tests.Site
             { "/Ajax/FaceGetID.ashx", "上传的照片 (Filedata) 或以请求体发送的拍照图片, id_core" },
             { "/WebApplication1/GetFaceID.ashx", "上传的照片 (Filedata) 或以请求体发送的拍照图片, id_core" },
             { "/Mall/AD/ClickCount.ashx", "id: 广告编号 (GetByKey 后直接读 AD_VisitCount)" },
-            { "/Mall/Alipay/notify_url_paypal.aspx", "PayPal 发来的 IPN 回调正文, 并向 www.paypal.com 校验 (本机无外网)" },
             { "/Mall/Backstage/StuQAInfo.aspx", "qid: 问题编号 (GetByKey 后直接读 QA_Count)" },
             { "/Mall/Order/AddOrder.ashx", "提交的订单: status=1/2/4/6 及商品项; 无 status 时 order 为 null 传给 AddOrderInfoByCart" },
             { "/Training/DataStatistics/DataCaCheHtml.ashx", "Referer: 调用它的统计页地址 (UrlReferrer.AbsoluteUri)" },
