@@ -130,6 +130,9 @@ namespace GARMEREL.Tests.Site
             notify["sign_type"] = "MD5";
             var gateway = site.NewClient();
             Assert.StartsWith("fail", gateway.Post("/Mall/Alipay/notify_url.aspx", notify));
+            // PayPal 的通知: PayPal 没发过它, 校验 (替身 stubs/PayPal) 答 INVALID, 页面照常回答, 不记付款
+            string paypal = gateway.Post("/Mall/Alipay/notify_url_paypal.aspx", new Dictionary<string, string> { { "invoice", "A" + oid }, { "mc_fee", "60" }, { "payment_fee", "60" } });
+            Assert.False(SiteClient.IsServerError(gateway.Last, paypal));
             Assert.Contains("/Mall/Alipay/Gobuy.aspx?oid=" + oid, admin.Get("/Mall/Order/Mall_Finarlce_OrderIList.aspx"));
 
             Com.Alipay.PaymentLedger.MarkPaid("A" + oid);
@@ -170,6 +173,7 @@ namespace GARMEREL.Tests.Site
             Assert.Equal("1", admin.Post("/Mall/AppendShop/AddAppendShop.ashx", form).Trim());
 
             string list = admin.PostBack("/Mall/AppendShop/AppendShopList.aspx", "lbtSearch", new Dictionary<string, string> { { "Searchwhere", "ShopWare_Name" }, { "txt_Search", "Stand" } });
+            Assert.Single(Regex.Matches(list, "name=\"checkbox\""));
             Assert.Contains("value=" + key + ">", list);
             string info = site.NewClient().Get("/Mall/Mall_AppendShopInfo.aspx?id=" + key);
             Assert.Contains("Music Stand", info);
@@ -177,7 +181,11 @@ namespace GARMEREL.Tests.Site
             Assert.Matches("<img id='\\d+' style='display:block;' src='/Resources/Img/200x200_\\d+\\.png'", info);
 
             AddProduct(admin, "Harp Pack", "300", null);
-            Assert.Contains("Harp Pack", admin.Get("/Mall/AppendShop/AppendProductList.aspx"));
+            string products = admin.Get("/Mall/AppendShop/AppendProductList.aspx");
+            Assert.Contains("Harp Pack", products);
+            // 修改 (列表的 edit: 选中行的主键): 表单带出价格 300 (数据库给 300.00)
+            string product = Regex.Match(products, "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>Harp Pack").Groups[1].Value;
+            Assert.Contains("id=\"AppendProduct_Price\" type=\"text\" value=\"300\"", admin.Get("/Mall/AppendShop/AppendProductForm.aspx?key=" + product));
         }
 
         [Fact]

@@ -59,7 +59,8 @@ namespace GARMEREL.Tests.Site
             ImportStudent(admin, tag, "imp" + tag, dept);
             var c = site.NewClient();
             string page = c.Get("/Member/Register.aspx");
-            Assert.Contains("name=\"i_User_A\"", page);
+            Assert.Contains("name=\"i_User_A\"  type=\"text\" class=\"txt\" datacol=\"yes\" err=\"用户名\" checkexpession=\"NotNull\"", page);
+            Assert.Contains("if (!CheckDataValid('form1')) return false;", page); // 提交前检查带 datacol 的字段 (Themes/Scripts/CheckDataValid.js)
             // 部门选择: 页面脚本从 GetRegisterTo.ashx 取部门, 选项值为 "部门编号|所属部门"
             Assert.Contains("<select name=\"z_Org\" id=\"z_Org\"></select>", page);
             Assert.Contains("/RMBase/SysUser/GetRegisterTo.ashx?action=org", page);
@@ -112,7 +113,8 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("<td>" + account + "</td><td>Name" + tag + "</td>", c.Get("/Training/UserStudents/UserStudent_List.aspx?Organization_ID=" + Uri.EscapeDataString("'" + orgId + "'")));
             string json = "{\"userlist\":[\"User_Account|" + account + "\"],\"orglist\":[\"" + orgId + "\"]}";
             Assert.Contains("\\\"User_Account\\\":\\\"" + account + "\\\"", c.Post("/Training/UserStudents/User_serlect.ashx", new Dictionary<string, string> { { "json", json } }));
-            Assert.Contains("Name" + tag + " </a>", c.Get("/Training/UserStudents/StudentStatus.aspx?isok=ok"));
+            // 学习状态: 查询按钮回发 (表单提交到 ?isok=ok), 每个学员只列一次
+            Assert.Single(Regex.Matches(c.PostBack("/Training/UserStudents/StudentStatus.aspx?isok=ok", null, new Dictionary<string, string> { { "StudentStatus_Start", "" }, { "StudentStatus_End", "" } }), "Name" + tag + " </a>"));
 
             var s = site.NewClient();
             s.Login(account, "pw2");
@@ -183,9 +185,9 @@ namespace GARMEREL.Tests.Site
         public void ErrorPage_ShowsTheLastUnhandledError_TestPagesOpen()
         {
             var c = site.NewClient();
-            string body = c.Get("/Member/MyCollection.aspx");//未登录: 页面出错
+            string body = c.Get("/Member/MyCollection.aspx");//未登录: 页面出错, 转到错误页
             Assert.True(SiteClient.IsServerError(c.Last, body));
-            Assert.Matches("/Member/MyCollection.aspx: NullReferenceException", c.Get("/Error/ErrorPage.aspx"));
+            Assert.Matches("<span id=\"Label1\">[^<]*/Member/MyCollection.aspx: NullReferenceException", body);
             foreach (string url in new[] { "/test.aspx", "/WebForm1.aspx" })
             {
                 body = c.Get(url);

@@ -127,7 +127,17 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("<AddMember_MainResult>true</AddMember_MainResult>", Soap(c, "AddMember_Main", member + fresh + "</strText>"));
             string info = Soap(c, "GetMemberInfo", "<Member_ID>t3-m1</Member_ID>");
             Assert.Contains("<Member_Name>张三</Member_Name>", info);
-            Assert.Contains("<FIN_AvailableMoney>69.5</FIN_AvailableMoney>", info);
+            Assert.Contains("<FIN_AvailableMoney>69.50</FIN_AvailableMoney>", info); // decimal(18,2), as SQL Server gives it
+        }
+
+        [Fact]
+        public void J51_Iboxpay_ExchangesAnAuthorizationCodeForAToken_Once()
+        {
+            // iboxpay 授权服务器 (替身 stubs/Iboxpay) 按 Web.config 的应用号和密钥发令牌; 同一授权码再换答 0
+            var c = site.NewClient();
+            string code = "code" + Guid.NewGuid().ToString("N");
+            Assert.Matches("^[0-9a-f]{32}$", c.Get("/WebService/iboxpay.ashx?code=" + code).Trim());
+            Assert.Equal("0", c.Get("/WebService/iboxpay.ashx?code=" + code).Trim());
         }
 
         [Fact]
