@@ -105,7 +105,7 @@ namespace GARMEREL.Tests.Site
             // 订单列表里未付订单的 "余额付款" 付同一格 "去付款" 链接里的订单; 余额 (30) 不够时答 5, 订单仍未付
             string unpaid = Order(m, id, "120");
             string orders = m.Get("/Mall/Order/Mall_Finarlce_OrderIList.aspx");
-            Assert.Contains("Gobuy.aspx?oid=" + unpaid + "'/><strong>去付款</strong></a> <a href=\"javascript:onclickbtn(120);\" >余额付款</a>", orders);
+            Assert.Contains("Gobuy.aspx?oid=" + unpaid + "'/><strong>去付款</strong></a> <a href=\"javascript:onclickbtn(120.00);\" >余额付款</a>", orders);
             Assert.DoesNotContain("Gobuy.aspx?oid=" + paid, orders);
             Assert.Equal("5", m.Post("/Mall/Order/AddOrder.ashx", new Dictionary<string, string> { { "status", "6" }, { "oid", unpaid } }).Trim());
             Assert.Contains("Gobuy.aspx?oid=" + unpaid, m.Get("/Mall/Order/Mall_Finarlce_OrderIList.aspx"));
