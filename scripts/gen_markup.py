@@ -44,14 +44,14 @@ HTML = {
     'HtmlInputCheckBox': '<input type="checkbox" id="{id}" runat="server" />',
     'HtmlInputRadioButton': '<input type="radio" id="{id}" runat="server" />',
     'HtmlInputFile': '<input type="file" id="{id}" runat="server" />',
-    'HtmlInputButton': '<input type="button" id="{id}" runat="server"{ev} />',
-    'HtmlInputSubmit': '<input type="submit" id="{id}" runat="server"{ev} />',
-    'HtmlInputReset': '<input type="reset" id="{id}" runat="server" />',
+    'HtmlInputButton': '<input type="button" id="{id}" runat="server" value="{text}"{ev} />',
+    'HtmlInputSubmit': '<input type="submit" id="{id}" runat="server" value="{text}"{ev} />',
+    'HtmlInputReset': '<input type="reset" id="{id}" runat="server" value="重置" />',
     'HtmlInputImage': '<input type="image" id="{id}" runat="server"{ev} />',
     'HtmlTextArea': '<textarea id="{id}" runat="server"></textarea>',
     'HtmlSelect': '<select id="{id}" runat="server"></select>',
-    'HtmlButton': '<button id="{id}" runat="server"{ev}>{id}</button>',
-    'HtmlAnchor': '<a id="{id}" runat="server"{ev}></a>',
+    'HtmlButton': '<button id="{id}" runat="server"{ev}>{text}</button>',
+    'HtmlAnchor': '<a id="{id}" runat="server"{ev}>{text}</a>',
     'HtmlImage': '<img id="{id}" runat="server" alt="" />',
     'HtmlTable': '<table id="{id}" runat="server"></table>',
     'HtmlTableRow': '<table><tr id="{id}" runat="server"><td></td></tr></table>',
@@ -67,13 +67,69 @@ EVATTR = {'Click': 'OnClick', 'ServerClick': 'OnServerClick', 'SelectedIndexChan
           'ItemCommand': 'OnItemCommand', 'RowDataBound': 'OnRowDataBound', 'RowCommand': 'OnRowCommand',
           'PageIndexChanging': 'OnPageIndexChanging', 'ServerChange': 'OnServerChange'}
 
-def control(typ, cid, events, registers):
+# 按钮文字: 按控件 ID / 事件方法名里的动作词 (代码自己的说法, 见语言文件 zh-CN.xml)
+ACTIONS = [('save', '保存'), ('baocun', '保存'), ('search', '查询'), ('query', '查询'), ('select', '查询'), ('chaxun', '查询'),
+           ('del', '删除'), ('import', '导入'), ('daoru', '导入'), ('export', '导出'), ('daochu', '导出'), ('submit', '提交'),
+           ('upload', '上传'), ('login', '登录'), ('reg', '注册'), ('add', '新增'), ('edit', '编辑'), ('update', '修改'),
+           ('cancel', '取消'), ('close', '关闭'), ('back', '返回'), ('send', '发送'), ('print', '打印'), ('pay', '支付'),
+           ('next', '下一步'), ('ok', '确定')]
+# 输入框的标签: 按控件 ID 里的词 (列名的写法), 先长后短
+WORDS = [('loginname', '登录名'), ('enname', '英文名'), ('uname', '姓名'), ('username', '姓名'), ('stu_name', '姓名'),
+         ('identitycard', '身份证'), ('idcard', '身份证'), ('zip', '邮编'), ('studylevel', '学历'), ('polity', '政治面貌'),
+         ('jiontime', '入职时间'), ('examplan', '考试计划'), ('searchwhere', '查询条件'), ('password', '密码'), ('pwd', '密码'), ('account', '账号'), ('email', '邮箱'), ('mobile', '手机'), ('phone', '电话'),
+         ('tel', '电话'), ('address', '地址'), ('sex', '性别'), ('birthday', '生日'), ('remark', '备注'),
+         ('discription', '说明'), ('description', '说明'), ('desc', '说明'), ('explain', '说明'), ('content', '内容'),
+         ('title', '标题'), ('name', '名称'), ('start', '开始时间'), ('end', '结束时间'), ('date', '日期'), ('time', '时间'),
+         ('score', '分数'), ('price', '价格'), ('count', '数量'), ('num', '数量'), ('sort', '排序'), ('type', '类型'),
+         ('state', '状态'), ('code', '编号'), ('search', '关键字'), ('keyword', '关键字'), ('key', '关键字'),
+         ('img', '图片'), ('icon', '图标'), ('photo', '照片'), ('pic', '图片'), ('file', '文件'), ('upload', '文件'),
+         ('url', '网址'), ('org', '部门'), ('role', '角色'), ('user', '用户'), ('class', '班级'), ('plan', '计划'),
+         ('exam', '试卷'), ('course', '课程'), ('province', '省份'), ('city', '城市'), ('area', '区县'), ('year', '年度')]
+LANG = {}
+
+def lang_load():
+    path = os.path.join(SITE, 'App_Data', 'Language', 'zh-CN.xml')
+    if os.path.exists(path):
+        for m in re.finditer(r'<item key="([^"]+)" value="([^"]*)"', open(path, encoding='utf-8').read()):
+            LANG[m.group(1).lower()] = m.group(2)
+
+def word(cid, table, default):
+    """控件 ID 的中文: 语言文件里同名的键, 否则 ID 里最长的词"""
+    if cid.lower() in LANG:
+        return LANG[cid.lower()]
+    low = cid.lower()
+    found = [(len(w), -i, zh) for i, (w, zh) in enumerate(table) if w in low]
+    return max(found)[2] if found else default
+
+def code_text(cid, texts, items):
+    """代码给控件的文字: 按钮 cid.Text = GetKey(..)/"..", 下拉框 "请选择.." 首项 (items=True) 去掉 "请选择" """
+    for text in texts:
+        if items:
+            m = re.search(r'\b%s\.Items\.(?:Add|Insert)\((?:0,\s*)?new\s+[\w.]*ListItem\(\s*(?:[\w.]*LanguageHelper\.GetKey\("([^"]+)"|"([^"]*)")' % re.escape(cid), text)
+            v = m and (LANG.get((m.group(1) or '').lower()) or m.group(2) or '')
+            if v and re.match(r'^-*请?选择', v) and v.strip('-').replace('请', '').replace('选择', ''):
+                return re.sub(r'^-*请?选择', '', v).strip('-')
+        else:
+            m = re.search(r'\b%s\.(?:Text|InnerText|InnerHtml|Value)\s*=\s*(?:[\w.]*LanguageHelper\.GetKey\("([^"]+)"|"([^"]+)")' % re.escape(cid), text)
+            v = m and (LANG.get((m.group(1) or '').lower()) or m.group(2))
+            if v:
+                return v
+    return None
+
+FIELDS = ('HtmlInputText', 'HtmlInputPassword', 'HtmlInputFile', 'HtmlTextArea', 'HtmlSelect',
+          'TextBox', 'DropDownList', 'FileUpload', 'ListBox', 'RadioButtonList', 'CheckBoxList')
+
+def control(typ, cid, events, registers, texts=()):
     short = typ.split('.')[-1]
     ev = ''.join(' %s="%s"' % (EVATTR[k], v) for k, v in events.get(cid, []))
+    text = code_text(cid, texts, False) or word(cid + ''.join(v for k, v in events.get(cid, [])), ACTIONS, '确定')
+    label = '<label for="%s">%s</label> ' % (cid, code_text(cid, texts, True) or word(cid, WORDS, '内容')) if short in FIELDS else ''
+    if short in ('HtmlInputCheckBox', 'HtmlInputRadioButton'):
+        return HTML[short].format(id=cid, ev=ev) + ' <label for="%s">%s</label>' % (cid, word(cid, WORDS, '选择'))
     if typ.startswith('System.Web.UI.HtmlControls.'):
         if short in ('HtmlHead', 'HtmlForm'):
             return None
-        return HTML.get(short, '<div id="{id}" runat="server"></div>').format(id=cid, ev=ev)
+        return label + HTML.get(short, '<div id="{id}" runat="server"></div>').format(id=cid, ev=ev, text=text if ev or short != 'HtmlAnchor' else '')
     if typ.startswith('System.Web.UI.WebControls.') or typ.startswith('System.Web.UI.'):
         if short in ('ScriptManager', 'UpdatePanel'):
             if short == 'UpdatePanel':
@@ -84,7 +140,11 @@ def control(typ, cid, events, registers):
             extra = ' AutoPostBack="true"'
         if short == 'GridView':
             extra += ' AutoGenerateColumns="true"'
-        return '<asp:%s ID="%s" runat="server"%s%s />' % (short, cid, ev, extra)
+        if short in ('Button', 'LinkButton'):
+            extra += ' Text="%s"' % text
+        if short in ('CheckBox', 'RadioButton'):
+            extra += ' Text="%s"' % word(cid, WORDS, '选择')
+        return label + '<asp:%s ID="%s" runat="server"%s%s />' % (short, cid, ev, extra)
     # 用户控件
     src = USERCONTROLS.get(typ)
     if not src:
@@ -105,7 +165,7 @@ def page_markup(kind, cls, files):
                 events[cid].append((ev, '%s_%s' % (cid, ev)))
     registers, body = {}, []
     for typ, cid in fields:
-        c = control(typ, cid, events, registers)
+        c = control(typ, cid, events, registers, files)
         if c:
             body.append('    ' + c)
     head = next((cid for typ, cid in fields if typ.endswith('HtmlHead')), None)
@@ -139,11 +199,16 @@ def main():
     for p in glob.glob(os.path.join(SITE, 'UserControl', '*.ascx')):
         USERCONTROLS.setdefault('GARMEREL.Web.UserControl.' + os.path.basename(p)[:-5], '~/UserControl/' + os.path.basename(p))
     parts = partial_files()
+    lang_load()
     n = 0
     for url, cls, kind, base, src in rows:
         target = os.path.join(SITE, url.lstrip('/'))
         ext = url.rsplit('.', 1)[-1].lower()
         if ext in ('aspx', 'ascx') and os.path.exists(target) and MARK not in open(target, encoding='utf-8').read():
+            continue
+        # 控件已改成同名的手写页面 (如 Training/UserCE/UserRightExam.aspx): 不再生成 .ascx
+        page = target[:-len(ext)] + 'aspx'
+        if ext == 'ascx' and os.path.exists(page) and 'Inherits="%s"' % cls in open(page, encoding='utf-8').read():
             continue
         os.makedirs(os.path.dirname(target), exist_ok=True)
         if ext == 'ashx':
