@@ -45,7 +45,7 @@ namespace GARMEREL.Tests.Site
             admin.LoginAdmin();
             string paper = NewPaper(admin);
             string intro = admin.Get("/Training/Exam/ExamIntroduce.aspx?ExamKey=" + paper);
-            Assert.Contains("<div id=\"Exam_SumCount\">2</div>", intro);
+            Assert.Contains("题数: <span id=\"Exam_SumCount\">2</span>", intro);
             Assert.Contains("startExam()", intro);
 
             string resultKey; string[] q;

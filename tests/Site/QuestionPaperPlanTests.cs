@@ -99,12 +99,25 @@ namespace GARMEREL.Tests.Site
             Assert.NotEqual("", point);
             foreach (string p in new[] { paper, other }) admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=" + point + "&examid=" + p);
             string rules = "[{\"ExamRandom_TypeId\":\"" + point + "\",\"ExamRandom_QueCount\":2,\"ExamRandom_Proportion\":100,\"ExamRandom_Lv\":0,\"ExamRandom_QtId\":1}]";
-            var random = new Dictionary<string, string> { { "array", rules }, { "sS", "100" }, { "sC", "2" }, { "biliArr", "" }, { "norepeatArr", "" }, { "isAppear", "0" } };
-            string r = admin.Post("/Training/TrainingTest/CreateRandomExam.ashx", random);
-            Assert.Contains("\"success\":\"\"", r);
+            // 页面的出题规则 (学习设置 "随机出题规则" 开启时页面显示并生效): 空规则, 不出超纲题, 不勾标签
+            string bili = "[{\"ExamRandomRule_Scale\":\"\",\"ExamRandomRule_ScaleValue\":\"\",\"ExamRandomRule_Fixation\":\"\",\"ExamRandomRule_FixRelation\":\"\",\"ExamRandomRule_FixationValue\":\"0\"}]";
+            var random = new Dictionary<string, string> { { "array", rules }, { "sS", "100" }, { "sC", "2" }, { "biliArr", bili }, { "norepeatArr", "" }, { "isAppear", "" } };
+            string r, exam;
+            Assert.Contains("操作成功", admin.PostBack("/Training/LearnToSet/LearnToSet_Form.aspx?Key=suijichutiguizeshezhi", "Save", new Dictionary<string, string> { { "Set_IsOpen", "0" } }));
+            try
+            {
+                Assert.Contains("<div id=\"IsShow\" style=\"display:block\">", admin.Get("/Training/TrainingTest/RandomMakeQues.aspx"));
+                r = admin.Post("/Training/TrainingTest/CreateRandomExam.ashx", random);
+                Assert.Contains("\"success\":\"\"", r);
+                Assert.Contains("\"error\":\"0\"", r);
+                exam = admin.Get("/Training/Exam/Examination.aspx?HashKey=" + admin.Get("/Training/Exam/CreateExam.ashx?ExamKey=" + Regex.Match(r, "\"examID\":\"([0-9a-f-]{36})\"").Groups[1].Value).Trim());
+            }
+            finally
+            {
+                admin.PostBack("/Training/LearnToSet/LearnToSet_Form.aspx?Key=suijichutiguizeshezhi", "Save", new Dictionary<string, string> { { "Set_IsOpen", "1" } });
+            }
             string randomPaper = Regex.Match(r, "\"examID\":\"([0-9a-f-]{36})\"").Groups[1].Value;
             Assert.Contains("value=\"" + randomPaper + "\" name=\"checkbox\" /></td><td>新建随机试卷</td>", admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx"));
-            string exam = admin.Get("/Training/Exam/Examination.aspx?HashKey=" + admin.Get("/Training/Exam/CreateExam.ashx?ExamKey=" + randomPaper).Trim());
             Assert.Equal(2, Regex.Matches(exam, "\\[单选题\\]&nbsp;（50分）").Count);
             random["sC"] = "0";
             Assert.Contains("随机组卷规则有误", admin.Post("/Training/TrainingTest/CreateRandomExam.ashx", random));

@@ -7,8 +7,8 @@
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:LoadButton ID="LoadButton1" runat="server" />
-    <select id="logname" runat="server"></select>
-    <input type="text" id="search_Bar" runat="server" />
+    <label for="logname">查询条件</label> <select id="logname" runat="server"></select>
+    <label for="search_Bar">关键字</label> <input type="text" id="search_Bar" runat="server" />
     <asp:LinkButton ID="lbtSearch" runat="server" OnClick="lbtSearch_Click">查询</asp:LinkButton>
     <%= TableHtml %>
     <uc:PageControl ID="PageControl1" runat="server" />

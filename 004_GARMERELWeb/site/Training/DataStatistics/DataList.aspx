@@ -5,17 +5,18 @@
 <head runat="server"><meta charset="utf-8" /><title>考试计划成绩统计</title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
-    <asp:DropDownList ID="ExamPlanKey" runat="server" OnSelectedIndexChanged="ExamPlanKey_SelectedIndexChanged" AutoPostBack="true" />
-    <asp:DropDownList ID="ClassInfo" runat="server" OnSelectedIndexChanged="ClassInfo_SelectedIndexChanged" AutoPostBack="true" />
-    <input type="text" id="Uname" runat="server" />
-    <select id="Province" runat="server"></select>
-    <select id="City" runat="server"></select>
-    <select id="Area" runat="server"></select>
-    <input type="text" id="txtProvince" runat="server" value="选项省" />
-    <input type="text" id="txtCity" runat="server" value="选项市" />
-    <input type="text" id="txtArea" runat="server" value="选项区" />
-    <asp:Button ID="Unnamed1" runat="server" OnClick="Unnamed1_Click" />
-    <asp:Button ID="daochu" runat="server" OnClick="daochu_Click" />
+    <label for="ExamPlanKey">考试计划</label> <asp:DropDownList ID="ExamPlanKey" runat="server" OnSelectedIndexChanged="ExamPlanKey_SelectedIndexChanged" AutoPostBack="true" />
+    <label for="ClassInfo">部门</label> <asp:DropDownList ID="ClassInfo" runat="server" OnSelectedIndexChanged="ClassInfo_SelectedIndexChanged" AutoPostBack="true" />
+    <label for="Uname">姓名</label> <input type="text" id="Uname" runat="server" />
+    <%-- 省市区下拉没有数据 (代码不填), 按地区查询用下面的文字框 (代码读 txtProvince/txtCity/txtArea, "选项省/市/区" 为不限) --%>
+    <select id="Province" runat="server" style="display:none"></select>
+    <select id="City" runat="server" style="display:none"></select>
+    <select id="Area" runat="server" style="display:none"></select>
+    <label for="txtProvince">省份</label> <input type="text" id="txtProvince" runat="server" value="选项省" />
+    <label for="txtCity">城市</label> <input type="text" id="txtCity" runat="server" value="选项市" />
+    <label for="txtArea">区县</label> <input type="text" id="txtArea" runat="server" value="选项区" /> (“选项省/选项市/选项区”为不限)
+    <asp:Button ID="Unnamed1" runat="server" OnClick="Unnamed1_Click" Text="查询" />
+    <asp:Button ID="daochu" runat="server" OnClick="daochu_Click" Text="导出" />
     <%-- 每行: 学员在计划各试卷上的最好成绩 (试卷名--分数), 部门排名与总排名; 导出 (daochu) 把 #table1 交给 WindowsExport.ashx --%>
     <table id="table1" class="grid">
         <thead><tr><th></th><th>用户组</th><th>编号</th><th>姓名</th><th>邮箱</th><th>电话</th><th>省</th><th>市</th><th>区</th><th>年度</th><th>考试计划</th><%= Titile %><th>部门</th><th>部门排名</th><th>总排名</th></tr></thead>

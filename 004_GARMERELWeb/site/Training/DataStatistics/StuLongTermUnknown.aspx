@@ -6,10 +6,10 @@
 <head runat="server"><meta charset="utf-8" /><title>长期未登录学员</title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
-    <input type="text" id="day" runat="server" />
-    <input type="text" id="name" runat="server" />
-    <select id="orgid" runat="server"></select>
-    <select id="roleid" runat="server"></select>
+    <label for="day">自该日期起未登录</label> <input type="text" id="day" runat="server" />
+    <label for="name">姓名</label> <input type="text" id="name" runat="server" />
+    <label for="orgid">部门</label> <select id="orgid" runat="server"></select>
+    <label for="roleid">角色</label> <select id="roleid" runat="server"></select>
     <asp:Button ID="Button1" runat="server" OnClick="Unnamed1_Click" Text="查询" />
     <asp:Button runat="server" OnClick="Unnamed2_Click" Text="全部" />
     <%-- day: 自该日起没有登录过的学员 (Base_SysLoginlog) --%>

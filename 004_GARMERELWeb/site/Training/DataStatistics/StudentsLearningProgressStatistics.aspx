@@ -9,8 +9,8 @@
     function getprogress(done, all) { document.write(done + "/" + all + (all > 0 ? " (" + Math.round(done * 100 / all) + "%)" : "")); }
 </script>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
-    <input type="text" id="name" runat="server" />
-    <select id="orgid" runat="server"></select>
+    <label for="name">姓名</label> <input type="text" id="name" runat="server" />
+    <label for="orgid">部门</label> <select id="orgid" runat="server"></select>
     <asp:Button ID="Button1" runat="server" OnClick="Unnamed1_Click" Text="查询" />
     <asp:Button ID="Button2" runat="server" OnClick="ALL_Click" Text="全部" />
     <%-- 选部门: 部门学员在分配给该部门的培训计划上的进度 (学完的课件数/计划课件数) --%>

@@ -6,9 +6,9 @@
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>作业批改</title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
-    <asp:DropDownList ID="ddl_PpType" runat="server" AutoPostBack="true" />
-    <select id="Searchwhere" runat="server"></select>
-    <input type="text" id="txt_Search" runat="server" />
+    <label for="ddl_PpType">评改状态</label> <asp:DropDownList ID="ddl_PpType" runat="server" AutoPostBack="true" />
+    <label for="Searchwhere">查询条件</label> <select id="Searchwhere" runat="server"></select>
+    <label for="txt_Search">关键字</label> <input type="text" id="txt_Search" runat="server" />
     <asp:LinkButton ID="lbtSearch" runat="server" OnClick="lbtSearch_Click" Text="查询" />
     <uc:LoadButton ID="LoadButton1" runat="server" />
     <a href="javascript:void(0)" onclick="correct()">批改</a>

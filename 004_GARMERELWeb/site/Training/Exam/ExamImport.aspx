@@ -5,7 +5,7 @@
 <body>
 <form id="myForm" runat="server" method="post" enctype="multipart/form-data">
     <%-- 上传后页面返回 "0|出错题号|编号", 导入的试题在 ExamImport_List.aspx 确认 --%>
-    <asp:FileUpload ID="FileUpload1" runat="server" />
+    <label for="FileUpload1">试题 Excel 文件</label> <asp:FileUpload ID="FileUpload1" runat="server" />
     <input type="submit" value="导入" />
     <a href="ExamImport_List.aspx">查看导入的试题</a>
 </form>

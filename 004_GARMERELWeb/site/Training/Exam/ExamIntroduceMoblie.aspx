@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" EnableEventValidation="false" Inherits="GARMEREL.Web.Training.Exam.ExamIntroduceMoblie" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><title>考试说明</title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <a id="btnStartExam" href="javascript:void(0)" onclick="startExam()">开始考试</a>

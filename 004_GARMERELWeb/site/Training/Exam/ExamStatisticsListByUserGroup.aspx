@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" EnableEventValidation="false" Inherits="GARMEREL.Web.Training.Exam.ExamStatisticsListByUserGroup" %>
 <!DOCTYPE html>
 <html>
-<head id="Head1" runat="server"><meta charset="utf-8" /><title></title></head>
+<head id="Head1" runat="server"><meta charset="utf-8" /><title>用户组考试统计</title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     良好分: <input type="text" id="goodScore" runat="server" value="60" />

@@ -7,9 +7,9 @@
     <%-- Excel (Sheet1): 考号 (学员编号 User_Code), t1, t2, ... 各题答案; 选考试计划后选试卷, 上传后成绩进入 PRINOVIO_Result --%>
     <asp:ScriptManager ID="ScriptManager1" runat="server" />
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-    考试计划: <asp:DropDownList ID="Plan_Name" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlselplan_SelectedIndexChanged" />
-    试卷: <select id="Exam_Name" runat="server"></select>
-    <input type="file" id="file" runat="server" />
+    <label for="Plan_Name">考试计划</label>: <asp:DropDownList ID="Plan_Name" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlselplan_SelectedIndexChanged" />
+    <label for="Exam_Name">试卷</label>: <select id="Exam_Name" runat="server"></select>
+    <label for="file">读卡机 Excel 文件</label> <input type="file" id="file" runat="server" />
     <asp:LinkButton ID="Save" runat="server" OnClick="Save_Click" Text="导入" />
 </form>
 </body>

@@ -1,14 +1,12 @@
 <%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" EnableEventValidation="false" Inherits="GARMEREL.Web.Training.Exam.ResultExam" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><title>查看试卷</title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <div id="ExaminationPaperTitle" runat="server"></div>
-    <div id="txtStuName" runat="server"></div>
-    <div id="txtScore" runat="server"></div>
-    <div id="txtAccuracy" runat="server"></div>
-    <div id="txtIsThrough" runat="server"></div>
+    <p>考生: <span id="txtStuName" runat="server"></span> 得分: <span id="txtScore" runat="server"></span>
+       正确率: <span id="txtAccuracy" runat="server"></span> 结果: <span id="txtIsThrough" runat="server"></span></p>
     <a href="ExamPrint.aspx?key=<%= HttpUtility.UrlEncode(Request["HashKey"]) %>">打印</a> <a href="ExamExport.ashx?key=<%= HttpUtility.UrlEncode(Request["HashKey"]) %>">导出答卷</a>
     <div id="linkState"><%= LinkStateHtml %></div>
     <div id="questions"><%= QuestionHtml %></div>

@@ -3,11 +3,11 @@
 <%@ Register TagPrefix="uc" TagName="PageControl" Src="~/UserControl/PageControl.ascx" %>
 <!DOCTYPE html>
 <html>
-<head id="Head1" runat="server"><meta charset="utf-8" /><title></title></head>
+<head id="Head1" runat="server"><meta charset="utf-8" /><title>竞赛成绩</title></head>
 <body>
 <form id="form2" runat="server" method="post" enctype="multipart/form-data">
-    <select id="Searchwhere" runat="server"></select>
-    <input type="text" id="txt_Search" runat="server" />
+    <label for="Searchwhere">查询条件</label> <select id="Searchwhere" runat="server"></select>
+    <label for="txt_Search">关键字</label> <input type="text" id="txt_Search" runat="server" />
     <asp:LinkButton ID="lbtSearch" runat="server" OnClick="lbtSearch_Click" Text="查询" />
     <uc:LoadButton ID="LoadButton1" runat="server" />
     <%= TableHtml %>

@@ -5,7 +5,7 @@
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <input type="hidden" id="txtQuestions_Id" runat="server" />
-    <p>评语</p>
+    <p><label for="txtQuestions_Tags">评语</label></p>
     <textarea id="txtQuestions_Tags" runat="server" rows="5" cols="60"></textarea>
     <p><asp:LinkButton ID="Save" runat="server" OnClick="Save_Click" Text="保存" /></p>
 </form>

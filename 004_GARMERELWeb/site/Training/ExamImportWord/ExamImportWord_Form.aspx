@@ -7,7 +7,7 @@
     <%-- 1. 上传 Word (/Member/UploadFile.ashx) 2. 转成文本 (ExamImportWordSever_.ashx, PathArray=路径|文件名) 3. 在 ExamImportWord_List.aspx 核对并保存 --%>
     <p>Word 文档里每类试题写在 [单选题] ... [单选题END] 之间 (多选题 判断题 填空题 问答题 排序题 同样), 每题一段:
        "1、题目" 一行, 选项 "A、选项" 各一行, "答案：B", "分值：10", 可有 "解析：..."。</p>
-    <input type="file" id="wordFile" accept=".doc,.docx,.rtf" />
+    <label for="wordFile">Word 文档</label> <input type="file" id="wordFile" accept=".doc,.docx,.rtf" />
     <input type="button" value="导入" onclick="upload()" />
     <div id="msg"></div>
 </form>

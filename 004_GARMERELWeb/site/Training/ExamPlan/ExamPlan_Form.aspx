@@ -42,14 +42,14 @@
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:LoadButton ID="LoadButton1" runat="server" />
-    <p>计划名称 <input type="text" id="ExamPlan_Name" runat="server" /> 排序 <input type="text" id="SortIndex" runat="server" /> 状态 <select id="ExamPlan_State" runat="server"></select></p>
-    <p>开始 <input type="text" id="ExamPlan_PlanStart" runat="server" /> 结束 <input type="text" id="ExamPlan_PlanEnd" runat="server" /> (yyyy-MM-dd HH:mm) 学分 <input type="text" id="ExamPlan_XueFen" runat="server" /></p>
-    <p>说明 <textarea id="ExamPlan_Description" runat="server"></textarea></p>
+    <p><label for="ExamPlan_Name">计划名称</label> <input type="text" id="ExamPlan_Name" runat="server" /> <label for="SortIndex">排序</label> <input type="text" id="SortIndex" runat="server" /> <label for="ExamPlan_State">状态</label> <select id="ExamPlan_State" runat="server"></select></p>
+    <p><label for="ExamPlan_PlanStart">开始时间</label> <input type="text" id="ExamPlan_PlanStart" runat="server" /> <label for="ExamPlan_PlanEnd">结束时间</label> <input type="text" id="ExamPlan_PlanEnd" runat="server" /> (年-月-日 时:分) <label for="ExamPlan_XueFen">学分</label> <input type="text" id="ExamPlan_XueFen" runat="server" /></p>
+    <p><label for="ExamPlan_Description">说明</label> <textarea id="ExamPlan_Description" runat="server"></textarea></p>
     <input type="hidden" id="Exam_Plan_ExamName" runat="server" /><input type="hidden" id="ExamPlan_ExamId" runat="server" />
     <p>考试人员 <span id="userNames"></span><input type="hidden" id="users" name="users" value="" />
-       <select id="addUserClass"><option>用户</option><option>所属部门</option><option>所属角色</option><option>用户工作组</option></select>
-       ID <input type="text" id="addUserId" /> 名称 <input type="text" id="addUserName" /> <input type="button" value="添加" onclick="addUser()" /></p>
-    <p>试卷 <input type="text" onkeyup="load('/Training/plan/GetExamPlan.ashx?key=' + encodeURIComponent(this.value), 'examList')" /> (输入名称查找, 点击加入)</p>
+       <label for="addUserClass">类别</label> <select id="addUserClass"><option>用户</option><option>所属部门</option><option>所属角色</option><option>用户工作组</option></select>
+       <label for="addUserId">编号</label> <input type="text" id="addUserId" /> <label for="addUserName">名称</label> <input type="text" id="addUserName" /> <input type="button" value="添加" onclick="addUser()" /></p>
+    <p><label for="examKey">试卷</label> <input type="text" id="examKey" onkeyup="load('/Training/plan/GetExamPlan.ashx?key=' + encodeURIComponent(this.value), 'examList')" /> (输入名称查找, 点击加入)</p>
     <div id="examList"></div>
     <table><tbody id="cslist" style="display:none"></tbody></table>
     <p>章节 (双击加入) <span id="chapshowlist" style="display:none"></span></p>

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" EnableEventValidation="false" Inherits="GARMEREL.Web.Training.ExamPlan.MyExamPlan_Left" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title>
+<head runat="server"><meta charset="utf-8" /><title>我的考试</title>
 <script type="text/javascript">
 function getExamList(examId, planId) { location.href = "/Training/Exam/ExamIntroduce.aspx?ExamKey=" + examId + (planId ? "&EPKey=" + planId : ""); }
 function Golianxi(examId) { location.href = "/Training/Exam/ExamIntroduce.aspx?ExamKey=" + examId; }

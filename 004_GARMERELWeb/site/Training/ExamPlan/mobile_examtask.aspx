@@ -3,7 +3,7 @@
 <%@ Register TagPrefix="uc" TagName="mobile_head" Src="~/UserControl/mobile_head.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title>
+<head runat="server"><meta charset="utf-8" /><title>考试任务</title>
 <script type="text/javascript">
 function getExamList(examId, planId) { location.href = "/Training/Exam/ExamIntroduce.aspx?ExamKey=" + examId + (planId ? "&EPKey=" + planId : ""); }
 function $(sel) { return { load: function (u) { var x = new XMLHttpRequest(); x.open("GET", u); x.onload = function () { var e = document.getElementById(sel.substring(1)); if (e) e.innerHTML = x.responseText; }; x.send(); } }; }

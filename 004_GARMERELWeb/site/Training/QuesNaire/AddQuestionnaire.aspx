@@ -32,8 +32,8 @@
 <body onload="addRow()">
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <script type="text/html" id="tpl">
-        <select class="type"><option value="单选题">单选题</option><option value="多选题">多选题</option><option value="问答题">文本题</option></select>
-        <input type="text" class="title" placeholder="题目" /><br /><textarea class="options" rows="4" placeholder="选项, 一行一个"></textarea>
+        <label>题型 <select class="type"><option value="单选题">单选题</option><option value="多选题">多选题</option><option value="问答题">文本题</option></select></label>
+        <label>题目 <input type="text" class="title" placeholder="题目" /></label><br /><label>选项 (一行一个)<br /><textarea class="options" rows="4" placeholder="选项, 一行一个"></textarea></label>
     </script>
     <div id="ques"></div>
     <input type="button" value="添加题目" onclick="addRow()" /> <input type="button" value="生成问卷" onclick="build()" />

@@ -6,7 +6,7 @@
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>答卷人</title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
-    <input type="text" id="txt_Search" runat="server" />
+    <label for="txt_Search">答卷人</label> <input type="text" id="txt_Search" runat="server" />
     <asp:LinkButton ID="lbtSearch" runat="server" OnClick="lbtSearch_Click" Text="查询" />
     <uc:LoadButton ID="LoadButton1" runat="server" />
     <%= TableHtml %>

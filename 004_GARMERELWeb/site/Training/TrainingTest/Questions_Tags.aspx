@@ -5,7 +5,7 @@
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <input type="hidden" id="txtResult_Id" runat="server" />
-    <p>标签</p>
+    <p><label for="txtResult_Discription">标签</label></p>
     <textarea id="txtResult_Discription" runat="server" rows="4" cols="50"></textarea>
     <p><asp:LinkButton ID="Save" runat="server" OnClick="Save_Click" Text="保存" /></p>
 </form>

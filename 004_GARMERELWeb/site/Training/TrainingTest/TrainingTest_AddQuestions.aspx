@@ -8,7 +8,8 @@
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:LoadButton ID="LoadButton1" runat="server" />
-    <p>题型 <select id="queType"><option>单选题</option><option>多选题</option><option>问答题</option><option>判断题</option><option>排序题</option><option>填空题</option></select></p>
+    <p><label for="queType">题型</label> <select id="queType"><option>单选题</option><option>多选题</option><option>问答题</option><option>判断题</option><option>排序题</option><option>填空题</option></select></p>
+    <p><label for="questionText">试题 (格式见下方说明)</label></p>
     <textarea id="questionText" rows="20" cols="80"></textarea>
     <p><input type="button" value="生成试卷" onclick="saveQuestions()" /> <span id="msg"></span></p>
     <div><%=rightPromptHtml %></div>

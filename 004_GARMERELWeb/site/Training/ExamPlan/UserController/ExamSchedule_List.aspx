@@ -3,12 +3,12 @@
 <%@ Register TagPrefix="uc" TagName="PageControl" Src="~/UserControl/PageControl.ascx" %>
 <!DOCTYPE html>
 <html>
-<head id="Head1" runat="server"><meta charset="utf-8" /><title></title></head>
+<head id="Head1" runat="server"><meta charset="utf-8" /><title>考试安排</title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
-    <select id="Searchwhere" runat="server"></select>
-    <input type="text" id="txt_Search" runat="server" />
-    <asp:LinkButton ID="lbtSearch" runat="server" OnClick="lbtSearch_Click" />
+    <label for="Searchwhere">查询条件</label> <select id="Searchwhere" runat="server"></select>
+    <label for="txt_Search">关键字</label> <input type="text" id="txt_Search" runat="server" />
+    <asp:LinkButton ID="lbtSearch" runat="server" OnClick="lbtSearch_Click" Text="查询" />
     <uc:LoadButton ID="LoadButton1" runat="server" />
     <%=cstable %>
     <uc:PageControl ID="PageControl1" runat="server" />
