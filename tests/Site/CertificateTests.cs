@@ -43,7 +43,12 @@ namespace GARMEREL.Tests.Site
             string imported = MultipartPostBack.Send(c, "/Training/Certificate/ImportUserForm.aspx?key=" + key, "Save", new Dictionary<string, string>(), "file", "holders.xls", xls.ToArray());
             Assert.Contains("共 2 条,成功导入 1 条", imported);
             Assert.Contains("<td>电工证</td><td>特种作业</td><td>DG-001</td><td></td><td>培训中心</td><td>1</td>", c.Get("/Training/Certificate/Certificate_List.aspx"));
-            Assert.Contains("电工证", c.Get("/Training/Certificate/UnderlineUser_List.aspx"));
+            // 证书人员 (线下证书菜单): 新用户在前, 翻页 (分页控件回发) 找到 admin 的证书
+            string holders = c.Get("/Training/Certificate/UnderlineUser_List.aspx");
+            int pages = int.Parse(Regex.Match(holders, "第 1/(\\d+) 页").Groups[1].Value);
+            for (int p = 2; p <= pages && !holders.Contains("电工证"); p++)
+                holders = c.PostBack("/Training/Certificate/UnderlineUser_List.aspx", "PageControl1", new Dictionary<string, string> { { "__EVENTARGUMENT", p.ToString() } });
+            Assert.Contains("电工证", holders);
             // 证书查询 (持证人本人) 链到证书详情
             string holder = Regex.Match(c.Get("/Mall/Query.aspx"), "href='/Training/Certificate/Detail.aspx\\?key=([^']+)' class='detailLink' target='_blank'>电工证<").Groups[1].Value;
             string detail = c.Get("/Training/Certificate/Detail.aspx?key=" + holder);

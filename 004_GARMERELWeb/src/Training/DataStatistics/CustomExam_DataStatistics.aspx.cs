@@ -28,11 +28,11 @@ namespace GARMEREL.Web.Training.DataStatistics
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            this.PageControl1.pageHandler += new EventHandler(PageControl1_pageHandler);
             if (!IsPostBack)
             {
                 Cus.Items.Add(new ListItem(LanguageHelper.GetKey("plaese_sel", ""), "0"));
                 Exam.Items.Add(new ListItem(LanguageHelper.GetKey("plaese_sel", ""), "0"));
-                this.PageControl1.pageHandler += new EventHandler(PageControl1_pageHandler);
             }
         }
 

@@ -27,9 +27,9 @@ namespace GARMEREL.Web.Training.Certificate
 
 
 
+            PageControl1.pageHandler += new EventHandler(PageControl1_pageHandler);
             if (!IsPostBack)
             {
-                PageControl1.pageHandler += new EventHandler(PageControl1_pageHandler);
                 Searchwhere.Items.Add(new ListItem("姓名", "C_name"));
                 Searchwhere.Items.Add(new ListItem("登录名", "C_loginname"));
                 Searchwhere.Items.Add(new ListItem("身份证", "C_identitycard"));
