@@ -2306,13 +2306,49 @@ INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VAL
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0115', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0115', N'系统')
 GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0116', N'M01', N'教学管理', N'教学管理', NULL, 1, N'/Training/TeachingMent/Teaching_management.aspx', N'Open', 0, 16, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0116', N'00000000-0000-0000-0000-0000000000b1', N'M0116', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0116', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0116', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0117', N'M01', N'教师首页', N'教师首页', NULL, 1, N'/Training/TeacherOperate/Teacher_Index.aspx', N'Open', 0, 17, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0117', N'00000000-0000-0000-0000-0000000000b1', N'M0117', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0117', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0117', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0118', N'M01', N'互动交流', N'互动交流', NULL, 1, N'/Training/Learn/Interacts_List.aspx', N'Iframe', 0, 18, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0118', N'00000000-0000-0000-0000-0000000000b1', N'M0118', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0118', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0118', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0119', N'M01', N'课件录像', N'课件录像', NULL, 1, N'/Training/Courseware/PRINOVIO_Recorded.aspx', N'Iframe', 0, 19, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0119', N'00000000-0000-0000-0000-0000000000b1', N'M0119', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0119', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0119', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0120', N'M01', N'章节管理', N'章节管理', NULL, 1, N'/Training/Chapter/Chapter_Manager.aspx', N'Iframe', 0, 20, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0120', N'00000000-0000-0000-0000-0000000000b1', N'M0120', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0120', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0120', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0121', N'M01', N'成长计划', N'成长计划', NULL, 1, N'/Training/GrowthPlan_Manager.aspx', N'Iframe', 0, 21, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0121', N'00000000-0000-0000-0000-0000000000b1', N'M0121', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0121', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0121', N'系统')
+GO
 INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M02', N'0', N'考试管理', N'考试管理', NULL, 1, NULL, N'Iframe', 0, 2, 1, N'系统')
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M02', N'00000000-0000-0000-0000-0000000000b1', N'M02', N'系统')
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M02', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M02', N'系统')
 GO
-INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0201', N'M02', N'试题管理', N'试题管理', NULL, 1, N'/Training/TrainingTest/Question_List.aspx', N'Iframe', 0, 1, 1, N'系统')
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0201', N'M02', N'试题管理', N'试题管理', NULL, 1, N'/Training/TrainingTest/Question_Manager.aspx', N'Iframe', 0, 1, 1, N'系统')
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0201', N'00000000-0000-0000-0000-0000000000b1', N'M0201', N'系统')
 GO
@@ -2378,6 +2414,24 @@ INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VAL
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0211', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0211', N'系统')
 GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0212', N'M02', N'竞赛成绩', N'竞赛成绩', NULL, 1, N'/Training/ExamCompet/CompetResult.aspx', N'Iframe', 0, 12, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0212', N'00000000-0000-0000-0000-0000000000b1', N'M0212', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0212', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0212', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0213', N'M02', N'竞赛报名人员', N'竞赛报名人员', NULL, 1, N'/Training/ExamCompet/User_List.aspx', N'Iframe', 0, 13, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0213', N'00000000-0000-0000-0000-0000000000b1', N'M0213', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0213', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0213', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0214', N'M02', N'考试进度', N'考试进度', NULL, 1, N'/Training/ExamPlan/UserController/ExamSchedule_List.aspx', N'Iframe', 0, 14, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0214', N'00000000-0000-0000-0000-0000000000b1', N'M0214', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0214', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0214', N'系统')
+GO
 INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M03', N'0', N'问卷评审', N'问卷评审', NULL, 1, NULL, N'Iframe', 0, 3, 1, N'系统')
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M03', N'00000000-0000-0000-0000-0000000000b1', N'M03', N'系统')
@@ -2408,6 +2462,24 @@ INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VAL
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0304', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0304', N'系统')
 GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0305', N'M03', N'作品审核', N'作品审核', NULL, 1, N'/Training/Review/StuReview.aspx', N'Iframe', 0, 5, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0305', N'00000000-0000-0000-0000-0000000000b1', N'M0305', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0305', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0305', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0306', N'M03', N'作品评审', N'作品评审', NULL, 1, N'/Training/Review/PYStuReview.aspx', N'Iframe', 0, 6, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0306', N'00000000-0000-0000-0000-0000000000b1', N'M0306', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0306', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0306', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0307', N'M03', N'评审成绩', N'评审成绩', NULL, 1, N'/Training/Review/PRINOVIO_Review_UE_List.aspx', N'Iframe', 0, 7, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0307', N'00000000-0000-0000-0000-0000000000b1', N'M0307', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0307', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0307', N'系统')
+GO
 INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M04', N'0', N'证书学分', N'证书学分', NULL, 1, NULL, N'Iframe', 0, 4, 1, N'系统')
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M04', N'00000000-0000-0000-0000-0000000000b1', N'M04', N'系统')
@@ -2420,7 +2492,7 @@ INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VAL
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0401', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0401', N'系统')
 GO
-INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0402', N'M04', N'证书', N'证书', NULL, 1, N'/Training/Certificate/Certificate_List.aspx', N'Iframe', 0, 2, 1, N'系统')
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0402', N'M04', N'证书', N'证书', NULL, 1, N'/Training/Certificate/CertificateManager.aspx', N'Iframe', 0, 2, 1, N'系统')
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0402', N'00000000-0000-0000-0000-0000000000b1', N'M0402', N'系统')
 GO
@@ -2432,7 +2504,7 @@ INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VAL
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0403', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0403', N'系统')
 GO
-INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0404', N'M04', N'学分', N'学分', NULL, 1, N'/Training/Credit/Credit_List.aspx', N'Iframe', 0, 4, 1, N'系统')
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0404', N'M04', N'学分', N'学分', NULL, 1, N'/Training/Credit/Credit_Manager.aspx', N'Iframe', 0, 4, 1, N'系统')
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0404', N'00000000-0000-0000-0000-0000000000b1', N'M0404', N'系统')
 GO
@@ -2528,6 +2600,12 @@ INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VAL
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0604', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0604', N'系统')
 GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0605', N'M06', N'直播信息', N'直播信息', NULL, 1, N'/Training/LiveTelecast/LiveTelecastFrom.aspx', N'Iframe', 0, 5, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0605', N'00000000-0000-0000-0000-0000000000b1', N'M0605', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0605', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0605', N'系统')
+GO
 INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M07', N'0', N'统计', N'统计', NULL, 1, NULL, N'Iframe', 0, 7, 1, N'系统')
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M07', N'00000000-0000-0000-0000-0000000000b1', N'M07', N'系统')
@@ -2564,6 +2642,72 @@ INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VAL
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0705', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0705', N'系统')
 GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0706', N'M07', N'学习记录', N'学习记录', NULL, 1, N'/Training/Learn/Schedule_List.aspx', N'Iframe', 0, 6, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0706', N'00000000-0000-0000-0000-0000000000b1', N'M0706', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0706', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0706', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0707', N'M07', N'自定义考试统计', N'自定义考试统计', NULL, 1, N'/Training/DataStatistics/CustomExam_DataStatistics.aspx', N'Iframe', 0, 7, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0707', N'00000000-0000-0000-0000-0000000000b1', N'M0707', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0707', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0707', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0708', N'M07', N'培训计划学员统计', N'培训计划学员统计', NULL, 1, N'/Training/DataStatistics/GetPlanUserStatistics.aspx', N'Iframe', 0, 8, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0708', N'00000000-0000-0000-0000-0000000000b1', N'M0708', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0708', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0708', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0709', N'M07', N'直播评价统计', N'直播评价统计', NULL, 1, N'/Training/DataStatistics/StuLiveReview.aspx', N'Iframe', 0, 9, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0709', N'00000000-0000-0000-0000-0000000000b1', N'M0709', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0709', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0709', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0710', N'M07', N'长期未登录', N'长期未登录', NULL, 1, N'/Training/DataStatistics/StuLongTermUnknown.aspx', N'Iframe', 0, 10, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0710', N'00000000-0000-0000-0000-0000000000b1', N'M0710', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0710', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0710', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0711', N'M07', N'知识分类统计', N'知识分类统计', NULL, 1, N'/Training/Exam/ExampaperType_Statistics.aspx', N'Iframe', 0, 11, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0711', N'00000000-0000-0000-0000-0000000000b1', N'M0711', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0711', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0711', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0712', N'M07', N'导入成绩', N'导入成绩', NULL, 1, N'/Training/Tool/ImportNowData.aspx', N'Iframe', 0, 12, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0712', N'00000000-0000-0000-0000-0000000000b1', N'M0712', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0712', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0712', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0713', N'M07', N'班级统计', N'班级统计', NULL, 1, N'/Training/Tool/ClassCompute.aspx', N'Iframe', 0, 13, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0713', N'00000000-0000-0000-0000-0000000000b1', N'M0713', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0713', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0713', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0714', N'M07', N'学科成绩', N'学科成绩', NULL, 1, N'/Training/Tool/NowDataManager.aspx', N'Iframe', 0, 14, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0714', N'00000000-0000-0000-0000-0000000000b1', N'M0714', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0714', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0714', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0715', N'M07', N'学员成绩', N'学员成绩', NULL, 1, N'/Training/Tool/StudentResultQuery.aspx', N'Iframe', 0, 15, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0715', N'00000000-0000-0000-0000-0000000000b1', N'M0715', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0715', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0715', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0716', N'M07', N'成绩查询', N'成绩查询', NULL, 1, N'/Training/Tool/QueryResult.aspx', N'Iframe', 0, 16, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0716', N'00000000-0000-0000-0000-0000000000b1', N'M0716', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0716', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0716', N'系统')
+GO
 INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M08', N'0', N'商城', N'商城', NULL, 1, NULL, N'Iframe', 0, 8, 1, N'系统')
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M08', N'00000000-0000-0000-0000-0000000000b1', N'M08', N'系统')
@@ -2594,7 +2738,7 @@ INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VAL
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0804', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0804', N'系统')
 GO
-INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0805', N'M08', N'店铺', N'店铺', NULL, 1, N'/Mall/AppendShop/AppendShopList.aspx', N'Iframe', 0, 5, 1, N'系统')
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0805', N'M08', N'店铺', N'店铺', NULL, 1, N'/Mall/AppendShop/AppendShopManager.aspx', N'Iframe', 0, 5, 1, N'系统')
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0805', N'00000000-0000-0000-0000-0000000000b1', N'M0805', N'系统')
 GO
@@ -2623,6 +2767,30 @@ GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0809', N'00000000-0000-0000-0000-0000000000b1', N'M0809', N'系统')
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0809', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0809', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0810', N'M08', N'回复审核', N'回复审核', NULL, 1, N'/Mall/QA/QA_CheckInfo.aspx', N'Iframe', 0, 10, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0810', N'00000000-0000-0000-0000-0000000000b1', N'M0810', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0810', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0810', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0811', N'M08', N'友情链接', N'友情链接', NULL, 1, N'/Mall/Admin/Link_Form.aspx', N'Iframe', 0, 11, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0811', N'00000000-0000-0000-0000-0000000000b1', N'M0811', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0811', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0811', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0812', N'M08', N'其他信息', N'其他信息', NULL, 1, N'/Mall/Admin/GLSList.aspx', N'Iframe', 0, 12, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0812', N'00000000-0000-0000-0000-0000000000b1', N'M0812', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0812', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0812', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0813', N'M08', N'产品种类', N'产品种类', NULL, 1, N'/Warehouse/ProductsType_Form.aspx', N'Iframe', 0, 13, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0813', N'00000000-0000-0000-0000-0000000000b1', N'M0813', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M0813', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M0813', N'系统')
 GO
 INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M09', N'0', N'财务', N'财务', NULL, 1, NULL, N'Iframe', 0, 9, 1, N'系统')
 GO
@@ -2683,6 +2851,36 @@ GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M1005', N'00000000-0000-0000-0000-0000000000b1', N'M1005', N'系统')
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M1005', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M1005', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M1006', N'M10', N'二级课件分类', N'二级课件分类', NULL, 1, N'/Training/Courseware/Courseware_ClassTypeTwo_List.aspx', N'Iframe', 0, 6, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M1006', N'00000000-0000-0000-0000-0000000000b1', N'M1006', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M1006', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M1006', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M11', N'0', N'假币鉴别', N'假币鉴别', NULL, 1, NULL, N'Iframe', 0, 11, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M11', N'00000000-0000-0000-0000-0000000000b1', N'M11', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M11', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M11', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M1101', N'M11', N'假币考试', N'假币考试', NULL, 1, N'/jiabi/jbwelcome.aspx', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M1101', N'00000000-0000-0000-0000-0000000000b1', N'M1101', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M1101', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M1101', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M1102', N'M11', N'假币信息', N'假币信息', NULL, 1, N'/jiabi/jblist.aspx', N'Iframe', 0, 2, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M1102', N'00000000-0000-0000-0000-0000000000b1', N'M1102', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M1102', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M1102', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M1103', N'M11', N'考试成绩', N'考试成绩', NULL, 1, N'/jiabi/jbResult.aspx', N'Iframe', 0, 3, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M1103', N'00000000-0000-0000-0000-0000000000b1', N'M1103', N'系统')
+GO
+INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M1103', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M1103', N'系统')
 GO
 -- 列表页工具栏按钮 (Menu_Type 3, ParentId = 列表页菜单; LoadButton 显示): NavigateUrl 为网址则打开, 否则是列表页标记中的脚本 (edit()/del() 取选中行的主键); 管理员角色有权限
 INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0101B1', N'M0101', N'新增', N'新增', NULL, 3, N'/Training/Courseware/CoursewareType_Form.aspx', N'Iframe', 0, 1, 1, N'系统')
@@ -2745,11 +2943,11 @@ INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Me
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0106B2', N'00000000-0000-0000-0000-0000000000b1', N'M0106B2', N'系统')
 GO
-INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0201B1', N'M0201', N'新增', N'新增', NULL, 3, N'/Training/TrainingTest/TrainingTest_AddQuestions.aspx', N'Iframe', 0, 1, 1, N'系统')
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0201B1', N'M0201L', N'新增', N'新增', NULL, 3, N'/Training/TrainingTest/TrainingTest_AddQuestions.aspx', N'Iframe', 0, 1, 1, N'系统')
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0201B1', N'00000000-0000-0000-0000-0000000000b1', N'M0201B1', N'系统')
 GO
-INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0201B3', N'M0201', N'删除', N'删除', NULL, 3, N'del()', N'Iframe', 0, 3, 1, N'系统')
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0201B3', N'M0201L', N'删除', N'删除', NULL, 3, N'del()', N'Iframe', 0, 3, 1, N'系统')
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0201B3', N'00000000-0000-0000-0000-0000000000b1', N'M0201B3', N'系统')
 GO
@@ -2773,11 +2971,11 @@ INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Me
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0401B2', N'00000000-0000-0000-0000-0000000000b1', N'M0401B2', N'系统')
 GO
-INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0402B1', N'M0402', N'新增', N'新增', NULL, 3, N'/Training/Certificate/CertificateForm.aspx', N'Iframe', 0, 1, 1, N'系统')
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0402B1', N'M0402L', N'新增', N'新增', NULL, 3, N'/Training/Certificate/CertificateForm.aspx', N'Iframe', 0, 1, 1, N'系统')
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0402B1', N'00000000-0000-0000-0000-0000000000b1', N'M0402B1', N'系统')
 GO
-INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0402B2', N'M0402', N'编辑', N'编辑', NULL, 3, N'edit()', N'Iframe', 0, 2, 1, N'系统')
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0402B2', N'M0402L', N'编辑', N'编辑', NULL, 3, N'edit()', N'Iframe', 0, 2, 1, N'系统')
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0402B2', N'00000000-0000-0000-0000-0000000000b1', N'M0402B2', N'系统')
 GO
@@ -2804,6 +3002,35 @@ GO
 INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0804B2', N'M0804', N'编辑', N'编辑', NULL, 3, N'edit()', N'Iframe', 0, 2, 1, N'系统')
 GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0804B2', N'00000000-0000-0000-0000-0000000000b1', N'M0804B2', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0102B5', N'M0102', N'考试', N'考试', NULL, 3, N'exam()', N'Iframe', 0, 5, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0102B5', N'00000000-0000-0000-0000-0000000000b1', N'M0102B5', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0601B1', N'M0601', N'人员', N'人员', NULL, 3, N'people()', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0601B1', N'00000000-0000-0000-0000-0000000000b1', N'M0601B1', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0212B1', N'M0212', N'评语', N'评语', NULL, 3, N'pingyu()', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0212B1', N'00000000-0000-0000-0000-0000000000b1', N'M0212B1', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0808B1', N'M0808', N'回复', N'回复', NULL, 3, N'detail()', N'Iframe', 0, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0808B1', N'00000000-0000-0000-0000-0000000000b1', N'M0808B1', N'系统')
+GO
+-- 试题列表、证书列表 (试题、证书管理页的右框架) 的菜单行: Menu_Type 3 不进导航, IsShow 1 不作管理页的按钮; 其下是列表的按钮
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0201L', N'M0201', N'试题列表', N'试题列表', NULL, 3, N'/Training/TrainingTest/Question_List.aspx', N'Iframe', 1, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0201L', N'00000000-0000-0000-0000-0000000000b1', N'M0201L', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0201LB4', N'M0201L', N'移动', N'移动', NULL, 3, N'move()', N'Iframe', 0, 4, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0201LB4', N'00000000-0000-0000-0000-0000000000b1', N'M0201LB4', N'系统')
+GO
+INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0402L', N'M0402', N'证书列表', N'证书列表', NULL, 3, N'/Training/Certificate/Certificate_List.aspx', N'Iframe', 1, 1, 1, N'系统')
+GO
+INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M0402L', N'00000000-0000-0000-0000-0000000000b1', N'M0402L', N'系统')
 GO
 -- 学员列表 (学员页的右框架) 的菜单行: Menu_Type 3 不进导航, IsShow 1 不作学员页的按钮; 其下是列表的按钮
 INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M0501L', N'M0501', N'学员列表', N'学员列表', NULL, 3, N'/Training/UserStudents/UserStudent_List.aspx', N'Iframe', 1, 1, 1, N'系统')
@@ -2842,6 +3069,24 @@ GO
 INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F111', N'0', N'问答', N'问答', N'/Mall/QA/QA_Index.aspx', N'_self', 0, 11, 1, 1, N'系统')
 GO
 INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F112', N'0', N'直播', N'直播', N'/LiveTelecast/Live_TelecastList.aspx', N'_self', 0, 12, 1, 1, N'系统')
+GO
+INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F113', N'0', N'章节练习', N'章节练习', N'/Training/Chapter/Index.aspx', N'_self', 0, 13, 1, 1, N'系统')
+GO
+INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F114', N'0', N'我的竞赛', N'我的竞赛', N'/Training/ExamCompet/MyExamCompet_Manager.aspx', N'_self', 0, 14, 1, 1, N'系统')
+GO
+INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F115', N'0', N'竞赛报名', N'竞赛报名', N'/Training/ExamCompet/UserCompet_List.aspx', N'_self', 0, 15, 1, 1, N'系统')
+GO
+INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F116', N'0', N'上传作品', N'上传作品', N'/Training/Review/StuReview_Up.aspx', N'_self', 0, 16, 1, 1, N'系统')
+GO
+INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F117', N'0', N'学习卡充值', N'学习卡充值', N'/Finance/Finance_RechargeCard.aspx', N'_self', 0, 17, 1, 1, N'系统')
+GO
+INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F118', N'0', N'证书查询', N'证书查询', N'/Mall/Query.aspx', N'_self', 0, 18, 1, 1, N'系统')
+GO
+INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F119', N'0', N'人脸采集', N'人脸采集', N'/Training/Face/Face.aspx', N'_self', 0, 19, 1, 1, N'系统')
+GO
+INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F120', N'0', N'快速入口', N'快速入口', N'/Training/Quick.aspx', N'_self', 0, 20, 1, 1, N'系统')
+GO
+INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F121', N'0', N'我的数据中心', N'我的数据中心', N'/Mall/MyDataCenter.aspx', N'_self', 0, 21, 1, 1, N'系统')
 GO
 INSERT INTO Base_FrontMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, NavigateUrl, Target, IsShow, SortCode, DeleteMark, Menu_Type, CreateUserName) VALUES (N'F001', N'0', N'首页', N'首页', N'/Mall/Mall_Index.aspx', N'_self', 0, 1, 1, 0, N'系统')
 GO

@@ -9,6 +9,9 @@
     <uc:LoadButton ID="LoadButton1" runat="server" />
     <%= wintable %>
     <uc:PageControl ID="PageControl1" runat="server" />
+<script>
+    function detail() { var b = document.querySelector('input[name=checkbox]:checked'); if (!b) { alert('请先选择一行'); return; } location.href = '/Mall/QA/QADetail_List.aspx?qaid=' + encodeURIComponent(b.value); }
+</script>
 </form>
 </body>
 </html>

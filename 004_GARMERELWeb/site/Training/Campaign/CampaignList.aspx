@@ -15,6 +15,7 @@
         }
         location.reload();
     }
+    function people() { var b = document.querySelector('input[name=checkbox]:checked'); if (!b) { alert('请先选择一行'); return; } location.href = '/Training/Campaign/CampaignPeopleList.aspx?key=' + encodeURIComponent(b.value); }
 </script>
 </head>
 <body>

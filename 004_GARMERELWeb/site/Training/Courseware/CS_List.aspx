@@ -39,6 +39,7 @@
     function edit() { var k = selectedKey(); if (k) location.href = '/Training/Courseware/Courseware_Form.aspx?CoursewareKey=' + encodeURIComponent(k); }
     function script() { var k = selectedKey(); if (k) location.href = '/Training/Courseware/Courseware_Script.aspx?CoursewareKey=' + encodeURIComponent(k); }
     function shares() { var k = selectedKey(); if (k) location.href = '/Training/Courseware/CS_SharesList.aspx?CoursewareKey=' + encodeURIComponent(k); }
+    function exam() { var k = selectedKey(); if (k) location.href = '/Training/TrainingTest/GetExamList.aspx?key=' + encodeURIComponent(k); }
 </script>
 </form>
 </body>

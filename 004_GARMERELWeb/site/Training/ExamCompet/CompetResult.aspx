@@ -12,6 +12,9 @@
     <uc:LoadButton ID="LoadButton1" runat="server" />
     <%= TableHtml %>
     <uc:PageControl ID="PageControl1" runat="server" />
+<script>
+    function pingyu() { var b = document.querySelector('input[name=checkbox]:checked'); if (!b) { alert('请先选择一行'); return; } location.href = '/Training/ExamCompet/Result_DisFrom.aspx?key=' + encodeURIComponent(b.value); }
+</script>
 </form>
 </body>
 </html>

@@ -16,6 +16,7 @@
     function selectedKey() { var b = document.querySelector('input[name=checkbox]:checked'); if (!b) { alert('请先选择一行'); return null; } return b.value; }
     function del() { var k = selectedKey(); if (!k || !confirm('删除选中的试题?')) return; var x = new XMLHttpRequest(); x.open('GET', '/Training/TrainingTest/Question_List.aspx?action=delque&keys=' + encodeURIComponent("'" + k + "'"), true);
         x.onload = function () { var r = x.responseText.split(','); if (r[0] == '1') alert('试题已用于试卷: ' + r[1]); else location.reload(); }; x.send(); }
+    function move() { var a = [], b = document.querySelectorAll('input[name=checkbox]:checked'); for (var i = 0; i < b.length; i++) a.push(b[i].value); if (a.length == 0) { alert('请先选择一行'); return; } location.href = '/Training/Exam/UpdateSrort.aspx?key=' + encodeURIComponent(a.join(',')); }
 </script>
 </form>
 </body>
