@@ -23,6 +23,7 @@ namespace GARMEREL.Tests.Site
         {
             var c = site.NewClient();
             c.LoginAdmin();
+            Assert.Contains("onclick=\"people()\">人员</a>", c.Get("/Training/Campaign/CampaignList.aspx"));
             string camp = Guid.NewGuid().ToString();
             var person = new Dictionary<string, string> { { "CampaignPeople_No", "13900001111" }, { "CampaignPeople_Name", "张三" }, { "CampaignPeople_sex", "男" }, { "CampaignPeople_Pwd", "1" }, { "CampaignPeople_Flag", "0" } };
             string form = "/Training/Campaign/CampaignPeopleForm.aspx?id=" + camp;
@@ -72,6 +73,10 @@ namespace GARMEREL.Tests.Site
         {
             var c = site.NewClient();
             c.LoginAdmin();
+            string menu = c.Get("/Frame/MainDefault.aspx");
+            Assert.Contains("<a href=\"/Training/Review/StuReview.aspx\" target=\"main\">作品审核</a>", menu);
+            Assert.Contains("<a href=\"/Training/Review/PYStuReview.aspx\" target=\"main\">作品评审</a>", menu);
+            Assert.Contains("<a href=\"/Training/Review/PRINOVIO_Review_UE_List.aspx\" target=\"main\">评审成绩</a>", menu);
             Assert.Contains("操作成功", c.PostBack("/Training/Review/PRINOVIO_Review_WA_Form.aspx", "Save", new Dictionary<string, string> { { "RWorksAttribute_name", "摄影作品" }, { "RWorksAttribute_format", "jpg" } }));
             Assert.Contains("摄影作品", c.Get("/Training/Review/PRINOVIO_Review_WA_List.aspx"));
             string wa = Regex.Match(c.Get("/Training/Review/PRINOVIO_Review_Form.aspx"), "<option value=\"([^\"]+)\">摄影作品</option>").Groups[1].Value;
@@ -106,6 +111,9 @@ namespace GARMEREL.Tests.Site
         {
             var c = site.NewClient();
             c.LoginAdmin();
+            string menu = c.Get("/Frame/MainDefault.aspx");
+            Assert.Contains("<a href=\"/Training/TeachingMent/Teaching_management.aspx\" target=\"_blank\">教学管理</a>", menu);
+            Assert.Contains("<a href=\"/Training/TeacherOperate/Teacher_Index.aspx\" target=\"_blank\">教师首页</a>", menu);
             Assert.Contains("操作成功", c.PostBack("/Training/plan/Plan_Form.aspx", null, new Dictionary<string, string> {
                 { "PlanName", "教师视图计划" }, { "PlanStarData", "2024-01-01" }, { "PlanEndData", "2099-12-31" }, { "SortIndex", "1" }, { "hege", "buxian" },
                 { "checkbox_cs", "1|cs-teach" }, { "checkbox_name_1", "教学法" }, { "checkbox_score_1", "2" }, { "checkbox_select_1", "1" },
@@ -135,6 +143,10 @@ namespace GARMEREL.Tests.Site
         {
             var c = site.NewClient();
             c.LoginAdmin();
+            string menu = c.Get("/Frame/MainDefault.aspx");
+            Assert.Contains("<a href=\"/Training/Tool/ImportNowData.aspx\" target=\"main\">导入成绩</a>", menu);
+            Assert.Contains("<a href=\"/Training/Tool/ClassCompute.aspx\" target=\"main\">班级统计</a>", menu);
+            Assert.Contains("<a href=\"/Training/Tool/StudentResultQuery.aspx\" target=\"main\">学员成绩</a>", menu);
             var book = new XSSFWorkbook();
             string[] head = { "ToolResuSou_ExamId", "ToolResuSou_Name", "语文", "数学", "ToolResuSou_SumResult" };
             foreach (string cls in new[] { "一班", "二班", "三班" })

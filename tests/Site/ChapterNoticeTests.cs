@@ -15,6 +15,8 @@ namespace GARMEREL.Tests.Site
         public void J11_ChapterPractice_WrongAnswerGoesToTheWrongAnswerBook_SmartQuestionsFilterByType()
         {
             var admin = site.NewClient(); admin.LoginAdmin();
+            string menu = admin.Get("/Frame/MainDefault.aspx");
+            Assert.Contains("<a href=\"/Training/Chapter/Chapter_Manager.aspx\" target=\"main\">章节管理</a>", menu);
             // 章节 = 勾选"章节""试听"的课程分类; 题库的题经试卷归到该章节
             Assert.Contains("操作成功", admin.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> {
                 { "CoursewareType_CtName", "Chapter Arithmetic" }, { "CoursewareType_ParentId", "" }, { "CoursewareType_SortCode", "1" }, { "isChapter", "on" }, { "isTrial", "on" } }));

@@ -47,6 +47,10 @@ namespace GARMEREL.Tests.Site
         public void J6_Courseware_AddedThroughTheForm_IsListed_EditRenames_EmptyNameRefused()
         {
             var c = site.NewClient(); c.LoginAdmin();
+            string menu = c.Get("/Frame/MainDefault.aspx");
+            Assert.Contains("<a href=\"/Training/Courseware/PRINOVIO_Recorded.aspx\" target=\"main\">课件录像</a>", menu);
+            Assert.Contains("<a href=\"/Training/Courseware/Courseware_ClassTypeTwo_List.aspx\" target=\"main\">二级课件分类</a>", menu);
+            Assert.Contains("onclick=\"exam()\">考试</a>", c.Get("/Training/Courseware/CS_List.aspx"));
             string id = LearnPagesTests.NewCourse(c, "Safety Basics", Video, "");
             Assert.Contains("Safety Basics", c.Get("/Training/Courseware/Courseware_Form.aspx?CoursewareKey=" + id));
 

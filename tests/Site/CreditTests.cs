@@ -17,6 +17,8 @@ namespace GARMEREL.Tests.Site
         {
             var c = site.NewClient();
             c.LoginAdmin();
+            string menu = c.Get("/Frame/MainDefault.aspx");
+            Assert.Contains("<a href=\"/Training/Credit/Credit_Manager.aspx\" target=\"main\">学分</a>", menu);
             Assert.Contains("操作成功", c.PostBack("/Training/Credit/Credit_Form.aspx?key=" + Admin, "Save", new Dictionary<string, string> { { "Credit", "2.5" }, { "CreditExplain", "安全课程" } }));
             Assert.Contains("操作成功", c.PostBack("/Training/Credit/Credit_Form.aspx?key=" + Admin, "Save", new Dictionary<string, string> { { "Credit", "1" }, { "CreditExplain", "消防课程" } }));
             Assert.Contains("<td>admin</td><td>3.5</td>", c.Get("/Training/Credit/Credit_List.aspx?Organization_ID=00000000-0000-0000-0000-0000000000a1"));

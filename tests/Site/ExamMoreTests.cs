@@ -103,6 +103,9 @@ namespace GARMEREL.Tests.Site
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
+            string menu = admin.Get("/Frame/MainDefault.aspx");
+            foreach (string page in new[] { "DataStatistics/CustomExam_DataStatistics", "DataStatistics/GetPlanUserStatistics", "DataStatistics/StuLiveReview", "DataStatistics/StuLongTermUnknown", "Exam/ExampaperType_Statistics" })
+                Assert.Contains("<a href=\"/Training/" + page + ".aspx\" target=\"main\">", menu);
             string log = admin.Get("/Training/DataStatistics/StudentLoginLog.aspx");
             Assert.Matches("<td>admin</td><td>系统管理员</td><td>[^<]*</td><td>[^<]*</td><td>登录成功</td>", log);
             string day = DateTime.Now.AddDays(-3).ToString("yyyy-MM-dd");

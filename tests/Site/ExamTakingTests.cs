@@ -176,6 +176,9 @@ namespace GARMEREL.Tests.Site
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
+            string menu = admin.Get("/Frame/MainDefault.aspx");
+            Assert.Contains("<a href=\"/Training/ExamCompet/CompetResult.aspx\" target=\"main\">竞赛成绩</a>", menu);
+            Assert.Contains("<a href=\"/Training/ExamCompet/User_List.aspx\" target=\"main\">竞赛报名人员</a>", menu);
             string paper = NewPaper(admin);
             string saved = admin.PostBack("/Training/ExamPlan/ExamCompet_Form.aspx", null, new Dictionary<string, string> {
                 { "ExamCompet_Name", "Spring Contest" }, { "ExamCompet_State", "1" }, { "ExamCompet_type", "0" }, { "ExamCompet_MaxUserCount", "10" },
@@ -189,6 +192,7 @@ namespace GARMEREL.Tests.Site
             TakeExam(admin, paper, out resultKey, out q, compet);
             Assert.Matches("value=\"" + resultKey + "\" name=\"checkbox\" /></td><td>1</td><td>Spring Contest</td><td>新建试卷</td><td>[^<]*</td><td>50</td>",
                 admin.Get("/Training/ExamCompet/CompetResult.aspx"));
+            Assert.Contains("onclick=\"pingyu()\">评语</a>", admin.Get("/Training/ExamCompet/CompetResult.aspx"));
         }
     }
 }

@@ -57,6 +57,9 @@ namespace GARMEREL.Tests.Site
         public void J9_Student_OpensACourseFromTheirPlan_LearnsIt_AndProgressShows()
         {
             var c = site.NewClient(); c.LoginAdmin();
+            string menu = c.Get("/Frame/MainDefault.aspx");
+            Assert.Contains("<a href=\"/Training/Learn/Schedule_List.aspx\" target=\"main\">学习记录</a>", menu);
+            Assert.Contains("<a href=\"/Training/Learn/Interacts_List.aspx\" target=\"main\">互动交流</a>", menu);
             const string hq = "00000000-0000-0000-0000-0000000000a1|所属部门|总部";
             string id = NewCourse(c, "Plan Course", "/Resources/Video/intro.mp4", hq);
             var up = new MultipartFormDataContent();

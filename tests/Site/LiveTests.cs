@@ -49,6 +49,8 @@ namespace GARMEREL.Tests.Site
         {
             var c = site.NewClient();
             c.LoginAdmin();
+            string menu = c.Get("/Frame/MainDefault.aspx");
+            Assert.Contains("<a href=\"/Training/LiveTelecast/LiveTelecastFrom.aspx\" target=\"main\">直播信息</a>", menu);
             // 直播信息页 (Edupass 直播服务, 替身 stubs/EdupassLive): 讲师/助教的名称由页面脚本随选择写进隐藏框
             Assert.Contains("操作成功", c.PostBack("/Training/LiveTelecast/LiveTelecastFrom.aspx", "Save", new Dictionary<string, string> {
                 { "LiveTelecast_Name", "化学直播课" }, { "LiveTelecast_StartDate", DateTime.Now.AddDays(1).ToString("yyyy-MM-dd 09:00") }, { "LiveTelecast_MaxCount", "30" },

@@ -148,6 +148,9 @@ namespace GARMEREL.Tests.Site
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
+            string menu = admin.Get("/Frame/MainDefault.aspx");
+            Assert.Contains("<a href=\"/Mall/AppendShop/AppendShopManager.aspx\" target=\"main\">店铺</a>", menu);
+            Assert.Contains("<a href=\"/Warehouse/ProductsType_Form.aspx\" target=\"main\">产品种类</a>", menu);
             string page = admin.Get("/Mall/AppendShop/AppendShopForm.aspx");
             string key = Regex.Match(page, "name=\"KeyF\" value=\"([^\"]+)\"").Groups[1].Value;
             // 物品图片: 页面脚本把选的文件连同物品主键发给 AddAppendPhoto.ashx (Loadcontrol 为文件域名称); 不是图片答 3
@@ -193,6 +196,9 @@ namespace GARMEREL.Tests.Site
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
+            string menu = admin.Get("/Frame/MainDefault.aspx");
+            Assert.Contains("<a href=\"/Mall/Admin/Link_Form.aspx\" target=\"main\">友情链接</a>", menu);
+            Assert.Contains("<a href=\"/Mall/Admin/GLSList.aspx\" target=\"main\">其他信息</a>", menu);
             var news = new Dictionary<string, string> { { "N_title", "" }, { "N_type", "1" }, { "N_Author", "Office" }, { "N_Source", "Site" }, { "N_Recommend", "0" }, { "N_Number", "0" }, { "mate", "" }, { "N_cantent", "Concert on Friday" } };
             Assert.Contains("不允许存在空项", MultipartPostBack.Send(admin, "/Mall/Admin/New_Form.aspx", "Save", news, "FileUpload1"));
             news["N_title"] = "Spring concert";
@@ -237,6 +243,9 @@ namespace GARMEREL.Tests.Site
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
+            string menu = admin.Get("/Frame/MainDefault.aspx");
+            Assert.Contains("<a href=\"/Mall/QA/QA_CheckInfo.aspx\" target=\"main\">回复审核</a>", menu);
+            Assert.Contains("onclick=\"detail()\">回复</a>", admin.Get("/Mall/QA/QA_Check.aspx"));
             var type = new Dictionary<string, string> { { "QAType_Name", "Piano a/b" }, { "QAType_Order", "1" }, { "QAType_PrantId", "" } };
             Assert.Contains("分类名称不能包含", MultipartPostBack.Send(admin, "/Mall/QA/QAType_Form.aspx", "Save", type, "FileUpload1"));
             type["QAType_Name"] = "Piano questions";

@@ -34,6 +34,10 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("EditShow(this,\"F102\",0)", c.Get("/RMBase/SysFrontMenu/FrontMenu_List.aspx"));
             const string head = "/RMBase/SysFrontMenu/FrontMenu_List1.ashx?action=StuHead";
             Assert.Contains("\"F102\"", c.Get(head));
+            string nav = c.Get(head);
+            foreach (string page in new[] { "/Training/Chapter/Index.aspx", "/Training/ExamCompet/MyExamCompet_Manager.aspx", "/Training/ExamCompet/UserCompet_List.aspx", "/Training/Review/StuReview_Up.aspx",
+                "/Finance/Finance_RechargeCard.aspx", "/Mall/Query.aspx", "/Training/Face/Face.aspx", "/Training/Quick.aspx", "/Mall/MyDataCenter.aspx" })
+                Assert.Contains("\"NavigateUrl\":\"" + page + "\"", nav);
             Assert.Equal("1", c.Get("/RMBase/SysFrontMenu/FrontMenu_List1.ashx?action=IsShow&menu_id=F102&flag=0").Trim());
             Assert.DoesNotContain("\"F102\"", c.Get(head));
             Assert.Contains("EditShow(this,\"F102\",1)", c.Get("/RMBase/SysFrontMenu/FrontMenu_List.aspx"));

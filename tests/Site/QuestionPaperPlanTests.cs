@@ -34,6 +34,9 @@ namespace GARMEREL.Tests.Site
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
+            string menu = admin.Get("/Frame/MainDefault.aspx");
+            Assert.Contains("<a href=\"/Training/TrainingTest/Question_Manager.aspx\" target=\"main\">试题管理</a>", menu);
+            Assert.Contains("onclick=\"move()\">移动</a>", admin.Get("/Training/TrainingTest/Question_List.aspx"));
             string title = "J12题" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string paper = AddQuestions(admin, title);
             string found = admin.Get("/Training/TrainingTest/GetQuestionList.ashx?aT=0&kW=" + Uri.EscapeDataString(title));
@@ -115,6 +118,8 @@ namespace GARMEREL.Tests.Site
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
+            string menu = admin.Get("/Frame/MainDefault.aspx");
+            Assert.Contains("<a href=\"/Training/ExamPlan/UserController/ExamSchedule_List.aspx\" target=\"main\">考试进度</a>", menu);
             string name = "J14卷" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string paper = AddQuestions(admin, name + "题");
             Assert.Contains("操作成功", SavePaper(admin, paper, name, "60"));

@@ -16,6 +16,8 @@ namespace GARMEREL.Tests.Site
         {
             var c = site.NewClient();
             c.LoginAdmin();
+            string menu = c.Get("/Frame/MainDefault.aspx");
+            Assert.Contains("<a href=\"/Training/GrowthPlan_Manager.aspx\" target=\"main\">成长计划</a>", menu);
             var fields = new Dictionary<string, string> {
                 { "PlanName", "新员工入职培训" }, { "PlanStarData", "2024-01-01" }, { "PlanEndData", "2024-12-31" }, { "SortIndex", "1" },
                 { "hege", "buxian" }, { "PlanDescribe", "入职必修" },
