@@ -65,15 +65,22 @@ namespace GARMEREL.Tests.Site
             Assert.Equal("100", c.Post("/T1/Handler/StuUpdatePwdHandler.ashx", new Dictionary<string, string> { { "txtoldpwd", "cHc5" }, { "txtnewpwd", "cHc5bmV3" } }).Trim());
             Assert.Equal("3", site.NewClient().Post("/T1/StudentLogin.aspx", new Dictionary<string, string> { { "username", "S9001" }, { "pwd", "pw9new" } }).Trim());
 
-            // 我的档案: “确定修改”把联系方式交给 GetGraphicData.ashx (status=2), 再打开时显示新的
+            // 教务中心: “确定修改”把联系方式交给 GetGraphicData.ashx (status=2), “上传”把附件交给它 (status=1), 再打开时显示新的
             string records = c.Get("/T1/EducationalCenter.aspx");
             Assert.Contains("onclick='BtnUpdate()'", records);
             Assert.Contains("post('/T1/GetGraphicData.ashx', { status: 2, moblie: v('moblie'), diermoblie: v('diermoblie'), qq: v('qq'), Email: v('Email'), address: v('address') }", records);
             Assert.Equal("1", c.Post("/T1/GetGraphicData.ashx", new Dictionary<string, string> { { "status", "2" }, { "moblie", "13900001111" }, { "diermoblie", "" }, { "qq", "9001" }, { "Email", "s9001@school.cn" }, { "address", "机电路 1 号" } }).Trim());
-            Assert.Contains("id='moblie' value='13900001111'", c.Get("/T1/EducationalCenter.aspx"));
+            Assert.Contains("<form method=\"post\" action=\"/T1/GetGraphicData.ashx?status=1\" enctype=\"multipart/form-data\"><label for=\"file\">附件</label> <input type=\"file\" name=\"file\"", records);
+            var upload = new System.Net.Http.MultipartFormDataContent();
+            foreach (var p in upload.Headers.ContentType.Parameters) if (p.Name == "boundary") p.Value = p.Value.Trim('"');
+            upload.Add(new System.Net.Http.ByteArrayContent(new byte[] { 1, 2, 3 }), "file", "report9001.txt");
+            Assert.Contains("上传成功", c.Post("/T1/GetGraphicData.ashx?status=1", upload));
+            records = c.Get("/T1/EducationalCenter.aspx");
+            Assert.Contains("id='moblie' value='13900001111'", records);
+            Assert.Contains("<td>report9001.txt</td>", records);
 
-            // 退出: 顶部的“Sign out”之后, 学员页面又要求登录
-            string signOut = System.Text.RegularExpressions.Regex.Match(c.Get("/T1/index.aspx"), "<a href=\"([^\"]+)\">Sign out</a>").Groups[1].Value;
+            // 退出: 顶部的“退出”之后, 学员页面又要求登录
+            string signOut = System.Text.RegularExpressions.Regex.Match(c.Get("/T1/index.aspx"), "<a href=\"([^\"]+)\">退出</a>").Groups[1].Value;
             Assert.Equal("/Mall/Mall_HeadLoginStatus.ashx?id=1", signOut);
             c.Get(signOut);
             c.Get("/T1/index.aspx");
