@@ -37,11 +37,13 @@ namespace RM.Common.DotNetUI
                 using (Stream stream = response.GetResponseStream())
                 {
                     Encoding encoding = Encoding.UTF8;
-                    if (!string.IsNullOrEmpty(response.CharacterSet))
+                    // 只认响应头写明的 charset (没写时 CharacterSet 报 ISO-8859-1, 不是默认的 UTF-8)
+                    int charset = (response.ContentType ?? "").IndexOf("charset=", StringComparison.OrdinalIgnoreCase);
+                    if (charset >= 0)
                     {
                         try
                         {
-                            encoding = Encoding.GetEncoding(response.CharacterSet.Trim('"'));
+                            encoding = Encoding.GetEncoding(response.ContentType.Substring(charset + 8).Split(';')[0].Trim('"', ' '));
                         }
                         catch (ArgumentException)
                         {
