@@ -49,7 +49,7 @@
     </div>
     <h4>互动</h4>
     <ul id="chatList"></ul>
-    <input type="text" id="chatText" /> <input type="button" value="发送" onclick="say()" />
+    <label for="chatText">发言</label> <input type="text" id="chatText" /> <input type="button" value="发送" onclick="say()" />
 </form>
 </body>
 </html>
