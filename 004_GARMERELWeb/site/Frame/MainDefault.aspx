@@ -6,7 +6,7 @@
 <body>
 <form id="form1" runat="server" method="post">
 <div><b><%= RM.Common.DotNetBean.RequestSession.GetSessionUser() == null ? "" : HttpUtility.HtmlEncode(RM.Common.DotNetBean.RequestSession.GetSessionUser().UserName) %></b> |
- <a href="/Frame/MainMobile.aspx">Mobile</a> | <a href="/Frame/MainPet.aspx">Pet</a> | <a href="/Mall/Mall_Index.aspx">Mall</a> | <a href="/Frame/Login.aspx">Sign out</a></div>
+ <a href="/Frame/MainMobile.aspx">手机版</a> | <a href="/Frame/MainPet.aspx">门户版</a> | <a href="/Mall/Mall_Index.aspx">商城</a> | <a href="/Frame/Login.aspx">退出</a></div>
 <div id="htmlMenuSelect" runat="server"></div>
 <table width="100%"><tr>
 <td valign="top" width="220"><div id="htmlMenuPanel" runat="server"></div></td>

@@ -5,7 +5,7 @@
 <body>
 <form id="form1" runat="server" method="post">
 <div><b><%= RM.Common.DotNetBean.RequestSession.GetSessionUser() == null ? "" : HttpUtility.HtmlEncode(RM.Common.DotNetBean.RequestSession.GetSessionUser().UserName) %></b> |
- <a href="/Frame/MainDefault.aspx">PC</a> | <a href="/Mall/Mall_HeadLoginStatus.ashx?id=1">Sign out</a></div>
+ <a href="/Frame/MainDefault.aspx">电脑版</a> | <a href="/Mall/Mall_HeadLoginStatus.ashx?id=1">退出</a></div>
 <div id="menu"></div>
 </form>
 <script>

@@ -18,10 +18,10 @@
 </head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
-    姓名 <input type="text" id="txtuName" runat="server" /> <asp:Button ID="btn_query" runat="server" OnClick="btn_query_Click" Text="查询" />
+    <label for="txtuName">姓名</label> <input type="text" id="txtuName" runat="server" /> <asp:Button ID="btn_query" runat="server" OnClick="btn_query_Click" Text="查询" />
     <input type="button" value="删除" onclick="delResults()" />
     <table class="grid">
-        <thead><tr><td></td><td>姓名</td><td>账号</td><td>部门</td><td>成绩</td><td>考试时间</td><td></td></tr></thead>
+        <thead><tr><td>选择</td><td>姓名</td><td>账号</td><td>部门</td><td>成绩</td><td>考试时间</td><td>操作</td></tr></thead>
         <tbody>
     <asp:Repeater ID="rp_Item" runat="server" OnItemDataBound="rp_ItemDataBound"><ItemTemplate>
         <tr><td><input type="checkbox" name="checkbox" value="<%#Eval("Result_Id") %>" /></td><td><%#Eval("Result_ToUserName") %></td><td><%#Eval("User_Account") %></td><td><%#Eval("name") %></td><td><%#Eval("Result_SumScore") %></td><td><%#Eval("Result_CreateDate") %></td><td><a href="ResultExam.aspx?rid=<%#Eval("Result_Id") %>">详情</a></td></tr>

@@ -15,9 +15,9 @@
 </head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
-    冠字号 <input type="text" id="txtjbnum" runat="server" /> <asp:Button ID="btn_query" runat="server" OnClick="btn_query_Click" Text="查询" />
+    <label for="txtjbnum">冠字号</label> <input type="text" id="txtjbnum" runat="server" /> <asp:Button ID="btn_query" runat="server" OnClick="btn_query_Click" Text="查询" />
     <table class="grid">
-        <thead><tr><td>冠字号</td><td>币种</td><td></td></tr></thead>
+        <thead><tr><td>冠字号</td><td>币种</td><td>操作</td></tr></thead>
         <tbody>
     <asp:Repeater ID="rp_Item" runat="server"><ItemTemplate>
         <tr><td><%#Eval("info_num") %></td><td><%#Eval("currency_name") %></td><td><a href="javascript:delInfo('<%#Eval("info_id") %>')">删除</a></td></tr>

@@ -2,22 +2,22 @@
 <%@ Register TagPrefix="uc" TagName="LoadButton" Src="~/UserControl/LoadButton.ascx" %>
 <!DOCTYPE html>
 <html>
-<head><meta charset="utf-8" /><title>Front menu</title><link href="/Themes/Styles/color.css" rel="stylesheet" /></head>
+<head><meta charset="utf-8" /><title>前台菜单</title><link href="/Themes/Styles/color.css" rel="stylesheet" /></head>
 <body>
 <form id="form1" runat="server" method="post">
 <uc:LoadButton ID="LoadButton1" runat="server" />
-<h3>Navigation bar colours</h3>
-<p>Background <input type="text" id="ColID" runat="server" /> Font <input type="text" id="FonID" runat="server" />
- <label><input type="checkbox" id="Res" runat="server" /> Restore defaults</label>
- <asp:LinkButton ID="Save" runat="server" OnClick="Save_Click" Text="Save" /></p>
-<h3>Offline training menu</h3>
+<h3>栏目栏颜色</h3>
+<p><label for="ColID">背景颜色</label> <input type="text" id="ColID" runat="server" /> <label for="FonID">字体颜色</label> <input type="text" id="FonID" runat="server" />
+ <label><input type="checkbox" id="Res" runat="server" /> 恢复默认颜色</label>
+ <asp:LinkButton ID="Save" runat="server" OnClick="Save_Click" Text="保存" /></p>
+<h3>在校菜单</h3>
 <table id="menutable" border="1" cellspacing="0">
-<tr><th>Name</th><th>Icon</th><th>Shown</th><th>Level</th><th>Target</th><th>Sort</th><th>URL</th></tr>
+<tr><th>菜单名称</th><th>图标</th><th>显示</th><th>类别</th><th>打开方式</th><th>排序</th><th>地址</th></tr>
 <%= TableTree_Menu %>
 </table>
-<h3>Student menu</h3>
+<h3>学员菜单</h3>
 <table id="stumenutable" border="1" cellspacing="0">
-<tr><th>Name</th><th>Icon</th><th>Shown</th><th>Level</th><th>Target</th><th>Sort</th><th>URL</th></tr>
+<tr><th>菜单名称</th><th>图标</th><th>显示</th><th>类别</th><th>打开方式</th><th>排序</th><th>地址</th></tr>
 <%= TableTree_StuMenu %>
 </table>
 </form>
