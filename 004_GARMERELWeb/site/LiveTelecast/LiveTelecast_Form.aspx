@@ -52,8 +52,8 @@
             <input type="file" id="uploadImg" runat="server" accept="image/*" onchange="uploadCover()" /></td></tr>
         <tr><th>公开：</th><td><select id="LiveTelecast_IsOpen" runat="server"><option value="1">公开</option><option value="0">授权用户</option></select></td></tr>
         <tr><th>授权对象：</th><td><ul id="userlist"></ul>
-            <select id="addUserClass"><option value="1">用户</option><option value="2">部门</option><option value="3">角色</option><option value="4">用户组</option></select>
-            ID <input type="text" id="addUserId" /> 名称 <input type="text" id="addUserName" /> <input type="button" value="添加" onclick="addUser()" /></td></tr>
+            <label for="addUserClass">类别</label> <select id="addUserClass"><option value="1">用户</option><option value="2">部门</option><option value="3">角色</option><option value="4">用户组</option></select>
+            <label for="addUserId">编号</label> <input type="text" id="addUserId" /> <label for="addUserName">名称</label> <input type="text" id="addUserName" /> <input type="button" value="添加" onclick="addUser()" /></td></tr>
         <tr><th>简介：</th><td><input type="text" id="LiveTelecast_Discription" runat="server" /></td></tr>
     </table>
     <asp:LinkButton ID="Save" runat="server" OnClick="Save_Click" Text="保存" />
