@@ -165,7 +165,7 @@ namespace GARMEREL.Web.UserControl
             AppendButton(sb, LanguageHelper.GetKey("Page_LastPage", "尾页"), PageCount, PageIndex != PageCount);
             sb.Append(LanguageHelper.GetKey("Page_GoTo", "转到"));
             sb.Append(" <input type=\"text\" id=\"" + goId + "\" value=\"" + PageIndex + "\" style=\"width:30px;text-align:center;\" onkeydown=\"if(event.keyCode==13){" + goScript + "return false;}\" /> ");
-            sb.Append("<input type=\"button\" class=\"button\" value=\"GO\" onclick=\"" + goScript + "\" />");
+            sb.Append("<input type=\"button\" class=\"button\" value=\"确定\" onclick=\"" + goScript + "\" />");
             sb.Append("<input type=\"hidden\" name=\"" + PageIndexFieldName + "\" value=\"" + PageIndex + "\" />");
             sb.Append("</div>");
             return sb.ToString();
