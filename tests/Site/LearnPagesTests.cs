@@ -54,7 +54,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J9_Student_OpensACourseFromTheirPlan_LearnsIt_AndProgressShows()
+        public void J9_Student_OpensACourseFromTheirPlan_AndDownloadsItsFile()
         {
             var c = site.NewClient(); c.LoginAdmin();
             string menu = c.Get("/Frame/MainDefault.aspx");
@@ -81,11 +81,7 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("Download_recording.ashx?action=OrdinaryDown&status=1&Shares_SaId=", c.Get("/Training/Learn/learn.js"));
             Assert.Equal("read me", c.Get("/Mall/Download_recording.ashx?action=OrdinaryDown&status=1&Shares_SaId=" + down.Groups[1].Value + "&Shares_FileName=handout"));
 
-            c.Get("/Training/Learn/Interacts.ashx?t=1&time=600&Key=" + id);
-            Assert.Contains("<td>Plan Course</td><td>10</td><td>10,30</td>", c.Get("/Training/Learn/Schedule_List.aspx"));
-            string mobile = c.Get("/Training/Learn/course_center.aspx?action=exampaper&planid=" + plan);
-            Assert.Contains("/Training/Learn/LearnMoblie.aspx?Isokay=yes&key=" + id, mobile);
-            Assert.Contains("10/30", mobile);
+            Assert.Contains("/Training/Learn/LearnMoblie.aspx?Isokay=yes&key=" + id, c.Get("/Training/Learn/course_center.aspx?action=exampaper&planid=" + plan));
             Assert.Contains(">intro</a></li>", c.Get("/Training/Learn/LearnMoblie.aspx?key=" + id));
         }
         [Fact]

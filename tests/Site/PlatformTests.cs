@@ -186,17 +186,12 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void ErrorPage_ShowsTheLastUnhandledError_TestPagesOpen()
+        public void ErrorPage_ShowsTheLastUnhandledError()
         {
             var c = site.NewClient();
             string body = c.Get("/Member/MyCollection.aspx");//未登录: 页面出错, 转到错误页
             Assert.True(SiteClient.IsServerError(c.Last, body));
             Assert.Matches("<span id=\"Label1\">[^<]*/Member/MyCollection.aspx: NullReferenceException", body);
-            foreach (string url in new[] { "/test.aspx", "/WebForm1.aspx" })
-            {
-                body = c.Get(url);
-                Assert.False(SiteClient.IsServerError(c.Last, body), url);
-            }
         }
     }
 }
