@@ -3176,6 +3176,8 @@ INSERT INTO Member_Register (Mr_Code, Mr_Name, Mr_Explain, Mr_System, Mr_Order, 
 GO
 INSERT INTO Member_Register (Mr_Code, Mr_Name, Mr_Explain, Mr_System, Mr_Order, DeleteMark) VALUES (N'Email', N'邮箱', N'', 0, 5, 1)
 GO
+INSERT INTO Member_Register (Mr_Code, Mr_Name, Mr_Explain, Mr_System, Mr_Order, DeleteMark) VALUES (N'User_Phone', N'手机号', N'', 0, 6, 1)
+GO
 -- 竞赛报名表的字段 (compet_Form.aspx 按 Property_Function='竞赛报名信息' 写出, 报名时存为报名人的附加属性; 程序里没有维护它们的页面)
 INSERT INTO Base_AppendProperty (Property_ID, Property_Function, Property_Control_ID, Property_Name, Property_Control_Type, Property_Control_Length, Property_Control_Validator, Property_Colspan, SortCode, DeleteMark) VALUES (N'compet-phone', N'竞赛报名信息', N'Compet_Phone', N'联系电话', N'1', N'200', N'NotNull', N'0', 1, 1)
 GO

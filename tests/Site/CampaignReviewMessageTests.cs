@@ -194,7 +194,7 @@ namespace GARMEREL.Tests.Site
             c.LoginAdmin();
             string cs = LearnPagesTests.NewCourse(c, "Rights Course", "/Resources/Video/intro.mp4", "");
             string ep = ExamTakingTests.NewPaper(c);
-            site.NewClient().Post("/Member/Register.aspx", new Dictionary<string, string> { { "i_User_A", "rightsuser" }, { "i_User_N", "权限用户" }, { "i_SysUp", "abc123" }, { "i_DeleteMark", "1" } });
+            site.NewMember("rightsuser", "权限用户");
             // 学员列表选一行, "课程权限" 按钮打开该学员的课程权限页, 页里的链接到考试权限页; 勾选后 "保存" 调 AddUserCE.ashx, 打开时 GetUserCE.ashx 勾回已有的
             string students = c.PostBack("/Training/UserStudents/UserStudent_List.aspx", "lbtSearch", new Dictionary<string, string> { { "Searchwhere", "User_Account" }, { "txt_Search", "rightsuser" } });
             Assert.Contains("onclick=\"right()\">课程权限</a>", students);
@@ -235,7 +235,7 @@ namespace GARMEREL.Tests.Site
             Assert.Matches("下周停课通知.*\\[对系统管理员\\(admin\\)说\\]：</font>收到", c.Get("/Training/UserMessige/Messige_List.aspx"));
 
             // 短信验证码: 发到用户的手机 (短信网关替身记下短信), 输对通过, 输错不通过
-            site.NewClient().Post("/Member/Register.aspx", new Dictionary<string, string> { { "i_User_A", "smsuser" }, { "i_User_N", "短信用户" }, { "i_User_Phone", "13800002222" }, { "i_SysUp", "abc123" }, { "i_DeleteMark", "1" } });
+            site.NewMember("smsuser", "短信用户", "13800002222"); // 注册表单的手机号
             var phone = site.NewClient();
             Assert.Equal("1", phone.Get("/WebService/SendMessage.ashx?action=SendOut&account=nobody").Trim());
             Assert.Equal("0", phone.Get("/WebService/SendMessage.ashx?action=SendOut&account=smsuser").Trim());

@@ -57,12 +57,12 @@ namespace GARMEREL.Tests.Site
 
         /// <summary>会员在注册页注册 (密码 abc123; 部门为注册页下拉框的第一项, 即 GetRegisterTo.ashx 的第一个部门),
         /// 管理员在学员列表勾选该会员点 "审核", 然后会员在商城登录; 返回会员的会话</summary>
-        public SiteClient NewMember(string account, string name)
+        public SiteClient NewMember(string account, string name, string phone = "")
         {
             var c = NewClient();
             string org = Regex.Match(c.Get("/RMBase/SysUser/GetRegisterTo.ashx?action=org"), "\"Obj1\":\"([^\"]+)\"").Groups[1].Value;
             Assert.Contains("注册成功", c.Post("/Member/Register.aspx", new Dictionary<string, string> {
-                { "z_Org", org + "|所属部门" }, { "i_User_A", account }, { "i_SysUp", "abc123" }, { "i_User_N", name }, { "i_User_Sex", "1" }, { "i_E", "" } }));
+                { "z_Org", org + "|所属部门" }, { "i_User_A", account }, { "i_SysUp", "abc123" }, { "i_User_N", name }, { "i_User_Sex", "1" }, { "i_E", "" }, { "i_User_Phone", phone } }));
             var admin = NewClient();
             admin.LoginAdmin();
             string list = admin.PostBack("/Training/UserStudents/UserStudent_List.aspx", "lbtSearch", new Dictionary<string, string> { { "Searchwhere", "User_Account" }, { "txt_Search", account } });
