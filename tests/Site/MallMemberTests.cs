@@ -16,12 +16,12 @@ namespace GARMEREL.Tests.Site
         {
             var m = site.NewMember("circleuser", "Circle Member");
             string circle = m.Get("/Mall/QZ/quanzi_Index.aspx");
-            Assert.Contains("Circle: Circle Member", circle);
+            Assert.Contains("圈子: Circle Member", circle);
             Assert.DoesNotContain("总部", circle);
             var admin = site.NewClient();
             admin.LoginAdmin();
             string own = admin.Get("/Mall/QZ/quanzi_Index.aspx");
-            Assert.Contains("Circle: 系统管理员", own);
+            Assert.Contains("圈子: 系统管理员", own);
             Assert.Contains("<td>总部,</td>", own);
             Assert.Contains("<td>系统管理员,</td>", own);
             Assert.Contains("/Mall/QZ/myshare.aspx", m.Get("/Member/MyShare.aspx"));

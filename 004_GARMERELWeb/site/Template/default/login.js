@@ -1,5 +1,5 @@
-// Sign-in form script shared by the sign-in pages (Index.htm, Frame/mLogin.htm, Mall_Login.html, Login.htm, Slogin.htm, Member/Login.aspx).
-// login(form): posts the account and password to /Mall/MallLogin.ashx; "3" = signed in, then goes to ?url= or the page's own `var home`.
+// 登录页共用的登录脚本 (Index.htm, Frame/mLogin.htm, Mall_Login.html, Login.htm, Slogin.htm, Member/Login.aspx).
+// login(form): 把账号和密码发给 /Mall/MallLogin.ashx; 答 "3" 为登录成功, 然后转到 ?url= 或页面自己的 `var home`.
 function login(f) {
   var x = new XMLHttpRequest();
   x.open('POST', '/Mall/MallLogin.ashx', true);
@@ -10,7 +10,7 @@ function login(f) {
       var m = /[?&]url=([^&]*)/.exec(location.search);
       location.href = m ? decodeURIComponent(m[1]) : home;
     } else {
-      document.getElementById('msg').innerHTML = 'Sign in failed (' + r + ')';
+      document.getElementById('msg').innerHTML = '登录失败 (' + r + ')';
     }
   };
   x.send('action=login&user_Account=' + encodeURIComponent(f.user_Account.value) + '&userPwd=' + encodeURIComponent(f.userPwd.value));

@@ -20,7 +20,7 @@ function loadList(id, url, fields, link) {
       var t = c.join(' | ');
       h += '<li>' + (link ? '<a href="' + link(r) + '">' + t + '</a>' : t) + '</li>';
     }
-    document.getElementById(id).innerHTML = h || '<li>No data</li>';
+    document.getElementById(id).innerHTML = h || '<li>暂无数据</li>';
   };
   x.send();
 }
@@ -53,6 +53,6 @@ function getprogress(a, b) { document.write(b ? Math.min(100, Math.round((a || 0
 function loadHtml(id, url) {
   var x = new XMLHttpRequest();
   x.open('GET', url, true);
-  x.onload = function () { document.getElementById(id).innerHTML = x.responseText == '1' ? 'No data' : x.responseText; };
+  x.onload = function () { document.getElementById(id).innerHTML = x.responseText == '1' ? '暂无数据' : x.responseText; };
   x.send();
 }
