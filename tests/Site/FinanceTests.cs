@@ -33,7 +33,7 @@ namespace GARMEREL.Tests.Site
             var member = site.NewMember("card" + System.Guid.NewGuid().ToString("N").Substring(0, 8), "充值学员");
             var card2 = new Dictionary<string, string> { { "Card_ID", sheet.GetRow(2).GetCell(0).StringCellValue.TrimStart('\'') }, { "Card_Pwd", sheet.GetRow(2).GetCell(1).StringCellValue.TrimStart('\'') } };
             Assert.Contains("操作成功", member.PostBack("/Finance/Finance_RechargeCard.aspx", "Save", card2));
-            Assert.Contains("Balance: 66 |", member.Get("/Member/stuInfo_mobile.aspx"));
+            Assert.Contains("余额: 66 |", member.Get("/Member/stuInfo_mobile.aspx"));
         }
     }
 }

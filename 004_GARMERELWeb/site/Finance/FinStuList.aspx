@@ -7,6 +7,10 @@
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:LoadButton ID="LoadButton1" runat="server" />
+    <%-- 订单明细按订单号和会员编号查 (回发时分页控件引发绑定, 代码读 orderid/userid) --%>
+    <p><label for="orderid">订单号</label> <input type="text" name="orderid" id="orderid" value="<%= HttpUtility.HtmlAttributeEncode(Request["orderid"]) %>" />
+       <label for="userid">会员编号</label> <input type="text" name="userid" id="userid" value="<%= HttpUtility.HtmlAttributeEncode(Request["userid"]) %>" />
+       <input type="submit" value="查询" /></p>
     <%=wintable %>
     <uc:PageControl ID="PageControl1" runat="server" />
 </form>

@@ -7,6 +7,9 @@
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:LoadButton ID="LoadButton1" runat="server" />
+    <p><label for="Finance_Account_UserName">操作人</label> <input type="text" name="Finance_Account_UserName" id="Finance_Account_UserName" value="<%= HttpUtility.HtmlAttributeEncode(Request["Finance_Account_UserName"]) %>" />
+       <label for="Finance_Account_Date">日期</label> <input type="text" name="Finance_Account_Date" id="Finance_Account_Date" value="<%= HttpUtility.HtmlAttributeEncode(Request["Finance_Account_Date"]) %>" placeholder="yyyy-MM-dd" />
+       <input type="submit" value="查询" /></p>
     <%=wintable %>
     <uc:PageControl ID="PageControl1" runat="server" />
 </form>

@@ -2,7 +2,7 @@
 <%@ Register TagPrefix="uc" TagName="LoadButton" Src="~/UserControl/LoadButton.ascx" %>
 <!DOCTYPE html>
 <html>
-<head><meta charset="utf-8" /><title>Member</title></head>
+<head><meta charset="utf-8" /><title>会员</title></head>
 <body>
 <form id="form1" runat="server" method="post">
 <uc:LoadButton ID="LoadButton1" runat="server" />
@@ -10,7 +10,7 @@
 <!-- 表单字段由表单设计器 (Base_WindowsStyle, 表单 Member_Main) 定义 -->
 <form id="memberform" method="post" action="Member_From.aspx">
 <%= myform %>
-<p><button type="submit">Save</button> <a href="Member_List.aspx">Back to list</a></p>
+<p><button type="submit">保存</button> <a href="Member_List.aspx">返回列表</a></p>
 </form>
 <script>
 if (!window.$) window.$ = function (s) { var e = document.querySelector(s); return { val: function (v) { if (e) e.value = v; } }; };

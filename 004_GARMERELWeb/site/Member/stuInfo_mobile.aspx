@@ -3,16 +3,16 @@
 <%@ Register TagPrefix="uc" TagName="mobile_head" Src="~/UserControl/mobile_head.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title>My info</title></head>
+<head runat="server"><meta charset="utf-8" /><title>我的信息</title></head>
 <body>
 <form id="form1" runat="server" method="post">
 <uc:mobile_head ID="Head1" runat="server" />
 <div id="stuinfo">
 <p><img src="<%= userimg %>" alt="" width="60" /> <b id="username"><%= username %></b></p>
-<p>Organization: <%= UserOrganization %> | Roles: <%= UserRoles %> | Groups: <%= UserGroup %></p>
-<p>Credits: <span id="credit"><%= credit %></span> | Level: <%= ParamNameup %> <%= ParamNamedown == "" ? "" : "(next: " + ParamNamedown + ", " + chafen + ")" %> | Rank: <%= myPlace %> / in organization: <%= OrganPlace %></p>
-<p>Learning time: <%= huizong %> | Exams: <%= kaoNum %> | Pass rate: <%= tongguolv %></p>
-<p>Balance: <%= FIN_AvailableMoney %> | Bills: <%= FIN_BillCount %></p>
+<p>部门: <%= UserOrganization %> | 角色: <%= UserRoles %> | 用户工作组: <%= UserGroup %></p>
+<p>学分: <span id="credit"><%= credit %></span> | 等级: <%= ParamNameup %> <%= ParamNamedown == "" ? "" : "(下一级: " + ParamNamedown + ", 还差 " + chafen + ")" %> | 排名: <%= myPlace %> / 部门内排名: <%= OrganPlace %></p>
+<p>总学习时长: <%= huizong %> | 共参加考试: <%= kaoNum %> | 通过率: <%= tongguolv %></p>
+<p>余额: <%= FIN_AvailableMoney %> | 账单数: <%= FIN_BillCount %></p>
 <div><%= kaoshiStr %></div>
 <div><%= tongji %></div>
 </div>

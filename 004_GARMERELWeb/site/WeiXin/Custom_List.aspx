@@ -30,11 +30,11 @@
 </head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
-    <p>AppId <input type="text" id="appId" /> AppSecret <input type="text" id="appSecret" /> <input type="button" value="保存公众号设置" onclick="saveAccount()" /> <span id="accountResult"></span></p>
+    <p><label for="appId">AppId</label> <input type="text" id="appId" /> <label for="appSecret">AppSecret</label> <input type="text" id="appSecret" /> <input type="button" value="保存公众号设置" onclick="saveAccount()" /> <span id="accountResult"></span></p>
     <p><input type="button" value="同步用户信息" onclick="syncUsers()" /> <span id="syncResult"></span></p>
     <%=pageHtml %>
     <uc:PageControl ID="PageControl1" runat="server" />
-    <p><textarea id="aC" rows="3" cols="60"></textarea> <input type="button" value="一键回复" onclick="speedyAnswer()" /> <span id="speedyResult"></span></p>
+    <p><label for="aC">回复内容</label><br /><textarea id="aC" rows="3" cols="60"></textarea> <input type="button" value="一键回复" onclick="speedyAnswer()" /> <span id="speedyResult"></span></p>
 </form>
 </body>
 </html>

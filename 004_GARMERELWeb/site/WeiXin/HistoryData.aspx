@@ -16,7 +16,7 @@
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <ul><%=pageHtml %></ul>
-    <p><textarea id="aS" rows="3" cols="60"></textarea> <input type="button" value="回复" onclick="answer()" /> <span id="answerResult"></span></p>
+    <p><label for="aS">回复内容</label><br /><textarea id="aS" rows="3" cols="60"></textarea> <input type="button" value="回复" onclick="answer()" /> <span id="answerResult"></span></p>
 </form>
 </body>
 </html>

@@ -19,14 +19,14 @@
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <input type="hidden" name="ss" value="1" />
     <table class="frm">
-        <tr><th>批次号：</th><td><input type="text" id="Card_BatchNum" runat="server" /></td></tr>
-        <tr><th>张数：</th><td><input type="text" id="SumCount" runat="server" value="1" /></td></tr>
-        <tr><th>可用次数：</th><td><input type="text" id="Card_MarkCount" runat="server" value="1" /></td></tr>
-        <tr><th>有效天数：</th><td><input type="text" id="Card_EndTime" runat="server" value="365" /></td></tr>
-        <tr><th>面额：</th><td><input type="text" id="Card_Money" runat="server" /></td></tr>
+        <tr><th><label for="Card_BatchNum">批次号：</label></th><td><input type="text" id="Card_BatchNum" runat="server" /></td></tr>
+        <tr><th><label for="SumCount">张数：</label></th><td><input type="text" id="SumCount" runat="server" value="1" /></td></tr>
+        <tr><th><label for="Card_MarkCount">可用次数：</label></th><td><input type="text" id="Card_MarkCount" runat="server" value="1" /></td></tr>
+        <tr><th><label for="Card_EndTime">有效天数：</label></th><td><input type="text" id="Card_EndTime" runat="server" value="365" /></td></tr>
+        <tr><th><label for="Card_Money">面额：</label></th><td><input type="text" id="Card_Money" runat="server" /></td></tr>
         <tr><th>充值后加入：</th><td><ul id="rights"></ul>
-            <select id="rightKind"><option>所属角色</option><option>所属部门</option><option>用户工作组</option></select>
-            ID <input type="text" id="rightId" /> 名称 <input type="text" id="rightName" /> <input type="button" value="添加" onclick="addRight()" /></td></tr>
+            <label for="rightKind">类别</label> <select id="rightKind"><option>所属角色</option><option>所属部门</option><option>用户工作组</option></select>
+            <label for="rightId">编号</label> <input type="text" id="rightId" /> <label for="rightName">名称</label> <input type="text" id="rightName" /> <input type="button" value="添加" onclick="addRight()" /></td></tr>
     </table>
     <input type="submit" value="生成并导出" />
 </form>

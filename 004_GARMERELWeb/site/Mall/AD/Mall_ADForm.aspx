@@ -5,12 +5,12 @@
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <table>
-        <tr><th>尺寸 (宽*高)</th><td><input type="text" id="AD_Size" runat="server" placeholder="960*300" /></td></tr>
-        <tr><th>图片</th><td><img src="<%= photopath %>" alt="" style="max-width:300px" /><br /><asp:FileUpload ID="FileUpload1" runat="server" /></td></tr>
-        <tr><th>链接</th><td><input type="text" id="AD_Href" runat="server" /></td></tr>
-        <tr><th>截止时间</th><td><input type="text" id="AD_EndTime" runat="server" placeholder="yyyy-MM-dd" /></td></tr>
-        <tr><th>排序</th><td><input type="text" id="AD_Order" runat="server" /></td></tr>
-        <tr><th>说明</th><td><textarea id="AD_Explain" runat="server"></textarea></td></tr>
+        <tr><th><label for="AD_Size">尺寸 (宽*高)</label></th><td><input type="text" id="AD_Size" runat="server" placeholder="960*300" /></td></tr>
+        <tr><th>图片</th><td><img src="<%= photopath %>" alt="" style="max-width:300px" /><br /><label for="FileUpload1">上传图片</label> <asp:FileUpload ID="FileUpload1" runat="server" /></td></tr>
+        <tr><th><label for="AD_Href">链接</label></th><td><input type="text" id="AD_Href" runat="server" /></td></tr>
+        <tr><th><label for="AD_EndTime">截止时间</label></th><td><input type="text" id="AD_EndTime" runat="server" placeholder="yyyy-MM-dd" /></td></tr>
+        <tr><th><label for="AD_Order">排序</label></th><td><input type="text" id="AD_Order" runat="server" /></td></tr>
+        <tr><th><label for="AD_Explain">说明</label></th><td><textarea id="AD_Explain" runat="server"></textarea></td></tr>
     </table>
     <asp:LinkButton ID="Save" runat="server" OnClick="Save_Click" Text="保存" />
 </form>

@@ -3,7 +3,7 @@
 <%@ Register TagPrefix="uc" TagName="PageControl" Src="~/UserControl/PageControl.ascx" %>
 <!DOCTYPE html>
 <html>
-<head id="Head1" runat="server"><meta charset="utf-8" /><title></title></head>
+<head id="Head1" runat="server"><meta charset="utf-8" /><title>其他信息列表</title></head>
 <body>
 <form id="form1" runat="server" method="post">
     <uc:LoadButton ID="LoadButton1" runat="server" />

@@ -7,8 +7,8 @@
 <body>
 <form id="form1" runat="server" method="post">
     <uc:LoadButton ID="LoadButton1" runat="server" />
-    <p><select name="like"><option value="1">课件名称</option><option value="2">讲师</option></select>
-       <input type="text" name="getby" /> <input type="submit" value="查询" /></p>
+    <p><label for="like">查询条件</label> <select name="like" id="like"><option value="1">课件名称</option><option value="2">讲师</option></select>
+       <label for="getby">关键字</label> <input type="text" name="getby" id="getby" /> <input type="submit" value="查询" /></p>
     <%= wintable %>
     <uc:PageControl ID="PageControl1" runat="server" />
 </form>

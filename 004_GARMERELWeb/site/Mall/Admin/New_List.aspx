@@ -3,11 +3,11 @@
 <%@ Register TagPrefix="uc" TagName="PageControl" Src="~/UserControl/PageControl.ascx" %>
 <!DOCTYPE html>
 <html>
-<head id="Head1" runat="server"><meta charset="utf-8" /><title></title></head>
+<head id="Head1" runat="server"><meta charset="utf-8" /><title>新闻</title></head>
 <body>
 <form id="form1" runat="server" method="post">
     <uc:LoadButton ID="LoadButton1" runat="server" />
-    <p><a href="/Mall/Admin/New_Form.aspx">Add news</a></p>
+    <p><a href="/Mall/Admin/New_Form.aspx">新增新闻</a></p>
     <%= wintable %>
     <uc:PageControl ID="PageControl1" runat="server" />
 <script>

@@ -2,7 +2,7 @@
 <%@ Register TagPrefix="uc" TagName="LoadButton" Src="~/UserControl/LoadButton.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><title>新闻分类</title></head>
 <body>
 <form id="form1" runat="server" method="post">
     <uc:LoadButton ID="LoadButton1" runat="server" />

@@ -14,7 +14,9 @@
         document.getElementById(box).style.display = "";
     }
     function addNew(id, name) { addItem("cslist", "checkbox_cs", "checkbox_name_", id, name); }           // 课程
-    function setcs(box, id, name) { if (box.checked) addNew(id, name); }
+    // 课程和直播的选择表 (GetCourseware.ashx / GetLive.ashx) 的行都调 setcs, 翻页都调 CowTabPage: pick 为当前打开的表 (cs 课程, le 直播)
+    var pick = "cs";
+    function setcs(box, id, name) { if (box.checked) { if (pick == "le") addLive(id, name); else addNew(id, name); } }
     function addChapList(id, name) { addItem("chapshowlist", "checkbox_chap", "checkbox_name_chap_", id, name); } // 章节
     function OnChapSelect(tr) { addChapList(tr.cells[1].innerHTML, tr.cells[0].innerText); }
     function addLive(id, name) { addItem("livelist", "checkbox_le", "checkbox_name_le_", id, name); }     // 直播
@@ -30,32 +32,35 @@
         var id = document.getElementById("addUserId").value, name = document.getElementById("addUserName").value;
         if (id != "") Getusers2Input(id + "|" + document.getElementById("addUserClass").value, name || id);
     }
-    function CowTabPage(page, key) { load("/Training/plan/GetCourseware.ashx?page=" + page + "&key=" + encodeURIComponent(key || ""), "csPick"); }
+    function CowTabPage(page, key) {
+        if (pick == "le") load("/Mall/AppendShop/GetLive.ashx?page=" + page + "&key=" + encodeURIComponent(key || ""), "lePick");
+        else load("/Training/plan/GetCourseware.ashx?page=" + page + "&key=" + encodeURIComponent(key || ""), "csPick");
+    }
     function load(url, box) { var x = new XMLHttpRequest(); x.open("GET", url, true); x.onload = function () { document.getElementById(box).innerHTML = x.responseText; }; x.send(); }
 </script>
 </head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <table>
-        <tr><th>名称</th><td><input type="text" id="AppendProduct_Name" runat="server" /></td></tr>
-        <tr><th>分类</th><td><select id="AppendProduct_Type" runat="server"></select> 专业 <select id="AppendProduct_Specialty" runat="server"></select></td></tr>
-        <tr><th>课时</th><td><input type="text" id="AppendProduct_ClassCount" runat="server" /></td></tr>
-        <tr><th>价格</th><td><input type="text" id="AppendProduct_Price" runat="server" /> 原价 <input type="text" id="Base_AppendProduct_OldPrice" runat="server" /> 单位 <select id="AppendProduct_Unit" runat="server"></select></td></tr>
-        <tr><th>推荐</th><td><select id="AppendProduct_Recommended" runat="server"></select> 配送 <select id="AppendProduct_Dispatching" runat="server"><option value="0">否</option><option value="1">是</option></select></td></tr>
-        <tr><th>讲师</th><td><input type="text" id="AppendProduct_TeacherName" runat="server" /><input type="hidden" id="AppendProduct_TeacherID" runat="server" /></td></tr>
-        <tr><th>自定义组</th><td><input type="text" id="Base_AppendProduct_CustomGroup" runat="server" /></td></tr>
-        <tr><th>视频地址</th><td><input type="text" id="MoiveUrl" runat="server" /></td></tr>
-        <tr><th>关键字</th><td><input type="text" id="mate" runat="server" /></td></tr>
-        <tr><th>封面</th><td><img src="<%= src %>" alt="" style="max-width:200px" /><asp:FileUpload ID="FileUpload1" runat="server" />
+        <tr><th><label for="AppendProduct_Name">名称</label></th><td><input type="text" id="AppendProduct_Name" runat="server" /></td></tr>
+        <tr><th><label for="AppendProduct_Type">分类</label></th><td><select id="AppendProduct_Type" runat="server"></select> <label for="AppendProduct_Specialty">专业</label> <select id="AppendProduct_Specialty" runat="server"></select></td></tr>
+        <tr><th><label for="AppendProduct_ClassCount">课时</label></th><td><input type="text" id="AppendProduct_ClassCount" runat="server" /></td></tr>
+        <tr><th><label for="AppendProduct_Price">价格</label></th><td><input type="text" id="AppendProduct_Price" runat="server" /> <label for="Base_AppendProduct_OldPrice">原价</label> <input type="text" id="Base_AppendProduct_OldPrice" runat="server" /> <label for="AppendProduct_Unit">单位</label> <select id="AppendProduct_Unit" runat="server"></select></td></tr>
+        <tr><th><label for="AppendProduct_Recommended">推荐</label></th><td><select id="AppendProduct_Recommended" runat="server"></select> <label for="AppendProduct_Dispatching">配送</label> <select id="AppendProduct_Dispatching" runat="server"><option value="0">否</option><option value="1">是</option></select></td></tr>
+        <tr><th><label for="AppendProduct_TeacherName">讲师</label></th><td><input type="text" id="AppendProduct_TeacherName" runat="server" /><input type="hidden" id="AppendProduct_TeacherID" runat="server" /></td></tr>
+        <tr><th><label for="Base_AppendProduct_CustomGroup">自定义组</label></th><td><input type="text" id="Base_AppendProduct_CustomGroup" runat="server" /></td></tr>
+        <tr><th><label for="MoiveUrl">视频地址</label></th><td><input type="text" id="MoiveUrl" runat="server" /></td></tr>
+        <tr><th><label for="mate">关键字</label></th><td><input type="text" id="mate" runat="server" /></td></tr>
+        <tr><th><label for="FileUpload1">封面</label></th><td><img src="<%= src %>" alt="" style="max-width:200px" /><asp:FileUpload ID="FileUpload1" runat="server" />
             <input type="hidden" id="picW" runat="server" /><input type="hidden" id="picHi" runat="server" /></td></tr>
-        <tr><th>介绍</th><td><textarea id="AppendProduct_Discription" runat="server"></textarea></td></tr>
-        <tr><th>课程</th><td><span id="cslist" style="display:none"></span> <input type="button" value="选择课程" onclick="CowTabPage(1, '')" /><table id="csPick"></table></td></tr>
+        <tr><th><label for="AppendProduct_Discription">介绍</label></th><td><textarea id="AppendProduct_Discription" runat="server"></textarea></td></tr>
+        <tr><th>课程</th><td><span id="cslist" style="display:none"></span> <input type="button" value="选择课程" onclick="pick = 'cs'; CowTabPage(1, '')" /><table id="csPick"></table></td></tr>
         <tr><th>章节 (双击加入)</th><td><span id="chapshowlist" style="display:none"></span><table><tbody><%= TableTree_CoursewareType %></tbody></table></td></tr>
-        <tr><th>直播</th><td><span id="livelist" style="display:none"></span></td></tr>
+        <tr><th>直播</th><td><span id="livelist" style="display:none"></span> <input type="button" value="选择直播" onclick="pick = 'le'; CowTabPage(1, '')" /><table id="lePick"></table></td></tr>
         <tr><th>其他</th><td><span id="otherlist"></span></td></tr>
         <tr><th>授权对象</th><td><span id="userNames"></span><input type="hidden" id="users" name="users" value="" />
-            <select id="addUserClass"><option>所属部门</option><option>所属角色</option><option>用户工作组</option></select>
-            ID <input type="text" id="addUserId" /> 名称 <input type="text" id="addUserName" /> <input type="button" value="添加" onclick="addUser()" /></td></tr>
+            <label for="addUserClass">类别</label> <select id="addUserClass"><option>所属部门</option><option>所属角色</option><option>用户工作组</option></select>
+            <label for="addUserId">编号</label> <input type="text" id="addUserId" /> <label for="addUserName">名称</label> <input type="text" id="addUserName" /> <input type="button" value="添加" onclick="addUser()" /></td></tr>
     </table>
     <asp:LinkButton ID="Save" runat="server" OnClick="Save_Click" Text="保存" />
     <script type="text/javascript"><%= liststr %></script>

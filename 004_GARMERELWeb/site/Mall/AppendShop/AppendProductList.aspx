@@ -3,11 +3,11 @@
 <%@ Register TagPrefix="uc" TagName="PageControl" Src="~/UserControl/PageControl.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title>Products</title></head>
+<head runat="server"><meta charset="utf-8" /><title>商品</title></head>
 <body>
 <form id="form1" runat="server" method="post">
     <uc:LoadButton ID="LoadButton1" runat="server" />
-    <p><a href="/Mall/AppendShop/AppendProductForm.aspx">Add product</a></p>
+    <p><a href="/Mall/AppendShop/AppendProductForm.aspx">新增商品</a></p>
     <%= wintable %>
     <uc:PageControl ID="PageControl1" runat="server" />
 <script>

@@ -4,9 +4,9 @@
 <head runat="server"><meta charset="utf-8" /><title>问答板块</title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
-    <p>上级板块 <select id="QAType_PrantId" runat="server"></select></p>
-    <p>板块名称 <input type="text" id="QAType_Name" runat="server" /></p>
-    <p>排序 <input type="text" id="QAType_Order" runat="server" /></p>
+    <p><label for="QAType_PrantId">上级板块</label> <select id="QAType_PrantId" runat="server"></select></p>
+    <p><label for="QAType_Name">板块名称</label> <input type="text" id="QAType_Name" runat="server" /></p>
+    <p><label for="QAType_Order">排序</label> <input type="text" id="QAType_Order" runat="server" /></p>
     <asp:LinkButton ID="Save" runat="server" OnClick="Save_Click" Text="保存" />
 </form>
 </body>
