@@ -26,7 +26,8 @@ namespace GARMEREL.Tests.Site
             var card = new Dictionary<string, string> { { "Card_ID", cardId }, { "Card_Pwd", pwd } };
             Assert.Contains("操作成功", c.PostBack("/Finance/Finance_RechargeCard.aspx", "Save", card));
             Assert.Contains("学习卡信息有误", c.PostBack("/Finance/Finance_RechargeCard.aspx", "Save", card));
-            string flows = c.Get("/Finance/Finflow_List.aspx?isok=ok");
+            // 财务流水 (菜单): 按操作人查询
+            string flows = c.PostBack("/Finance/Finflow_List.aspx", null, new Dictionary<string, string> { { "Finance_Account_UserName", "系统管理员(admin)" }, { "Finance_Account_Date", "" } });
             Assert.Contains("<td>学习卡充值</td><td>66.00</td>", flows); // decimal(18,2), as SQL Server gives it
 
             // 新学员 (还没有学习记录和学分) 用第二张卡充值, 手机端个人信息页显示余额

@@ -16,11 +16,12 @@ namespace GARMEREL.Tests.Site
         public MallTests(SiteFixture site) { this.site = site; }
 
         /// <summary>管理员在产品表单 (multipart, 与浏览器相同) 新建产品, 从店面产品列表按名称找回它的编号</summary>
-        private static string AddProduct(SiteClient admin, string name, string price, string users)
+        private static string AddProduct(SiteClient admin, string name, string price, string users, Dictionary<string, string> more = null)
         {
             var fields = new Dictionary<string, string> { { "AppendProduct_Name", name }, { "AppendProduct_Price", price }, { "AppendProduct_ClassCount", "12" },
                 { "AppendProduct_TeacherName", "Ms Lee" }, { "AppendProduct_Discription", "About " + name } };
             if (users != null) fields["users"] = users;
+            if (more != null) foreach (var f in more) fields[f.Key] = f.Value;
             Assert.Contains("操作成功", MultipartPostBack.Send(admin, "/Mall/AppendShop/AppendProductForm.aspx", "Save", fields, "FileUpload1"));
             string list = admin.Get("/Mall/Mall_ProductList.aspx?keyName=" + Uri.EscapeDataString(name));
             return Regex.Match(list, "Mall_ProductInfo.aspx\\?id=([0-9a-f-]{36})\">" + Regex.Escape(name)).Groups[1].Value;
@@ -170,6 +171,9 @@ namespace GARMEREL.Tests.Site
             form["ShopWare_Dispatching"] = "1";
             form["ShopWare_City"] = "Sydney";
             form["ShopWare_Discription"] = "Foldable stand";
+            // 扩展属性: "添加属性" 加的行由页面脚本 (setAppend) 在保存前写成 AppendProperty_value "控件名|值;..."
+            Assert.Contains("document.getElementById('AppendProperty_value').value = s.join(',');", page);
+            form["AppendProperty_value"] = "Pfunction1|产地;typeid1|1;value1|Hangzhou";
             Assert.Equal("1", admin.Post("/Mall/AppendShop/AddAppendShop.ashx", form).Trim());
 
             string list = admin.PostBack("/Mall/AppendShop/AppendShopList.aspx", "lbtSearch", new Dictionary<string, string> { { "Searchwhere", "ShopWare_Name" }, { "txt_Search", "Stand" } });
@@ -178,14 +182,22 @@ namespace GARMEREL.Tests.Site
             string info = site.NewClient().Get("/Mall/Mall_AppendShopInfo.aspx?id=" + key);
             Assert.Contains("Music Stand", info);
             Assert.Contains("Foldable stand", info);
+            Assert.Contains("<li>产地: Hangzhou</li>", info);
             Assert.Matches("<img id='\\d+' style='display:block;' src='/Resources/Img/200x200_\\d+\\.png'", info);
 
-            AddProduct(admin, "Harp Pack", "300", null);
+            // 商品的直播: 表单的 "选择直播" 列出 GetLive.ashx 的直播, 勾选的直播 (checkbox_le "序号|编号", checkbox_name_le_序号) 随商品保存
+            var live = new Dictionary<string, string> { { "LiveTelecast_Name", "Harp live" }, { "LiveTelecast_StartDate", DateTime.Now.AddDays(1).ToString("yyyy-MM-dd 09:00") }, { "LiveTelecast_IsOpen", "1" }, { "LiveTelecast_MaxCount", "50" } };
+            Assert.Contains("操作成功", admin.PostBack("/LiveTelecast/LiveTelecast_Form.aspx", "Save", live));
+            Assert.Contains("load(\"/Mall/AppendShop/GetLive.ashx?page=\" + page", admin.Get("/Mall/AppendShop/AppendProductForm.aspx"));
+            string liveId = Regex.Match(admin.Get("/Mall/AppendShop/GetLive.ashx?page=1&key="), "setcs\\(this,'([^']+)','Harp live'").Groups[1].Value;
+            AddProduct(admin, "Harp Pack", "300", null, new Dictionary<string, string> { { "checkbox_le", "1|" + liveId }, { "checkbox_name_le_1", "Harp live" } });
             string products = admin.Get("/Mall/AppendShop/AppendProductList.aspx");
             Assert.Contains("Harp Pack", products);
             // 修改 (列表的 edit: 选中行的主键): 表单带出价格 300 (数据库给 300.00)
             string product = Regex.Match(products, "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>Harp Pack").Groups[1].Value;
-            Assert.Contains("id=\"AppendProduct_Price\" type=\"text\" value=\"300\"", admin.Get("/Mall/AppendShop/AppendProductForm.aspx?key=" + product));
+            string edit = admin.Get("/Mall/AppendShop/AppendProductForm.aspx?key=" + product);
+            Assert.Contains("id=\"AppendProduct_Price\" type=\"text\" value=\"300\"", edit);
+            Assert.Contains("addLive('" + liveId + "','Harp live');", edit);
         }
 
         [Fact]

@@ -15,12 +15,57 @@
     <p><label for="ShopWare_Dispatching">配送</label> <select id="ShopWare_Dispatching" runat="server"></select>
        <label for="ShopWare_City">城市</label> <input type="text" id="ShopWare_City" runat="server" /></p>
     <p><label for="ShopWare_Discription">描述</label> <textarea id="ShopWare_Discription" runat="server"></textarea></p>
-    <table><%= appenstr %></table>
+    <p>扩展属性 <input type="button" value="添加属性" onclick="AddTitle()" /></p>
+    <table id="trappend"><%= appenstr %></table>
     <input type="hidden" name="KeyF" value="<%= Key %>" />
     <p><label for="ShopPhotoFile">物品图片</label> <input type="file" id="ShopPhotoFile" accept="image/*" /> <input type="button" value="上传图片" onclick="uploadPhoto()" /> <span id="photoMsg"></span></p>
-    <button type="submit" formaction="/Mall/AppendShop/AddAppendShop.ashx">保存</button>
+    <button type="submit" formaction="/Mall/AppendShop/AddAppendShop.ashx" onclick="setAppend()">保存</button>
 </form>
 <script>
+// 扩展属性 (编辑时代码写出的行也是这样): 第 n 行 Pfunction{n} 名称, typeid{n} 自定义格式 (1 文本, 2 多选, 3 日期, 5 输入后的文字), ths{n} 自定义内容 value{n};
+// 多选的选项为 selectvalue{m}{n}, 选项图片的文件域同名, 路径框 textfield{m}{n}
+var hang = document.querySelectorAll('#trappend tr[id^=hang]').length;
+function AddTitle() {
+  hang++;
+  var tr = document.createElement('tr');
+  tr.id = 'hang' + hang;
+  tr.innerHTML = '<td><input id=",Pfunction' + hang + '" name="Pfunction' + hang + '" type="text" placeholder="属性名称" /></td>'
+    + '<td>自定义格式: <select name="typeid' + hang + '" id="typeid' + hang + '" onchange="AppendStyel(\'' + hang + '\')"><option value="1">文本</option><option value="2">多选</option><option value="3">日期</option><option value="5">输入后的文字</option></select></td>'
+    + '<td id="ths' + hang + '"></td><td><a href="#" onclick="return DelTitle(\'' + hang + '\')">删除</a> <a href="#" style="display:none" id="a' + hang + '" onclick="return selectdown(\'' + hang + '\')">添加选项</a></td>';
+  document.getElementById('trappend').appendChild(tr);
+  AppendStyel(hang);
+}
+function DelTitle(n) { var r = document.getElementById('hang' + n); r.parentNode.removeChild(r); return false; }
+function AppendStyel(n) {
+  var t = document.getElementById('typeid' + n).value, c = document.getElementById('ths' + n);
+  c.innerHTML = t == '2' ? '' : '自定义内容: ' + (t == '5' ? '<textarea id="value' + n + '" name="value' + n + '"></textarea>'
+    : '<input id="value' + n + '" name="value' + n + '" type="text"' + (t == '3' ? ' placeholder="yyyy-MM-dd"' : '') + ' />');
+  document.getElementById('a' + n).style.display = t == '2' ? 'inline' : 'none';
+  if (t == '2') selectdown(n);
+}
+function selectdown(n) {
+  var c = document.getElementById('ths' + n), m = c.getElementsByTagName('p').length + 1, id = '' + m + n, p = document.createElement('p');
+  p.id = 'p' + id;
+  p.innerHTML = '选项 ' + m + ': <input id="selectvalue' + id + '" name="selectvalue " type="text" /> 上传图片 <input type="text" name="textfield' + id + '" id="textfield' + id + '" />'
+    + ' <input type="file" name="selectvalue' + id + '" onchange="document.getElementById(\'textfield' + id + '\').value=this.value" /> <a href="#" onclick="return deleteselectdown(\'' + id + '\')">删除</a>';
+  c.appendChild(p);
+  return false;
+}
+function deleteselectdown(id) { var p = document.getElementById('p' + id); p.parentNode.removeChild(p); return false; }
+// 日期属性按 yyyy-MM-dd 填写 (没有日期控件)
+function WdatePicker() { }
+// 保存前把各行写进 AppendProperty_value (AddAppendShop.ashx 读它): 行间 ",", 项间 ";", 每项 "控件名|值"
+function setAppend() {
+  var rows = document.querySelectorAll('#trappend tr[id^=hang]'), s = [];
+  for (var i = 0; i < rows.length; i++) {
+    var n = rows[i].id.substring(4), v = document.getElementById('value' + n), o = rows[i].querySelectorAll('input[id^=selectvalue]');
+    var items = ['Pfunction' + n + '|' + document.getElementsByName('Pfunction' + n)[0].value, 'typeid' + n + '|' + document.getElementById('typeid' + n).value];
+    if (v) items.push('value' + n + '|' + v.value);
+    for (var j = 0; j < o.length; j++) items.push(o[j].id + '|' + o[j].value);
+    s.push(items.join(';'));
+  }
+  document.getElementById('AppendProperty_value').value = s.join(',');
+}
 // 上传物品图片: AddAppendPhoto.ashx 按物品主键 (KeyF) 存图片 (Loadcontrol 为文件域的名称), 答 1 成功, 3 不是图片; 保存物品时用这张图片
 function uploadPhoto() {
   var d = new FormData();
