@@ -1,17 +1,12 @@
 <%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" EnableEventValidation="false" Inherits="GARMEREL.Web.Training.plan.Plan_Form" %>
 <%@ Register TagPrefix="uc" TagName="LoadButton" Src="~/UserControl/LoadButton.ascx" %>
+<%@ Register TagPrefix="uc" TagName="UsersPick" Src="~/Training/UsersPick.ascx" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>培训计划</title>
 <script type="text/javascript">
     // 回显脚本用 $('#id').show()
     function $(sel) { var e = document.querySelector(sel); return { show: function () { if (e) e.style.display = ""; } }; }
-    // 参训人员: users = "编号|类别|名称,..." (类别: 所属部门/所属角色/用户工作组/用户)
-    function Getusers2Input(val, name) {
-        var f = document.getElementById("users");
-        f.value += (f.value == "" ? "" : ",") + val + "|" + name;
-        document.getElementById("userNames").innerHTML += name + " ";
-    }
     // 课程: checkbox_cs = "序号|课件编号,..."; 每门课的名称/学分/类型(必修 1 选修 0)/周期(天)/学习要求
     var csIndex = 0;
     function addNew(id, name, credit, type, period, show, learning) {
@@ -33,6 +28,9 @@
         document.getElementById("chapshowlist").innerHTML += '<label><input type="checkbox" name="checkbox_chap" checked="checked" value="' + chapIndex + '|' + id + '" />' + name
             + '<input type="hidden" name="checkbox_name_chap_' + chapIndex + '" value="' + name + '" /></label> ';
     }
+    function OnChapSelect(tr) { addChapList(tr.cells[1].innerHTML, tr.cells[0].innerText); }
+    // 课程列表翻页 (GetCourseware.ashx 的上一页/下一页)
+    function CowTabPage(page, key) { load('/Training/plan/GetCourseware.ashx?page=' + page + '&key=' + encodeURIComponent(key || ''), 'csPick'); }
     function SelectedExam(id, name) { document.getElementById("PlanAssessment").value = id; document.getElementById("examName").innerHTML = name; }
     function load(url, box) { var x = new XMLHttpRequest(); x.open("GET", url, true); x.onload = function () { document.getElementById(box).innerHTML = x.responseText; }; x.send(); }
 </script>
@@ -40,20 +38,22 @@
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:LoadButton ID="LoadButton1" runat="server" />
-    <p>计划名称 <input type="text" id="PlanName" runat="server" /> 排序 <input type="text" id="SortIndex" runat="server" /></p>
-    <p>开始 <input type="text" id="PlanStarData" runat="server" /> 结束 <input type="text" id="PlanEndData" runat="server" /> (yyyy-MM-dd)</p>
+    <p><label for="PlanName">计划名称</label> <input type="text" id="PlanName" runat="server" /> <label for="SortIndex">排序</label> <input type="text" id="SortIndex" runat="server" /></p>
+    <p><label for="PlanStarData">开始日期</label> <input type="text" id="PlanStarData" runat="server" /> <label for="PlanEndData">结束日期</label> <input type="text" id="PlanEndData" runat="server" /> (如 2024-01-01)</p>
     <p>考核: <label><input type="radio" id="noplay" runat="server" name="hege" value="buxian" />不限</label>
        <label><input type="radio" id="kaoshiplay" runat="server" name="hege" value="kaishi" />考试</label>
        <label><input type="radio" id="xuefenplay" runat="server" name="hege" value="xuefen" />学分</label>
-       考试 <input type="text" onkeyup="load('/Training/plan/GetExamPlan.ashx?key=' + encodeURIComponent(this.value), 'examList')" /> <span id="examName"></span><span id="examList"></span>
-       学分 <input type="text" id="QuesNaire" runat="server" /> 考试学分 <input type="text" id="Plan_ExamCredit" runat="server" />
+       <label for="examKey">考试</label> <input type="text" id="examKey" onkeyup="load('/Training/plan/GetExamPlan.ashx?key=' + encodeURIComponent(this.value), 'examList')" /> (输入试卷名称查找, 点击选中) <span id="examName"></span><span id="examList"></span>
+       <label for="QuesNaire">学分</label> <input type="text" id="QuesNaire" runat="server" onchange="document.getElementById('PlanAssessment').value = this.value" /> <label for="Plan_ExamCredit">考试学分</label> <input type="text" id="Plan_ExamCredit" runat="server" />
        <input type="hidden" id="PlanAssessment" runat="server" /></p>
-    <p>说明 <textarea id="PlanDescribe" runat="server"></textarea></p>
-    <p>参训人员 <span id="userNames"></span><input type="hidden" id="users" name="users" value="" /></p>
-    <p>课程 <input type="button" value="选择课程" onclick="load('/Training/plan/GetCourseware.ashx', 'csPick')" /></p>
+    <p><label for="PlanDescribe">说明</label> <textarea id="PlanDescribe" runat="server"></textarea></p>
+    <p>参训人员 <uc:UsersPick runat="server" /></p>
+    <p>课程 <input type="button" value="选择课程" onclick="CowTabPage(1, '')" /> (勾选加入; 点下面的分类只列该分类的课程)</p>
+    <iframe src="/Training/plan/Plan_Courseware_CourType.aspx" style="height:200px" frameborder="0"></iframe>
     <table id="csPick"></table>
     <table><thead><tr><th>课程</th><th>学分</th><th>类型</th><th>周期(天)</th><th>学习要求</th></tr></thead><tbody id="cslist"></tbody></table>
-    <p>课程分类 <span id="chapshowlist"></span></p>
+    <p>课程分类 (双击加入) <span id="chapshowlist"></span></p>
+    <table><tbody><%= TableTree_CoursewareType %></tbody></table>
     <input type="submit" value="保存" />
     <script type="text/javascript"><%= getuserlist %></script>
 </form>

@@ -33,6 +33,8 @@
         document.getElementById("chapshowlist").innerHTML += '<label><input type="checkbox" name="checkbox_chap" checked="checked" value="' + chapIndex + '|' + id + '" />' + name
             + '<input type="hidden" name="checkbox_name_chap_' + chapIndex + '" value="' + name + '" /></label> ';
     }
+    // 课程列表翻页 (GetCourseware.ashx 的上一页/下一页)
+    function CowTabPage(page, key) { load('/Training/plan/GetCourseware.ashx?page=' + page + '&key=' + encodeURIComponent(key || ''), 'csPick'); }
     function SelectedExam(id, name) { document.getElementById("PlanAssessment").value = id; document.getElementById("examName").innerHTML = name; }
     function load(url, box) { var x = new XMLHttpRequest(); x.open("GET", url, true); x.onload = function () { document.getElementById(box).innerHTML = x.responseText; }; x.send(); }
 </script>
@@ -40,15 +42,15 @@
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:LoadButton ID="LoadButton1" runat="server" />
-    <p>计划名称 <input type="text" id="RaisePlanName" runat="server" /> 人数 <input type="text" id="RaiseUserNum" runat="server" /></p>
-    <p>图片 <asp:FileUpload ID="FileUpload1" runat="server" /><% if (img_url != "") { %> <img src="<%= img_url %>" height="60" alt="" /><% } %></p>
+    <p><label for="RaisePlanName">计划名称</label> <input type="text" id="RaisePlanName" runat="server" /> <label for="RaiseUserNum">人数</label> <input type="text" id="RaiseUserNum" runat="server" /></p>
+    <p><label for="FileUpload1">图片</label> <asp:FileUpload ID="FileUpload1" runat="server" /><% if (img_url != "") { %> <img src="<%= img_url %>" height="60" alt="" /><% } %></p>
     <p>类型 <label><input type="radio" id="ws" runat="server" name="RaisePlanType" value="0" />外部</label> <label><input type="radio" id="ms" runat="server" name="RaisePlanType" value="1" />内部</label></p>
-    <p>开始 <input type="text" id="RaisePlanStarData" runat="server" /> 结束 <input type="text" id="RaisePlanEndData" runat="server" /> (yyyy-MM-dd)</p>
+    <p><label for="RaisePlanStarData">开始日期</label> <input type="text" id="RaisePlanStarData" runat="server" /> <label for="RaisePlanEndData">结束日期</label> <input type="text" id="RaisePlanEndData" runat="server" /> (如 2024-01-01)</p>
     <p>报名策略 <label><input type="radio" id="noplay" runat="server" name="celue" value="noplay" />不限</label>
        <label><input type="radio" id="bmzdkq" runat="server" name="celue" value="bmzdkq" />报名自动开启</label>
        <label><input type="radio" id="yapkq" runat="server" name="celue" value="yapkq" />审核后开启</label></p>
-    <p>说明 <textarea id="RaisePlanDescribe" runat="server"></textarea></p>
-    <p>课程 <input type="button" value="选择课程" onclick="load('/Training/plan/GetCourseware.ashx', 'csPick')" /></p>
+    <p><label for="RaisePlanDescribe">说明</label> <textarea id="RaisePlanDescribe" runat="server"></textarea></p>
+    <p>课程 <input type="button" value="选择课程" onclick="CowTabPage(1, '')" /> (勾选加入)</p>
     <table id="csPick"></table>
     <table><thead><tr><th>课程</th><th>学分</th><th>类型</th><th>周期(天)</th><th>学习要求</th></tr></thead><tbody id="cslist"></tbody></table>
     <input type="submit" value="保存" />
