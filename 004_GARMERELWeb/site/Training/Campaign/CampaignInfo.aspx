@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" EnableEventValidation="false" Inherits="GARMEREL.Web.Training.Campaign.CampaignInfo" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><title><%= canpaign_model.Campaign_Name %></title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <h3><%= canpaign_model.Campaign_Name %></h3>

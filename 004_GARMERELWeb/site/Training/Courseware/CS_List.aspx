@@ -8,7 +8,7 @@
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:LoadButton ID="LoadButton1" runat="server" />
     <a href="/Training/Courseware/Courseware_Form.aspx">新增课件</a> | <a href="/Training/Courseware/CoursewareType_List.aspx">课件分类</a> | <a href="javascript:void(0)" onclick="UpLoadBatch()">批量导入</a> | <a href="/Training/Courseware/Courseware_PublicType.aspx">公开课程</a>
-    <input type="text" id="search_Bar" runat="server" />
+    <label for="search_Bar">课件名称</label> <input type="text" id="search_Bar" runat="server" />
     <asp:LinkButton ID="lbtSearch" runat="server" OnClick="lbtSearch_Click" Text="查询" />
     <%=TableHtml %>
     <uc:PageControl ID="PageControl1" runat="server" />

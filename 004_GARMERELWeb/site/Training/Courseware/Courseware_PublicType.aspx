@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" EnableEventValidation="false" Inherits="GARMEREL.Web.Training.Courseware.Courseware_PublicType" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><title>公开课程</title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <ul id="types"><%=strHtml %></ul>

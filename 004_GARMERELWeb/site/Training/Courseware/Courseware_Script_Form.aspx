@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" EnableEventValidation="false" Inherits="GARMEREL.Web.Training.Courseware.Courseware_Script_Form" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><title>课件脚本</title></head>
 <body>
 <form id="ScriptTB" runat="server" method="post" enctype="multipart/form-data">
     <input type="hidden" id="Script_path" runat="server" />

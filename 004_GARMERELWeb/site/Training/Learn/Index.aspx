@@ -2,7 +2,7 @@
 <%@ Register TagPrefix="uc" TagName="MobliePage" Src="~/UserControl/MobliePage.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><title>课程</title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:MobliePage ID="PageControl1" runat="server" />

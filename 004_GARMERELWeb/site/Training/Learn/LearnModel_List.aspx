@@ -3,7 +3,7 @@
 <%@ Register TagPrefix="uc" TagName="PageControl" Src="~/UserControl/PageControl.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title></head>
+<head runat="server"><meta charset="utf-8" /><title>学习模式</title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:LoadButton ID="LoadButton1" runat="server" />

@@ -2,7 +2,7 @@
 <%@ Register TagPrefix="uc" TagName="PageControl" Src="~/UserControl/PageControl.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title><script src="/Template/default/tpl.js"></script></head>
+<head runat="server"><meta charset="utf-8" /><title><%=examPlanName %></title><script src="/Template/default/tpl.js"></script></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <h2 class="plan_name"><%=examPlanName %></h2>

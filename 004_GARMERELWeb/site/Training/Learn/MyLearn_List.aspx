@@ -2,7 +2,7 @@
 <%@ Register TagPrefix="uc" TagName="PageControl" Src="~/UserControl/PageControl.ascx" %>
 <!DOCTYPE html>
 <html>
-<head id="Head1" runat="server"><meta charset="utf-8" /><title></title>
+<head id="Head1" runat="server"><meta charset="utf-8" /><title>我的课程</title>
 <script src="/Template/default/tpl.js"></script><script src="/Training/Learn/learn.js"></script></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">

@@ -47,7 +47,7 @@
         <tr><th>讲师：</th><td><select id="LiveTelecast_TeacherId" runat="server" onchange="nameOf(this, 'LiveTelecast_Teacher')"></select><input type="hidden" id="LiveTelecast_Teacher" runat="server" />
             助教 <select id="LiveTelecast_AssTeacherid" runat="server" onchange="nameOf(this, 'LiveTelecast_AssTeacher')"></select><input type="hidden" id="LiveTelecast_AssTeacher" runat="server" /></td></tr>
         <tr><th>最大人数：</th><td><input type="text" id="LiveTelecast_MaxCount" runat="server" value="100" /></td></tr>
-        <tr><th>开始时间：</th><td><input type="text" id="LiveTelecast_StartDate" runat="server" placeholder="yyyy-MM-dd HH:mm" /></td></tr>
+        <tr><th>开始时间：</th><td><input type="text" id="LiveTelecast_StartDate" runat="server" /> (如 2024-01-01 08:00)</td></tr>
         <tr><th>直播模式：</th><td><select id="LiveTelecast_Modle" runat="server"><option value="0">视频直播</option><option value="1">文档直播</option></select></td></tr>
         <tr><th>直播地址：</th><td><select id="LiveTelecast_RedUrl" runat="server"></select></td></tr>
         <tr><th>密码：</th><td><input type="text" id="LiveTelecast_pwd" runat="server" /></td></tr>
@@ -58,8 +58,8 @@
             <input type="file" id="uploadImg" runat="server" accept="image/*" onchange="uploadCover()" /></td></tr>
         <tr><th>公开：</th><td><select id="LiveTelecast_IsOpen" runat="server"><option value="1">公开</option><option value="0">授权用户</option></select></td></tr>
         <tr><th>授权对象：</th><td><ul id="userlist"></ul>
-            <select id="addUserClass"><option value="1">用户</option><option value="2">部门</option><option value="3">角色</option><option value="4">用户组</option></select>
-            ID <input type="text" id="addUserId" /> 名称 <input type="text" id="addUserName" /> <input type="button" value="添加" onclick="addUser()" /></td></tr>
+            <label for="addUserClass">类别</label> <select id="addUserClass"><option value="1">用户</option><option value="2">部门</option><option value="3">角色</option><option value="4">用户组</option></select>
+            <label for="addUserId">编号</label> <input type="text" id="addUserId" /> <label for="addUserName">名称</label> <input type="text" id="addUserName" /> <input type="button" value="添加" onclick="addUser()" /></td></tr>
         <tr><th>简介：</th><td><input type="text" id="LiveTelecast_Discription" runat="server" /></td></tr>
     </table>
     <asp:LinkButton ID="Save" runat="server" OnClick="Save_Click" Text="保存" />

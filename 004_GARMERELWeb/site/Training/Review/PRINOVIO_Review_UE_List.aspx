@@ -8,8 +8,8 @@
 </head>
 <body>
 <form id="form1" runat="server" method="post">
-    <asp:DropDownList ID="PRINOVIO_Reviewlist" runat="server" AutoPostBack="true" OnSelectedIndexChanged="PRINOVIO_Review_SelectedIndexChanged" />
-    <asp:Button ID="daochu" runat="server" OnClick="Unnamed1_Click" />
+    <label for="PRINOVIO_Reviewlist">作业</label> <asp:DropDownList ID="PRINOVIO_Reviewlist" runat="server" AutoPostBack="true" OnSelectedIndexChanged="PRINOVIO_Review_SelectedIndexChanged" />
+    <asp:Button ID="daochu" runat="server" OnClick="Unnamed1_Click" Text="导出" />
     <uc:LoadButton ID="LoadButton1" runat="server" />
     <%= strhtml %>
     <uc:PageControl ID="PageControl1" runat="server" />

@@ -3,7 +3,7 @@
 <%@ Register TagPrefix="uc" TagName="PageControl" Src="~/UserControl/PageControl.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title></title>
+<head runat="server"><meta charset="utf-8" /><title>作品属性</title>
 <script type="text/javascript">
     function checkedId() { var b = document.getElementsByName("checkbox"); for (var i = 0; i < b.length; i++) if (b[i].checked) return b[i].value; return ""; }
     function add() { window.open("PRINOVIO_Review_WA_Form.aspx"); }

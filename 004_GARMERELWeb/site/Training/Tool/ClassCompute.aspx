@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" EnableEventValidation="false" Inherits="GARMEREL.Web.Training.Tool.ClassCompute" %>
 <!DOCTYPE html>
 <html>
-<head id="Head1" runat="server"><meta charset="utf-8" /><title></title></head>
+<head id="Head1" runat="server"><meta charset="utf-8" /><title>班级成绩统计</title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     统计批次 <select id="ddl_byExam" runat="server"></select>

@@ -7,7 +7,7 @@
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:LoadButton ID="LoadButton1" runat="server" />
-    <p>从 <input type="text" id="start" runat="server" placeholder="yyyy-MM-dd" /> 到 <input type="text" id="end" runat="server" placeholder="yyyy-MM-dd" />
+    <p>从 <input type="text" id="start" runat="server" /> 到 <input type="text" id="end" runat="server" /> (如 2024-01-01)
        <asp:Button ID="lbtSearch" runat="server" Text="查询" /></p>
     <%= tabHtml %>
     <uc:PageControl ID="PageControl1" runat="server" />

@@ -16,7 +16,7 @@
 </head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
-    <select id="Depart_select" runat="server"><option value="error">全部部门</option></select>
+    <label for="Depart_select">部门</label> <select id="Depart_select" runat="server"><option value="error">全部部门</option></select>
     <asp:Button ID="Button1" runat="server" Text="查询" OnClick="Unnamed1_Click" />
     <input type="button" value="回复" onclick="replay()" />
     <uc:LoadButton ID="LoadButton1" runat="server" />

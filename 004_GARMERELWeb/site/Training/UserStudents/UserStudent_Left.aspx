@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" EnableEventValidation="false" Inherits="GARMEREL.Web.Training.UserStudents.UserStudent_Left" %>
 <!DOCTYPE html>
 <html>
-<head><meta charset="utf-8" /><title>Organizations</title></head>
+<head><meta charset="utf-8" /><title>组织机构</title></head>
 <body>
 <form id="form1" runat="server" method="post">
 <ul id="orgtree"><%= strHtml %></ul>

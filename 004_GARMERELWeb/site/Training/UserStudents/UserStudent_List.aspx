@@ -3,13 +3,13 @@
 <%@ Register TagPrefix="uc" TagName="PageControl" Src="~/UserControl/PageControl.ascx" %>
 <!DOCTYPE html>
 <html>
-<head id="Head1" runat="server"><meta charset="utf-8" /><title>Students</title></head>
+<head id="Head1" runat="server"><meta charset="utf-8" /><title>学员</title></head>
 <body>
 <form id="form1" runat="server" method="post">
 <uc:LoadButton ID="LoadButton1" runat="server" />
-<p><select id="Searchwhere" runat="server"></select> <input type="text" id="txt_Search" runat="server" />
- <asp:LinkButton ID="lbtSearch" runat="server" OnClick="lbtSearch_Click" Text="Search" />
- | <a href="/Training/UserStudents/AddUserForm.aspx">Import</a></p>
+<p><label for="Searchwhere">查询条件</label> <select id="Searchwhere" runat="server"></select> <input type="text" id="txt_Search" runat="server" title="查询内容" />
+ <asp:LinkButton ID="lbtSearch" runat="server" OnClick="lbtSearch_Click" Text="查询" />
+ | <a href="/Training/UserStudents/AddUserForm.aspx">导入</a></p>
 <div id="stutable"><%= stutable %></div>
 <uc:PageControl ID="PageControl1" runat="server" />
 <script>
