@@ -74,10 +74,13 @@ namespace GARMEREL.Tests.Site
             c.LoginAdmin();
             Assert.Contains("操作成功", c.PostBack("/Training/Review/PRINOVIO_Review_WA_Form.aspx", "Save", new Dictionary<string, string> { { "RWorksAttribute_name", "摄影作品" }, { "RWorksAttribute_format", "jpg" } }));
             Assert.Contains("摄影作品", c.Get("/Training/Review/PRINOVIO_Review_WA_List.aspx"));
-            string wa = Regex.Match(c.Get("/Training/Review/PRINOVIO_Review_Form.aspx"), "<option value=\"([^\"]+)\">摄影作品</option>").Groups[1].Value;
+            string form = c.Get("/Training/Review/PRINOVIO_Review_Form.aspx");
+            string wa = Regex.Match(form, "<option value=\"([^\"]+)\">摄影作品</option>").Groups[1].Value;
+            // 作业人由表单的人员选择加入 users ("编号|类别|名称", 类别 所属部门); 没有作业人时保存会在存下作业后出错
+            Assert.Contains("<option>所属部门</option>", form);
             Assert.Contains("操作成功", c.PostBack("/Training/Review/PRINOVIO_Review_Form.aspx", "Save", new Dictionary<string, string> {
                 { "PRINOVIO_Review_Name", "春季摄影" }, { "PRINOVIO_Review_sudate", "2020-01-01" }, { "PRINOVIO_Review_eudate", "2099-01-01" },
-                { "PRINOVIO_Review_rdate", "2099-02-01" }, { "RWorksAttribute_id", wa }, { "users", Org + "|1|总部" } }));
+                { "PRINOVIO_Review_rdate", "2099-02-01" }, { "RWorksAttribute_id", wa }, { "users", Org + "|所属部门|总部" } }));
             Assert.Contains("春季摄影", c.Get("/Training/Review/PRINOVIO_Review_List.aspx"));
 
             // 作业人 (本部门的管理员) 看到作业, 上传作品文件再提交
