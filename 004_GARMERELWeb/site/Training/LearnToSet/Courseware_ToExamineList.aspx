@@ -7,6 +7,11 @@
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:LoadButton ID="LoadButton1" runat="server" />
+    <p><label for="ToexamineList_csname">课程名称</label> <input type="text" name="ToexamineList_csname" id="ToexamineList_csname" />
+       <label for="ToexamineList_Username">用户名</label> <input type="text" name="ToexamineList_Username" id="ToexamineList_Username" />
+       <label for="ToexamineList_Date">日期</label> <input type="text" name="ToexamineList_Date" id="ToexamineList_Date" />
+       <label for="ToexamineList_IsOk">状态</label> <select name="ToexamineList_IsOk" id="ToexamineList_IsOk"><option value="">全部</option><option value="0">待审核</option><option value="1">已审核</option></select>
+       <input type="submit" value="查询" /></p>
     <%=wintable %>
     <uc:PageControl ID="PageControl1" runat="server" />
 <script>
