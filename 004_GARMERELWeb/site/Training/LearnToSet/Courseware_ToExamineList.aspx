@@ -3,10 +3,15 @@
 <%@ Register TagPrefix="uc" TagName="PageControl" Src="~/UserControl/PageControl.ascx" %>
 <!DOCTYPE html>
 <html>
-<head id="Head1" runat="server"><meta charset="utf-8" /><title></title></head>
+<head id="Head1" runat="server"><meta charset="utf-8" /><title>课件审核</title></head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:LoadButton ID="LoadButton1" runat="server" />
+    <p><label for="ToexamineList_csname">课程名称</label> <input type="text" name="ToexamineList_csname" id="ToexamineList_csname" />
+       <label for="ToexamineList_Username">用户名</label> <input type="text" name="ToexamineList_Username" id="ToexamineList_Username" />
+       <label for="ToexamineList_Date">日期</label> <input type="text" name="ToexamineList_Date" id="ToexamineList_Date" />
+       <label for="ToexamineList_IsOk">状态</label> <select name="ToexamineList_IsOk" id="ToexamineList_IsOk"><option value="">全部</option><option value="0">待审核</option><option value="1">已审核</option></select>
+       <input type="submit" value="查询" /></p>
     <%=wintable %>
     <uc:PageControl ID="PageControl1" runat="server" />
 <script>
