@@ -20,8 +20,10 @@
     function addChapList(id, name) { addItem("chapshowlist", "checkbox_chap", "checkbox_name_chap_", id, name); } // 章节
     function OnChapSelect(tr) { addChapList(tr.cells[1].innerHTML, tr.cells[0].innerText); }
     function addLive(id, name) { addItem("livelist", "checkbox_le", "checkbox_name_le_", id, name); }     // 直播
-    function SelectedExam(id, name) { document.getElementById("otherlist").innerHTML += "试卷: " + name + " "; }
-    function SelectShop(id, name) { document.getElementById("otherlist").innerHTML += "商品: " + name + " "; }
+    // 试卷和商品随授权对象一起发出 (users 的 "编号|类别|名称", 保存时按类别记入产品), 编辑时代码写出的回显也调这两个
+    function addOther(val, label) { var f = document.getElementById("users"); f.value += (f.value == "" ? "" : ",") + val; document.getElementById("otherlist").innerHTML += label + " "; }
+    function SelectedExam(id, name) { addOther(id + "|试卷|" + name, "试卷: " + name); }
+    function SelectShop(id, name) { addOther(id + "|商品|" + name, "商品: " + name); }  // GetAppendShop.ashx 列出的商品行点击时调它
     // 授权对象: users = "编号|类别|名称,..." (类别: 所属部门/所属角色/用户工作组)
     function Getusers2Input(val, name) {
         var f = document.getElementById("users");
@@ -57,7 +59,7 @@
         <tr><th>课程</th><td><span id="cslist" style="display:none"></span> <input type="button" value="选择课程" onclick="pick = 'cs'; CowTabPage(1, '')" /><table id="csPick"></table></td></tr>
         <tr><th>章节 (双击加入)</th><td><span id="chapshowlist" style="display:none"></span><table><tbody><%= TableTree_CoursewareType %></tbody></table></td></tr>
         <tr><th>直播</th><td><span id="livelist" style="display:none"></span> <input type="button" value="选择直播" onclick="pick = 'le'; CowTabPage(1, '')" /><table id="lePick"></table></td></tr>
-        <tr><th>其他</th><td><span id="otherlist"></span></td></tr>
+        <tr><th>其他</th><td><span id="otherlist"></span> <label for="shopKey">商品名称</label> <input type="text" id="shopKey" /> <input type="button" value="查询商品" onclick="load('/Mall/AppendShop/GetAppendShop.ashx?key=' + encodeURIComponent(document.getElementById('shopKey').value), 'shopPick')" /> (点击商品加入)<div id="shopPick"></div></td></tr>
         <tr><th>授权对象</th><td><span id="userNames"></span><input type="hidden" id="users" name="users" value="" />
             <label for="addUserClass">类别</label> <select id="addUserClass"><option>所属部门</option><option>所属角色</option><option>用户工作组</option></select>
             <label for="addUserId">编号</label> <input type="text" id="addUserId" /> <label for="addUserName">名称</label> <input type="text" id="addUserName" /> <input type="button" value="添加" onclick="addUser()" /></td></tr>

@@ -18,6 +18,7 @@
     <p>扩展属性 <input type="button" value="添加属性" onclick="AddTitle()" /></p>
     <table id="trappend"><%= appenstr %></table>
     <input type="hidden" name="KeyF" value="<%= Key %>" />
+    <p>已有图片: <% foreach (CalroTra.Models.Base_AppendPhoto p in new CalroTra.Dal.ADOBase_AppendPhoto().GetAllByPhotoKey(Key)) { if (p.AppendPhoto_Sort == 0) { %><span id="ph_<%= p.AppendPhoto_ID %>"><img src="<%= p.AppendPhoto_Path %>" height="60" alt="" /> <a href="#" onclick="return delPhoto('<%= p.AppendPhoto_ID %>')">删除</a></span> <% } } %></p>
     <p><label for="ShopPhotoFile">物品图片</label> <input type="file" id="ShopPhotoFile" accept="image/*" /> <input type="button" value="上传图片" onclick="uploadPhoto()" /> <span id="photoMsg"></span></p>
     <button type="submit" formaction="/Mall/AppendShop/AddAppendShop.ashx" onclick="setAppend()">保存</button>
 </form>
@@ -76,6 +77,15 @@ function uploadPhoto() {
   x.open('POST', '/Mall/AppendShop/AddAppendPhoto.ashx', true);
   x.onload = function () { document.getElementById('photoMsg').innerHTML = x.responseText == '1' ? '上传成功' : '上传失败 (' + x.responseText + ')'; };
   x.send(d);
+}
+// 删除已有图片: DeleteAppendPhoto.ashx 按图片编号 (Key) 删除, 答 1 成功, 2 失败
+function delPhoto(id) {
+  var x = new XMLHttpRequest();
+  x.open('POST', '/Mall/AppendShop/DeleteAppendPhoto.ashx', true);
+  x.setRequestHeader('Content-Type', 'application/x-www-form-urlencoded');
+  x.onload = function () { if (x.responseText == '1') { var e = document.getElementById('ph_' + id); e.parentNode.removeChild(e); } else alert('删除失败'); };
+  x.send('Key=' + encodeURIComponent(id));
+  return false;
 }
 </script>
 </body>
