@@ -1,4 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" EnableEventValidation="false" Inherits="GARMEREL.Web.Frame.MainMobile" %>
+<%@ Register TagPrefix="uc" TagName="mobile_foot" Src="~/UserControl/mobile_foot.ascx" %>
 <!DOCTYPE html>
 <html>
 <head><meta charset="utf-8" /><meta name="viewport" content="width=device-width" /><title>GARMEREL</title></head>
@@ -7,6 +8,7 @@
 <div><b><%= RM.Common.DotNetBean.RequestSession.GetSessionUser() == null ? "" : HttpUtility.HtmlEncode(RM.Common.DotNetBean.RequestSession.GetSessionUser().UserName) %></b> |
  <a href="/Frame/MainDefault.aspx">电脑版</a> | <a href="/Mall/Mall_HeadLoginStatus.ashx?id=1">退出</a></div>
 <div id="menu"></div>
+<uc:mobile_foot ID="Foot1" runat="server" />
 </form>
 <script>
 // 手机主页: 菜单来自 /Mall/MallLogin.ashx?action=Menu (登录用户有权限的主框架菜单), 点击在本窗口打开

@@ -13,6 +13,7 @@
 <p>学分: <span id="credit"><%= credit %></span> | 等级: <%= ParamNameup %> <%= ParamNamedown == "" ? "" : "(下一级: " + ParamNamedown + ", 还差 " + chafen + ")" %> | 排名: <%= myPlace %> / 部门内排名: <%= OrganPlace %></p>
 <p>总学习时长: <%= huizong %> | 共参加考试: <%= kaoNum %> | 通过率: <%= tongguolv %></p>
 <p>余额: <%= FIN_AvailableMoney %> | 账单数: <%= FIN_BillCount %></p>
+<p><a href="/Training/ExamPlan/MyExamPlan_ListMoblie.aspx">我的考试</a> | <a href="/Mall/Affichet/AffichetList_Mobile.aspx">通知公告</a> | <a href="/Mall/UserCeneter/User_Data_Moblie.aspx">我的资料</a></p>
 <div><%= kaoshiStr %></div>
 <div><%= tongji %></div>
 </div>

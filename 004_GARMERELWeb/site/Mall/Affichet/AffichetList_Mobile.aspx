@@ -8,6 +8,7 @@
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:mobile_head ID="Head1" runat="server" />
     <div id="affichets"><%=sbHtml %></div>
+    <p><label for="keyword">公告名称</label> <input type="text" id="keyword" /> <input type="button" value="查询" onclick="location.href='/Mall/Affichet/M_Affichet_List.aspx?keyword=' + encodeURIComponent(document.getElementById('keyword').value)" /></p>
     <uc:mobile_foot ID="Foot1" runat="server" />
 </form>
 </body>

@@ -14,6 +14,8 @@
         答错: <span id="errorNums" runat="server"></span><br />
         未答: <span id="notNums" runat="server"></span><br />
         <a href="ResultExam.aspx?HashKey=<%= HttpUtility.UrlEncode(Request["key"]) %>">查看试卷</a>
+        | <a href="Exam_PersonalData.aspx?HashKey=<%= HttpUtility.UrlEncode(Request["key"]) %>">个人考试分析</a>
+        <% if (!string.IsNullOrEmpty(Request["EPKey"])) { %>| <a href="/Training/DataStatistics/ExamPlan_PersonalData.aspx?EPkey=<%= HttpUtility.UrlEncode(Request["EPKey"]) %>">考试计划个人成绩</a><% } %>
     </div>
     <div id="examInfo1" runat="server" style="display:none;"><%= ShowContent %></div>
 </form>

@@ -69,7 +69,7 @@ namespace GARMEREL.Web.Training.ExamPlan
                             string result = adoResult.GetResultCountByExamPlanEndExam(ep.ExamPlan_Id, RequestSession.GetSessionUser().UserId.ToString(), eam.Examination_EpId) > 0 ? "是" : "否";
                             if (eam.Examination_TypeName == "练习" || eam.Examination_ExamTypeId=="bafd1a75-5143-4210-acb5-2072002820e2")
                             {
-                                pandingDiv = "<a href='/Training/Exam/Practise.aspx?EKey=" + eam.Examination_EpId + "' class='moblie_btn'>开始练习</a>";
+                                pandingDiv = "<a href='/Training/Exam/Practise_mobile.aspx?EKey=" + eam.Examination_EpId + "' class='moblie_btn'>开始练习</a>";
                             }
                             else
                             {
