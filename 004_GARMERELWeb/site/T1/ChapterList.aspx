@@ -29,6 +29,8 @@
             document.getElementById((ok ? "a1_" : "a2_") + id).style.display = "block";
         }
     }
+    // 插入公式 (代码写出的链接调它): 把输入的公式加到这道题的答案框 wd_题号
+    function mathshow(id) { var m = prompt("插入公式", ""); if (m) document.getElementById("wd_" + id).value += m; }
 </script>
 </head>
 <body>

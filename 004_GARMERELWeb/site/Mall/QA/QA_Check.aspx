@@ -10,6 +10,8 @@
     <%= wintable %>
     <uc:PageControl ID="PageControl1" runat="server" />
 <script>
+    // 表头 "全选" (代码写出的 checkAllOff 调它): 勾选或取消本页各行的复选框
+    function CheckAllLine() { var b = document.getElementsByName('checkbox'), c = !(b.length && b[0].checked); for (var i = 0; i < b.length; i++) b[i].checked = c; }
     function detail() { var b = document.querySelector('input[name=checkbox]:checked'); if (!b) { alert('请先选择一行'); return; } location.href = '/Mall/QA/QADetail_List.aspx?qaid=' + encodeURIComponent(b.value); }
 </script>
 </form>

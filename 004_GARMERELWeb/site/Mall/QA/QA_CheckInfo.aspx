@@ -9,6 +9,10 @@
     <uc:LoadButton ID="LoadButton1" runat="server" />
     <%= wintable %>
     <uc:PageControl ID="PageControl1" runat="server" />
+<script>
+    // 表头 "全选" (代码写出的 checkAllOff 调它): 勾选或取消本页各行的复选框
+    function CheckAllLine() { var b = document.getElementsByName('checkbox'), c = !(b.length && b[0].checked); for (var i = 0; i < b.length; i++) b[i].checked = c; }
+</script>
 </form>
 </body>
 </html>
