@@ -76,7 +76,15 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("操作成功", admin.PostBack("/Training/Affichet/Affichet_Form.aspx", null, new Dictionary<string, string> { { "Affichet_Name", "Holiday notice" }, { "Affichet_Content", "Closed Friday" }, { "users", "|全体|全体用户" } }));
             Assert.Contains("Holiday notice", u.Get("/Mall/Affichet/Affichet_List.aspx"));
             Assert.Contains("Holiday notice", u.Get("/Training/Affichet/Affichet_List.aspx"));
-            Assert.Contains("Holiday notice", u.Get("/Mall/Affichet/AffichetList_Mobile.aspx"));
+            // 手机: 个人页链到通知公告, 公告行打开详情; 列表的查询框按名称查 (M_Affichet_List.aspx?keyword=)
+            Assert.Contains("<a href=\"/Mall/Affichet/AffichetList_Mobile.aspx\">通知公告</a>", u.Get("/Member/stuInfo_mobile.aspx"));
+            string mobile = u.Get("/Mall/Affichet/AffichetList_Mobile.aspx");
+            string hid = Regex.Match(mobile, "AffichetInfo_Mobile.aspx\\?affid=([0-9a-f-]{36})\" ><dl[^>]*>Holiday notice").Groups[1].Value;
+            Assert.Contains("Closed Friday", u.Get("/Mall/Affichet/AffichetInfo_Mobile.aspx?affid=" + hid));
+            Assert.Contains("location.href='/Mall/Affichet/M_Affichet_List.aspx?keyword=' + encodeURIComponent(", mobile);
+            string found = u.Get("/Mall/Affichet/M_Affichet_List.aspx?keyword=Holiday");
+            Assert.Contains(">Holiday notice</a>", found);
+            Assert.DoesNotContain("Exam week notice", found);
         }
     }
 }

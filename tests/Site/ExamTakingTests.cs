@@ -160,7 +160,16 @@ namespace GARMEREL.Tests.Site
             Assert.NotEqual("", plan);
             Assert.Contains("startExam()", admin.Get("/Training/Exam/ExamIntroduce.aspx?ExamKey=" + paper + "&EPKey=" + plan));
             string resultKey; string[] q;
-            TakeExam(admin, paper, out resultKey, out q, plan);
+            string report = TakeExam(admin, paper, out resultKey, out q, plan);
+            // 成绩报告链到个人考试分析 (Exam_PersonalData?HashKey=成绩) 和考试计划个人成绩 (ExamPlan_PersonalData?EPkey=计划)
+            Assert.Contains("<a href=\"Exam_PersonalData.aspx?HashKey=" + resultKey + "\">个人考试分析</a>", report);
+            Assert.Contains("正确率: 50", admin.Get("/Training/Exam/Exam_PersonalData.aspx?HashKey=" + resultKey));
+            Assert.Contains("<a href=\"/Training/DataStatistics/ExamPlan_PersonalData.aspx?EPkey=" + plan + "\">考试计划个人成绩</a>", report);
+            Assert.Contains("<h3>Stats plan - 系统管理员</h3>", admin.Get("/Training/DataStatistics/ExamPlan_PersonalData.aspx?EPkey=" + plan));
+            // 手机: 主页的底部菜单 -> 个人 -> 我的考试 列出计划里的试卷, 开始考试进入手机版考试说明
+            Assert.Contains("<a href=\"/Member/stuInfo_mobile.aspx\"", admin.Get("/Frame/MainMobile.aspx"));
+            Assert.Contains("<a href=\"/Training/ExamPlan/MyExamPlan_ListMoblie.aspx\">我的考试</a>", admin.Get("/Member/stuInfo_mobile.aspx"));
+            Assert.Contains("href='/Training/Exam/ExamIntroduceMoblie.aspx?ExamKey=" + paper + "&EPKey=" + plan + "'", admin.Get("/Training/ExamPlan/MyExamPlan_ListMoblie.aspx"));
 
             string byPaper = admin.Get("/Training/Exam/ExamStatisticsList.aspx");
             Assert.Matches("key=" + paper + "'>新建试卷</a></td><td[^>]*>50</td><td[^>]*>50</td><td[^>]*>1</td><td[^>]*>0</td>", byPaper);

@@ -57,8 +57,11 @@ namespace GARMEREL.Tests.Site
                 { "LiveTelecast_IsOpen", "1" }, { "LiveTelecast_Teacher", "系统管理员" }, { "LiveTelecast_AssTeacher", "系统管理员" } }));
             string key = Regex.Match(c.Get("/LiveTelecast/LoadTelecastData.ashx?curIndex=1&keywords=化学"), "\"LiveTelecast_Id\":\"([^\"]+)\",\"LiveTelecast_Name\":\"化学直播课\"").Groups[1].Value;
             Assert.NotEqual("", key);
+            // 直播列表 (开播那天) 的行链到讲师和学员直播间
+            string list = c.Get("/LiveTelecast/Live_TelecastList.aspx?keywork=" + Uri.EscapeDataString("化学") + "&data=" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd"));
             foreach (var room in new[] { new[] { "LivePage", "讲师" }, new[] { "LiveStuPage", "学员" } })
             {
+                Assert.Contains("<a href=\"/Training/LiveTelecast/" + room[0] + ".aspx?liveid=" + key + "\">" + room[1] + "直播间</a>", list);
                 string src = Regex.Match(c.Get("/Training/LiveTelecast/" + room[0] + ".aspx?liveid=" + key), "<iframe[^>]*src=\"([^\"]+)\"").Groups[1].Value;
                 Assert.StartsWith("/EdupassLive/", src);
                 string page = c.Get(System.Net.WebUtility.HtmlDecode(src));

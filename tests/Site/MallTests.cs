@@ -63,6 +63,10 @@ namespace GARMEREL.Tests.Site
             string found = visitor.Get("/Mall/Mall_CourseCenterList.aspx?keywork=Oboe&keyName=Oboe");
             Assert.Contains(">Oboe Lessons</a>", found);
             Assert.DoesNotContain(">Tuba Lessons</a>", found);
+            // 课程分类树: 页面脚本从 GetType.ashx 取分类行, 点分类 (GetClickPrant) 打开该分类的课程
+            Assert.Contains("x.open('GET', '/Template/default_dx/GetType.ashx?typechildId=' + (m ? m[1] : ''), true);", visitor.Get("/Mall/Mall_CourseCenterList.aspx"));
+            string type = Regex.Match(visitor.Get("/Template/default_dx/GetType.ashx?typechildId="), "GetClickPrant\\('([^']+)'\\)\" class=\"folder\">Type Oboe Lessons<").Groups[1].Value;
+            Assert.Contains("<h2>课程中心: <a href='/Mall/Mall_List.aspx?typeid=" + type + "'>Type Oboe Lessons</a></h2>", visitor.Get("/Mall/Mall_CourseCenterList.aspx?typeid=" + type));
         }
 
         [Fact]
@@ -77,10 +81,14 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("Cello Club", orders);
             Assert.Contains("/Mall/Alipay/Gobuy.aspx?oid=" + oid, orders);
             Assert.Contains("去付款", orders);
+            // 页头的购物车件数: GetByCart.ashx 答登录用户购物车里的件数, 未登录不答
+            Assert.Contains("c.open('GET', '/Mall/Order/GetByCart.ashx', true);", orders);
+            Assert.Equal("0", admin.Get("/Mall/Order/GetByCart.ashx").Trim());
 
             var visitor = site.NewClient();
             visitor.Get("/Mall/Mall_Finance_Order.aspx?paitem=" + Uri.EscapeDataString("'" + id + "',") + "&Prcountitem=1,");
             Assert.DoesNotContain("Mall_Finance_Order", visitor.Last.RequestMessage.RequestUri.AbsolutePath);
+            Assert.Equal("", visitor.Get("/Mall/Order/GetByCart.ashx").Trim());
         }
 
         [Fact]
@@ -187,6 +195,12 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("Foldable stand", info);
             Assert.Contains("<li>产地: Hangzhou</li>", info);
             Assert.Matches("<img id='\\d+' style='display:block;' src='/Resources/Img/200x200_\\d+\\.png'", info);
+            // 物品表单列出已有图片, 删除: 页面脚本把图片编号 (Key) 发给 DeleteAppendPhoto.ashx (答 1); 店面不再显示它
+            string shopEdit = admin.Get("/Mall/AppendShop/AppendShopForm.aspx?Key=" + key);
+            Assert.Contains("x.open('POST', '/Mall/AppendShop/DeleteAppendPhoto.ashx', true);", shopEdit);
+            string photoId = Regex.Match(shopEdit, "onclick=\"return delPhoto\\('(\\d+)'\\)\">删除</a>").Groups[1].Value;
+            Assert.Equal("1", admin.Post("/Mall/AppendShop/DeleteAppendPhoto.ashx", new Dictionary<string, string> { { "Key", photoId } }).Trim());
+            Assert.DoesNotContain("<img id='" + photoId + "'", site.NewClient().Get("/Mall/Mall_AppendShopInfo.aspx?id=" + key));
 
             // 商品的直播: 表单的 "选择直播" 列出 GetLive.ashx 的直播, 勾选的直播 (checkbox_le "序号|编号", checkbox_name_le_序号) 随商品保存
             var live = new Dictionary<string, string> { { "LiveTelecast_Name", "Harp live" }, { "LiveTelecast_StartDate", DateTime.Now.AddDays(1).ToString("yyyy-MM-dd 09:00") }, { "LiveTelecast_IsOpen", "1" }, { "LiveTelecast_MaxCount", "50" } };
@@ -201,6 +215,12 @@ namespace GARMEREL.Tests.Site
             string edit = admin.Get("/Mall/AppendShop/AppendProductForm.aspx?key=" + product);
             Assert.Contains("id=\"AppendProduct_Price\" type=\"text\" value=\"300\"", edit);
             Assert.Contains("addLive('" + liveId + "','Harp live');", edit);
+            // 产品里的商品: 表单的 "查询商品" 取 GetAppendShop.ashx 的行, 点行 (SelectShop) 把 "编号|商品|名称" 加进 users 随产品保存
+            Assert.Contains("load('/Mall/AppendShop/GetAppendShop.ashx?key=' + encodeURIComponent(", edit);
+            Assert.Contains("SelectShop('" + key + "','Music Stand')", admin.Get("/Mall/AppendShop/GetAppendShop.ashx?key=Stand"));
+            string pack = AddProduct(admin, "Stand Pack", "50", key + "|商品|Music Stand");
+            Assert.Contains("Foldable stand", site.NewClient().Get("/Mall/Mall_ProductInfo.aspx?id=" + pack));
+            Assert.Contains("SelectShop('" + key + "','Music Stand');", admin.Get("/Mall/AppendShop/AppendProductForm.aspx?key=" + pack));
         }
 
         [Fact]
@@ -265,6 +285,9 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("Piano questions", admin.Get("/Mall/QA/QAType_List.aspx"));
             var visitor = site.NewClient();
             Assert.Contains("Piano questions", visitor.Get("/Mall/QA/QA_Index.aspx"));
+            // 商城首页的最新问答取自 GetQA.ashx (按页答 totalCount 和 qalist)
+            Assert.Contains("loadList('qa', '/Mall/QA/GetQA.ashx?PageIndex=1&PageSize=5&orderfile=QA_CreateDate&ordertype=desc&sqlwhere='", visitor.Get("/Mall/Mall_Index.aspx"));
+            Assert.StartsWith("{\"totalCount\":", visitor.Get("/Mall/QA/GetQA.ashx?PageIndex=1&PageSize=5&orderfile=QA_CreateDate&ordertype=desc&sqlwhere="));
             Assert.Equal("2", visitor.Post("/Mall/QA/AddPRINOVIO_QADetail.ashx", new Dictionary<string, string> { { "qaid", "q1" }, { "content", "Practise daily" } }).Trim());
         }
     }

@@ -65,6 +65,8 @@ namespace GARMEREL.Tests.Site
             string page = c.Get("/Member/Register.aspx");
             Assert.Contains("name=\"i_User_A\"  type=\"text\" class=\"txt\" datacol=\"yes\" err=\"用户名\" checkexpession=\"NotNull\"", page);
             Assert.Contains("if (!CheckDataValid('form1')) return false;", page); // 提交前检查带 datacol 的字段 (Themes/Scripts/CheckDataValid.js)
+            Assert.Contains("<a href=\"/Mall/RegisterDis.aspx\">注册说明</a>", page);
+            Assert.Contains("须经管理员审核", c.Get("/Mall/RegisterDis.aspx"));
             // 部门选择: 页面脚本从 GetRegisterTo.ashx 取部门, 选项值为 "部门编号|所属部门"
             Assert.Contains("<select name=\"z_Org\" id=\"z_Org\"></select>", page);
             Assert.Contains("/RMBase/SysUser/GetRegisterTo.ashx?action=org", page);
@@ -161,6 +163,10 @@ namespace GARMEREL.Tests.Site
             c.LoginAdmin();
             string centre = c.Get("/Member/MemberCenter.aspx");
             Assert.Contains("系统管理员", centre);
+            // 头像: User_Image.ashx 答会员的图片 (没有时答默认头像)
+            Assert.Contains("<img src=\"/Mall/User_Image.ashx?id=48f3889c-af8d-401f-ada2-c383031af92d\" alt=\"头像\"", centre);
+            c.Get("/Mall/User_Image.ashx?id=48f3889c-af8d-401f-ada2-c383031af92d");
+            Assert.Equal("image/Jpeg", c.Last.Content.Headers.ContentType.MediaType);
             // 会员中心的发言框: 选了附件先发给 UploadFile.ashx (文件域 fillName), 它的回答作 imgstr 随发言发给 iMessage.ashx (action=msg)
             Assert.Contains("d.append('fillName', f);", centre);
             Assert.Contains("var data = { action: 'msg', imsg: document.getElementById('imsg').value };", centre);
