@@ -1,7 +1,12 @@
 <%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" EnableEventValidation="false" Inherits="GARMEREL.Web.Training.Exam.ExamPrint" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title>打印试卷</title></head>
+<head runat="server"><meta charset="utf-8" /><title>打印试卷</title>
+<script type="text/javascript">
+    // 代码写出的提示 (showTipsMsg(文字, 毫秒, 图标)) 用对话框显示
+    function showTipsMsg(msg) { alert(msg); }
+</script>
+</head>
 <body>
 <form id="form1" runat="server" method="post">
     <h2 id="paperTitle"><%= ExaminationPaperTitle %></h2>

@@ -1,7 +1,12 @@
 <%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" EnableEventValidation="false" Inherits="GARMEREL.Web.Training.Exam.Examination" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title>考试</title></head>
+<head runat="server"><meta charset="utf-8" /><title>考试</title>
+<script type="text/javascript">
+    // 代码写出的提示 (showTipsMsg(文字, 毫秒, 图标)) 用对话框显示
+    function showTipsMsg(msg) { alert(msg); }
+</script>
+</head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <h2 id="ExaminationPaperTitle" runat="server"></h2>

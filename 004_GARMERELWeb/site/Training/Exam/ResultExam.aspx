@@ -1,7 +1,12 @@
 <%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" EnableEventValidation="false" Inherits="GARMEREL.Web.Training.Exam.ResultExam" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title>查看试卷</title></head>
+<head runat="server"><meta charset="utf-8" /><title>查看试卷</title>
+<script type="text/javascript">
+    // 代码写出的提示 (showTipsMsg(文字, 毫秒, 图标)) 用对话框显示
+    function showTipsMsg(msg) { alert(msg); }
+</script>
+</head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <div id="ExaminationPaperTitle" runat="server"></div>
