@@ -10,10 +10,22 @@
     <label for="txt_Search">关键字</label> <input type="text" id="txt_Search" runat="server" />
     <asp:LinkButton ID="lbtSearch" runat="server" OnClick="lbtSearch_Click" Text="查询" />
     <a href="javascript:void(0)" onclick="correct()">批改</a>
+    <a href="javascript:void(0)" onclick="delResult()">删除</a>
     <%= TableHtml %>
     <uc:PageControl ID="PageControl1" runat="server" />
 </form>
 <script type="text/javascript">
+    // 表头的 "全选": 勾选或取消列表各行的复选框
+    function CheckAllLine() { var b = document.getElementsByName('checkbox'), on = b.length > 0 && !b[0].checked; for (var i = 0; i < b.length; i++) b[i].checked = on; }
+    // 删除选中的考试记录 (DeleteExamInfo.ashx, action=del, pV = 记录编号, 逗号分隔)
+    function delResult() {
+        var a = [], b = document.querySelectorAll('input[name=checkbox]:checked');
+        for (var i = 0; i < b.length; i++) a.push(b[i].value);
+        if (a.length == 0) { alert('请先选择一行'); return; }
+        if (!confirm('删除选中的考试记录?')) return;
+        var x = new XMLHttpRequest(); x.open('GET', '/Training/Exam/DeleteExamInfo.ashx?action=del&pV=' + encodeURIComponent(a.join(',')), true);
+        x.onload = function () { location.reload(); }; x.send();
+    }
     // 批改: 打开所选考试结果的试卷 (逐题赋分)
     function correct() {
         var c = document.querySelector('input[name=checkbox]:checked');
