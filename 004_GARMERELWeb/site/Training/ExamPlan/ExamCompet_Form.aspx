@@ -2,25 +2,63 @@
 <%@ Register TagPrefix="uc" TagName="LoadButton" Src="~/UserControl/LoadButton.ascx" %>
 <!DOCTYPE html>
 <html>
-<head id="Head1" runat="server"><meta charset="utf-8" /><title></title></head>
-<body>
+<head id="Head1" runat="server"><meta charset="utf-8" /><title>考试竞赛</title>
+<script type="text/javascript">
+    // 回显脚本用 $('#id').show()
+    function $(sel) { var e = document.querySelector(sel); return { show: function () { if (e) e.style.display = ""; } }; }
+    // 参赛人员: users = "编号|类别|名称,..." (类别: 所属部门/所属角色/用户工作组/用户)
+    function Getusers2Input(val, name) {
+        var f = document.getElementById("users");
+        f.value += (f.value == "" ? "" : ",") + val + "|" + name;
+        document.getElementById("userNames").innerHTML += name + " ";
+    }
+    function addUser() {
+        var id = document.getElementById("addUserId").value, name = document.getElementById("addUserName").value;
+        if (id != "") Getusers2Input(id + "|" + document.getElementById("addUserClass").value, name || id);
+    }
+    // 试卷: checkbox_cs = "序号|试卷编号", checkbox_name_序号 = 试卷名称
+    var csIndex = 0;
+    function addNew(id, name, typeName) {
+        csIndex++;
+        var tr = document.createElement("tr");
+        tr.id = "cs_" + id;
+        tr.innerHTML = '<td><input type="checkbox" name="checkbox_cs" checked="checked" value="' + csIndex + '|' + id + '" />' + name
+            + '<input type="hidden" name="checkbox_name_' + csIndex + '" value="' + name + '" /></td><td>' + (typeName || "") + '</td>';
+        document.getElementById("cslist").appendChild(tr);
+        document.getElementById("cslist").style.display = "";
+    }
+    // 分类树: 点一个分类, 列出它 (及其下级分类) 的试卷 (GetExamTable.ashx, 每页 12 份); 勾选加入竞赛, 取消勾选移出
+    function CowTabPage(page, ctid) {
+        var x = new XMLHttpRequest();
+        x.open("GET", "/Training/ExamPlan/GetExamTable.ashx?key=" + encodeURIComponent(ctid || "") + "&page=" + page, true);
+        x.onload = function () { document.getElementById("examTable").innerHTML = x.responseText; };
+        x.send();
+    }
+    function setcs(box, id, name, typeName) {
+        var tr = document.getElementById("cs_" + id);
+        if (box.checked) { if (!tr) addNew(id, name, typeName); }
+        else if (tr) tr.parentNode.removeChild(tr);
+    }
+    function treeClick(e) { var d = e.target.closest("div"); if (!d) return; var s = d.querySelector("span"); CowTabPage(1, s ? s.textContent : ""); }
+</script>
+</head>
+<body onload="CowTabPage(1, '')">
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:LoadButton ID="LoadButton1" runat="server" />
-    <input type="text" id="ExamCompet_Name" runat="server" />
-    <input type="text" id="Exam_Plan_ExamName" runat="server" />
-    <input type="hidden" id="ExamCompet_ExamId" runat="server" />
-    <input type="text" id="ExamCompet_MaxUserCount" runat="server" />
-    <input type="text" id="ExamCompet_PlanStart" runat="server" />
-    <input type="text" id="ExamCompet_PlanEnd" runat="server" />
-    <input type="text" id="ExamCompet_XueFen" runat="server" />
-    <input type="text" id="SortIndex" runat="server" />
-    <select id="ExamCompet_State" runat="server"></select>
-    <select id="ExamCompet_type" runat="server"></select>
-    <textarea id="ExamCompet_Description" runat="server"></textarea>
-    <%-- 参赛人员: "编号|类别|名称" 逗号分隔 (类别: 用户/所属部门/用户组/角色); 试卷: checkbox_cs = "序号|试卷编号", 名称在 checkbox_name_序号 --%>
-    参赛人员: <input type="text" name="users" value="<%= HttpUtility.HtmlAttributeEncode(Request.Form["users"]) %>" />
-    试卷: <input type="text" name="checkbox_cs" /> <input type="text" name="checkbox_name_0" />
-    <ul id="typeTree"><%= strHtml %></ul>
+    <p><label for="ExamCompet_Name">竞赛名称</label> <input type="text" id="ExamCompet_Name" runat="server" /> <label for="SortIndex">排序</label> <input type="text" id="SortIndex" runat="server" />
+       <label for="ExamCompet_State">状态</label> <select id="ExamCompet_State" runat="server"></select> <label for="ExamCompet_type">竞赛类型</label> <select id="ExamCompet_type" runat="server"></select></p>
+    <p><label for="ExamCompet_PlanStart">开始时间</label> <input type="text" id="ExamCompet_PlanStart" runat="server" /> <label for="ExamCompet_PlanEnd">结束时间</label> <input type="text" id="ExamCompet_PlanEnd" runat="server" /> (年-月-日 时:分)
+       <label for="ExamCompet_MaxUserCount">人数上限</label> <input type="text" id="ExamCompet_MaxUserCount" runat="server" /> <label for="ExamCompet_XueFen">学分</label> <input type="text" id="ExamCompet_XueFen" runat="server" /></p>
+    <p><label for="ExamCompet_Description">说明</label> <textarea id="ExamCompet_Description" runat="server"></textarea></p>
+    <input type="text" id="Exam_Plan_ExamName" runat="server" style="display:none" /><input type="hidden" id="ExamCompet_ExamId" runat="server" />
+    <p>参赛人员 <span id="userNames"></span><input type="hidden" id="users" name="users" value="" />
+       <label for="addUserClass">类别</label> <select id="addUserClass"><option>用户</option><option>所属部门</option><option>所属角色</option><option>用户工作组</option></select>
+       <label for="addUserId">编号</label> <input type="text" id="addUserId" /> <label for="addUserName">名称</label> <input type="text" id="addUserName" /> <input type="button" value="添加" onclick="addUser()" /></p>
+    <p>试卷 (点分类列出其试卷, 勾选加入)</p>
+    <ul id="typeTree" onclick="treeClick(event)"><%= strHtml %></ul>
+    <table><tbody id="examTable"></tbody></table>
+    <p>已选试卷</p>
+    <table><tbody id="cslist" style="display:none"></tbody></table>
     <%= prompt %>
     <input type="submit" value="保存" />
 </form>

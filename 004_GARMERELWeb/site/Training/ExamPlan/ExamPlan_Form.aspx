@@ -26,7 +26,8 @@
         document.getElementById("cslist").appendChild(tr);
         document.getElementById("cslist").style.display = "";
     }
-    function SelectedExam(id, name) { addNew(id, name, ""); }
+    // 按名称查找试卷 (GetExamPrompt.ashx, 至多 5 份): 点一份加入, 第三个参数是科目
+    function choiseExam(a, e, kemu) { addNew(a.getAttribute("data"), a.firstChild.nodeValue, kemu); document.getElementById("examList").innerHTML = ""; }
     // 章节 (课件分类): checkbox_chap = "序号|分类编号"
     var chapIndex = 0;
     function addChapList(id, name) {
@@ -36,7 +37,24 @@
         document.getElementById("chapshowlist").style.display = "";
     }
     function OnChapSelect(tr) { addChapList(tr.cells[1].innerHTML, tr.cells[2].innerHTML); }
-    function load(url, box) { var x = new XMLHttpRequest(); x.open("GET", url, true); x.onload = function () { document.getElementById(box).innerHTML = x.responseText; }; x.send(); }
+    function load(url, box) { var x = new XMLHttpRequest(); x.open("GET", url, true); x.onload = function () { document.getElementById(box).innerHTML = x.responseText == "-1" ? "" : x.responseText; }; x.send(); }
+    // 直播课程: 按名称查找未开始的直播 (GetLiveByExamPlan.ashx), 点一个加入; checkbox_live = "序号|直播编号", checkbox_live_name_序号 = 直播名称
+    var liveIndex = 0;
+    function findLive(name) {
+        var x = new XMLHttpRequest();
+        x.open("GET", "/Training/ExamPlan/GetLiveByExamPlan.ashx?status=keyup&name=" + encodeURIComponent(name), true);
+        x.onload = function () {
+            var list = x.responseText == "2" ? [] : JSON.parse(x.responseText), html = "";
+            for (var i = 0; i < list.length; i++) html += '<li><a href="javascript:void(0)" onclick="addLive(\'' + list[i].LiveTelecast_Id + '\', this.innerHTML)">' + list[i].LiveTelecast_Name + '</a></li>';
+            document.getElementById("liveList").innerHTML = html;
+        };
+        x.send();
+    }
+    function addLive(id, name) {
+        liveIndex++;
+        document.getElementById("liveshowlist").innerHTML += '<label><input type="checkbox" name="checkbox_live" checked="checked" value="' + liveIndex + '|' + id + '" />' + name
+            + '<input type="hidden" name="checkbox_live_name_' + liveIndex + '" value="' + name + '" /></label> ';
+    }
 </script>
 </head>
 <body>
@@ -49,11 +67,13 @@
     <p>考试人员 <span id="userNames"></span><input type="hidden" id="users" name="users" value="" />
        <label for="addUserClass">类别</label> <select id="addUserClass"><option>用户</option><option>所属部门</option><option>所属角色</option><option>用户工作组</option></select>
        <label for="addUserId">编号</label> <input type="text" id="addUserId" /> <label for="addUserName">名称</label> <input type="text" id="addUserName" /> <input type="button" value="添加" onclick="addUser()" /></p>
-    <p><label for="examKey">试卷</label> <input type="text" id="examKey" onkeyup="load('/Training/plan/GetExamPlan.ashx?key=' + encodeURIComponent(this.value), 'examList')" /> (输入名称查找, 点击加入)</p>
+    <p><label for="examKey">试卷</label> <input type="text" id="examKey" onkeyup="load('/Training/ExamPlan/GetExamPrompt.ashx?key=' + encodeURIComponent(this.value), 'examList')" /> (输入名称查找, 点击加入)</p>
     <div id="examList"></div>
     <table><tbody id="cslist" style="display:none"></tbody></table>
     <p>章节 (双击加入) <span id="chapshowlist" style="display:none"></span></p>
     <table><tbody><%= TableTree_CoursewareType %></tbody></table>
+    <p><label for="liveKey">直播课程</label> <input type="text" id="liveKey" onkeyup="findLive(this.value)" /> (输入名称查找未开始的直播, 点击加入) <span id="liveshowlist"></span></p>
+    <ul id="liveList"></ul>
     <%= prompt %>
     <input type="submit" value="保存" />
     <script type="text/javascript"><%= getuserlist %></script>
