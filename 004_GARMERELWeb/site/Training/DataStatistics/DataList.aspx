@@ -22,11 +22,24 @@
         <thead><tr><th></th><th>用户组</th><th>编号</th><th>姓名</th><th>邮箱</th><th>电话</th><th>省</th><th>市</th><th>区</th><th>年度</th><th>考试计划</th><%= Titile %><th>部门</th><th>部门排名</th><th>总排名</th></tr></thead>
         <tbody><%= TableHtml %></tbody>
     </table>
+    <span id="tip" style="display:none"></span>
     <uc:PageControl ID="PageControl1" runat="server" />
 </form>
 <script type="text/javascript">
     function post(url, data) { var f = document.createElement("form"); f.method = "post"; f.action = url; for (var k in data) { var i = document.createElement("input"); i.type = "hidden"; i.name = k; i.value = data[k]; f.appendChild(i); } document.body.appendChild(f); f.submit(); }
-    function showTipsMsg(msg) { alert(msg); }
+    // 数据多于一页时代码提示 "正在导出": 整张表按同样的查询条件由 ExportExcel.ashx 给出, 再交给 WindowsExport.ashx
+    function showTipsMsg(msg) {
+        alert(msg);
+        var v = function (id) { return encodeURIComponent(document.getElementById(id).value); };
+        var x = new XMLHttpRequest();
+        x.open("GET", "/Training/DataStatistics/ExportExcel.ashx?exam=" + encodeURIComponent('<%= HttpUtility.JavaScriptStringEncode(Request["key"] ?? "") %>' || document.getElementById("ExamPlanKey").value)
+            + "&ClassInfo=" + v("ClassInfo") + "&name=" + v("Uname") + "&Province=" + v("txtProvince") + "&City=" + v("txtCity") + "&Area=" + v("txtArea"), true);
+        x.onload = function () { post('/RMBase/SysWindows/WindowsExport.ashx', { ExportType: "not", ExportHTML: x.responseText, TableName: "result" }); };
+        x.send();
+    }
+    // 成绩格: 鼠标移上显示其 data (正确率或直播点评), 移开隐藏
+    function mouover(el) { var t = document.getElementById("tip"); t.innerHTML = el.getAttribute("data"); t.style.display = ""; }
+    function mouout(el) { document.getElementById("tip").style.display = "none"; }
     function $(sel) { var e = document.querySelector(sel); return { html: function () { return e.innerHTML; } }; } // 导出脚本只用 $("#table1").html()
     <%= script %>
 </script>

@@ -26,6 +26,24 @@
         x.onload = function () { alert(x.responseText == "1" ? "提交成功, 谢谢参与" : "提交失败"); if (x.responseText == "1") window.close(); };
         x.send(body);
     }
+    // 答卷人列表的 "查看" 带上 Left_id: 按 GetUserQuestionnaire.ashx 给出的这份答卷勾出各题的选项、填上文字
+    window.onload = function () {
+        var m = /[?&]Left_id=([^&]*)/.exec(location.search);
+        if (!m) return;
+        var x = new XMLHttpRequest();
+        x.open("GET", "/Training/QuesNaire/GetUserQuestionnaire.ashx?Left_id=" + m[1], true);
+        x.onload = function () {
+            var list = x.responseText == "1" ? [] : JSON.parse(x.responseText);
+            for (var i = 0; i < list.length; i++) {
+                var d = list[i], li = document.getElementById(d.PRINOVIO_QueNaiDetail_QuestionsId);
+                if (!li) continue;
+                for (var k in optionNames) { var box = document.getElementById(d.PRINOVIO_QueNaiDetail_QuestionsId + "_" + k); if (box && d["Questions_Option" + optionNames[k]] == 1) box.checked = true; }
+                var txt = li.querySelector("textarea"); if (txt) txt.value = d.Questions_As || "";
+                document.getElementById("stu_name").value = d.PRINOVIO_QueNaiDetail_UserName;
+            }
+        };
+        x.send();
+    };
 </script>
 </head>
 <body>
