@@ -26,6 +26,8 @@ namespace GARMEREL.Tests.Site
                 "[{\"Id\":\"\",\"Type\":\"单选题\",\"Score\":\"50\",\"Dis\":\"\",\"Title\":[\"3+4=?\"],\"Answer\":[\"B\"],\"Option\":[\"6\",\"7\",\"8\"]}," +
                 "{\"Id\":\"\",\"Type\":\"判断题\",\"Score\":\"50\",\"Dis\":\"\",\"Title\":[\"Zero is even\"],\"Answer\":[\"对\"],\"Option\":[]}]" } });
             string ep = Regex.Match(r, "\"epId\":\"([^\"]+)\"").Groups[1].Value;
+            // 试卷列表: 勾选试卷, 知识点选该章节, "设置知识点" (GETSETExamType uptype)
+            Assert.Contains("'/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=' + encodeURIComponent(t) + '&examid='", admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx"));
             Assert.Equal("2", admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=" + ct + "&examid=" + ep).Trim());
             admin.Get("/Training/Courseware/GetTypeQs.ashx");
 

@@ -165,7 +165,12 @@ namespace GARMEREL.Tests.Site
             string byPaper = admin.Get("/Training/Exam/ExamStatisticsList.aspx");
             Assert.Matches("key=" + paper + "'>新建试卷</a></td><td[^>]*>50</td><td[^>]*>50</td><td[^>]*>1</td><td[^>]*>0</td>", byPaper);
             Assert.Matches("<td title='组织机构' >总部</td><td[^>]*>50</td>", admin.Get("/Training/Exam/ExamStatisticsListByUserGroup.aspx?key=" + paper));
-            string export = admin.Get("/Training/DataStatistics/ExportExcel.ashx?exam=" + plan + "&Province=" + Uri.EscapeDataString("选项省")
+            // 考试进度页: 勾选计划列出其 (部门的) 考试人员和最好成绩 (ExamPlan_UserList.ashx)
+            Assert.Contains("'/Training/ExamPlan/ExamPlan_UserList.ashx?key='", admin.Get("/Training/ExamPlan/UserController/ExamSchedule_List.aspx"));
+            Assert.Matches("\"Result_SumScore\":50,[^{]*\"SiteUser\":\\{[^}]*\"User_Account\":\"admin\"", admin.Get("/Training/ExamPlan/ExamPlan_UserList.ashx?key=" + plan));
+            // 计划成绩统计页导出多于一页的数据时, 脚本按页面的查询条件取整张表 (ExportExcel.ashx)
+            Assert.Contains("\"/Training/DataStatistics/ExportExcel.ashx?exam=\"", admin.Get("/Training/DataStatistics/DataList.aspx?key=" + plan));
+            string export = admin.Get("/Training/DataStatistics/ExportExcel.ashx?exam=" + plan + "&ClassInfo=&name=&Province=" + Uri.EscapeDataString("选项省")
                 + "&City=" + Uri.EscapeDataString("选项市") + "&Area=" + Uri.EscapeDataString("选项区"));
             Assert.Contains("<td>Stats plan</td>", export);
             Assert.Contains("新建试卷--50", export);
@@ -180,6 +185,8 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("<a href=\"/Training/ExamCompet/CompetResult.aspx\" target=\"main\">竞赛成绩</a>", menu);
             Assert.Contains("<a href=\"/Training/ExamCompet/User_List.aspx\" target=\"main\">竞赛报名人员</a>", menu);
             string paper = NewPaper(admin);
+            // 竞赛表单: 点课程分类列出其试卷 (GetExamTable.ashx), 勾选的试卷进 checkbox_cs / checkbox_name_序号
+            Assert.Contains("\"/Training/ExamPlan/GetExamTable.ashx?key=\" + encodeURIComponent(ctid || \"\") + \"&page=\" + page", admin.Get("/Training/ExamPlan/ExamCompet_Form.aspx"));
             string saved = admin.PostBack("/Training/ExamPlan/ExamCompet_Form.aspx", null, new Dictionary<string, string> {
                 { "ExamCompet_Name", "Spring Contest" }, { "ExamCompet_State", "1" }, { "ExamCompet_type", "0" }, { "ExamCompet_MaxUserCount", "10" },
                 { "SortIndex", "0" }, { "users", "48f3889c-af8d-401f-ada2-c383031af92d|用户|admin" }, { "checkbox_cs", "0|" + paper }, { "checkbox_name_0", "新建试卷" } });

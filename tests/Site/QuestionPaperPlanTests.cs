@@ -39,7 +39,10 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("onclick=\"move()\">移动</a>", admin.Get("/Training/TrainingTest/Question_List.aspx"));
             string title = "J12题" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string paper = AddQuestions(admin, title);
-            string found = admin.Get("/Training/TrainingTest/GetQuestionList.ashx?aT=0&kW=" + Uri.EscapeDataString(title));
+            // 题库查询 (编辑器页 "从题库选题" 的脚本: 关键字、分类、难度、题型、标签, 第 1 页)
+            Assert.Contains("'/Training/TrainingTest/GetQuestionList.ashx?' + q", admin.Get("/Training/TrainingTest/TrainingTest_AddQuestions.aspx"));
+            const string bank = "/Training/TrainingTest/GetQuestionList.ashx?iD=1&tY=&rank=-1&items_type=0";
+            string found = admin.Get(bank + "&items_tag=-1&kW=" + Uri.EscapeDataString(title));
             string id = Regex.Match(found, "\"Questions_Id\":\"([0-9a-f-]{36})\",\"Questions_Title\":\"" + title + "\"").Groups[1].Value;
             Assert.NotEqual("", id);
 
@@ -61,7 +64,7 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("\"success\":\"\"", admin.Post("/Training/TrainingTest/SaveQuestionByEdit.ashx", new Dictionary<string, string> { { "array", "[" + string.Join(",", sent) + "]" }, { "pageType", "false" }, { "exKey", paper } }));
             Assert.Contains("操作成功", admin.PostBack("/Training/TrainingTest/Questions_Tags.aspx?key=" + id, "Save", new Dictionary<string, string> { { "txtResult_Discription", "代数,J12" } }));
 
-            string byTag = admin.Get("/Training/TrainingTest/GetQuestionList.ashx?aT=0&items_tag=J12");
+            string byTag = admin.Get(bank + "&kW=&items_tag=J12");
             Assert.Contains("\"Questions_Title\":\"" + title + "改\",\"Questions_Answer\":\"C\"", byTag);
             Assert.Contains("value=\\u0027J12\\u0027", admin.Get("/Training/TrainingTest/GetQuestionList.ashx?aT=4"));
             string inPaper = admin.Get("/Training/TrainingTest/Question_List.aspx?examId=" + paper);
@@ -92,6 +95,9 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("请复习第二章", report);
 
             string other = AddQuestions(admin, name + "题二");
+            // 试卷表单离开名称框时查重 (CheckExamNameIsExists 答同名试卷的编号), 保存时同样拒绝
+            Assert.Contains("\"CheckExamNameIsExists.ashx?key=\" + encodeURIComponent(name)", admin.Get("/Training/TrainingTest/ExaminationPaper_Form.aspx?ExamKey=" + other));
+            Assert.Equal(paper, admin.Get("/Training/TrainingTest/CheckExamNameIsExists.ashx?key=" + Uri.EscapeDataString(name)).Trim());
             Assert.Contains("试卷名称已存在", SavePaper(admin, other, name, "60"));
             Assert.Contains("及格分数不能大于试卷总分", SavePaper(admin, other, name + "二", "120"));
 
@@ -100,7 +106,10 @@ namespace GARMEREL.Tests.Site
                 { "CoursewareType_CtName", name + "点" }, { "CoursewareType_ParentId", "" }, { "CoursewareType_SortCode", "1" } }));
             string point = Regex.Match(admin.Get("/Training/TrainingTest/RandomMakeQues.aspx"), "<label>" + name + "点</label><label  class=\"typeCount\">\\d+</label><span style='display:none'>([^<]+)</span>").Groups[1].Value;
             Assert.NotEqual("", point);
-            foreach (string p in new[] { paper, other }) admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=" + point + "&examid=" + p);
+            // 试卷列表: 勾选试卷, 选知识点 (gettype 的选项), "设置知识点" 按每份试卷调用 uptype
+            Assert.Contains("'/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=' + encodeURIComponent(t) + '&examid='", admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx"));
+            Assert.Contains("value=\"" + point + "\"", admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=gettype"));
+            foreach (string p in new[] { paper, other }) Assert.Equal("2", admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=" + point + "&examid=" + p).Trim());
             string rules = "[{\"ExamRandom_TypeId\":\"" + point + "\",\"ExamRandom_QueCount\":2,\"ExamRandom_Proportion\":100,\"ExamRandom_Lv\":0,\"ExamRandom_QtId\":1}]";
             // 页面的出题规则 (学习设置 "随机出题规则" 开启时页面显示并生效): 空规则, 不出超纲题, 不勾标签
             string bili = "[{\"ExamRandomRule_Scale\":\"\",\"ExamRandomRule_ScaleValue\":\"\",\"ExamRandomRule_Fixation\":\"\",\"ExamRandomRule_FixRelation\":\"\",\"ExamRandomRule_FixationValue\":\"0\"}]";
@@ -124,6 +133,12 @@ namespace GARMEREL.Tests.Site
             Assert.Equal(2, Regex.Matches(exam, "\\[单选题\\]&nbsp;（50分）").Count);
             random["sC"] = "0";
             Assert.Contains("随机组卷规则有误", admin.Post("/Training/TrainingTest/CreateRandomExam.ashx", random));
+
+            // 删除 (试卷列表的 "删除"): 先查 (ck: 已有考试记录或试题时答其数目, 页面确认), 再连同记录和试题删除 (del, ct=1)
+            Assert.Contains("'/Training/Exam/DeleteExamInfo.ashx?action=del&ct=1&pV='", admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx"));
+            Assert.NotEqual("0", admin.Get("/Training/Exam/DeleteExamInfo.ashx?action=ck&ct=1&pV=" + randomPaper).Trim());
+            Assert.Equal("1", admin.Get("/Training/Exam/DeleteExamInfo.ashx?action=del&ct=1&pV=" + randomPaper).Trim());
+            Assert.DoesNotContain(randomPaper, admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx"));
         }
 
         [Fact]
@@ -136,6 +151,9 @@ namespace GARMEREL.Tests.Site
             string name = "J14卷" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string paper = AddQuestions(admin, name + "题");
             Assert.Contains("操作成功", SavePaper(admin, paper, name, "60"));
+            // 计划表单按名称找试卷 (GetExamPrompt.ashx), 点中的试卷进 checkbox_cs / checkbox_name_序号
+            Assert.Contains("'/Training/ExamPlan/GetExamPrompt.ashx?key=' + encodeURIComponent(this.value)", admin.Get("/Training/ExamPlan/ExamPlan_Form.aspx"));
+            Assert.Contains("data=\"" + paper + "\">" + name + "<span>统考</span>", admin.Get("/Training/ExamPlan/GetExamPrompt.ashx?key=" + Uri.EscapeDataString(name)));
             admin.PostBack("/Training/ExamPlan/ExamPlan_Form.aspx", null, new Dictionary<string, string> {
                 { "ExamPlan_Name", name + "计划" }, { "ExamPlan_State", "1" }, { "users", "48f3889c-af8d-401f-ada2-c383031af92d|用户|admin" },
                 { "checkbox_cs", "0|" + paper }, { "checkbox_name_0", name } });
@@ -147,8 +165,11 @@ namespace GARMEREL.Tests.Site
             string mine = admin.Get("/Training/ExamPlan/MyExamPlan_List.aspx");
             Assert.Contains(name + "计划</td><td>" + name + "</td>", mine);
             Assert.Contains("getExamList('" + paper + "','" + plan + "')", mine);
-            Assert.Contains("\"User_Account\":\"admin\"", admin.Get("/Training/ExamPlan/NewGetExamPlanUserList.ashx?status=0&key=" + plan));
-            Assert.Contains("<td>" + name + "</td><td>统考</td>", admin.Get("/Training/ExamPlan/ExamPlan_ListDetail.aspx?epid=" + plan));
+            // 计划的试卷页: 勾选试卷看应考人员 (NewGetExamPlanUserList status=0)
+            string detail = admin.Get("/Training/ExamPlan/ExamPlan_ListDetail.aspx?epid=" + plan);
+            Assert.Contains("<td>" + name + "</td><td>统考</td>", detail);
+            Assert.Contains("'/Training/ExamPlan/NewGetExamPlanUserList.ashx?status=' + status + '&key=' + encodeURIComponent(epid) + '&examid='", detail);
+            Assert.Contains("\"User_Account\":\"admin\"", admin.Get("/Training/ExamPlan/NewGetExamPlanUserList.ashx?status=0&key=" + plan + "&examid=" + paper));
 
             // 学员只看到指派给自己的计划 (上面的计划指派给管理员); 两份试卷的计划也在 APP 的考试计划里
             var student = site.NewMember("j14student", "J14学员");

@@ -37,7 +37,16 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("视频<span><script type=\"text/javascript\">getprogress(0,1)", stats);
             Assert.Contains("文档<span><script type=\"text/javascript\">getprogress(1,1)", stats);
             Assert.Contains("多一些直播课", c.Get("/Training/QuesNaire/LoadTxtDetail.ashx?currIndex=1&sumCount=1&qKey=" + ids[1].Groups[1].Value));
-            Assert.Contains("13800000001", c.Get("/Training/QuesNaire/Questionnaire_UserList.aspx?HashKey=" + ep));
+            // 答卷人列表的 "查看": 打开问卷, 脚本按 Left_id 取这份答卷 (GetUserQuestionnaire.ashx) 填进各题
+            string users = c.Get("/Training/QuesNaire/Questionnaire_UserList.aspx?HashKey=" + ep);
+            Assert.Contains("13800000001", users);
+            string left = Regex.Match(users, "/Training/QuesNaire/Questionnaire.aspx\\?HashKey=" + ep + "&amp;Left_id=([0-9a-f-]{36})\">查看</a>").Groups[1].Value;
+            Assert.NotEqual("", left);
+            Assert.Contains("\"/Training/QuesNaire/GetUserQuestionnaire.ashx?Left_id=\" + m[1]", c.Get("/Training/QuesNaire/Questionnaire.aspx?HashKey=" + ep + "&Left_id=" + left));
+            string sheet = c.Get("/Training/QuesNaire/GetUserQuestionnaire.ashx?Left_id=" + left);
+            Assert.Contains("\"PRINOVIO_QueNaiDetail_QuestionsId\":\"" + ids[0].Groups[1].Value + "\"", sheet);
+            Assert.Contains("\"Questions_OptionTwo\":1,", sheet);
+            Assert.Contains("\"Questions_As\":\"多一些直播课\"", sheet);
         }
     }
 }

@@ -34,6 +34,7 @@ namespace GARMEREL.Tests.Site
             string report = c.Get("/Training/plan/Plan_Reports.aspx?key=" + key);
             Assert.Contains("<td>所属部门</td><td>总部</td>", report);
             Assert.Contains("安全教育</a></td><td>2</td>", report);
+            Assert.Contains("'/Training/plan/GetPlan_UserList.ashx?key=' + encodeURIComponent(k)", list);
             Assert.Contains("\"User_Account\":\"admin\"", c.Get("/Training/plan/GetPlan_UserList.ashx?key=" + key));
         }
     }
