@@ -3,8 +3,9 @@
 <html>
 <head runat="server"><meta charset="utf-8" /><title>打印试卷</title>
 <script type="text/javascript">
-    // 代码写出的提示 (showTipsMsg(文字, 毫秒, 图标)) 用对话框显示
+    // 代码写出的提示 (showTipsMsg(文字, 毫秒, 图标), showWarningMsg(文字)) 用对话框显示
     function showTipsMsg(msg) { alert(msg); }
+    function showWarningMsg(msg) { alert(msg); }
 </script>
 </head>
 <body>

@@ -1,7 +1,12 @@
 <%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" EnableEventValidation="false" Inherits="GARMEREL.Web.Training.Exam.ImportCardReader" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><meta charset="utf-8" /><title>读卡机成绩导入</title></head>
+<head runat="server"><meta charset="utf-8" /><title>读卡机成绩导入</title>
+<script type="text/javascript">
+    // 代码写出的提示 (showWarningMsg(文字)) 用对话框显示
+    function showWarningMsg(msg) { alert(msg); }
+</script>
+</head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <%-- Excel (Sheet1): 考号 (学员编号 User_Code), t1, t2, ... 各题答案; 选考试计划后选试卷, 上传后成绩进入 PRINOVIO_Result --%>
