@@ -26,13 +26,7 @@ namespace GARMEREL.Tests.Site
             string certId = Regex.Match(c.Get("/Training/Certificate/Certificate_List.aspx?tId=" + typeId), "ImportUserForm.aspx\\?key=([^\"]+)\"").Groups[1].Value;
             string paper = ExamTakingTests.NewPaper(c);
             // 认证规则 (试卷 -> 证书): 程序里没有录入它的页面, 由测试直接写入
-            using (var conn = new SqlServerLiteConnection("Data Source=" + Path.Combine(site.SiteRoot, "App_Data", "garmerel.db")))
-            {
-                conn.Open();
-                var cmd = conn.CreateCommand();
-                cmd.CommandText = "INSERT INTO Automatic_certification (Examination_Id, Certificate_Id, Certificate_Name, DeleteMark) VALUES ('" + paper + "', '" + certId + "', '', 1)";
-                cmd.ExecuteNonQuery();
-            }
+            site.WriteRows("INSERT INTO Automatic_certification (Examination_Id, Certificate_Id, Certificate_Name, DeleteMark) VALUES ('" + paper + "', '" + certId + "', '', 1)");
             Assert.Contains("操作成功", c.PostBack("/Training/LearnToSet/LearnToSet_Form.aspx?Key=1", "Save", new Dictionary<string, string> { { "Set_IsOpen", "0" } }));
             try
             {

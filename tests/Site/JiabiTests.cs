@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
-using SqlServerLite;
 using Xunit;
 
 namespace GARMEREL.Tests.Site
@@ -22,16 +21,10 @@ namespace GARMEREL.Tests.Site
         /// <summary>伪造币 (类别 1) 的特征, 冠字号 W1 的伪造币及其特征的正确选项: 程序没有录入它们的页面, 由测试写入</summary>
         private void FeatureAndNote(string optionId)
         {
-            using (var conn = new SqlServerLiteConnection("Data Source=" + Path.Combine(site.SiteRoot, "App_Data", "garmerel.db")))
-            {
-                conn.Open();
-                var cmd = conn.CreateCommand();
-                cmd.CommandText = "DELETE FROM jb_Features WHERE feat_id='feat-1'; DELETE FROM jb_info WHERE info_id='info-w1'; DELETE FROM jb_Questions WHERE Questions_Id='q-w1';"
+            site.WriteRows("DELETE FROM jb_Features WHERE feat_id='feat-1'; DELETE FROM jb_info WHERE info_id='info-w1'; DELETE FROM jb_Questions WHERE Questions_Id='q-w1';"
                     + "INSERT INTO jb_Features (feat_id, feat_Name, DeleteMark, FeatSort, Currency_id) VALUES ('feat-1', N'水印特征', 1, 1, '1');"
                     + "INSERT INTO jb_info (info_id, info_Num, currency_id, DeleteMark) VALUES ('info-w1', 'W1', '1', 1);"
-                    + "INSERT INTO jb_Questions (Questions_Id, info_id, option_ID, Questions_answer, DeleteMark) VALUES ('q-w1', 'info-w1', '" + optionId + "', N'水印', 1)";
-                cmd.ExecuteNonQuery();
-            }
+                    + "INSERT INTO jb_Questions (Questions_Id, info_id, option_ID, Questions_answer, DeleteMark) VALUES ('q-w1', 'info-w1', '" + optionId + "', N'水印', 1)");
         }
 
         [Fact]

@@ -55,6 +55,18 @@ namespace GARMEREL.Tests.Site
 
         public SiteClient NewClient() { return new SiteClient(BaseUrl); }
 
+        /// <summary>直接在网站的数据库里执行 SQL: 只用于程序自己不写的数据 (外部系统写的, 或程序里没有录入页面的)</summary>
+        public void WriteRows(string sql)
+        {
+            using (var conn = new SqlServerLite.SqlServerLiteConnection("Data Source=" + Path.Combine(SiteRoot, "App_Data", "garmerel.db")))
+            {
+                conn.Open();
+                var cmd = conn.CreateCommand();
+                cmd.CommandText = sql;
+                cmd.ExecuteNonQuery();
+            }
+        }
+
         /// <summary>会员在注册页注册 (密码 abc123; 部门为注册页下拉框的第一项, 即 GetRegisterTo.ashx 的第一个部门),
         /// 管理员在学员列表勾选该会员点 "审核", 然后会员在商城登录; 返回会员的会话</summary>
         public SiteClient NewMember(string account, string name, string phone = "")

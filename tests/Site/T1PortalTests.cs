@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using SqlServerLite;
 using Xunit;
 
 namespace GARMEREL.Tests.Site
@@ -15,18 +14,12 @@ namespace GARMEREL.Tests.Site
         /// <summary>外部学校库 (替身) 里的学员、院系、学费: 由学校的系统录入, 不经本程序</summary>
         private void EnrolInSchool()
         {
-            using (var conn = new SqlServerLiteConnection("Data Source=" + Path.Combine(site.SiteRoot, "App_Data", "garmerel.db")))
-            {
-                conn.Open();
-                var cmd = conn.CreateCommand();
-                cmd.CommandText = "DELETE FROM STU_MemberInfo WHERE Per_Id='S9001'; DELETE FROM STU_PriceInfo WHERE stu_id='S9001'; DELETE FROM STU_PriceList WHERE stu_id='S9001'; DELETE FROM SYS_TypeManager WHERE T_id IN ('XY9','ZY9');"
+            site.WriteRows("DELETE FROM STU_MemberInfo WHERE Per_Id='S9001'; DELETE FROM STU_PriceInfo WHERE stu_id='S9001'; DELETE FROM STU_PriceList WHERE stu_id='S9001'; DELETE FROM SYS_TypeManager WHERE T_id IN ('XY9','ZY9');"
                     + "INSERT INTO STU_MemberInfo (Per_Id, Per_Name, Per_Password, Per_Feptletelanleee, Per_RecordCode, Self_C1, Self_C2, State) VALUES ('S9001', N'李四', 'pw9', '2024', 'JD01', N'机电专业', N'机电学院', 0);"
                     + "INSERT INTO SYS_TypeManager (T_id, typename, typecode, remark, state) VALUES ('XY9', N'机电学院', 'XY', '', 1);"
                     + "INSERT INTO SYS_TypeManager (T_id, typename, typecode, remark, state) VALUES ('ZY9', N'机电专业', 'ZY', N'机电学院', 1);"
                     + "INSERT INTO STU_PriceInfo (stu_id, stu_ys_money, stu_ss_money, stu_yh_money, stu_qk_money, stu_xf_money, isSettlement) VALUES ('S9001', 4800, 3000, 0, 1800, 0, 1);"
-                    + "INSERT INTO STU_PriceList (stu_id, p_sf_type, p_note, p_money, p_ts_type, p_date, p_paytype) VALUES ('S9001', N'学费', N'第一期', 3000, N'已确认', '2024-09-01', N'现金')";
-                cmd.ExecuteNonQuery();
-            }
+                    + "INSERT INTO STU_PriceList (stu_id, p_sf_type, p_note, p_money, p_ts_type, p_date, p_paytype) VALUES ('S9001', N'学费', N'第一期', 3000, N'已确认', '2024-09-01', N'现金')");
         }
 
         [Fact]

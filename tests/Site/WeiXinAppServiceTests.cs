@@ -6,7 +6,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using RM.Common.DotNetEncrypt;
 using Senparc.Weixin.MP.StandIn;
-using SqlServerLite;
 using Stubs;
 using Xunit;
 
@@ -44,13 +43,7 @@ namespace GARMEREL.Tests.Site
                 if (!s.followers.Exists(f => f.openid == "o-fan1")) s.followers.Add(new WeixinFollower { openid = "o-fan1", nickname = "Fan One" });
                 return 0;
             });
-            using (var conn = new SqlServerLiteConnection("Data Source=" + Path.Combine(site.SiteRoot, "App_Data", "garmerel.db")))
-            {
-                conn.Open();
-                var cmd = conn.CreateCommand();
-                cmd.CommandText = "INSERT INTO PRINOVIO_WeiXinInfo (WeiXinInfo_Id, WeiXinInfo_Date, WeiXinInfo_UserId, WeiXinInfo_IsAnswer, WeiXinInfo_IsCanAnswer, WeiXinInfo_Context, WeiXinInfo_Type, DeleteMark) VALUES ('wx-m1', getdate(), 'o-fan1', 0, 1, 'When is the next class?', 0, 1)";
-                cmd.ExecuteNonQuery();
-            }
+            site.WriteRows("INSERT INTO PRINOVIO_WeiXinInfo (WeiXinInfo_Id, WeiXinInfo_Date, WeiXinInfo_UserId, WeiXinInfo_IsAnswer, WeiXinInfo_IsCanAnswer, WeiXinInfo_Context, WeiXinInfo_Type, DeleteMark) VALUES ('wx-m1', getdate(), 'o-fan1', 0, 1, 'When is the next class?', 0, 1)");
             var c = site.NewClient();
             c.LoginAdmin();
             // 客服消息页: 保存公众号 (SetMenu.ashx GetToken 把 AppId/AppSecret 存进设置文件), 同步用户信息 (CreateWeiXinUserInfo.ashx)
