@@ -9,7 +9,7 @@
     <input type="hidden" id="txtpassmark" runat="server" />
     <input type="hidden" name="ExamKey" value="<%= HttpUtility.HtmlAttributeEncode(txtExamKey.Value) %>" />
     <input type="hidden" name="passmark" value="<%= HttpUtility.HtmlAttributeEncode(txtpassmark.Value) %>" />
-    <label for="FileUpload1">成绩 Excel 文件</label> <asp:FileUpload ID="FileUpload1" runat="server" />
+    <label for="FileUpload1">成绩 Excel 文件</label> <asp:FileUpload ID="FileUpload1" runat="server" /> <a href="/Training/Campaign/DownPeopleScoreExcel.ashx">下载导入模板</a>
     <input type="submit" value="导入" />
     <a href="CorrectExam_List.aspx">查看成绩</a>
 </form>
