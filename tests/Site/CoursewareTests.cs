@@ -65,6 +65,17 @@ namespace GARMEREL.Tests.Site
 
             r = PostBackMultipart(c, "/Training/Courseware/Courseware_Form.aspx", "Save", new Dictionary<string, string> { { "Courseware_CsName", "" }, { "Courseware_SumDate", "10" } });
             Assert.DoesNotContain("操作成功", r);
+
+            // 课件分类列表选一行点 "删除": 脚本把分类编号交给 CoursewareType_List_Del.ashx, 下级分类一起删掉 (答删除的条数)
+            string old = LearnPagesTests.NewType(c, "Old Type");
+            c.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> { { "CoursewareType_CtName", "Old Child" }, { "CoursewareType_ParentId", old }, { "CoursewareType_SortCode", "1" } });
+            string types = c.Get("/Training/Courseware/CoursewareType_List.aspx");
+            Assert.Contains("post('/Training/Courseware/CoursewareType_List_Del.ashx', 'key=' + encodeURIComponent(k)", types);
+            Assert.Contains("Old Child", types);
+            Assert.Equal("2", c.Post("/Training/Courseware/CoursewareType_List_Del.ashx", new Dictionary<string, string> { { "key", old } }).Trim());
+            types = c.Get("/Training/Courseware/CoursewareType_List.aspx");
+            Assert.DoesNotContain("Old Type", types);
+            Assert.DoesNotContain("Old Child", types);
         }
 
         [Fact]
@@ -135,6 +146,12 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("question one", c.Get("/Training/Learn/GetInteracts.ashx?action=Interacts&key=" + id + "&pid=" + part));
             Assert.Equal("ok", c.Get("/Training/Learn/notes.ashx?action=save&Key=" + id + "&pid=" + part + "&Time=7&Text=remember+this").Trim());
             Assert.Contains("$(\"#notesMain\").prepend(\"<li", c.Get("/Training/Learn/notes.ashx?action=getnotes&pid=" + part));
+
+            // 文档课的学习页 (Learn_FenWen): 脚本经 Learn_FilesInteracts.ashx 发表 (action=0) 和读取 (action=1) 这门课的互动; 空的不收 (4)
+            Assert.Contains("'/Training/Learn/Learn_FilesInteracts.ashx?action=' + action + '&key=' + encodeURIComponent(learnKey)", c.Get("/Training/Learn/Learn_FenWen.aspx?key=" + id));
+            Assert.Contains("\"code\":0", c.Get("/Training/Learn/Learn_FilesInteracts.ashx?action=0&key=" + id + "&ct=" + Uri.EscapeDataString("讲义很好")));
+            Assert.Contains("讲义很好", c.Get("/Training/Learn/Learn_FilesInteracts.ashx?action=1&key=" + id));
+            Assert.Equal("{\"code\":4}", c.Get("/Training/Learn/Learn_FilesInteracts.ashx?action=0&key=" + id + "&ct=").Trim());
         }
 
         [Fact]
@@ -226,7 +243,14 @@ namespace GARMEREL.Tests.Site
             // 列表选一行, "编辑" 按钮打开 ResourceLibraryEdit.aspx?key=; 编辑页换分类: 列表显示新分类的名称
             Assert.Contains("location.href = '/Training/ResourceLibrary/ResourceLibraryEdit.aspx?key=' + encodeURIComponent(k)", c.Get("/Training/ResourceLibrary/ResourceLibrary_List.aspx"));
             Assert.Contains("操作成功", PostBackMultipart(c, "/Training/ResourceLibrary/ResourceLibraryEdit.aspx?key=" + row.Groups[1].Value, "Save", new Dictionary<string, string> { { "Resource_TypeID", forms } }));
-            Assert.Contains("<td>Handbook</td><td>Forms</td><td>pdf</td>", c.Get("/Training/ResourceLibrary/ResourceLibrary_List.aspx"));
+            string lib = c.Get("/Training/ResourceLibrary/ResourceLibrary_List.aspx");
+            Assert.Contains("<td>Handbook</td><td>Forms</td><td>pdf</td>", lib);
+
+            // "删除": 勾选行的主键 (编号`文件地址) 交给 ResourceLibrary_Delete.ashx, 答删除的条数
+            Assert.Contains("x.send('key=' + encodeURIComponent(k.join(',')))", lib);
+            Assert.EndsWith("`/Resources/SharesFiles/handbook.pdf", row.Groups[1].Value);
+            Assert.Equal("1", c.Post("/Training/ResourceLibrary/ResourceLibrary_Delete.ashx", new Dictionary<string, string> { { "key", row.Groups[1].Value } }).Trim());
+            Assert.DoesNotContain("<td>Handbook</td>", c.Get("/Training/ResourceLibrary/ResourceLibrary_List.aspx"));
         }
     }
 }

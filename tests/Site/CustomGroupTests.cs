@@ -4,7 +4,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J24 自定义组: 新增组 (图标, 课程, 可见部门), 组列表的课程数, 组信息, 分配课程; 名称含特殊字符不保存</summary>
+    /// <summary>J24 自定义组: 新增组 (图标, 课程, 可见部门), 组列表的课程数, 按名称找职位, 组信息, 分配课程; 名称含特殊字符不保存</summary>
     [Collection("Site")]
     public class CustomGroupTests
     {
@@ -28,6 +28,10 @@ namespace GARMEREL.Tests.Site
             var row = Regex.Match(c.Get("/Training/CustomGroup/CustomGroup_List.aspx"), "仓储岗位</span></td><td style='display:none'>([^<]+)</td><td[^>]*>入职课程</td><td[^>]*>2</td>");
             Assert.True(row.Success);
             string cgid = row.Groups[1].Value;
+            // 岗位学习进度页: 输入职位名称, 脚本经 GetCustomGroup.ashx (getcgname) 列出职位, 点击打开其进度页; 进度页的脚本读职位信息 (getcginfo)
+            Assert.Contains("/Training/CustomGroup/GetCustomGroup.ashx?action=getcgname&cgname=", c.Get("/Training/CustomGroup/postprogre.aspx"));
+            Assert.Contains("data=\"" + cgid + "\">仓储岗位<span>职位</span>", c.Get("/Training/CustomGroup/GetCustomGroup.ashx?action=getcgname&cgname=" + System.Uri.EscapeDataString("仓储")));
+            Assert.Contains("/Training/CustomGroup/GetCustomGroup.ashx?action=\" + action + \"&gid=", c.Get("/Training/CustomGroup/ppinfo.aspx?cgid=" + cgid));
             string info = c.Get("/Training/CustomGroup/GetCustomGroup.ashx?action=getcginfo&gid=" + cgid);
             Assert.Contains("\"org\":\"00000000-0000-0000-0000-0000000000a1\"", info);
             // 上传的图标 (32x32 缩略图) 随组保存

@@ -23,11 +23,13 @@ namespace GARMEREL.Tests.Site
             form["LiveTelecast_StartDate"] = DateTime.Now.AddDays(1).ToString("yyyy-MM-dd 09:00");
             Assert.Contains("操作成功", c.PostBack("/LiveTelecast/LiveTelecast_Form.aspx", "Save", form));
 
-            string list = c.Get("/LiveTelecast/LoadTelecastData.ashx?curIndex=1&keywords=物理");
-            string key = Regex.Match(list, "\"LiveTelecast_Id\":\"([^\"]+)\",\"LiveTelecast_Name\":\"物理直播课\"").Groups[1].Value;
-            Assert.NotEqual("", key);
             string lives = c.Get("/LiveTelecast/Live_TelecastList.aspx?data=" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd"));
             Assert.Contains("物理直播课", lives);
+            // 列表页的脚本按名称、分类、日期、状态列出能看的直播 (LoadTelecastData.ashx)
+            Assert.Contains("'/LiveTelecast/LoadTelecastData.ashx?keywords=' + encodeURIComponent(", lives);
+            string list = c.Get("/LiveTelecast/LoadTelecastData.ashx?keywords=" + Uri.EscapeDataString("物理") + "&lt=&state=&ld=&curIndex=1");
+            string key = Regex.Match(list, "\"LiveTelecast_Id\":\"([^\"]+)\",\"LiveTelecast_Name\":\"物理直播课\"").Groups[1].Value;
+            Assert.NotEqual("", key);
             // 直播列表每行的编辑、主持、录像链接
             foreach (string page in new[] { "LiveTelecast_Form", "Live_Chairman", "Live_Recorded" })
                 Assert.Contains("href=\"/LiveTelecast/" + page + ".aspx?key=" + key + "\"", lives);
@@ -40,7 +42,10 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("\"LiveInteract_Context\":\"老师好\"", c.Get("/LiveTelecast/GetLiveHistory.ashx?key=" + key + "&index=1"));
             Assert.Contains("物理直播课", c.Get("/LiveTelecast/Live_Chairman.aspx?key=" + key));
 
-            c.Get("/Training/LiveTelecast/DeleteLive.ashx?action=delete&key=" + key);
+            // 每行的 "删除" (DeleteLive): 脚本把 action=delete 和主键交给 DeleteLive.ashx
+            Assert.Contains("onclick=\"DeleteLive('" + key + "')\">删除</a>", lives);
+            Assert.Contains("x.send('action=delete&key=' + encodeURIComponent(key))", lives);
+            c.Post("/Training/LiveTelecast/DeleteLive.ashx", new Dictionary<string, string> { { "action", "delete" }, { "key", key } });
             Assert.DoesNotContain(key, c.Get("/LiveTelecast/LoadTelecastData.ashx?curIndex=1"));
         }
 
