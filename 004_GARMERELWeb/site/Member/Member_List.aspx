@@ -12,8 +12,6 @@
 <uc:PageControl ID="PageControl1" runat="server" />
 </form>
 <script>
-// 表头 "全选" (代码写出的 checkAllOff 调它): 勾选或取消本页各行的复选框
-function CheckAllLine() { var b = document.getElementsByName('checkbox'), c = !(b.length && b[0].checked); for (var i = 0; i < b.length; i++) b[i].checked = c; }
 function edit() {
   var c = document.querySelector('input[name=checkbox]:checked');
   if (c) location.href = 'Member_From.aspx?Member_ID=' + encodeURIComponent(c.value);

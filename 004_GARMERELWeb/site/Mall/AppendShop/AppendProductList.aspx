@@ -13,8 +13,6 @@
 <script>
     // 工具栏按钮 (LoadButton) 的脚本: 选中行的主键 = 表格行首复选框的值
     function selectedKey() { var b = document.querySelector('input[name=checkbox]:checked'); if (!b) { alert('请先选择一行'); return null; } return b.value; }
-    // 表头 "全选" (代码写出的 checkAllOff 调它): 勾选或取消本页各行的复选框
-    function CheckAllLine() { var b = document.getElementsByName('checkbox'), c = !(b.length && b[0].checked); for (var i = 0; i < b.length; i++) b[i].checked = c; }
     function edit() { var k = selectedKey(); if (k) location.href = '/Mall/AppendShop/AppendProductForm.aspx?key=' + encodeURIComponent(k); }
 </script>
 </form>

@@ -8,11 +8,8 @@
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <uc:LoadButton ID="LoadButton1" runat="server" />
     <%= wintable %>
+    <script src="/Themes/Scripts/CreateContextJs.js" type="text/javascript"></script>
     <uc:PageControl ID="PageControl1" runat="server" />
-<script>
-    // 表头 "全选" (代码写出的 checkAllOff 调它): 勾选或取消本页各行的复选框
-    function CheckAllLine() { var b = document.getElementsByName('checkbox'), c = !(b.length && b[0].checked); for (var i = 0; i < b.length; i++) b[i].checked = c; }
-</script>
 </form>
 </body>
 </html>

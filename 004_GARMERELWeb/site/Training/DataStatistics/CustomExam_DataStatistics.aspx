@@ -5,8 +5,6 @@
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>自定义考试统计</title>
 <script type="text/javascript">
-    // 表头的 "全选": 勾选或取消列表各行的复选框
-    function CheckAllLine() { var b = document.getElementsByName('checkbox'), on = b.length > 0 && !b[0].checked; for (var i = 0; i < b.length; i++) b[i].checked = on; }
     // 自定义考试与其试卷由 GetCustomExamData.ashx 给出; 选中的值放进 txtCus / txtExam 供查询
     function fill(sel, url, idField, nameField, keep) {
         var x = new XMLHttpRequest();

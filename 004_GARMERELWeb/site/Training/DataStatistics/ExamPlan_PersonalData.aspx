@@ -9,8 +9,6 @@
     <%= TableHtml %>
 </form>
 <script type="text/javascript">
-    // 表头的 "全选": 勾选或取消列表各行的复选框
-    function CheckAllLine() { var b = document.getElementsByName('checkbox'), on = b.length > 0 && !b[0].checked; for (var i = 0; i < b.length; i++) b[i].checked = on; }
     // 图表数据: 各试卷的 名称 / 总分 / 我的成绩 / 平均分 / 最高分 / 最低分
     var chartData = { exams: <%= string.IsNullOrEmpty(ExamName) ? "[]" : ExamName %>, sum: <%= string.IsNullOrEmpty(ExamScore) ? "[]" : ExamScore %>,
         mine: <%= string.IsNullOrEmpty(MyScore) ? "[]" : MyScore %>, avg: <%= string.IsNullOrEmpty(AvgScore) ? "[]" : AvgScore %>,

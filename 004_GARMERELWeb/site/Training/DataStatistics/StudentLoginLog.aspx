@@ -12,9 +12,5 @@
     <%= TableHtml %>
     <uc:PageControl ID="PageControl1" runat="server" />
 </form>
-<script type="text/javascript">
-    // 表头的 "全选": 勾选或取消列表各行的复选框
-    function CheckAllLine() { var b = document.getElementsByName('checkbox'), on = b.length > 0 && !b[0].checked; for (var i = 0; i < b.length; i++) b[i].checked = on; }
-</script>
 </body>
 </html>

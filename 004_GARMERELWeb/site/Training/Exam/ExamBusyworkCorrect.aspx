@@ -16,8 +16,6 @@
     <uc:PageControl ID="PageControl1" runat="server" />
 </form>
 <script type="text/javascript">
-    // 表头的 "全选": 勾选或取消列表各行的复选框
-    function CheckAllLine() { var b = document.getElementsByName('checkbox'), on = b.length > 0 && !b[0].checked; for (var i = 0; i < b.length; i++) b[i].checked = on; }
     // 批改: 打开所选作业的答卷 (逐题赋分)
     function correct() {
         var c = document.querySelector('input[name=checkbox]:checked');

@@ -3,8 +3,6 @@
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>个人考试分析</title>
 <script type="text/javascript">
-    // 表头的 "全选": 勾选或取消列表各行的复选框
-    function CheckAllLine() { var b = document.getElementsByName('checkbox'), on = b.length > 0 && !b[0].checked; for (var i = 0; i < b.length; i++) b[i].checked = on; }
     // 各分类: 名称, 以往正确率(%), 本次正确率(%)
     var typeNames = [<%= typename %>], oldAccuracy = [<%= oldtypeaccout %>], newAccuracy = [<%= newtypecount %>];
     // 分数段 (0-10 ... 91-100): 平均分与本人分数的位置

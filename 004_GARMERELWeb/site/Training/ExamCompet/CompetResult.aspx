@@ -13,8 +13,6 @@
     <%= TableHtml %>
     <uc:PageControl ID="PageControl1" runat="server" />
 <script>
-    // 表头的 "全选": 勾选或取消列表各行的复选框
-    function CheckAllLine() { var b = document.getElementsByName('checkbox'), on = b.length > 0 && !b[0].checked; for (var i = 0; i < b.length; i++) b[i].checked = on; }
     function pingyu() { var b = document.querySelector('input[name=checkbox]:checked'); if (!b) { alert('请先选择一行'); return; } location.href = '/Training/ExamCompet/Result_DisFrom.aspx?key=' + encodeURIComponent(b.value); }
 </script>
 </form>

@@ -5,8 +5,6 @@
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>竞赛报名</title></head>
 <body>
 <script type="text/javascript">
-    // 表头的 "全选": 勾选或取消列表各行的复选框
-    function CheckAllLine() { var b = document.getElementsByName('checkbox'), on = b.length > 0 && !b[0].checked; for (var i = 0; i < b.length; i++) b[i].checked = on; }
     // 列表里每行用 $("#id").load(url) 取已报名人数 (type=2) 和报名链接 (type=1)
     function $(sel) { return { load: function (url) { var x = new XMLHttpRequest(); x.open('GET', url); x.onload = function () { document.getElementById(sel.substring(1)).innerHTML = x.responseText; }; x.send(); } }; }
     // 报名: 打开竞赛报名表 (compet_Form, 附加信息 + 报名)
@@ -14,6 +12,7 @@
 </script>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
     <%= TableHtml %>
+    <script src="/Themes/Scripts/CreateContextJs.js" type="text/javascript"></script>
     <uc:PageControl ID="PageControl1" runat="server" />
 </form>
 </body>

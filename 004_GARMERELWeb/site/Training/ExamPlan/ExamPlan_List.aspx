@@ -11,8 +11,6 @@
     <%=TableHtml %>
     <uc:PageControl ID="PageControl1" runat="server" />
 <script>
-    // 表头的 "全选": 勾选或取消列表各行的复选框
-    function CheckAllLine() { var b = document.getElementsByName('checkbox'), on = b.length > 0 && !b[0].checked; for (var i = 0; i < b.length; i++) b[i].checked = on; }
     // 工具栏按钮 (LoadButton) 的脚本: 选中行的主键 = 表格行首复选框的值
     function selectedKey() { var b = document.querySelector('input[name=checkbox]:checked'); if (!b) { alert('请先选择一行'); return null; } return b.value; }
     function edit() { var k = selectedKey(); if (k) location.href = '/Training/ExamPlan/ExamPlan_Form.aspx?key=' + encodeURIComponent(k); }

@@ -14,8 +14,6 @@
     <uc:PageControl ID="PageControl1" runat="server" />
 </form>
 <script type="text/javascript">
-    // 表头的 "全选": 勾选或取消列表各行的复选框
-    function CheckAllLine() { var b = document.getElementsByName('checkbox'), on = b.length > 0 && !b[0].checked; for (var i = 0; i < b.length; i++) b[i].checked = on; }
     // 本计划 (epid) 中选中试卷的考试情况: 正在考试 (答卷状态 1) 的人数 (GetExamUser.ashx);
     // 人员 (NewGetExamPlanUserList.ashx): 0 应考, 1 今天开考还在考的, 2 今天已交卷 (答卷状态 0) 的, 6 某人在本计划这份试卷上的答卷
     var epid = '<%= HttpUtility.JavaScriptStringEncode(Request["epid"] ?? "") %>';

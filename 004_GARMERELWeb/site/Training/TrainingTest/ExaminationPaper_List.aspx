@@ -11,11 +11,10 @@
     <p>选中的试卷: <label for="examType">知识点</label> <select id="examType"></select> <input type="button" value="设置知识点" onclick="setType()" />
        <input type="button" value="删除" onclick="delExam()" /> <span id="msg"></span></p>
     <%=TableHtml %>
+    <script src="/Themes/Scripts/CreateContextJs.js" type="text/javascript"></script>
     <uc:PageControl ID="PageControl1" runat="server" />
 </form>
 <script type="text/javascript">
-    // 表头的 "全选": 勾选或取消列表各行的复选框
-    function CheckAllLine() { var b = document.getElementsByName('checkbox'), on = b.length > 0 && !b[0].checked; for (var i = 0; i < b.length; i++) b[i].checked = on; }
     function checkedKeys() { var a = [], b = document.querySelectorAll('input[name=checkbox]:checked'); for (var i = 0; i < b.length; i++) a.push(b[i].value); if (a.length == 0) alert('请先选择一行'); return a; }
     function get(url, done) { var x = new XMLHttpRequest(); x.open('GET', url, true); x.onload = function () { done(x.responseText); }; x.send(); }
     // 知识点 = 课程分类 (GETSETExamType.ashx?action=gettype 给出选项); 设置知识点: 选中试卷的试题都归到该分类 (action=uptype), 章节练习和随机组卷按它取题

@@ -12,8 +12,6 @@
     <%=TableHtml %>
     <uc:PageControl ID="PageControl1" runat="server" />
 <script>
-    // 表头的 "全选": 勾选或取消列表各行的复选框
-    function CheckAllLine() { var b = document.getElementsByName('checkbox'), on = b.length > 0 && !b[0].checked; for (var i = 0; i < b.length; i++) b[i].checked = on; }
     // 工具栏按钮 (LoadButton) 的脚本: 选中行的主键 = 表格行首复选框的值
     function selectedKey() { var b = document.querySelector('input[name=checkbox]:checked'); if (!b) { alert('请先选择一行'); return null; } return b.value; }
     function del() { var k = selectedKey(); if (!k || !confirm('删除选中的试题?')) return; var x = new XMLHttpRequest(); x.open('GET', '/Training/TrainingTest/Question_List.aspx?action=delque&keys=' + encodeURIComponent("'" + k + "'"), true);

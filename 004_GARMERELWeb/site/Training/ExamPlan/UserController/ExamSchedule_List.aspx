@@ -16,8 +16,6 @@
     <uc:PageControl ID="PageControl1" runat="server" />
 </form>
 <script type="text/javascript">
-    // 表头的 "全选": 勾选或取消列表各行的复选框
-    function CheckAllLine() { var b = document.getElementsByName('checkbox'), on = b.length > 0 && !b[0].checked; for (var i = 0; i < b.length; i++) b[i].checked = on; }
     // 计划的考试人员 (ExamPlan_UserList.ashx): 每人的最好成绩, 未考为 -1
     function planUsers() {
         var b = document.querySelector('input[name=checkbox]:checked'); if (!b) { alert('请先选择一行'); return; }
