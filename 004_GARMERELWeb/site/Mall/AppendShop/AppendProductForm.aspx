@@ -1,4 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" EnableEventValidation="false" Inherits="GARMEREL.Web.Mall.AppendShop.AppendProductForm" %>
+<%@ Register TagPrefix="uc" TagName="UsersPick" Src="~/Training/UsersPick.ascx" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>商品</title>
@@ -24,16 +25,6 @@
     function addOther(val, label) { var f = document.getElementById("users"); f.value += (f.value == "" ? "" : ",") + val; document.getElementById("otherlist").innerHTML += label + " "; }
     function SelectedExam(id, name) { addOther(id + "|试卷|" + name, "试卷: " + name); }
     function SelectShop(id, name) { addOther(id + "|商品|" + name, "商品: " + name); }  // GetAppendShop.ashx 列出的商品行点击时调它
-    // 授权对象: users = "编号|类别|名称,..." (类别: 所属部门/所属角色/用户工作组)
-    function Getusers2Input(val, name) {
-        var f = document.getElementById("users");
-        f.value += (f.value == "" ? "" : ",") + val + "|" + name;
-        document.getElementById("userNames").innerHTML += name + " ";
-    }
-    function addUser() {
-        var id = document.getElementById("addUserId").value, name = document.getElementById("addUserName").value;
-        if (id != "") Getusers2Input(id + "|" + document.getElementById("addUserClass").value, name || id);
-    }
     function CowTabPage(page, key) {
         if (pick == "le") load("/Mall/AppendShop/GetLive.ashx?page=" + page + "&key=" + encodeURIComponent(key || ""), "lePick");
         else load("/Training/plan/GetCourseware.ashx?page=" + page + "&key=" + encodeURIComponent(key || ""), "csPick");
@@ -60,9 +51,7 @@
         <tr><th>章节 (双击加入)</th><td><span id="chapshowlist" style="display:none"></span><table><tbody><%= TableTree_CoursewareType %></tbody></table></td></tr>
         <tr><th>直播</th><td><span id="livelist" style="display:none"></span> <input type="button" value="选择直播" onclick="pick = 'le'; CowTabPage(1, '')" /><table id="lePick"></table></td></tr>
         <tr><th>其他</th><td><span id="otherlist"></span> <label for="shopKey">商品名称</label> <input type="text" id="shopKey" /> <input type="button" value="查询商品" onclick="load('/Mall/AppendShop/GetAppendShop.ashx?key=' + encodeURIComponent(document.getElementById('shopKey').value), 'shopPick')" /> (点击商品加入)<div id="shopPick"></div></td></tr>
-        <tr><th>授权对象</th><td><span id="userNames"></span><input type="hidden" id="users" name="users" value="" />
-            <label for="addUserClass">类别</label> <select id="addUserClass"><option>所属部门</option><option>所属角色</option><option>用户工作组</option></select>
-            <label for="addUserId">编号</label> <input type="text" id="addUserId" /> <label for="addUserName">名称</label> <input type="text" id="addUserName" /> <input type="button" value="添加" onclick="addUser()" /></td></tr>
+        <tr><th>授权对象</th><td><uc:UsersPick runat="server" Classes="所属部门,所属角色,用户工作组" /></td></tr>
     </table>
     <asp:LinkButton ID="Save" runat="server" OnClick="Save_Click" Text="保存" />
     <script type="text/javascript"><%= liststr %></script>

@@ -1,4 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" EnableEventValidation="false" Inherits="GARMEREL.Web.Training.ExamPlan.ExamPlan_Form" %>
+<%@ Register TagPrefix="uc" TagName="UsersPick" Src="~/Training/UsersPick.ascx" %>
 <%@ Register TagPrefix="uc" TagName="LoadButton" Src="~/UserControl/LoadButton.ascx" %>
 <!DOCTYPE html>
 <html>
@@ -6,16 +7,6 @@
 <script type="text/javascript">
     // 回显脚本用 $('#id').show()
     function $(sel) { var e = document.querySelector(sel); return { show: function () { if (e) e.style.display = ""; } }; }
-    // 考试人员: users = "编号|类别|名称,..." (类别: 所属部门/所属角色/用户工作组/用户)
-    function Getusers2Input(val, name) {
-        var f = document.getElementById("users");
-        f.value += (f.value == "" ? "" : ",") + val + "|" + name;
-        document.getElementById("userNames").innerHTML += name + " ";
-    }
-    function addUser() {
-        var id = document.getElementById("addUserId").value, name = document.getElementById("addUserName").value;
-        if (id != "") Getusers2Input(id + "|" + document.getElementById("addUserClass").value, name || id);
-    }
     // 试卷: checkbox_cs = "序号|试卷编号", checkbox_name_序号 = 试卷名称
     var csIndex = 0;
     function addNew(id, name, typeName) {
@@ -64,9 +55,7 @@
     <p><label for="ExamPlan_PlanStart">开始时间</label> <input type="text" id="ExamPlan_PlanStart" runat="server" /> <label for="ExamPlan_PlanEnd">结束时间</label> <input type="text" id="ExamPlan_PlanEnd" runat="server" /> (年-月-日 时:分) <label for="ExamPlan_XueFen">学分</label> <input type="text" id="ExamPlan_XueFen" runat="server" /></p>
     <p><label for="ExamPlan_Description">说明</label> <textarea id="ExamPlan_Description" runat="server"></textarea></p>
     <input type="hidden" id="Exam_Plan_ExamName" runat="server" /><input type="hidden" id="ExamPlan_ExamId" runat="server" />
-    <p>考试人员 <span id="userNames"></span><input type="hidden" id="users" name="users" value="" />
-       <label for="addUserClass">类别</label> <select id="addUserClass"><option>用户</option><option>所属部门</option><option>所属角色</option><option>用户工作组</option></select>
-       <label for="addUserId">编号</label> <input type="text" id="addUserId" /> <label for="addUserName">名称</label> <input type="text" id="addUserName" /> <input type="button" value="添加" onclick="addUser()" /></p>
+    <p>考试人员 <uc:UsersPick runat="server" /></p>
     <p><label for="examKey">试卷</label> <input type="text" id="examKey" onkeyup="load('/Training/ExamPlan/GetExamPrompt.ashx?key=' + encodeURIComponent(this.value), 'examList')" /> (输入名称查找, 点击加入)</p>
     <div id="examList"></div>
     <table><tbody id="cslist" style="display:none"></tbody></table>

@@ -1,20 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" EnableEventValidation="false" Inherits="GARMEREL.Web.Training.LiveTelecast.LiveTelecastFrom" %>
+<%@ Register TagPrefix="uc" TagName="UsersPick" Src="~/Training/UsersPick.ascx" %>
 <!DOCTYPE html>
 <html>
 <head runat="server"><meta charset="utf-8" /><title>直播信息</title>
 <script type="text/javascript">
-    // 授权对象: 每个是一个 name="users" 的隐藏框, 值为 "对象ID|对象类别|名称"
-    function Getusers2Input(idAndClass, name) {
-        var li = document.createElement("li");
-        li.innerHTML = "<input type=\"hidden\" name=\"users\" /><span></span> <a href=\"javascript:;\" onclick=\"this.parentNode.parentNode.removeChild(this.parentNode)\">移除</a>";
-        li.firstChild.value = idAndClass + "|" + name;
-        li.childNodes[1].innerText = name;
-        document.getElementById("userlist").appendChild(li);
-    }
-    function addUser() {
-        var id = document.getElementById("addUserId").value, name = document.getElementById("addUserName").value;
-        if (id != "") Getusers2Input(id + "|" + document.getElementById("addUserClass").value, name || id);
-    }
     // 讲师/助教的名称随选择写进隐藏框
     function nameOf(sel, box) { document.getElementById(box).value = sel.selectedIndex >= 0 ? sel.options[sel.selectedIndex].text : ""; }
     // 封面: 交给 UploadImg.ashx, 返回保存的文件名 (1/2/3/4 为错误)
@@ -57,9 +46,7 @@
         <tr><th>封面：</th><td><img id="converImg" runat="server" src="/LiveTelecast/UserImg/TestImg.jpg" alt="" style="max-width:160px" /><input type="hidden" id="LiveTelecast_CoverName" runat="server" />
             <input type="file" id="uploadImg" runat="server" accept="image/*" onchange="uploadCover()" /></td></tr>
         <tr><th>公开：</th><td><select id="LiveTelecast_IsOpen" runat="server"><option value="1">公开</option><option value="0">授权用户</option></select></td></tr>
-        <tr><th>授权对象：</th><td><ul id="userlist"></ul>
-            <label for="addUserClass">类别</label> <select id="addUserClass"><option value="1">用户</option><option value="2">部门</option><option value="3">角色</option><option value="4">用户组</option></select>
-            <label for="addUserId">编号</label> <input type="text" id="addUserId" /> <label for="addUserName">名称</label> <input type="text" id="addUserName" /> <input type="button" value="添加" onclick="addUser()" /></td></tr>
+        <tr><th>授权对象：</th><td><uc:UsersPick runat="server" /></td></tr>
         <tr><th>简介：</th><td><input type="text" id="LiveTelecast_Discription" runat="server" /></td></tr>
     </table>
     <asp:LinkButton ID="Save" runat="server" OnClick="Save_Click" Text="保存" />

@@ -6,12 +6,6 @@
 <script type="text/javascript">
     // 回显脚本用 $('#id').show()
     function $(sel) { var e = document.querySelector(sel); return { show: function () { if (e) e.style.display = ""; } }; }
-    // 参训人员: users = "编号|类别|名称,..." (类别: 所属部门/所属角色/用户工作组/用户)
-    function Getusers2Input(val, name) {
-        var f = document.getElementById("users");
-        f.value += (f.value == "" ? "" : ",") + val + "|" + name;
-        document.getElementById("userNames").innerHTML += name + " ";
-    }
     // 课程: checkbox_cs = "序号|课件编号,..."; 每门课的名称/学分/类型(必修 1 选修 0)/周期(天)/学习要求
     var csIndex = 0;
     function addNew(id, name, credit, type, period, show, learning) {
