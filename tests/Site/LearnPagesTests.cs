@@ -25,7 +25,7 @@ namespace GARMEREL.Tests.Site
         {
             string typeId = NewType(c, "Type " + name);
             Assert.Contains("操作成功", MultipartPostBack.Send(c, "/Training/Courseware/Courseware_Form.aspx", "Save", new Dictionary<string, string> {
-                { "Courseware_CsName", name }, { "Courseware_CtId", typeId }, { "Courseware_SumDate", "30" }, { "Courseware_Xuefen", "2" }, { "Courseware_State", state },
+                { "Courseware_CsName", name }, { "Courseware_CtId", typeId }, { "Courseware_SumDate", "30" }, { "Courseware_Xuefen", "2" }, { "Courseware_Price", "0" }, { "Courseware_State", state },
                 { "Courseware_SortNo", "1" }, { "Courseware_Pattern", "大屏模式" }, { "dd_type", "0" }, { "users", users },
                 { "filename", "intro" }, { "filepath", video }, { "filenid", "" }, { "fileChapters", "1" }, { "fileTrySess", "允许" }, { "fileSort", "1" } }, "FileUpload1"));
             string id = Regex.Match(c.Get("/Training/Courseware/CS_List.aspx?ctKey=" + typeId), "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>" + Regex.Escape(name) + "</td>").Groups[1].Value;

@@ -162,6 +162,10 @@ namespace GARMEREL.Tests.Site
             string plans = admin.Get("/Training/ExamPlan/ExamPlan_List.aspx");
             string plan = Regex.Match(plans, "value=\"([0-9a-f-]{36})\" name=\"checkbox\" /></td><td>" + name + "计划</td><td>" + name + "</td>").Groups[1].Value;
             Assert.NotEqual("", plan);
+            // 列表之后的共用脚本 CreateContextJs.js 有表头 "全选" 调的 CheckAllLine; 缺少的 jQuery.lightMenu 答 404 (转向错误页则被浏览器当成脚本执行而报错)
+            Assert.Contains("<script src=\"/Themes/Scripts/CreateContextJs.js\"", plans);
+            Assert.Contains("function CheckAllLine()", admin.Get("/Themes/Scripts/CreateContextJs.js"));
+            Assert.Equal(System.Net.HttpStatusCode.NotFound, admin.Http.GetAsync("/Themes/Scripts/jQuery.lightMenu-1.0.0.min.js").Result.StatusCode);
             string mine = admin.Get("/Training/ExamPlan/MyExamPlan_List.aspx");
             Assert.Contains(name + "计划</td><td>" + name + "</td>", mine);
             Assert.Contains("getExamList('" + paper + "','" + plan + "')", mine);
@@ -173,10 +177,14 @@ namespace GARMEREL.Tests.Site
 
             // 学员只看到指派给自己的计划 (上面的计划指派给管理员); 两份试卷的计划也在 APP 的考试计划里
             var student = site.NewMember("j14student", "J14学员");
-            string studentId = Regex.Match(site.NewClient().Get("/APP/userlogin.ashx?action=login&user_name=j14student&user_pwd=abc123"), "\"UserId\":\"([^\"]+)\"").Groups[1].Value;
+            // 计划表单的人员选择按姓名或账号找用户 (User_serlect.ashx), 选中的编号和姓名进 users
+            Assert.Contains("/Training/UserStudents/User_serlect.ashx", admin.Get("/Training/ExamPlan/ExamPlan_Form.aspx"));
+            string found = admin.Post("/Training/UserStudents/User_serlect.ashx", new Dictionary<string, string> { { "json", "{\"userlist\":[\"User_Account|j14student\"]}" } });
+            string studentId = Regex.Match(found, @"\\""User_ID\\"":\\""([0-9a-f-]{36})\\""").Groups[1].Value;
+            Assert.Contains(@"\""User_Name\"":\""J14学员\""", found);
             string second = AddQuestions(admin, name + "题二");
             admin.PostBack("/Training/ExamPlan/ExamPlan_Form.aspx", null, new Dictionary<string, string> {
-                { "ExamPlan_Name", name + "学员计划" }, { "ExamPlan_State", "1" }, { "users", studentId + "|用户|j14student" },
+                { "ExamPlan_Name", name + "学员计划" }, { "ExamPlan_State", "1" }, { "users", studentId + "|用户|J14学员" },
                 { "checkbox_cs", "0|" + paper + ",1|" + second }, { "checkbox_name_0", name }, { "checkbox_name_1", "新建试卷" } });
             foreach (string list in new[] { student.Get("/Training/ExamPlan/MyExamPlan_List.aspx"), student.Get("/Mall/Exam/MyExamList.aspx") })
             {
