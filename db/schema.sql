@@ -457,7 +457,7 @@ GO
 INSERT INTO Base_WindowsSQL (WindowsSQL_ID, DeleteMark, SqlCode, SqlName, TitleKey, TitleName, CountSql, ContentSql, SortCode) VALUES (N'jc-ExamSchedule_List', 1, N'ExamSchedule_List', N'考试进度', N'ExamPlan_Id', N'PRINOVIO_ExamPlan', N'SELECT COUNT(1) FROM PRINOVIO_ExamPlan WHERE PRINOVIO_ExamPlan.DeleteMark=1 @SqlWhere', N'SELECT [KEY], 计划名称, 试卷, 进度, 创建人 FROM (SELECT ROW_NUMBER() OVER (ORDER BY PRINOVIO_ExamPlan.ExamPlan_PlanDate DESC) AS RowNo, PRINOVIO_ExamPlan.ExamPlan_Id AS [KEY], PRINOVIO_ExamPlan.ExamPlan_Name AS 计划名称, PRINOVIO_ExamPlan.Exam_Plan_ExamName AS 试卷, ''<script>getprogress('' + CONVERT(varchar(10), ISNULL(PRINOVIO_ExamPlan.ExamPlan_EndUserCount, 0)) + '','' + CONVERT(varchar(10), ISNULL(PRINOVIO_ExamPlan.ExamPlan_SumUserCount, 0)) + '')</script>'' AS 进度, PRINOVIO_ExamPlan.ExamPlan_Username AS 创建人 FROM PRINOVIO_ExamPlan WHERE PRINOVIO_ExamPlan.DeleteMark=1 @SqlWhere) t WHERE RowNo BETWEEN (@PageIndex-1)*@PageSize+1 AND @PageIndex*@PageSize ORDER BY RowNo', 0)
 GO
 
--- 表单设计器的字段 (WinForms.GetInput, 模型 GARMEREL.Busines.Model.WindowsStyle)
+-- 可配置表单的字段 (WinForms.GetInput, 模型 GARMEREL.Busines.Model.WindowsStyle)
 CREATE TABLE Base_WindowsStyle (
     ID int IDENTITY(1,1) PRIMARY KEY,
     WindowName nvarchar(max),
@@ -475,7 +475,7 @@ CREATE TABLE Base_WindowsStyle (
     WSystem int DEFAULT 0
 )
 GO
--- 会员表单 (Member/Member_From.aspx, 表单 Member_Main, 用户标记 <1001>) 的字段 和 会员列表 (Member/Member_List.aspx) 的列表定义; 可在表单设计器 RMBase/SysWindows/Base_WindowsStyleForm.aspx 修改
+-- 会员表单 (Member/Member_From.aspx, 表单 Member_Main, 用户标记 <1001>) 的字段 和 会员列表 (Member/Member_List.aspx) 的列表定义
 INSERT INTO Base_WindowsStyle (WindowName, WUser, WSort, wName, WText, WType, WDisplay, WRequired, WValue, WStyle, WDisable) VALUES (N'Member_Main', N'<1001>', 1, N'Member_CODE', N'会员编号', N'string', 1, 1, N'', N'', 0)
 INSERT INTO Base_WindowsStyle (WindowName, WUser, WSort, wName, WText, WType, WDisplay, WRequired, WValue, WStyle, WDisable) VALUES (N'Member_Main', N'<1001>', 2, N'Member_Name', N'姓名', N'string', 1, 0, N'', N'', 0)
 INSERT INTO Base_WindowsStyle (WindowName, WUser, WSort, wName, WText, WType, WDisplay, WRequired, WValue, WStyle, WDisable) VALUES (N'Member_Main', N'<1001>', 3, N'Member_SEX', N'性别', N'下拉菜单', 1, 1, N'男|女', N'', 0)
@@ -2839,12 +2839,6 @@ GO
 INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M1003', N'00000000-0000-0000-0000-0000000000b1', N'M1003', N'系统')
 GO
 INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M1003', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M1003', N'系统')
-GO
-INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M1004', N'M10', N'表单设计', N'表单设计', NULL, 1, N'/RMBase/SysWindows/Base_WindowsStyleForm.aspx', N'Iframe', 0, 4, 1, N'系统')
-GO
-INSERT INTO Base_RoleRight (RoleRight_ID, Roles_ID, Menu_Id, CreateUserName) VALUES (N'RR-M1004', N'00000000-0000-0000-0000-0000000000b1', N'M1004', N'系统')
-GO
-INSERT INTO Base_UserRight (UserRight_ID, User_ID, Menu_Id, CreateUserName) VALUES (N'UR-M1004', N'48f3889c-af8d-401f-ada2-c383031af92d', N'M1004', N'系统')
 GO
 INSERT INTO Base_SysMenu (Menu_Id, ParentId, Menu_Name, Menu_Title, Menu_Img, Menu_Type, NavigateUrl, Target, IsShow, SortCode, DeleteMark, CreateUserName) VALUES (N'M1005', N'M10', N'微信自定义', N'微信自定义', NULL, 1, N'/WeiXin/Custom_List.aspx', N'Iframe', 0, 5, 1, N'系统')
 GO

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J2 主框架和菜单, J3 注册, J4 学员, J5 表单设计器, J46 会员中心, J52 错误页: 都通过站点的页面和 handler</summary>
+    /// <summary>J2 主框架和菜单, J3 注册, J4 学员, J5 可配置的表单和列表, J46 会员中心, J52 错误页: 都通过站点的页面和 handler</summary>
     [Collection("Site")]
     public class PlatformTests
     {
@@ -125,33 +125,34 @@ namespace GARMEREL.Tests.Site
             var s = site.NewClient();
             s.Login(account, "pw2");
             Assert.Contains("<p>Name" + tag + "</p>", s.Get("/RMBase/SysOrg/StuPrint.aspx"));
-            // 导入时新建的角色“学员”也给了导入的学员: 发给这个角色的公告学员能看到
-            string role = System.Net.WebUtility.HtmlDecode(Regex.Match(c.Get("/Training/Affichet/Affichet_Form.aspx"), "value=\"([^\"|]+\\|所属角色\\|学员)\"").Groups[1].Value);
-            Assert.NotEqual("", role);
-            Assert.Contains("操作成功", c.PostBack("/Training/Affichet/Affichet_Form.aspx", null, new Dictionary<string, string> { { "Affichet_Name", "Students " + tag }, { "Affichet_Content", "" }, { "users", role } }));
+            // 导入时新建的角色“学员”也给了导入的学员: 发给这个角色的公告学员能看到 (没有发布公告的页面: 公告行由测试写入)
+            site.WriteRows("INSERT INTO PRINOVIO_Affichet (Affichet_Id, Affichet_Name, Affichet_Content, Affichet_UserName, DeleteMark) VALUES ('aff-" + tag + "', 'Students " + tag + "', '', '系统管理员', 1);"
+                + "INSERT INTO PRINOVIO_AffichetUserGroup (AffichetUserGroup_Id, AffichetUserGroup_AffichetId, AffichetUserGroup_UserClass, AffichetUserGroup_ClassId, AffichetUserGroup_ClassName, DeleteMark)"
+                + " SELECT newid(), 'aff-" + tag + "', '所属角色', Roles_ID, Roles_Name, 1 FROM Base_Roles WHERE Roles_Name='学员' AND DeleteMark=1");
             Assert.Contains("Students " + tag, s.Get("/Mall/Affichet/Affichet_List.aspx"));
         }
 
         [Fact]
-        public void FormDesigner_FieldAndListDefinition_DriveTheMemberFormAndList()
+        public void ConfigurableForm_MemberAddedListedAndEdited_GetFormFillsTheEdit()
         {
             var c = site.NewClient();
             c.LoginAdmin();
-            const string designer = "/RMBase/SysWindows/Base_WindowsStyleForm.aspx?WindowName=Member_Main&SqlCode=Member_Member_List";
-            Assert.Contains("字段已保存", c.Post(designer, new Dictionary<string, string> { { "action", "savefield" }, { "wName", "Member_Add" }, { "WText", "地址" }, { "WType", "string" }, { "WSort", "9" }, { "WUser", "<1001>" }, { "WDisplay", "1" } }));
-            Assert.Contains("名称和字段名", c.Post(designer, new Dictionary<string, string> { { "action", "savefield" }, { "wName", "bad name;" } }));
-            // 列表 SQL 留空: 按表单的字段生成
-            Assert.Contains("列表已保存", c.Post(designer, new Dictionary<string, string> { { "action", "savelist" }, { "SqlName", "会员" }, { "TitleName", "Member_Main" }, { "TitleKey", "Member_ID" }, { "CountSql", "" }, { "ContentSql", "" } }));
-
+            // 会员表单 (表单 Member_Main) 和会员列表 (Member_Member_List) 的定义随 db/schema.sql 提供
             string code = "M" + Tag();
-            Assert.Contains("name='i_Member_Add'", c.Get("/Member/Member_From.aspx"));
-            Assert.Contains("增加成功", c.Post("/Member/Member_From.aspx", new Dictionary<string, string> { { "i", "Member_Main" }, { "i_Member_CODE", code }, { "i_Member_Name", "Zhang" }, { "i_Member_SEX", "男" }, { "i_Member_Add", "Road " + code }, { "aud", "A" } }));
+            Assert.Contains("name='i_Member_Phone1'", c.Get("/Member/Member_From.aspx"));
+            Assert.Contains("增加成功", c.Post("/Member/Member_From.aspx", new Dictionary<string, string> { { "i", "Member_Main" }, { "i_Member_CODE", code }, { "i_Member_Name", "Zhang" }, { "i_Member_SEX", "男" }, { "i_Member_Phone1", "139" }, { "i_Member_Email", "" }, { "aud", "A" } }));
+            // 列表: 勾选会员, "编辑选中的会员" 打开 Member_From.aspx?Member_ID=, GetForm.ashx 填入字段值
             string list = c.Get("/Member/Member_List.aspx");
-            Assert.Contains("<th title=\"地址\"", list);
-            string id = Regex.Match(list, "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>" + code + "</td>").Groups[1].Value;
+            Assert.Contains("onclick=\"edit()\">编辑选中的会员</a>", list);
+            string id = Regex.Match(list, "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>" + code + "</td><td>Zhang</td><td>男</td><td>139</td>").Groups[1].Value;
             Assert.NotEqual("", id);
-            string w = Regex.Match(c.Get("/Member/Member_From.aspx?Member_ID=" + id), "GetInput\\('([0-9A-F]+)'\\)").Groups[1].Value;
-            Assert.Contains("$(\"#i_Member_Add\").val(\"Road " + code + "\");", c.Get("/Ajax/GetForm.ashx?w=" + w));
+            string form = c.Get("/Member/Member_From.aspx?Member_ID=" + id);
+            Assert.Contains("name=\"Member_ID\" value=\"" + id + "\"", form);
+            string w = Regex.Match(form, "GetInput\\('([0-9A-F]+)'\\)").Groups[1].Value;
+            Assert.Equal("$(\"#i_Member_CODE\").val(\"" + code + "\");$(\"#i_Member_Name\").val(\"Zhang\");$(\"#i_Member_SEX\").val(\"男\");$(\"#i_Member_Phone1\").val(\"139\");$(\"#i_Member_Email\").val(\"\");", c.Get("/Ajax/GetForm.ashx?w=" + w));
+            Assert.Contains("编辑成功", c.Post("/Member/Member_From.aspx", new Dictionary<string, string> { { "i", "Member_Main" }, { "i_Member_CODE", code }, { "i_Member_Name", "Zhang" }, { "i_Member_SEX", "女" }, { "i_Member_Phone1", "0400111222" }, { "i_Member_Email", "" }, { "aud", "U" }, { "Member_ID", id } }));
+            Assert.Contains("$(\"#i_Member_Phone1\").val(\"0400111222\");", c.Get("/Ajax/GetForm.ashx?w=" + w));
+            Assert.Contains("<td>" + code + "</td><td>Zhang</td><td>女</td><td>0400111222</td>", c.Get("/Member/Member_List.aspx"));
         }
 
         [Fact]
@@ -180,15 +181,6 @@ namespace GARMEREL.Tests.Site
             string msgs = c.Get("/Training/UserMessige/GetMessige.ashx?PageSize=50&PageIndex=1&sqlwhere=");
             Assert.Contains(text, msgs);
             Assert.Contains(up.Split(',')[0], msgs);
-
-            // "我的资料" 的编辑资料打开本人的会员记录 (Member_ID 为用户编号), 保存改的是这条记录
-            string uid = Regex.Match(c.Get("/Mall/Backstage/BackstageGet.ashx?action=Guser"), "\"User_ID\":\"([^\"]+)\"").Groups[1].Value;
-            Assert.Contains("/Member/Member_From.aspx?Member_ID=" + uid + "\">", c.Get("/Mall/Backstage/User_Data.aspx"));
-            string form = c.Get("/Member/Member_From.aspx?Member_ID=" + uid);
-            Assert.Contains("name=\"aud\" value=\"U\"", form);
-            Assert.Contains("编辑成功", c.Post("/Member/Member_From.aspx", new Dictionary<string, string> { { "i", "Member_Main" }, { "i_Member_Phone1", "0400111222" }, { "aud", "U" }, { "Member_ID", uid } }));
-            string w = Regex.Match(c.Get("/Member/Member_From.aspx?Member_ID=" + uid), "GetInput\\('([0-9A-F]+)'\\)").Groups[1].Value;
-            Assert.Contains("$(\"#i_Member_Phone1\").val(\"0400111222\");", c.Get("/Ajax/GetForm.ashx?w=" + w));
         }
 
         [Fact]

@@ -7,7 +7,7 @@
 <form id="form1" runat="server" method="post">
 <uc:LoadButton ID="LoadButton1" runat="server" />
 </form>
-<!-- 表单字段由表单设计器 (Base_WindowsStyle, 表单 Member_Main) 定义 -->
+<!-- 表单字段由 Base_WindowsStyle (表单 Member_Main) 定义 -->
 <form id="memberform" method="post" action="Member_From.aspx">
 <%= myform %>
 <p><button type="submit">保存</button> <a href="Member_List.aspx">返回列表</a></p>
