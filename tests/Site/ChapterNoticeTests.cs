@@ -56,37 +56,42 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J32_Notice_PublishedToAUser_ShowsInThatUsersList_NotToOthers_ToAllUsersInEveryList_EmptyTitleRefused()
+        public void J32_Notice_ToAUser_ShowsInThatUsersLists_NotToOthers_ToAllUsersInEveryList()
         {
             var u = site.NewMember("noticereader", "noticereader");
             var admin = site.NewClient(); admin.LoginAdmin();
-            string form = admin.Get("/Training/Affichet/Affichet_Form.aspx");
-            string to = System.Net.WebUtility.HtmlDecode(Regex.Match(form, "value=\"([^\"]+\\|用户\\|noticereader\\(noticereader\\))\"").Groups[1].Value);
-            Assert.NotEqual("", to);
-            Assert.Contains("操作成功", admin.PostBack("/Training/Affichet/Affichet_Form.aspx", null, new Dictionary<string, string> { { "Affichet_Name", "Exam week notice" }, { "Affichet_Content", "Exams start Monday" }, { "users", to } }));
-            Assert.DoesNotContain("操作成功", admin.PostBack("/Training/Affichet/Affichet_Form.aspx", null, new Dictionary<string, string> { { "Affichet_Name", "" }, { "users", to } }));
+            string uid = Regex.Match(u.Get("/Mall/Backstage/BackstageGet.ashx?action=Guser"), "\"User_ID\":\"([^\"]+)\"").Groups[1].Value;
+            Assert.NotEqual("", uid);
+            // 没有发布公告的页面 (ADOTKS_Affichet.Add 无调用): 公告和接收范围的行由测试写入; 一条发给这个用户, 一条发给全体用户 (编号为空)
+            site.WriteRows("DELETE FROM PRINOVIO_Affichet WHERE Affichet_Id IN ('aff-j32-1', 'aff-j32-2'); DELETE FROM PRINOVIO_AffichetUserGroup WHERE AffichetUserGroup_AffichetId IN ('aff-j32-1', 'aff-j32-2');"
+                + "INSERT INTO PRINOVIO_Affichet (Affichet_Id, Affichet_Name, Affichet_Content, Affichet_UserName, DeleteMark) VALUES ('aff-j32-1', 'Exam week notice', 'Exams start Monday', '系统管理员', 1);"
+                + "INSERT INTO PRINOVIO_AffichetUserGroup (AffichetUserGroup_Id, AffichetUserGroup_AffichetId, AffichetUserGroup_UserClass, AffichetUserGroup_ClassId, AffichetUserGroup_ClassName, DeleteMark) VALUES ('affg-j32-1', 'aff-j32-1', '用户', '" + uid + "', 'noticereader', 1);"
+                + "INSERT INTO PRINOVIO_Affichet (Affichet_Id, Affichet_Name, Affichet_Content, Affichet_UserName, DeleteMark) VALUES ('aff-j32-2', 'Holiday notice', 'Closed Friday', '系统管理员', 1);"
+                + "INSERT INTO PRINOVIO_AffichetUserGroup (AffichetUserGroup_Id, AffichetUserGroup_AffichetId, AffichetUserGroup_UserClass, AffichetUserGroup_ClassId, AffichetUserGroup_ClassName, DeleteMark) VALUES ('affg-j32-2', 'aff-j32-2', '全体', '', '全体用户', 1)");
 
             string list = u.Get("/Mall/Affichet/Affichet_List.aspx");
-            string id = Regex.Match(list, "M_Affichet_Info.aspx\\?affid=([0-9a-f-]{36})\">Exam week notice</a>").Groups[1].Value;
-            Assert.NotEqual("", id);
-            Assert.Contains("Exams start Monday", u.Get("/Mall/Affichet/M_Affichet_Info.aspx?affid=" + id));
+            Assert.Contains("M_Affichet_Info.aspx?affid=aff-j32-1\">Exam week notice</a>", list);
+            Assert.Contains("Exams start Monday", u.Get("/Mall/Affichet/M_Affichet_Info.aspx?affid=aff-j32-1"));
             Assert.Contains("Exam week notice", u.Get("/Training/Affichet/Affichet_List.aspx"));
             Assert.DoesNotContain("Exam week notice", admin.Get("/Mall/Affichet/Affichet_List.aspx"));
 
             // 发给全体用户的公告: 每个列表 (商城、后台、手机) 都有
-            Assert.Contains("value=\"|全体|全体用户\"", form);
-            Assert.Contains("操作成功", admin.PostBack("/Training/Affichet/Affichet_Form.aspx", null, new Dictionary<string, string> { { "Affichet_Name", "Holiday notice" }, { "Affichet_Content", "Closed Friday" }, { "users", "|全体|全体用户" } }));
-            Assert.Contains("Holiday notice", u.Get("/Mall/Affichet/Affichet_List.aspx"));
+            Assert.Contains("Holiday notice", list);
             Assert.Contains("Holiday notice", u.Get("/Training/Affichet/Affichet_List.aspx"));
             // 手机: 个人页链到通知公告, 公告行打开详情; 列表的查询框按名称查 (M_Affichet_List.aspx?keyword=)
             Assert.Contains("<a href=\"/Mall/Affichet/AffichetList_Mobile.aspx\">通知公告</a>", u.Get("/Member/stuInfo_mobile.aspx"));
             string mobile = u.Get("/Mall/Affichet/AffichetList_Mobile.aspx");
-            string hid = Regex.Match(mobile, "AffichetInfo_Mobile.aspx\\?affid=([0-9a-f-]{36})\" ><dl[^>]*>Holiday notice").Groups[1].Value;
-            Assert.Contains("Closed Friday", u.Get("/Mall/Affichet/AffichetInfo_Mobile.aspx?affid=" + hid));
+            Assert.Contains("AffichetInfo_Mobile.aspx?affid=aff-j32-2\" ><dl", mobile);
+            Assert.Contains("Closed Friday", u.Get("/Mall/Affichet/AffichetInfo_Mobile.aspx?affid=aff-j32-2"));
             Assert.Contains("location.href='/Mall/Affichet/M_Affichet_List.aspx?keyword=' + encodeURIComponent(", mobile);
             string found = u.Get("/Mall/Affichet/M_Affichet_List.aspx?keyword=Holiday");
             Assert.Contains(">Holiday notice</a>", found);
             Assert.DoesNotContain("Exam week notice", found);
+            // 查询结果只列该用户的公告: 发给 noticereader 的公告不列给管理员
+            Assert.Contains(">Exam week notice</a>", u.Get("/Mall/Affichet/M_Affichet_List.aspx?keyword=notice"));
+            string others = admin.Get("/Mall/Affichet/M_Affichet_List.aspx?keyword=notice");
+            Assert.Contains(">Holiday notice</a>", others);
+            Assert.DoesNotContain("Exam week notice", others);
         }
     }
 }

@@ -13,7 +13,6 @@
 </head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
-    <p><a href="/Training/Affichet/Affichet_Form.aspx">发布公告</a></p>
     <%=pageHtml %>
     <uc:PageControl ID="PageControl1" runat="server" />
 </form>
