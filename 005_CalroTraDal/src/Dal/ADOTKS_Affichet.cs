@@ -69,17 +69,6 @@ namespace CalroTra.Dal
             strSql.Append("SELECT  Affichet_Id,Affichet_Name,Affichet_Date,Affichet_Content,Affichet_UserId,Affichet_UserName,DeleteMark,Affichet_UserGroup FROM PRINOVIO_Affichet WHERE DeleteMark=1 ");
            return idb.GetDataListBySQL<PRINOVIO_Affichet>(strSql);	
         }
-        /// <summary>
-        /// 按条件获得数据列表 (sqlwhere 以 and 开头), 按发布时间倒序
-        /// </summary>
-        public static System.Collections.Generic.List<PRINOVIO_Affichet> GetAll(string sqlwhere)
-        {
-            StringBuilder strSql = new StringBuilder();
-            strSql.Append("SELECT  Affichet_Id,Affichet_Name,Affichet_Date,Affichet_Content,Affichet_UserId,Affichet_UserName,DeleteMark,Affichet_UserGroup FROM PRINOVIO_Affichet WHERE DeleteMark=1 ");
-            strSql.Append(" " + sqlwhere);
-            strSql.Append(" ORDER BY Affichet_Date DESC");
-            return idb.GetDataListBySQL<PRINOVIO_Affichet>(strSql);
-        }
         public IList GetAll(int size, string sqlwhere)
         {
 

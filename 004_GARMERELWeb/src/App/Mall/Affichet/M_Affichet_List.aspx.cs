@@ -33,7 +33,7 @@ namespace GARMEREL.Web.Mall.Affichet
                     whrstr = "and Affichet_Name like '%" + (Request.QueryString["keyword"] ?? "").Replace("'", "''") + "%'";
                 
                 }
-                IList<PRINOVIO_Affichet> affichelist = ADOTKS_Affichet.GetAll(whrstr);
+                IList<PRINOVIO_Affichet> affichelist = ADOTKS_Affichet.GetAffichetListByUserid(stuid, whrstr);
                 if (affichelist != null && affichelist.Count > 0)
                 {
                     foreach (PRINOVIO_Affichet amm in affichelist)
