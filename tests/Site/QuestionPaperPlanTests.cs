@@ -191,7 +191,7 @@ namespace GARMEREL.Tests.Site
                 Assert.Contains(name + "学员计划</td>", list);
                 Assert.DoesNotContain(name + "计划</td>", list);
             }
-            Assert.Contains("\"ExamPlan_Name\":\"" + name + "学员计划\"", student.Get("/APP/task.ashx?action=examplan&openzu=0&pagesize=5&pagenum=1&userid=" + studentId));
+            Assert.Single(Regex.Matches(student.Get("/APP/task.ashx?action=examplan&openzu=0&pagesize=5&pagenum=1&userid=" + studentId), "\"ExamPlan_Name\":\"" + name + "学员计划\""));
         }
     }
 }
