@@ -96,12 +96,16 @@ namespace GARMEREL.Tests.Site
             Assert.StartsWith("/Resources/Review/", url);
             Assert.Contains("操作成功", c.PostBack("/Training/Review/StuReview_UpForm.aspx?key=" + up.Groups[1].Value + "&cid=" + up.Groups[2].Value, "Save",
                 new Dictionary<string, string> { { "PRINOVIO_Review_UploadNmae", "晨光" }, { "PRINOVIO_Review_UploadURL", url } }));
+            Assert.Contains("操作成功", c.PostBack("/Training/Review/StuReview_UpForm.aspx?key=" + up.Groups[1].Value + "&cid=" + up.Groups[2].Value, "Save",
+                new Dictionary<string, string> { { "PRINOVIO_Review_UploadNmae", "暮色" }, { "PRINOVIO_Review_UploadURL", url } }));
 
-            // 待审核 -> 审核通过 -> 评审 -> 成绩表
+            // 待审核 -> 两份一起审核通过 (页面把勾选的编号以 ',' 相连) -> 评审 -> 成绩表
             string pending = c.Get("/Training/Review/StuReview.aspx");
-            string uploadId = Regex.Match(pending, "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>春季摄影").Groups[1].Value;
+            var works = Regex.Matches(pending, "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>春季摄影</td><td><a [^>]+>[^<]*</a></td><td>(晨光|暮色)</td>");
+            Assert.Equal(2, works.Count);
+            string uploadId = works[works[0].Groups[2].Value == "晨光" ? 0 : 1].Groups[1].Value;
             Assert.Contains(url, pending);
-            Assert.Equal("1", c.Get("/Training/Review/StuReview_Add.ashx?action=sh&key=" + uploadId).Trim());
+            Assert.Equal("2", c.Get("/Training/Review/StuReview_Add.ashx?action=sh&key=" + works[0].Groups[1].Value + "','" + works[1].Groups[1].Value).Trim());
             Assert.Contains("晨光", c.Get("/Training/Review/PYStuReview.aspx"));
             Assert.Contains("操作成功", c.PostBack("/Training/Review/PRINOVIO_Review_UE_Form.aspx?id=" + uploadId + "&tid=" + up.Groups[1].Value, "Save",
                 new Dictionary<string, string> { { "PRINOVIO_Review_UEVote", "0" }, { "PRINOVIO_Review_UEContent", "构图不错" } }));

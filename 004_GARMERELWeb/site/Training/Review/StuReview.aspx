@@ -5,7 +5,7 @@
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>学生作品</title>
 <script type="text/javascript">
-    function checked_ids() { var a = [], b = document.getElementsByName("checkbox"); for (var i = 0; i < b.length; i++) if (b[i].checked) a.push(b[i].value); return a.join(","); }
+    function checked_ids() { var a = [], b = document.getElementsByName("checkbox"); for (var i = 0; i < b.length; i++) if (b[i].checked) a.push(b[i].value); return a.join("','"); }
     function send(url) { var x = new XMLHttpRequest(); x.open("GET", url, false); x.send(); location.reload(); }
     function shenhe() { send("StuReview_Add.ashx?action=sh&key=" + checked_ids()); }
     function jrjs() { send("StuReview.aspx?action=jrjs&pkey=" + checked_ids()); }
