@@ -131,10 +131,13 @@ namespace GARMEREL.Tests.Site
             string planId = Regex.Match(mine, "key=([^\"]+)\" class=\"a1 fl aMar\">教师视图计划").Groups[1].Value;
             Assert.Contains("Teacher_UserList.aspx?status=0&&planid=" + planId + "\" class=\"a1\">1</a>", mine);
             Assert.Contains("<td>admin</td>", c.Get("/Training/TeacherOperate/Teacher_UserList.aspx?status=0&planid=" + planId));
-            // 教学管理页把登录人所属机构的编号交给 TeachingRight 的脚本; 两个视图的进行中/未开始一致 (0 人学习中, 1 人未开始)
-            string org = Regex.Match(c.Get("/Training/TeachingMent/Teaching_management.aspx"), "var ORG = '([^']*)';").Groups[1].Value;
+            // 教学情况 (教学管理页的链接, 框架里是 TeachingRight) 按教学管理页代码的取法写出登录人所属机构的编号; 两个视图的进行中/未开始一致 (0 人学习中, 1 人未开始)
+            Assert.Contains("<a href=\"/Training/TeachingMent/Teaching_Condition.aspx?url=/Training/TeachingMent/TeachingRight.aspx&amp;title=教学情况\">教学情况</a>", c.Get("/Training/TeachingMent/Teaching_management.aspx"));
+            Assert.Contains("<iframe  src =\"/Training/TeachingMent/TeachingRight.aspx\"", c.Get("/Training/TeachingMent/Teaching_Condition.aspx?url=/Training/TeachingMent/TeachingRight.aspx&title=教学情况"));
+            string right = c.Get("/Training/TeachingMent/TeachingRight.aspx");
+            string org = Regex.Match(right, "var org = '([^']*)';").Groups[1].Value;
             Assert.Equal(Org, org);
-            Assert.Contains("'/Training/TeachingMent/GetTeachingPlanAndExam.ashx?orgid=' + org", c.Get("/Training/TeachingMent/TeachingRight.aspx"));
+            Assert.Contains("'/Training/TeachingMent/GetTeachingPlanAndExam.ashx?orgid=' + org", right);
             string teaching = c.Get("/Training/TeachingMent/GetTeachingPlanAndExam.ashx?orgid=" + org);
             foreach (string view in new[] { mine, teaching })
             {
