@@ -27,7 +27,8 @@ namespace GARMEREL.Tests.Site
 
             var ids = Regex.Matches(c.Get("/Training/QuesNaire/Questionnaire.aspx?HashKey=" + ep), "li class=\"qustion\" id=\"([^\"]+)\"");
             Assert.Equal(2, ids.Count);
-            Assert.Equal("-1", c.Post("/Training/QuesNaire/ReplyQuestionnaire.ashx", new Dictionary<string, string> { { "hashKey", ep } }));
+            // 空白答卷: 页面不把空的文本框算作答案, 交上的是空列表, 不收
+            Assert.Equal("-2", c.Post("/Training/QuesNaire/ReplyQuestionnaire.ashx", new Dictionary<string, string> { { "array", "[]" }, { "hashKey", ep }, { "UserName", "" }, { "QQ", "" }, { "Phone", "" } }));
             string answers = "[{\"PRINOVIO_QueNaiDetail_QuestionsId\":\"" + ids[0].Groups[1].Value + "\",\"Questions_OptionTwo\":1}," +
                              "{\"PRINOVIO_QueNaiDetail_QuestionsId\":\"" + ids[1].Groups[1].Value + "\",\"Questions_As\":\"多一些直播课\"}]";
             Assert.Equal("1", c.Post("/Training/QuesNaire/ReplyQuestionnaire.ashx", new Dictionary<string, string> {

@@ -14,7 +14,7 @@
                 if (inputs[j].checked) { o["Questions_Option" + optionNames[inputs[j].getAttribute("data")]] = 1; answered = true; }
             }
             var txt = items[i].querySelector("textarea");
-            if (txt) { o.Questions_As = txt.value; answered = true; }
+            if (txt && txt.value) { o.Questions_As = txt.value; answered = true; }
             if (answered) arr.push(o);
         }
         var body = "array=" + encodeURIComponent(JSON.stringify(arr)) + "&hashKey=" + encodeURIComponent("<%= Request["HashKey"] %>")
