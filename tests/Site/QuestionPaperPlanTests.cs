@@ -192,6 +192,9 @@ namespace GARMEREL.Tests.Site
                 Assert.DoesNotContain(name + "计划</td>", list);
             }
             Assert.Single(Regex.Matches(student.Get("/APP/task.ashx?action=examplan&openzu=0&pagesize=5&pagenum=1&userid=" + studentId), "\"ExamPlan_Name\":\"" + name + "学员计划\""));
+            string tasks = student.Get("/APP/task.ashx?action=examtask&key=0&pagesize=5&pagenum=1&userid=" + studentId);
+            Assert.Contains("\"Examination_EpId\":\"" + paper + "\"", tasks);
+            Assert.Contains("\"Examination_EpId\":\"" + second + "\"", tasks);
         }
     }
 }

@@ -135,6 +135,7 @@ namespace GARMEREL.Web.APP
                         foreach (CalroTra.Models.PRINOVIO_ExamPlan item in MyCourseWare)
                         {
                             CalroTra.Models.PRINOVIO_ExamPlan tem = item;
+                            if (list.Exists(p => p.ExamPlan_Id == tem.ExamPlan_Id)) continue; //多份试卷的计划每份试卷一行, 计划只列一次
                             ExamPlan tml = new ExamPlan();
                             tml.ExamPlan_Name = tem.ExamPlan_Name;
                             tml.ExamPlan_Id = tem.ExamPlan_Id;

@@ -394,7 +394,7 @@ namespace CalroTra.Dal
                                                         )
 
                                                         AND (ExamPlan_PlanStart IS NULL OR DATEDIFF(day,GETDATE(),ExamPlan_PlanStart)<=0 ) AND (ExamPlan_PlanEnd IS NULL OR DATEDIFF(day,GETDATE(),ExamPlan_PlanEnd)>=0)   --时间限制 
-                                                      )  AS TEMP ON CHARINDEX(EXAM.Examination_EpId,TEMP.ExamPlan_ExamId)=1  --计划的第一份试卷: 一个计划一行
+                                                      )  AS TEMP ON CHARINDEX(EXAM.Examination_EpId,TEMP.ExamPlan_ExamId)>0
                                                         WHERE EXAM.DELETEMARK=1 AND TEMP.DELETEMARK=1 ");
          
             switch (type)
