@@ -87,7 +87,7 @@ namespace  CalroTra.Dal
 
 		#region  删除一条数据
 		/// <summary>
-		/// 审核通过: 待审核的互动 (DeleteMark=2) 改为 1, 学员可见
+		/// 删除数据
 		/// </summary>
 		public int UpdateDelete(string key)
 		{
