@@ -3,6 +3,7 @@
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>章节练习</title>
 <style>.answer,.answer1,.answer2{display:none}.exam_result{list-style:none}</style>
+<script src="/Themes/Scripts/CreateContextJs.js" type="text/javascript"></script>
 <script type="text/javascript">
     var chapter = "<%=resultKey %>";
     // 核对答案: 每道作答的题提交一次 (ReplyQuesion 记对错, 答错的进错题 /T1/errlist.aspx), 并显示正确答案和解析
@@ -29,8 +30,6 @@
             document.getElementById((ok ? "a1_" : "a2_") + id).style.display = "block";
         }
     }
-    // 插入公式 (代码写出的链接调它): 把输入的公式加到这道题的答案框 wd_题号
-    function mathshow(id) { var m = prompt("插入公式", ""); if (m) document.getElementById("wd_" + id).value += m; }
 </script>
 </head>
 <body>

@@ -3,9 +3,8 @@
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>章节练习</title>
 <style>.answer,.answer1,.answer2{display:none}.exam_result{list-style:none}</style>
+<script src="/Themes/Scripts/CreateContextJs.js" type="text/javascript"></script>
 <script type="text/javascript">
-    // 代码写出的提示 (showTipsMsg(文字, 毫秒, 图标)) 用对话框显示
-    function showTipsMsg(msg) { alert(msg); }
     var chapter = "<%=resultKey %>";
     // 核对答案: 每道作答的题提交一次 (ReplyQuesion 记对错, 进错题本), 并显示正确答案和解析
     function checkAnswers() {
@@ -30,18 +29,6 @@
             var id = ans.id.substring(2), ok = ans.textContent.replace(/\s/g, "").toLowerCase() == reply.replace(/\s/g, "").toLowerCase();
             document.getElementById((ok ? "a1_" : "a2_") + id).style.display = "block";
         }
-    }
-    // 问答题的 "插入公式": 输入的公式由 gs/Mathtohtml.ashx 存成公式页 (/Resources/math/), 答案里插入该页
-    function mathshow(id) {
-        var m = prompt("公式", ""); if (!m) return;
-        var x = new XMLHttpRequest();
-        x.open("POST", "/Training/TrainingTest/gs/Mathtohtml.ashx", true);
-        x.setRequestHeader("Content-Type", "application/x-www-form-urlencoded");
-        x.onload = function () {
-            if (x.responseText.indexOf("math_") != 0) { alert(x.responseText); return; }
-            document.getElementById("wd_" + id).value += '<iframe src="/Resources/math/' + x.responseText + '" frameborder="0"></iframe>';
-        };
-        x.send("math=" + encodeURIComponent(m));
     }
     function shoucangq(el) { }
 </script>

@@ -2,9 +2,9 @@
 <!DOCTYPE html>
 <html>
 <head runat="server"><meta charset="utf-8" /><title>打印试卷</title>
+<script src="/Themes/Scripts/CreateContextJs.js" type="text/javascript"></script>
 <script type="text/javascript">
-    // 代码写出的提示 (showTipsMsg(文字, 毫秒, 图标), showWarningMsg(文字)) 用对话框显示
-    function showTipsMsg(msg) { alert(msg); }
+    // 代码写出的警告 (showWarningMsg(文字)) 用对话框显示
     function showWarningMsg(msg) { alert(msg); }
 </script>
 </head>

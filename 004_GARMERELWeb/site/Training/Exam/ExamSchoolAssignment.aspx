@@ -2,10 +2,7 @@
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>作业</title>
-<script type="text/javascript">
-    // 代码写出的提示 (showTipsMsg(文字, 毫秒, 图标)) 用对话框显示
-    function showTipsMsg(msg) { alert(msg); }
-</script>
+<script src="/Themes/Scripts/CreateContextJs.js" type="text/javascript"></script>
 </head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">
@@ -33,18 +30,6 @@
         x.open('POST', 'ReplyQuesion.ashx', true);
         x.setRequestHeader('Content-Type', 'application/x-www-form-urlencoded');
         x.send('resultKey=' + resultKey + '&queKey=' + encodeURIComponent(name) + '&replay=' + encodeURIComponent(vals.join('')) + '&overplus=' + overplus() + '&index=' + index);
-    }
-    // 问答题的 "插入公式": 输入的公式由 gs/Mathtohtml.ashx 存成公式页 (/Resources/math/), 答案里插入该页
-    function mathshow(id) {
-        var m = prompt("公式", ""); if (!m) return;
-        var x = new XMLHttpRequest();
-        x.open("POST", "/Training/TrainingTest/gs/Mathtohtml.ashx", true);
-        x.setRequestHeader("Content-Type", "application/x-www-form-urlencoded");
-        x.onload = function () {
-            if (x.responseText.indexOf("math_") != 0) { alert(x.responseText); return; }
-            document.getElementById("wd_" + id).value += '<iframe src="/Resources/math/' + x.responseText + '" frameborder="0"></iframe>'; reply(id, 0);
-        };
-        x.send("math=" + encodeURIComponent(m));
     }
     document.getElementById('questions').onchange = function (e) { reply(e.target.name, 0); };
     function submitExam() {

@@ -2,10 +2,7 @@
 <!DOCTYPE html>
 <html>
 <head runat="server"><meta charset="utf-8" /><title>考试</title>
-<script type="text/javascript">
-    // 代码写出的提示 (showTipsMsg(文字, 毫秒, 图标)) 用对话框显示
-    function showTipsMsg(msg) { alert(msg); }
-</script>
+<script src="/Themes/Scripts/CreateContextJs.js" type="text/javascript"></script>
 </head>
 <body>
 <form id="form1" runat="server" method="post" enctype="multipart/form-data">

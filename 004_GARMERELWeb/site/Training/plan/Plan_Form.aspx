@@ -4,6 +4,7 @@
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>培训计划</title>
+<script src="/Themes/Scripts/CreateContextJs.js" type="text/javascript"></script>
 <script type="text/javascript">
     // 回显脚本用 $('#id').show()
     function $(sel) { var e = document.querySelector(sel); return { show: function () { if (e) e.style.display = ""; } }; }
@@ -29,8 +30,6 @@
             + '<input type="hidden" name="checkbox_name_chap_' + chapIndex + '" value="' + name + '" /></label> ';
     }
     function OnChapSelect(tr) { addChapList(tr.cells[1].innerHTML, tr.cells[0].innerText); }
-    // 课程列表翻页 (GetCourseware.ashx 的上一页/下一页)
-    function CowTabPage(page, key) { load('/Training/plan/GetCourseware.ashx?page=' + page + '&key=' + encodeURIComponent(key || ''), 'csPick'); }
     function SelectedExam(id, name) { document.getElementById("PlanAssessment").value = id; document.getElementById("examName").innerHTML = name; }
     function load(url, box) { var x = new XMLHttpRequest(); x.open("GET", url, true); x.onload = function () { document.getElementById(box).innerHTML = x.responseText; }; x.send(); }
 </script>

@@ -3,6 +3,7 @@
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>培养计划</title>
+<script src="/Themes/Scripts/CreateContextJs.js" type="text/javascript"></script>
 <script type="text/javascript">
     // 回显脚本用 $('#id').show()
     function $(sel) { var e = document.querySelector(sel); return { show: function () { if (e) e.style.display = ""; } }; }
@@ -27,8 +28,6 @@
         document.getElementById("chapshowlist").innerHTML += '<label><input type="checkbox" name="checkbox_chap" checked="checked" value="' + chapIndex + '|' + id + '" />' + name
             + '<input type="hidden" name="checkbox_name_chap_' + chapIndex + '" value="' + name + '" /></label> ';
     }
-    // 课程列表翻页 (GetCourseware.ashx 的上一页/下一页)
-    function CowTabPage(page, key) { load('/Training/plan/GetCourseware.ashx?page=' + page + '&key=' + encodeURIComponent(key || ''), 'csPick'); }
     function SelectedExam(id, name) { document.getElementById("PlanAssessment").value = id; document.getElementById("examName").innerHTML = name; }
     function load(url, box) { var x = new XMLHttpRequest(); x.open("GET", url, true); x.onload = function () { document.getElementById(box).innerHTML = x.responseText; }; x.send(); }
 </script>
