@@ -18,7 +18,7 @@
     <p>扩展属性 <input type="button" value="添加属性" onclick="AddTitle()" /></p>
     <table id="trappend"><%= appenstr %></table>
     <input type="hidden" name="KeyF" value="<%= Key %>" />
-    <p>已有图片: <% foreach (CalroTra.Models.Base_AppendPhoto p in new CalroTra.Dal.ADOBase_AppendPhoto().GetAllByPhotoKey(Key)) { if (p.AppendPhoto_Sort == 0) { %><span id="ph_<%= p.AppendPhoto_ID %>"><img src="<%= p.AppendPhoto_Path %>" height="60" alt="" /> <a href="#" onclick="return delPhoto('<%= p.AppendPhoto_ID %>')">删除</a></span> <% } } %></p>
+    <p>已有图片: <% foreach (CalroTra.Models.Base_AppendPhoto p in photos) { %><span id="ph_<%= p.AppendPhoto_ID %>"><img src="<%= p.AppendPhoto_Path %>" height="60" alt="" /> <a href="#" onclick="return delPhoto('<%= p.AppendPhoto_ID %>')">删除</a></span> <% } %></p>
     <p><label for="ShopPhotoFile">物品图片</label> <input type="file" id="ShopPhotoFile" accept="image/*" /> <input type="button" value="上传图片" onclick="uploadPhoto()" /> <span id="photoMsg"></span></p>
     <button type="submit" formaction="/Mall/AppendShop/AddAppendShop.ashx" onclick="setAppend()">保存</button>
 </form>

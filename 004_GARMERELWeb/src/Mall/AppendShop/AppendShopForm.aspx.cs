@@ -27,6 +27,7 @@ namespace GARMEREL.Web.Mall.AppendShop
         public string appenstr = "";
         public string str = "";
         public string TypeId = "";
+        public List<Base_AppendPhoto> photos; //已有的物品图片 (排序为 0), 页面列出, 可删除
         private Base_AppendShopWare bas = new Base_AppendShopWare();
         private ADOTKS_CoursewareType adoPrinovioType = new ADOTKS_CoursewareType();
         protected void Page_Load(object sender, EventArgs e)
@@ -57,6 +58,7 @@ namespace GARMEREL.Web.Mall.AppendShop
                     TypeId = bas.ShopWare_Type;
             }
             InitLoad();//加载页面信息 
+            photos = new ADOBase_AppendPhoto().GetAllByPhotoKey(Key).FindAll(p => p.AppendPhoto_Sort == 0);
         }
 
         /// <summary>
