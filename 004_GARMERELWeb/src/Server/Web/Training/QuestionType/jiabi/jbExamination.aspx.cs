@@ -34,6 +34,7 @@ namespace GARMEREL.Web.jiabi
         public string bzbDesc = "";
         private int zbNum_conf = 0;
         private int jbNum_conf = 0;
+        protected Dictionary<string, DataTable> featOptions = new Dictionary<string, DataTable>(); //类别 (1 伪造币, 2 变造币, 3 准备状态) 的特征及其选项, 页面列出
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -303,6 +304,7 @@ namespace GARMEREL.Web.jiabi
             }
             else
             {
+                foreach (string cid in new[] { "1", "2", "3" }) featOptions[cid] = adooptin.GetAll(cid);
                 string jbstr = systemidao.GetPropertyInstancepk("用户附加信息", RequestSession.GetSessionUser().UserId.ToString());
                 if (jbstr != "")
                 {
@@ -324,28 +326,6 @@ namespace GARMEREL.Web.jiabi
 
                 }
             }
-        }
-
-        /// <summary>
-        /// 类别 (1 伪造币, 2 变造币, 3 准备状态) 各特征的选项: 复选框 name, 值为选项内容, data-qid 为选项ID (交卷时按它们计分)
-        /// </summary>
-        public string OptionHtml(string cid, string name)
-        {
-            System.Text.StringBuilder sb = new System.Text.StringBuilder();
-            foreach (DataRow dr in adooptin.GetAll(cid).Rows)
-            {
-                sb.Append("<p>" + dr["feat_Name"] + "：");
-                for (int i = 1; i <= 16; i++)
-                {
-                    string opt = dr["option" + i].ToString();
-                    if (opt != "")
-                    {
-                        sb.Append("<label><input type=\"checkbox\" name=\"" + name + "\" value=\"" + opt + "\" data-qid=\"" + dr["option_ID"] + "\" />" + opt + "</label> ");
-                    }
-                }
-                sb.Append("</p>");
-            }
-            return sb.ToString();
         }
     }
 }
