@@ -37,17 +37,20 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("Zero is even", page);
             string q = Regex.Match(page, "name=\"([0-9a-f-]{36})\" id=\"[0-9a-f-]{36}_Y\"").Groups[1].Value;
             Assert.Contains("3+4=?", page);
-            u.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "action", "chapte" }, { "ansNum", "0" }, { "chapteid", ct }, { "queKey", q }, { "replay", "N" } });
-            // 答对的题也记入答题记录, 但不进错题回顾
-            string right = Regex.Match(page, "name=\"([0-9a-f-]{36})\" id=\"[0-9a-f-]{36}_A\"").Groups[1].Value;
-            Assert.NotEqual("", right);
-            u.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "action", "chapte" }, { "ansNum", "0" }, { "chapteid", ct }, { "queKey", right }, { "replay", "B" } });
+            // 判断题答对 (页面送 Y, 答案存 对): 记入答题记录, 但不进错题回顾; 单选题答错
+            u.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "action", "chapte" }, { "ansNum", "0" }, { "chapteid", ct }, { "queKey", q }, { "replay", "Y" } });
+            string wrong = Regex.Match(page, "name=\"([0-9a-f-]{36})\" id=\"[0-9a-f-]{36}_A\"").Groups[1].Value;
+            Assert.NotEqual("", wrong);
+            u.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "action", "chapte" }, { "ansNum", "0" }, { "chapteid", ct }, { "queKey", wrong }, { "replay", "A" } });
 
+            Assert.Contains("Chapter Arithmetic（共2题,正确率50%", u.Get("/Training/Chapter/Que_home.aspx"));
             Assert.Contains("Chapter Arithmetic（1题）", u.Get("/Training/Chapter/Que_home.aspx?action=cthg"));
             string review = u.Get("/Training/Chapter/ChapterList.aspx?action=cishu&courtypename=" + ct);
-            Assert.Contains("Zero is even", review);
-            Assert.DoesNotContain("3+4=?", review);
+            Assert.Contains("3+4=?", review);
+            Assert.DoesNotContain("Zero is even", review);
             Assert.Contains("Chapter Arithmetic( 1 题 )", u.Get("/Training/Chapter/errlist.aspx"));
+            // 手机的错题练习 (APP 考试菜单的 "错题练习")
+            Assert.Contains("1 题</p><p> Chapter Arithmetic </p>", u.Get("/Training/tiku/chapter.aspx?type=2&key="));
 
             // 智能出题: 只要单选题
             string smart = u.Get("/Training/Chapter/ChapterList.aspx?action=znct&ctid=" + ct + "&items_type=1&rank=&tags=&queNum=10");

@@ -198,7 +198,7 @@ namespace GARMEREL.Web.Training.tiku
                         Hashtable ht = new Hashtable();
                         try
                         {
-                            List<CalroTra.Models.PRINOVIO_QuestionsErr> dtlist = adoredis.GetAll<CalroTra.Models.PRINOVIO_QuestionsErr>("ADOTKS_QuestionsErrList" + user_id);
+                            List<CalroTra.Models.PRINOVIO_QuestionsErr> dtlist = adoredis.GetAll<CalroTra.Models.PRINOVIO_QuestionsErr>("ADOTKS_QuestionsErrList" + user_id).Where(p => p.ErrCount > 0).ToList();
                             DataTable dt = ado_cwtype.GetAllTable();
                             List<string> _mydata = new List<string>();
                             foreach (var row in dtlist)

@@ -35,6 +35,7 @@ namespace GARMEREL.Web.Training.Exam
                 string QuesionID = sessionInfo.UserId + "";
                 IList<PRINOVIO_Questions> tkslist = ADOTKS_Questions.GetQuestionListByKeyList("'" + (queKey ?? "").Replace("'", "''") + "'", "");
                 PRINOVIO_Questions tk = tkslist[0];
+                if (tk.Questions_QtId == "4" || tk.Questions_QtId == "50367a53-a774-40fa-8cfa-d21e9ca43b9e") replay = replay.Trim().ToUpper() == "Y" ? "对" : "错";//判断题: Y 对, N 错
                 if (tk.Questions_Answer.Trim().ToLower() != replay.Trim().ToLower())
                 {
                     string Questions_QtId = tk.Questions_QtId;
