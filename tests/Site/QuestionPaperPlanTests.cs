@@ -13,11 +13,11 @@ namespace GARMEREL.Tests.Site
         private readonly SiteFixture site;
         public QuestionPaperPlanTests(SiteFixture site) { this.site = site; }
 
-        /// <summary>题库编辑器的提交 (AddQuestions.ashx): 一道单选题和一道判断题, 生成试卷; 返回试卷编号</summary>
+        /// <summary>题库编辑器的提交 (AddQuestions.ashx): 一道单选题和一道判断题 (照编辑器说明写: 选项 对/错, 答案：A, 编辑器存作 对), 生成试卷; 返回试卷编号</summary>
         internal static string AddQuestions(SiteClient admin, string title)
         {
             string array = "[{\"Id\":\"\",\"Type\":\"单选题\",\"Score\":\"60\",\"Dis\":\"\",\"Title\":[\"" + title + "\"],\"Answer\":[\"B\"],\"Option\":[\"1\",\"2\",\"3\"]},"
-                + "{\"Id\":\"\",\"Type\":\"判断题\",\"Score\":\"40\",\"Dis\":\"\",\"Title\":[\"" + title + " 对吗\"],\"Answer\":[\"对\"],\"Option\":[]}]";
+                + "{\"Id\":\"\",\"Type\":\"判断题\",\"Score\":\"40\",\"Dis\":\"\",\"Title\":[\"" + title + " 对吗\"],\"Answer\":[\"对\"],\"Option\":[\"对\",\"错\"]}]";
             string r = admin.Post("/Training/TrainingTest/AddQuestions.ashx", new Dictionary<string, string> { { "array", array }, { "pageType", "false" } });
             Assert.Contains("\"msg\":\"\"", r);
             return Regex.Match(r, "\"epId\":\"([0-9a-f-]{36})\"").Groups[1].Value;
@@ -40,7 +40,11 @@ namespace GARMEREL.Tests.Site
             string title = "J12题" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string paper = AddQuestions(admin, title);
             // 题库查询 (编辑器页 "从题库选题" 的脚本: 关键字、分类、难度、题型、标签, 第 1 页)
-            Assert.Contains("'/Training/TrainingTest/GetQuestionList.ashx?' + q", admin.Get("/Training/TrainingTest/TrainingTest_AddQuestions.aspx"));
+            string editor = admin.Get("/Training/TrainingTest/TrainingTest_AddQuestions.aspx");
+            Assert.Contains("'/Training/TrainingTest/GetQuestionList.ashx?' + q", editor);
+            // 说明里的判断题写 答案：A (对) / B (错); 编辑器提交前换成考试比较的 对/错
+            Assert.Contains("{ array: JSON.stringify(judgeAnswers(list)),", editor);
+            Assert.Contains("if (q.Type == '判断题') q.Answer = q.Answer.map(function (a) { return { A: '对', B: '错' }[a.toUpperCase()] || a; });", admin.Get("/Training/TrainingTest/question_editor.js"));
             const string bank = "/Training/TrainingTest/GetQuestionList.ashx?iD=1&tY=&rank=-1&items_type=0";
             string found = admin.Get(bank + "&items_tag=-1&kW=" + Uri.EscapeDataString(title));
             string id = Regex.Match(found, "\"Questions_Id\":\"([0-9a-f-]{36})\",\"Questions_Title\":\"" + title + "\"").Groups[1].Value;

@@ -29,7 +29,7 @@ function saveQuestions() {
   var list = parseQuestions(document.getElementById('questionText').value, document.getElementById('queType').value);
   list.forEach(function (q, i) { if (ques[i]) { q.Id = ques[i].Id; q.Type = ques[i].Type; } });
   var k = /[?&]exKey=([^&]*)/.exec(location.search);
-  postForm('/Training/TrainingTest/SaveQuestionByEdit.ashx', { array: JSON.stringify(list), pageType: '<%=pageType == "true" ? "true" : "false" %>', exKey: k ? decodeURIComponent(k[1]) : '' }, function (r) {
+  postForm('/Training/TrainingTest/SaveQuestionByEdit.ashx', { array: JSON.stringify(judgeAnswers(list)), pageType: '<%=pageType == "true" ? "true" : "false" %>', exKey: k ? decodeURIComponent(k[1]) : '' }, function (r) {
     if (r.success || r.error) document.getElementById('msg').innerHTML = r.success + ' ' + r.error;
     else location.href = '/Training/TrainingTest/ExaminationPaper_List.aspx';
   });

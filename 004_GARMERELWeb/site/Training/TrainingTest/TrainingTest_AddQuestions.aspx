@@ -27,7 +27,7 @@ function saveQuestions() {
   var p = /[?&]pageType=1/.test(location.search), cs = /[?&]csKey=([^&]*)/.exec(location.search);
   var list = parseQuestions(document.getElementById('questionText').value, document.getElementById('queType').value);
   list.forEach(function (q) { var b = bank[q.Title[0]]; if (b) { q.Id = b.Id; q.Type = b.Type; } });
-  postForm('/Training/TrainingTest/AddQuestions.ashx', { array: JSON.stringify(list), pageType: p ? 'true' : 'false', exam_CsKey: cs ? decodeURIComponent(cs[1]) : '' }, function (r) {
+  postForm('/Training/TrainingTest/AddQuestions.ashx', { array: JSON.stringify(judgeAnswers(list)), pageType: p ? 'true' : 'false', exam_CsKey: cs ? decodeURIComponent(cs[1]) : '' }, function (r) {
     if (r.msg) document.getElementById('msg').innerHTML = r.msg + (r.emsg ? ' (' + r.emsg + ')' : '');
     else location.href = '/Training/TrainingTest/ExaminationPaper_Form.aspx?ExamKey=' + r.epId;
   });

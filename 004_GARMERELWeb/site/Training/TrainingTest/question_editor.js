@@ -23,6 +23,8 @@ function parseQuestions(text, type) {
   });
   return list;
 }
+// 判断题按说明写 答案：A (第一个选项) 或 B (第二个); 考试和练习拿作答比的是 对/错, 所以存 对/错
+function judgeAnswers(list) { list.forEach(function (q) { if (q.Type == '判断题') q.Answer = q.Answer.map(function (a) { return { A: '对', B: '错' }[a.toUpperCase()] || a; }); }); return list; }
 function postForm(url, data, done) {
   var x = new XMLHttpRequest(), body = [];
   for (var k in data) body.push(k + '=' + encodeURIComponent(data[k]));
