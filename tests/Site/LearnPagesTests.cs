@@ -69,7 +69,19 @@ namespace GARMEREL.Tests.Site
                 { "PlanName", "Learning Plan" }, { "PlanStarData", "2020-01-01" }, { "PlanEndData", "2099-12-31" }, { "SortIndex", "1" }, { "hege", "buxian" }, { "PlanDescribe", "" },
                 { "checkbox_cs", "1|" + id }, { "checkbox_name_1", "Plan Course" }, { "checkbox_score_1", "2" }, { "checkbox_select_1", "1" }, { "checkbox_date_1", "30" }, { "checkbox_Lear_1", "0" }, { "users", hq } }));
 
-            string plan = Regex.Match(c.Get("/Training/Learn/MyLearn_List.aspx"), "Learn_List.aspx\\?key=([^']+)' >(?:<span[^>]*>[^<]*</span>)?Learning Plan<").Groups[1].Value;
+            // 另一部门 (导入学员时建立, 人员选择从 GetRegisterTo.ashx 列出) 的计划: 只有该部门的人在 "我的学习" 看到
+            string tag = System.Guid.NewGuid().ToString("N").Substring(0, 8);
+            PlatformTests.ImportStudent(c, tag, "lrn" + tag, "Other" + tag);
+            string other = Regex.Match(c.Get("/RMBase/SysUser/GetRegisterTo.ashx?action=org"), "\"Obj1\":\"([^\"]+)\",\"Obj2\":\"Other" + tag + "\"").Groups[1].Value;
+            Assert.NotEqual("", other);
+            Assert.Contains("操作成功", c.PostBack("/Training/plan/Plan_Form.aspx", null, new Dictionary<string, string> {
+                { "PlanName", "Other Plan" + tag }, { "PlanStarData", "2020-01-01" }, { "PlanEndData", "2099-12-31" }, { "SortIndex", "1" }, { "hege", "buxian" }, { "PlanDescribe", "" },
+                { "checkbox_cs", "1|" + id }, { "checkbox_name_1", "Plan Course" }, { "checkbox_score_1", "2" }, { "checkbox_select_1", "1" }, { "checkbox_date_1", "30" }, { "checkbox_Lear_1", "0" }, { "users", other + "|所属部门|Other" + tag } }));
+            string mine = c.Get("/Training/Learn/MyLearn_List.aspx");
+            Assert.DoesNotContain("Other Plan" + tag, mine);
+            var s = site.NewClient(); s.Login("lrn" + tag, "pw2");
+            Assert.Contains("Other Plan" + tag + "<", s.Get("/Training/Learn/MyLearn_List.aspx"));
+            string plan = Regex.Match(mine, "Learn_List.aspx\\?key=([^']+)' >(?:<span[^>]*>[^<]*</span>)?Learning Plan<").Groups[1].Value;
             Assert.NotEqual("", plan);
             Assert.Contains("/Training/Learn/LearnPC.aspx?key=" + id + "&plankey=" + plan, c.Get("/Training/Learn/Learn_List.aspx?key=" + plan));
             string pc = c.Get("/Training/Learn/LearnPC.aspx?key=" + id + "&plankey=" + plan);

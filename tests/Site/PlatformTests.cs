@@ -92,7 +92,7 @@ namespace GARMEREL.Tests.Site
         }
 
         /// <summary>管理员按模板 (DownExcel.ashx) 导入一个学员, 部门 org 不存在时导入时建立</summary>
-        private static void ImportStudent(SiteClient c, string tag, string account, string org)
+        internal static void ImportStudent(SiteClient c, string tag, string account, string org)
         {
             var book = new HSSFWorkbook(new MemoryStream(c.Http.GetByteArrayAsync("/Training/UserStudents/DownExcel.ashx").Result));
             var header = book.GetSheet("Sheet1").GetRow(0);
