@@ -154,8 +154,14 @@ namespace GARMEREL.Tests.Site
             // 计划表单按名称找试卷 (GetExamPrompt.ashx), 点中的试卷进 checkbox_cs / checkbox_name_序号
             Assert.Contains("'/Training/ExamPlan/GetExamPrompt.ashx?key=' + encodeURIComponent(this.value)", admin.Get("/Training/ExamPlan/ExamPlan_Form.aspx"));
             Assert.Contains("data=\"" + paper + "\">" + name + "<span>统考</span>", admin.Get("/Training/ExamPlan/GetExamPrompt.ashx?key=" + Uri.EscapeDataString(name)));
+            // 人员选择只有计划的读者 (我的考试、统计; 考试进度) 都认得的类别: 部门, 由 GetRegisterTo.ashx 列出; 计划给管理员的部门 总部
+            string form = admin.Get("/Training/ExamPlan/ExamPlan_Form.aspx");
+            Assert.Contains("<option>所属部门</option></select>", form);
+            Assert.Contains("/RMBase/SysUser/GetRegisterTo.ashx?action=", form);
+            string orgs = admin.Get("/RMBase/SysUser/GetRegisterTo.ashx?action=org");
+            string head = Regex.Match(orgs, "\"Obj1\":\"([^\"]+)\",\"Obj2\":\"总部\"").Groups[1].Value;
             admin.PostBack("/Training/ExamPlan/ExamPlan_Form.aspx", null, new Dictionary<string, string> {
-                { "ExamPlan_Name", name + "计划" }, { "ExamPlan_State", "1" }, { "users", "48f3889c-af8d-401f-ada2-c383031af92d|用户|admin" },
+                { "ExamPlan_Name", name + "计划" }, { "ExamPlan_State", "1" }, { "users", head + "|所属部门|总部" },
                 { "checkbox_cs", "0|" + paper }, { "checkbox_name_0", name } });
             Assert.EndsWith("/Training/ExamPlan/ExamPlan_List.aspx", admin.Last.RequestMessage.RequestUri.AbsolutePath);
 
@@ -175,22 +181,16 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("'/Training/ExamPlan/NewGetExamPlanUserList.ashx?status=' + status + '&key=' + encodeURIComponent(epid) + '&examid='", detail);
             Assert.Contains("\"User_Account\":\"admin\"", admin.Get("/Training/ExamPlan/NewGetExamPlanUserList.ashx?status=0&key=" + plan + "&examid=" + paper));
 
-            // 学员只看到指派给自己的计划 (上面的计划指派给管理员); 两份试卷的计划也在 APP 的考试计划里
+            // 学员看到指派给他的部门 (注册时选的部门) 的计划; 两份试卷的计划也在 APP 的考试计划里
             var student = site.NewMember("j14student", "J14学员");
-            // 计划表单的人员选择按姓名或账号找用户 (User_serlect.ashx), 选中的编号和姓名进 users
-            Assert.Contains("/Training/UserStudents/User_serlect.ashx", admin.Get("/Training/ExamPlan/ExamPlan_Form.aspx"));
-            string found = admin.Post("/Training/UserStudents/User_serlect.ashx", new Dictionary<string, string> { { "json", "{\"userlist\":[\"User_Account|j14student\"]}" } });
-            string studentId = Regex.Match(found, @"\\""User_ID\\"":\\""([0-9a-f-]{36})\\""").Groups[1].Value;
-            Assert.Contains(@"\""User_Name\"":\""J14学员\""", found);
+            var org = Regex.Match(orgs, "\"Obj1\":\"([^\"]+)\",\"Obj2\":\"([^\"]+)\"");
             string second = AddQuestions(admin, name + "题二");
             admin.PostBack("/Training/ExamPlan/ExamPlan_Form.aspx", null, new Dictionary<string, string> {
-                { "ExamPlan_Name", name + "学员计划" }, { "ExamPlan_State", "1" }, { "users", studentId + "|用户|J14学员" },
+                { "ExamPlan_Name", name + "学员计划" }, { "ExamPlan_State", "1" }, { "users", org.Groups[1].Value + "|所属部门|" + org.Groups[2].Value },
                 { "checkbox_cs", "0|" + paper + ",1|" + second }, { "checkbox_name_0", name }, { "checkbox_name_1", "新建试卷" } });
             foreach (string list in new[] { student.Get("/Training/ExamPlan/MyExamPlan_List.aspx"), student.Get("/Mall/Exam/MyExamList.aspx") })
-            {
                 Assert.Contains(name + "学员计划</td>", list);
-                Assert.DoesNotContain(name + "计划</td>", list);
-            }
+            string studentId = Regex.Match(student.Get("/APP/userlogin.ashx?action=login&user_name=j14student&user_pwd=abc123"), "\"UserId\":\"([^\"]+)\"").Groups[1].Value;
             Assert.Contains("\"ExamPlan_Name\":\"" + name + "学员计划\"", student.Get("/APP/task.ashx?action=examplan&openzu=0&pagesize=5&pagenum=1&userid=" + studentId));
         }
     }

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J21 培训计划: 表单保存 (参训部门, 课程), 列表, 报告, 参训学员; 没有参训人员不保存</summary>
+    /// <summary>J21 培训计划: 表单保存 (参训人员, 课程), 列表, 报告, 参训学员; 没有参训人员不保存</summary>
     [Collection("Site")]
     public class TrainingPlanTests
     {
@@ -24,7 +24,9 @@ namespace GARMEREL.Tests.Site
                 { "checkbox_cs", "1|cs-safety" }, { "checkbox_name_1", "安全教育" }, { "checkbox_score_1", "2" },
                 { "checkbox_select_1", "1" }, { "checkbox_date_1", "30" }, { "checkbox_Lear_1", "0" } };
             Assert.Contains("用户数量超出限制", c.PostBack("/Training/plan/Plan_Form.aspx", null, fields));
-            fields["users"] = "00000000-0000-0000-0000-0000000000a1|所属部门|总部";
+            // 参训人员: 人员选择按账号找到的用户 (User_serlect.ashx), 编号和姓名进 users
+            string found = c.Post("/Training/UserStudents/User_serlect.ashx", new Dictionary<string, string> { { "json", "{\"userlist\":[\"User_Account|admin\"]}" } });
+            fields["users"] = Regex.Match(found, @"\\""User_ID\\"":\\""([0-9a-f-]{36})\\""").Groups[1].Value + "|用户|系统管理员";
             Assert.Contains("操作成功", c.PostBack("/Training/plan/Plan_Form.aspx", null, fields));
 
             string list = c.Get("/Training/plan/Plan_List.aspx");
@@ -32,7 +34,7 @@ namespace GARMEREL.Tests.Site
             string row = Regex.Match(list, "<tr[^>]*>((?!</tr>).)*新员工入职培训((?!</tr>).)*</tr>", RegexOptions.Singleline).Value;
             string key = Regex.Match(row, "Plan_Reports.aspx\\?key=([^\"]+)\"").Groups[1].Value;
             string report = c.Get("/Training/plan/Plan_Reports.aspx?key=" + key);
-            Assert.Contains("<td>所属部门</td><td>总部</td>", report);
+            Assert.Contains("<td>用户</td><td>系统管理员</td>", report);
             Assert.Contains("安全教育</a></td><td>2</td>", report);
             Assert.Contains("'/Training/plan/GetPlan_UserList.ashx?key=' + encodeURIComponent(k)", list);
             Assert.Contains("\"User_Account\":\"admin\"", c.Get("/Training/plan/GetPlan_UserList.ashx?key=" + key));

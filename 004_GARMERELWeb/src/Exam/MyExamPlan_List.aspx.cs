@@ -124,11 +124,6 @@ namespace GARMEREL.Web.Training.ExamPlan
                                         {
                                             morerole += users.ExamPlanUsers_ClassId + "|";
                                         }
-                                        //如果是指定给登录用户本人，开启包含关系
-                                        else if (users.ExamPlanUsers_UserClass == "用户" && users.ExamPlanUsers_ClassId == uid)
-                                        {
-                                            isbool = true;
-                                        }
                                     }
                                     //拿登陆用户的部门拆字符串部门id，在判断是否在部门包含字符串范围内，如果在，开启包含关系
                                     foreach (string deptstring in deptid.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries))

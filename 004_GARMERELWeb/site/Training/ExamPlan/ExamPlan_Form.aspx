@@ -55,7 +55,7 @@
     <p><label for="ExamPlan_PlanStart">开始时间</label> <input type="text" id="ExamPlan_PlanStart" runat="server" /> <label for="ExamPlan_PlanEnd">结束时间</label> <input type="text" id="ExamPlan_PlanEnd" runat="server" /> (年-月-日 时:分) <label for="ExamPlan_XueFen">学分</label> <input type="text" id="ExamPlan_XueFen" runat="server" /></p>
     <p><label for="ExamPlan_Description">说明</label> <textarea id="ExamPlan_Description" runat="server"></textarea></p>
     <input type="hidden" id="Exam_Plan_ExamName" runat="server" /><input type="hidden" id="ExamPlan_ExamId" runat="server" />
-    <p>考试人员 <uc:UsersPick runat="server" /></p>
+    <p>考试人员 <uc:UsersPick runat="server" Classes="所属部门" /></p>
     <p><label for="examKey">试卷</label> <input type="text" id="examKey" onkeyup="load('/Training/ExamPlan/GetExamPrompt.ashx?key=' + encodeURIComponent(this.value), 'examList')" /> (输入名称查找, 点击加入)</p>
     <div id="examList"></div>
     <table><tbody id="cslist" style="display:none"></tbody></table>

@@ -11,7 +11,7 @@
        <label for="PRINOVIO_Review_eudate">上传结束</label> <input type="text" id="PRINOVIO_Review_eudate" runat="server" />
        <label for="PRINOVIO_Review_rdate">评审日期</label> <input type="text" id="PRINOVIO_Review_rdate" runat="server" /> (如 2024-01-01)</p>
     <p><label for="PRINOVIO_Review_Description">说明</label> <textarea id="PRINOVIO_Review_Description" runat="server"></textarea></p>
-    <p>作业人 <uc:UsersPick runat="server" /></p>
+    <p>作业人 <uc:UsersPick runat="server" Classes="所属部门,所属角色,用户工作组" /></p>
     <asp:LinkButton ID="Save" runat="server" OnClick="Save_Click">保存</asp:LinkButton>
     <script type="text/javascript"><%= getuserlist %><%= moreScript %></script>
 </form>

@@ -164,6 +164,7 @@ inner join (
 	                where UserGroup_ID in (select id from @t)
 	                or Organization_ID in (select id from @t)
 	                or Roles_ID in (select id from @t) 
+	                or aa.User_ID in (select id from @t) --指定的用户
 	                GROUP BY aa.User_ID 
                 )");
 

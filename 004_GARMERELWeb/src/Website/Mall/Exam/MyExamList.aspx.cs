@@ -103,10 +103,6 @@ namespace GARMEREL.Web.Mall.Exam
                                                 {
                                                     pusRole += pu.ExamPlanUsers_ClassId + "|";
                                                 }
-                                                else if (pu.ExamPlanUsers_UserClass == "用户" && pu.ExamPlanUsers_ClassId == userid)
-                                                {
-                                                    loop = true;
-                                                }
                                             }
                                             foreach (string stro in orgType.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
                                             {
