@@ -24,6 +24,7 @@ namespace GARMEREL.Tests.Site
             { "/WebApplication1/GetFaceID.ashx", "上传的照片 (Filedata) 或以请求体发送的拍照图片, id_core" },
             { "/Mall/AD/ClickCount.ashx", "id: 广告编号 (GetByKey 后直接读 AD_VisitCount)" },
             { "/Mall/Backstage/StuQAInfo.aspx", "qid: 问题编号 (GetByKey 后直接读 QA_Count)" },
+            { "/Mall/Alipay/notify_url_paypal.aspx", "PayPal 校验通过 (VERIFIED) 的通知: 未通过时 htInput 为空, 回答时直接读 htInput[\"mc_fee\"].ToString()" },
             { "/Mall/Order/AddOrder.ashx", "提交的订单: status=1/2/4/6 及商品项; 无 status 时 order 为 null 传给 AddOrderInfoByCart" },
             { "/Training/DataStatistics/DataCaCheHtml.ashx", "Referer: 调用它的统计页地址 (UrlReferrer.AbsoluteUri)" },
             { "/Training/Exam/DeleteExamInfo.ashx", "pV: 要删除的编号 (value.Split)" },

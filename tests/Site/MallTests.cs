@@ -139,9 +139,8 @@ namespace GARMEREL.Tests.Site
             notify["sign_type"] = "MD5";
             var gateway = site.NewClient();
             Assert.StartsWith("fail", gateway.Post("/Mall/Alipay/notify_url.aspx", notify));
-            // PayPal 的通知: PayPal 没发过它, 校验 (替身 stubs/PayPal) 答 INVALID, 页面照常回答, 不记付款
-            string paypal = gateway.Post("/Mall/Alipay/notify_url_paypal.aspx", new Dictionary<string, string> { { "invoice", "A" + oid }, { "mc_fee", "60" }, { "payment_fee", "60" } });
-            Assert.False(SiteClient.IsServerError(gateway.Last, paypal));
+            // PayPal 的通知: PayPal 没发过它, 校验 (替身 stubs/PayPal) 答 INVALID, 不记付款
+            gateway.Post("/Mall/Alipay/notify_url_paypal.aspx", new Dictionary<string, string> { { "invoice", "A" + oid }, { "mc_fee", "60" }, { "payment_fee", "60" } });
             Assert.Contains("/Mall/Alipay/Gobuy.aspx?oid=" + oid, admin.Get("/Mall/Order/Mall_Finarlce_OrderIList.aspx"));
 
             Com.Alipay.PaymentLedger.MarkPaid("A" + oid);

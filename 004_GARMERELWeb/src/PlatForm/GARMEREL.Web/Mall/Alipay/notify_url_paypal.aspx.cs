@@ -68,7 +68,7 @@ namespace GARMEREL.Web.Mall.Alipay
 
             }
 
-            Response.Write("<center>付款成功！付款金额：" + htInput["mc_fee"] + "元<br /><a href=\"/Member/MemberCenter.aspx\">返回用户中心</a><center>");
+            Response.Write("<center>付款成功！付款金额：" + htInput["mc_fee"].ToString() + "元<br /><a href=\"/Member/MemberCenter.aspx\">返回用户中心</a><center>");
         }
     }
 }
