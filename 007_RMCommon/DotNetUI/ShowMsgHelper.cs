@@ -61,11 +61,11 @@ namespace RM.Common.DotNetUI
         }
 
         /// <summary>
-        /// 输出任意脚本
+        /// 输出任意脚本: 脚本写在页面内容之前, 页面载入后才运行 (调用方的脚本显示页面上的元素)
         /// </summary>
         public static void ShowScript(string script)
         {
-            WriteScript(script);
+            WriteScript("document.addEventListener('DOMContentLoaded',function(){" + script + "});");
         }
 
         private static void WriteScript(string script)

@@ -4,7 +4,9 @@
 // 接口 (照调用方): GET <EdupassLiveURL>?action=<EdupassLiveCreateAction>&username=&token=&<EdupassLiveParam 列出的参数>
 //   建一个直播间, 回答 JSON {"state":"101","teach_htm","stu_htm","roomId","livekey","luzhi_url"}; 没有直播名称 (title) 时 {"state":"106"};
 // GET ?action=<EdupassLiveDeleteAction>&liveid=<livekey>: 删掉该直播间, 回答 {"state":"108"} (操作成功), 没有该直播间时 {"state":"101"};
-// 别的 action: {"state":"107"}。Edupass 账号 (username/token) 程序里没有地方写入, 不检查。
+// 别的 action: {"state":"107"}。没有 Edupass 账号 (username 或 token 为空) 的请求一律拒绝: 403, 调用方的请求出错
+// (直播信息页显示它自己的 "没有edu购买" 提示)。账号是买下直播服务时得到的, 程序里没有地方写入 (Redis zhuce_EdupassLiveUserName/
+// zhuce_EdupassLiveToKen): 只有测试自己写进去的账号能用; 替身不核对账号的值。
 // 直播间页面: /EdupassLive/<roomId>_teacher (讲师), _student (学员), _record (录像): 显示直播名称、开始时间、身份和用户, 没有音视频;
 // 不是这里建的直播间 (如 RmtpURL 指向的 /EdupassLive/rtmp_teacher) 只显示身份和用户。
 // 直播间存在 appSettings "EdupassLiveFile" (默认 ~/App_Data/EdupassLive.json)。
@@ -47,6 +49,11 @@ namespace EdupassLive
             string name = context.Request.Path.Substring(context.Request.Path.LastIndexOf('/') + 1); // api 或 <roomId>_<页>
             if (name == "api")
             {
+                if (string.IsNullOrEmpty(context.Request.QueryString["username"]) || string.IsNullOrEmpty(context.Request.QueryString["token"]))
+                {
+                    context.Response.StatusCode = 403; // 没有 Edupass 账号
+                    return;
+                }
                 context.Response.ContentType = "application/json";
                 context.Response.Write(new JavaScriptSerializer().Serialize(Api(context.Request)));
                 return;

@@ -57,35 +57,53 @@ namespace GARMEREL.Tests.Site
             string menu = c.Get("/Frame/MainDefault.aspx");
             Assert.Contains("<a href=\"/Training/LiveTelecast/LiveTelecastFrom.aspx\" target=\"main\">直播信息</a>", menu);
             // 直播信息页 (Edupass 直播服务, 替身 stubs/EdupassLive): 讲师/助教的名称由页面脚本随选择写进隐藏框
-            Assert.Contains("操作成功", c.PostBack("/Training/LiveTelecast/LiveTelecastFrom.aspx", "Save", new Dictionary<string, string> {
+            var fields = new Dictionary<string, string> {
                 { "LiveTelecast_Name", "化学直播课" }, { "LiveTelecast_StartDate", DateTime.Now.AddDays(1).ToString("yyyy-MM-dd 09:00") }, { "LiveTelecast_MaxCount", "30" },
-                { "LiveTelecast_IsOpen", "1" }, { "LiveTelecast_Teacher", "系统管理员" }, { "LiveTelecast_AssTeacher", "系统管理员" } }));
-            string key = Regex.Match(c.Get("/LiveTelecast/LoadTelecastData.ashx?curIndex=1&keywords=化学"), "\"LiveTelecast_Id\":\"([^\"]+)\",\"LiveTelecast_Name\":\"化学直播课\"").Groups[1].Value;
-            Assert.NotEqual("", key);
-            // 直播列表 (开播那天) 的行链到讲师和学员直播间
-            string list = c.Get("/LiveTelecast/Live_TelecastList.aspx?keywork=" + Uri.EscapeDataString("化学") + "&data=" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd"));
-            foreach (var room in new[] { new[] { "LivePage", "讲师" }, new[] { "LiveStuPage", "学员" } })
+                { "LiveTelecast_IsOpen", "1" }, { "LiveTelecast_Teacher", "系统管理员" }, { "LiveTelecast_AssTeacher", "系统管理员" } };
+            // 没有买直播服务 (程序里没有地方写入 Edupass 账号): 服务拒绝, 页面显示它的提示, 直播没有建
+            string refused = c.PostBack("/Training/LiveTelecast/LiveTelecastFrom.aspx", "Save", fields);
+            Assert.Contains("$(\"#msgedu\").show()", refused);
+            Assert.Contains("<div id=\"msgedu\" style=\"display:none;", refused);
+            Assert.DoesNotContain("化学直播课", c.Get("/LiveTelecast/LoadTelecastData.ashx?curIndex=1&keywords=化学"));
+            // 买下服务得到的账号: 测试自己写进代码读的 Redis 键
+            var redis = new RM.Common.DotNetRedis.HashOperator();
+            redis.Set("zhuce_EdupassLiveUserName", "garmerel-test", 0);
+            redis.Set("zhuce_EdupassLiveToKen", "test-token", 0);
+            try
             {
-                Assert.Contains("<a href=\"/Training/LiveTelecast/" + room[0] + ".aspx?liveid=" + key + "\">" + room[1] + "直播间</a>", list);
-                string src = Regex.Match(c.Get("/Training/LiveTelecast/" + room[0] + ".aspx?liveid=" + key), "<iframe[^>]*src=\"([^\"]+)\"").Groups[1].Value;
-                Assert.StartsWith("/EdupassLive/", src);
-                string page = c.Get(System.Net.WebUtility.HtmlDecode(src));
-                Assert.Contains("<h3>化学直播课</h3>", page);
-                Assert.Contains("<p>" + room[1] + ": 系统管理员", page);
+                Assert.Contains("操作成功", c.PostBack("/Training/LiveTelecast/LiveTelecastFrom.aspx", "Save", fields));
+                string key = Regex.Match(c.Get("/LiveTelecast/LoadTelecastData.ashx?curIndex=1&keywords=化学"), "\"LiveTelecast_Id\":\"([^\"]+)\",\"LiveTelecast_Name\":\"化学直播课\"").Groups[1].Value;
+                Assert.NotEqual("", key);
+                // 直播列表 (开播那天) 的行链到讲师和学员直播间
+                string list = c.Get("/LiveTelecast/Live_TelecastList.aspx?keywork=" + Uri.EscapeDataString("化学") + "&data=" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd"));
+                foreach (var room in new[] { new[] { "LivePage", "讲师" }, new[] { "LiveStuPage", "学员" } })
+                {
+                    Assert.Contains("<a href=\"/Training/LiveTelecast/" + room[0] + ".aspx?liveid=" + key + "\">" + room[1] + "直播间</a>", list);
+                    string src = Regex.Match(c.Get("/Training/LiveTelecast/" + room[0] + ".aspx?liveid=" + key), "<iframe[^>]*src=\"([^\"]+)\"").Groups[1].Value;
+                    Assert.StartsWith("/EdupassLive/", src);
+                    string page = c.Get(System.Net.WebUtility.HtmlDecode(src));
+                    Assert.Contains("<h3>化学直播课</h3>", page);
+                    Assert.Contains("<p>" + room[1] + ": 系统管理员", page);
+                }
+                // 直播服务上传录像 (WebService/LiveVideo.ashx): LiveDes 为 Web.config 的 LiveDesText 用 LiveDesKey 加密; 别的密文不收 (8)
+                var service = site.NewClient();
+                foreach (var des in new[] { new[] { "GARMEREL live recording", "OK" }, new[] { "another text", "8" } })
+                {
+                    var upload = new System.Net.Http.MultipartFormDataContent();
+                    foreach (var p in upload.Headers.ContentType.Parameters) if (p.Name == "boundary") p.Value = p.Value.Trim('"');
+                    upload.Add(new System.Net.Http.StringContent(key), "LiveId");
+                    upload.Add(new System.Net.Http.StringContent(RM.Common.DotNetEncrypt.DESEncrypt.Encrypt(des[0], "GARMEREL-LiveVideo")), "LiveDes");
+                    upload.Add(new System.Net.Http.ByteArrayContent(new byte[] { 1, 2, 3 }), "file", "lesson.flv");
+                    Assert.Equal(des[1], service.Post("/WebService/LiveVideo.ashx", upload).Trim());
+                }
+                Assert.True(System.IO.File.Exists(System.IO.Path.Combine(site.SiteRoot, "Resources", "Live", key, "lesson.flv")));
+                Assert.Equal("3", c.Get("/Training/LiveTelecast/DeleteLive.ashx?action=delete&key=" + key).Trim()); // 直播服务答 108: 操作成功
             }
-            // 直播服务上传录像 (WebService/LiveVideo.ashx): LiveDes 为 Web.config 的 LiveDesText 用 LiveDesKey 加密; 别的密文不收 (8)
-            var service = site.NewClient();
-            foreach (var des in new[] { new[] { "GARMEREL live recording", "OK" }, new[] { "another text", "8" } })
+            finally
             {
-                var upload = new System.Net.Http.MultipartFormDataContent();
-                foreach (var p in upload.Headers.ContentType.Parameters) if (p.Name == "boundary") p.Value = p.Value.Trim('"');
-                upload.Add(new System.Net.Http.StringContent(key), "LiveId");
-                upload.Add(new System.Net.Http.StringContent(RM.Common.DotNetEncrypt.DESEncrypt.Encrypt(des[0], "GARMEREL-LiveVideo")), "LiveDes");
-                upload.Add(new System.Net.Http.ByteArrayContent(new byte[] { 1, 2, 3 }), "file", "lesson.flv");
-                Assert.Equal(des[1], service.Post("/WebService/LiveVideo.ashx", upload).Trim());
+                redis.Remove("zhuce_EdupassLiveUserName");
+                redis.Remove("zhuce_EdupassLiveToKen");
             }
-            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(site.SiteRoot, "Resources", "Live", key, "lesson.flv")));
-            Assert.Equal("3", c.Get("/Training/LiveTelecast/DeleteLive.ashx?action=delete&key=" + key).Trim()); // 直播服务答 108: 操作成功
         }
     }
 }
