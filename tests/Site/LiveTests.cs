@@ -30,9 +30,17 @@ namespace GARMEREL.Tests.Site
             string list = c.Get("/LiveTelecast/LoadTelecastData.ashx?keywords=" + Uri.EscapeDataString("物理") + "&lt=&state=&ld=&curIndex=1");
             string key = Regex.Match(list, "\"LiveTelecast_Id\":\"([^\"]+)\",\"LiveTelecast_Name\":\"物理直播课\"").Groups[1].Value;
             Assert.NotEqual("", key);
-            // 直播列表每行的编辑、主持、录像链接
+            // 直播列表每行的编辑、主持、录像链接; 编辑、主持、删除只给管理这节直播的人 (创建人、讲师、助教), 学员只看到录像和直播间
             foreach (string page in new[] { "LiveTelecast_Form", "Live_Chairman", "Live_Recorded" })
                 Assert.Contains("href=\"/LiveTelecast/" + page + ".aspx?key=" + key + "\"", lives);
+            string seen = site.NewMember("livestudent", "直播学员").Get("/LiveTelecast/Live_TelecastList.aspx?data=" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd"));
+            Assert.Contains("href=\"/LiveTelecast/Live_Recorded.aspx?key=" + key + "\"", seen);
+            Assert.DoesNotContain("/LiveTelecast/LiveTelecast_Form.aspx?key=" + key, seen);
+            Assert.DoesNotContain("/LiveTelecast/Live_Chairman.aspx?key=" + key, seen);
+            Assert.DoesNotContain("DeleteLive('" + key + "')", seen);
+            // 按直播名称查询 (列表页的表单) 带上所选的日期 data
+            Assert.Contains("<input type=\"hidden\" name=\"data\" id=\"keyworkDate\" />", lives);
+            Assert.Contains("document.getElementById('keyworkDate').value = decodeURIComponent(((/[?&]data=([^&]*)/.exec(location.search)", lives);
             Assert.Contains("value=\"物理直播课\"", c.Get("/LiveTelecast/LiveTelecast_Form.aspx?key=" + key));
             Assert.Contains("<h2>物理直播课</h2>", c.Get("/LiveTelecast/Live_Recorded.aspx?key=" + key));
             Assert.Contains("物理直播课", c.Get("/Live/Room.aspx?key=" + key));
