@@ -130,6 +130,18 @@ namespace GARMEREL.Tests.Site
             }
             string randomPaper = Regex.Match(r, "\"examID\":\"([0-9a-f-]{36})\"").Groups[1].Value;
             Assert.Contains("value=\"" + randomPaper + "\" name=\"checkbox\" /></td><td>新建随机试卷</td>", admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx"));
+            // 试卷分类树 (试卷管理的左边): 试卷表单把试卷归到知识点; 点知识点, 树把 '编号' 交给列表 (eT), 只列该分类的试卷; 点根节点 (全部知识点, 'null') 又列出全部
+            Assert.Contains("<option value=\"" + point + "\">", admin.Get("/Training/TrainingTest/ExaminationPaper_Form.aspx?ExamKey=" + paper));
+            Assert.Contains("操作成功", admin.PostBack("/Training/TrainingTest/ExaminationPaper_Form.aspx?ExamKey=" + paper, "Save", new Dictionary<string, string> {
+                { "Examination_Name", name }, { "Examination_EpTypeId", "d1c3024d-ff70-4bd2-9c92-25fc20910603" }, { "Examination_PassScore", "60" }, { "Examination_SumScore", "100" }, { "Examination_ExamType", point } }));
+            string tree = admin.Get("/Training/TrainingTest/ExaminationPaper_Type.aspx");
+            Assert.Contains("<div>" + name + "点<span style='display:none'>" + point + "</span></div>", tree);
+            Assert.Contains("<li><div>全部知识点</div><span style='display:none'>null</span></li>", tree);
+            Assert.Contains("var s = d.querySelector('span') || d.nextElementSibling;", tree);
+            string typed = admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx?eT=" + Uri.EscapeDataString("'" + point + "'"));
+            Assert.Contains("value=\"" + paper + "\" name=\"checkbox\"", typed);
+            Assert.DoesNotContain(randomPaper, typed);
+            Assert.Contains(randomPaper, admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx?eT=" + Uri.EscapeDataString("'null'")));
             Assert.Equal(2, Regex.Matches(exam, "\\[单选题\\]&nbsp;（50分）").Count);
             random["sC"] = "0";
             Assert.Contains("随机组卷规则有误", admin.Post("/Training/TrainingTest/CreateRandomExam.ashx", random));

@@ -3,7 +3,7 @@
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>试卷分类</title>
 <script type="text/javascript">
-function treeClick(e, url) { var d = e.target.closest('div'); if (!d) return; var s = d.querySelector('span'); var id = s ? s.textContent : ''; location.href = url + (id && id != 'null' ? encodeURIComponent("'" + id + "'") : ''); }
+function treeClick(e, url) { var d = e.target.closest('div'); if (!d) return; var s = d.querySelector('span') || d.nextElementSibling; var id = s ? s.textContent : ''; location.href = url + (id ? encodeURIComponent("'" + id + "'") : ''); }
 </script>
 </head>
 <body>
