@@ -51,6 +51,13 @@ namespace GARMEREL.Tests.Site
             for (int p = 2; p <= pages && !holders.Contains("电工证"); p++)
                 holders = c.PostBack("/Training/Certificate/UnderlineUser_List.aspx", "PageControl1", new Dictionary<string, string> { { "__EVENTARGUMENT", p.ToString() } });
             Assert.Contains("电工证", holders);
+            // 线下人员表单: 性别选 "0 - 男" 的选项, 列表 (新的在前) 显示 男士
+            string offline = c.Get("/Training/Certificate/UnderlineUser_Form.aspx");
+            string man = Regex.Match(offline, "<option value=\"(\\d)\">0 - 男</option>").Groups[1].Value;
+            string cid = Regex.Match(offline, "<option value=\"([^\"]+)\">电工证</option>").Groups[1].Value;
+            Assert.Contains("操作成功", c.PostBack("/Training/Certificate/UnderlineUser_Form.aspx", "Save", new Dictionary<string, string> {
+                { "C_loginname", "offline1" }, { "C_name", "线下甲" }, { "C_password", "123456" }, { "C_cid", cid }, { "C_sex", man } }));
+            Assert.Contains("<td>offline1</td><td>线下甲</td><td></td><td></td><td>电工证</td><td></td><td></td><td>男士</td>", c.Get("/Training/Certificate/UnderlineUser_List.aspx"));
             // 证书查询 (持证人本人) 链到证书详情
             string holder = Regex.Match(c.Get("/Mall/Query.aspx"), "href='/Training/Certificate/Detail.aspx\\?key=([^']+)' class='detailLink' target='_blank'>电工证<").Groups[1].Value;
             string detail = c.Get("/Training/Certificate/Detail.aspx?key=" + holder);
