@@ -138,11 +138,12 @@ namespace GARMEREL.Tests.Site
                 Assert.Contains("status=3&&planid=" + planId + "\" class=\"a1\">1</a>", view);
             }
             Assert.Contains("系统管理员", c.Get("/Training/TeachingMent/GetTeaching.ashx?status=3&orgid=" + Org));
-            // 教学概况的部门报表: 脚本把机构和起止日期交给 GetOrgDataMap.ashx, 答每天的学分和登录人数 (图的脚本)
+            // 教学概况的部门报表: 脚本把机构和起止日期交给 GetOrgDataMap.ashx, 答每天 (开始日期起, 结束日期前) 的学分和登录人数 (图的脚本);
+            // 管理员今天的登录记在今天下面
             Assert.Contains("'/Training/TeachingMent/GetOrgDataMap.ashx?orgid=' + encodeURIComponent(org) + '&timestart='", c.Get("/Training/TeachingMent/TeachingRight.aspx"));
             string map = c.Get("/Training/TeachingMent/GetOrgDataMap.ashx?orgid=" + org + "&timestart=" + DateTime.Today.AddDays(-2).ToString("yyyy-MM-dd") + "&timeend=" + DateTime.Today.AddDays(1).ToString("yyyy-MM-dd"));
             Assert.Contains("categories: ['" + DateTime.Today.AddDays(-2).ToString("M-d") + "','" + DateTime.Today.AddDays(-1).ToString("M-d") + "','" + DateTime.Today.ToString("M-d") + "',]", map);
-            Assert.Contains("name: '登录次数'", map);
+            Assert.Matches("name: '登录次数', color: '#3CB371',data: \\[\\d+,\\d+,[1-9]\\d*,\\]", map);
             Assert.Contains("待批改试卷(0)", c.Get("/Training/TeacherOperate/Teacher_Remind.ashx"));
         }
 

@@ -66,7 +66,7 @@ namespace GARMEREL.Web.Training.TeachingMent
                     foreach (DataRow dr in dtCredit.Rows)
                     {
                         //如果日期相等
-                        if (Convert.ToDateTime(dr["creditdate"]).ToShortDateString() == StartDate.AddDays(i + 1).ToShortDateString())
+                        if (Convert.ToDateTime(dr["creditdate"]).ToShortDateString() == StartDate.AddDays(i).ToShortDateString())
                         {
                             credit[i] = Convert.ToInt32(dr["credit"]);//把DataRow转成int类型赋值
                             sulai = true;//如果提取到了就为true
@@ -81,7 +81,7 @@ namespace GARMEREL.Web.Training.TeachingMent
                     foreach (DataRow dr in dtLog.Rows)
                     {
                         //如果日期相等
-                        if (Convert.ToDateTime(dr["logdate"]).ToShortDateString() == StartDate.AddDays(i + 1).ToShortDateString())
+                        if (Convert.ToDateTime(dr["logdate"]).ToShortDateString() == StartDate.AddDays(i).ToShortDateString())
                         {
                             account[i] = Convert.ToInt32(dr["logaccount"]);//把DataRow转成int类型赋值
                             count = true;//如果提取到了就为true
