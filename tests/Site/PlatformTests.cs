@@ -177,7 +177,10 @@ namespace GARMEREL.Tests.Site
             Assert.Matches("^/Resources/SharesFiles/\\d+\\.txt,notes,\\.txt$", up);
             string text = "Hello " + Tag();
             Assert.Equal("100", c.Post("/Member/iMessage.ashx", new Dictionary<string, string> { { "action", "msg" }, { "imsg", text }, { "imgstr", up } }).Trim());
-            string msgs = c.Get("/Training/UserMessige/GetMessige.ashx?PageSize=50&PageIndex=1&sqlwhere=");
+            // 发言框下面列出我发表的信息 (和回复), 页面脚本取自 GetMessige.ashx
+            const string mine = "/Training/UserMessige/GetMessige.ashx?PageSize=10&PageIndex=1&orderfile=Messige_Date&ordertype=desc";
+            Assert.Contains("x.open('GET', '" + mine + "', true);", centre);
+            string msgs = c.Get(mine);
             Assert.Contains(text, msgs);
             Assert.Contains(up.Split(',')[0], msgs);
 
