@@ -1,10 +1,12 @@
 using System.Collections.Generic;
+using System.Net.Http;
+using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>商城会员 (J45 圈子与分享, J47 学员后台, J48 学分/评价): 以注册会员的身份使用</summary>
+    /// <summary>商城会员 (J45 圈子与分享, J47 学员后台, J48 学分/评价/资料中心): 以注册会员的身份使用</summary>
     [Collection("Site")]
     public class MallMemberTests
     {
@@ -64,6 +66,15 @@ namespace GARMEREL.Tests.Site
             string evals = admin.Get("/APPH5/API/Home.ashx?action=GetCourseInfoEvaluation&cid=cw-eval");
             Assert.Contains("\"Evaluation_Content\":\"Clear lessons\"", evals);
             Assert.Contains("\"Evaluation_UserName\":\"Credit Member(credituser)\"", evals);
+
+            // 资料中心: 列表 (GetDataCenter.ashx) 的文件经 Download_recording.ashx 普通下载 (记下下载和次数), 答文件内容
+            string cw = LearnPagesTests.NewCourse(admin, "Data Course", "/Resources/Video/intro.mp4", "");
+            var up = new MultipartFormDataContent();
+            up.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("data sheet")), "Filedata", "datasheet.txt");
+            Assert.Equal("1", admin.Post("/Training/Courseware/UpLoadShares.ashx?key=" + cw, up).Trim());
+            Assert.Contains("function (r) { return '/Mall/Download_recording.ashx?action=OrdinaryDown&status=1&Shares_SaId=' + encodeURIComponent(r.Shares_SaId)", m.Get("/Mall/DataCenter.aspx"));
+            string sa = Regex.Match(m.Get("/Mall/GetDataCenter.ashx?PageIndex=1&PageSize=50&Prantid=&search=datasheet"), "Shares_SaId\\W+([0-9a-f-]{36})").Groups[1].Value;
+            Assert.Equal("data sheet", m.Get("/Mall/Download_recording.ashx?action=OrdinaryDown&status=1&Shares_SaId=" + sa + "&Shares_FileName=datasheet"));
         }
     }
 }
