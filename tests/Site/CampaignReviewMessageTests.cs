@@ -147,11 +147,12 @@ namespace GARMEREL.Tests.Site
                 Assert.Contains("status=3&&planid=" + planId + "\" class=\"a1\">1</a>", view);
             }
             Assert.Contains("系统管理员", c.Get("/Training/TeachingMent/GetTeaching.ashx?status=3&orgid=" + Org));
-            // 教学概况的部门报表: 脚本把机构和起止日期交给 GetOrgDataMap.ashx, 答每天的学分和登录人数 (图的脚本)
+            // 教学概况的部门报表: 脚本把机构和起止日期交给 GetOrgDataMap.ashx, 答每天 (开始日期起, 结束日期前) 的学分和登录人数 (图的脚本);
+            // 管理员今天的登录记在今天下面
             Assert.Contains("'/Training/TeachingMent/GetOrgDataMap.ashx?orgid=' + encodeURIComponent(org) + '&timestart='", c.Get("/Training/TeachingMent/TeachingRight.aspx"));
             string map = c.Get("/Training/TeachingMent/GetOrgDataMap.ashx?orgid=" + org + "&timestart=" + DateTime.Today.AddDays(-2).ToString("yyyy-MM-dd") + "&timeend=" + DateTime.Today.AddDays(1).ToString("yyyy-MM-dd"));
             Assert.Contains("categories: ['" + DateTime.Today.AddDays(-2).ToString("M-d") + "','" + DateTime.Today.AddDays(-1).ToString("M-d") + "','" + DateTime.Today.ToString("M-d") + "',]", map);
-            Assert.Contains("name: '登录次数'", map);
+            Assert.Matches("name: '登录次数', color: '#3CB371',data: \\[\\d+,\\d+,[1-9]\\d*,\\]", map);
             Assert.Contains("待批改试卷(0)", c.Get("/Training/TeacherOperate/Teacher_Remind.ashx"));
         }
 
@@ -250,6 +251,10 @@ namespace GARMEREL.Tests.Site
             string msgId = Regex.Match(c.Get("/Training/UserMessige/Messige_List.aspx"), "value=\"([^\"]+)\" name=\"checkbox\" />[^<]*：下周停课通知").Groups[1].Value;
             Assert.Contains("回复成功", c.PostBack("/Training/UserMessige/Message_replay.aspx?key=" + msgId, "Save", new Dictionary<string, string> { { "Shares_AnswerContext", "收到" } }));
             Assert.Matches("下周停课通知.*\\[对系统管理员\\(admin\\)说\\]：</font>收到", c.Get("/Training/UserMessige/Messige_List.aspx"));
+            // 发表人在会员中心读回复: 页面脚本取 GetMessige.ashx (data 为我发表的信息, senddata 为回复, Send_FID 是信息编号)
+            const string mineUrl = "/Training/UserMessige/GetMessige.ashx?PageSize=10&PageIndex=1&orderfile=Messige_Date&ordertype=desc";
+            Assert.Contains("x.open('GET', '" + mineUrl + "', true);", c.Get("/Member/MemberCenter.aspx"));
+            Assert.Contains("\\\"Send_FID\\\":\\\"" + msgId + "\\\",\\\"Send_Content\\\":\\\"收到\\\"", c.Get(mineUrl));
 
             // 短信验证码: 发到用户的手机 (短信网关替身记下短信), 输对通过, 输错不通过
             site.NewMember("smsuser", "短信用户", "13800002222"); // 注册表单的手机号
