@@ -119,7 +119,9 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("<td>" + account + "</td><td>Name" + tag + "</td>", c.Get("/Training/UserStudents/UserStudent_List.aspx?Organization_ID=" + Uri.EscapeDataString("'" + orgId + "'")));
             string json = "{\"userlist\":[\"User_Account|" + account + "\"],\"orglist\":[\"" + orgId + "\"]}";
             Assert.Contains("\\\"User_Account\\\":\\\"" + account + "\\\"", c.Post("/Training/UserStudents/User_serlect.ashx", new Dictionary<string, string> { { "json", json } }));
-            // 学习状态: 查询按钮回发 (表单提交到 ?isok=ok), 每个学员只列一次
+            // 学习状态: 首次打开 (学员首页的链接 ?isok=ok) 和查询按钮回发 (表单提交到 ?isok=ok), 每个学员只列一次
+            Assert.Contains("<a href=\"/Training/UserStudents/StudentStatus.aspx?isok=ok\" target=\"right\">学习状态</a>", c.Get("/Training/UserStudents/UserStudent_Index.aspx"));
+            Assert.Single(Regex.Matches(c.Get("/Training/UserStudents/StudentStatus.aspx?isok=ok"), "Name" + tag + " </a>"));
             Assert.Single(Regex.Matches(c.PostBack("/Training/UserStudents/StudentStatus.aspx?isok=ok", null, new Dictionary<string, string> { { "StudentStatus_Start", "" }, { "StudentStatus_End", "" } }), "Name" + tag + " </a>"));
 
             var s = site.NewClient();

@@ -8,8 +8,8 @@ namespace GARMEREL.Web.UserControl
 {
     /// <summary>
     /// 分页控件: 页面在 Page_Load 中挂上 pageHandler, 在处理方法里按 PageIndex / PageSize 取数据并设置 RecordCount。
-    /// 首次打开时在页面加载完后 (LoadComplete) 引发一次 pageHandler (页面在 Page_Load 里先绑定的, 此时下拉框等已就绪, 再绑定一次);
-    /// 回发时页面自己已绑定 (在 Page_Load 或按钮事件里设置了 RecordCount) 就不再引发, 没有绑定时 (翻页) 在页面事件都处理完后引发一次。
+    /// 页面自己已绑定 (在 Page_Load 或按钮事件里设置了 RecordCount) 就不再引发, 没有绑定时 (首次打开, 翻页) 在页面事件都处理完后 (LoadComplete) 引发一次;
+    /// 首次打开时页面在挂上 pageHandler 之前就绑定了的 (CorrectExam_List 先绑定再填下拉框), 此时下拉框等已就绪, 再引发一次。
     /// 翻页按钮以回发 (__doPostBack) 提交新页码, 表单里的查询条件随之提交。
     /// </summary>
     public class PageControl : System.Web.UI.UserControl, IPostBackEventHandler
@@ -23,6 +23,7 @@ namespace GARMEREL.Web.UserControl
         private int pageSize = 0;
         private int recordCount = 0;
         private bool bound = false;
+        private bool boundUnhooked = false;
 
         /// <summary>
         /// 分页按钮的 HTML (标记中输出)
@@ -61,7 +62,7 @@ namespace GARMEREL.Web.UserControl
         public int RecordCount
         {
             get { return recordCount; }
-            set { recordCount = value < 0 ? 0 : value; bound = true; }
+            set { recordCount = value < 0 ? 0 : value; bound = true; boundUnhooked = pageHandler == null; }
         }
 
         /// <summary>
@@ -107,13 +108,13 @@ namespace GARMEREL.Web.UserControl
         }
 
         /// <summary>
-        /// 页面的加载和按钮事件都已处理: 首次打开, 或回发时页面没有自己绑定, 引发 pageHandler
+        /// 页面的加载和按钮事件都已处理: 页面没有自己绑定, 或首次打开时在挂上 pageHandler 之前绑定的, 引发 pageHandler
         /// </summary>
         /// <param name="sender">The event sender.</param>
         /// <param name="e">The event data.</param>
         private void PageControl_LoadComplete(object sender, EventArgs e)
         {
-            if ((!IsPostBack || !bound) && pageHandler != null)
+            if ((!bound || (!IsPostBack && boundUnhooked)) && pageHandler != null)
             {
                 pageHandler(this, EventArgs.Empty);
             }
