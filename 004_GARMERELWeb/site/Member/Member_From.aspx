@@ -2,13 +2,13 @@
 <%@ Register TagPrefix="uc" TagName="LoadButton" Src="~/UserControl/LoadButton.ascx" %>
 <!DOCTYPE html>
 <html>
-<head><meta charset="utf-8" /><title>会员</title></head>
+<head><meta charset="utf-8" /><title>会员</title><script src="/Themes/Scripts/CheckDataValid.js"></script></head>
 <body>
 <form id="form1" runat="server" method="post">
 <uc:LoadButton ID="LoadButton1" runat="server" />
 </form>
 <!-- 表单字段由表单设计器 (Base_WindowsStyle, 表单 Member_Main) 定义 -->
-<form id="memberform" method="post" action="Member_From.aspx">
+<form id="memberform" method="post" action="Member_From.aspx" onsubmit="return CheckDataValid('memberform')">
 <%= myform %>
 <p><button type="submit">保存</button> <a href="Member_List.aspx">返回列表</a></p>
 </form>
