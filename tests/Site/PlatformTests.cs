@@ -50,6 +50,7 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("<link href=\"/Themes/Styles/color.css\" rel=\"stylesheet\" />", front);
             Assert.Contains("操作成功", c.PostBack("/RMBase/SysFrontMenu/FrontMenu_List.aspx", "Save", new Dictionary<string, string> { { "ColID", "#aa2200" }, { "FonID", "#ffff00" } }));
             Assert.Contains(".navbar, .menu-bar { background-color: #aa2200; color: #ffff00; }", c.Get("/Themes/Styles/color.css"));
+            Assert.Contains("栏目背景色不能与栏目字体颜色相同", c.PostBack("/RMBase/SysFrontMenu/FrontMenu_List.aspx", "Save", new Dictionary<string, string> { { "ColID", "#ffff00" }, { "FonID", "" } }));
             Assert.Contains("操作成功", c.PostBack("/RMBase/SysFrontMenu/FrontMenu_List.aspx", "Save", new Dictionary<string, string> { { "ColID", "#aa2200" }, { "FonID", "#ffff00" }, { "Res", "on" } }));
             Assert.Contains(".navbar, .menu-bar { background-color: #1c5fa5; color: #ffffff; }", c.Get("/Themes/Styles/color.css"));
         }
