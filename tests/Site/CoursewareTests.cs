@@ -130,7 +130,7 @@ namespace GARMEREL.Tests.Site
 
             c.Get("/Training/Learn/Interacts.ashx?t=1&time=600&Key=" + id);
             Assert.Contains("<span id=\"jindu_num\">10</span>/<span id=\"jindu_count\">30</span>", c.Get("/Training/Learn/Learn_CustomGet.ashx?Code=Progress&Key=" + id));
-            Assert.Contains("<td>Learn Course</td><td>10</td><td>10,30</td>", c.Get("/Training/Learn/Schedule_List.aspx"));
+            Assert.Contains("<td>Learn Course</td><td>10</td><td>33%</td>", c.Get("/Training/Learn/Schedule_List.aspx")); // 学习进度 "10,30" 以百分比显示
 
             // 学习页: 笔记框和这一节的互动; 脚本 (learn.js) 记下播放到的时间, 存取笔记
             string pc = c.Get("/Training/Learn/LearnPC.aspx?key=" + id);

@@ -35,6 +35,10 @@ namespace GARMEREL.Tests.Site
             var card2 = new Dictionary<string, string> { { "Card_ID", sheet.GetRow(2).GetCell(0).StringCellValue.TrimStart('\'') }, { "Card_Pwd", sheet.GetRow(2).GetCell(1).StringCellValue.TrimStart('\'') } };
             Assert.Contains("操作成功", member.PostBack("/Finance/Finance_RechargeCard.aspx", "Save", card2));
             Assert.Contains("余额: 66 |", member.Get("/Member/stuInfo_mobile.aspx"));
+            // 学员财务 (学员订单明细): 该学员的订单, 会员列显示他的姓名
+            string oid = MallTests.Order(member, MallTests.AddProduct(c, "Finance Book", "20", "G-book|用户工作组|Book group"), "20");
+            string uid = System.Text.RegularExpressions.Regex.Match(member.Get("/Mall/Backstage/BackstageGet.ashx?action=Guser"), "\"User_ID\":\"([^\"]+)\"").Groups[1].Value;
+            Assert.Matches("<td>Book group</td>.*<td>充值学员</td>", c.Get("/Finance/FinStuList.aspx?orderid=" + oid + "&userid=" + uid));
         }
     }
 }

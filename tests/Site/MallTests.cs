@@ -16,7 +16,7 @@ namespace GARMEREL.Tests.Site
         public MallTests(SiteFixture site) { this.site = site; }
 
         /// <summary>管理员在产品表单 (multipart, 与浏览器相同) 新建产品, 从店面产品列表按名称找回它的编号</summary>
-        private static string AddProduct(SiteClient admin, string name, string price, string users, Dictionary<string, string> more = null)
+        internal static string AddProduct(SiteClient admin, string name, string price, string users, Dictionary<string, string> more = null)
         {
             var fields = new Dictionary<string, string> { { "AppendProduct_Name", name }, { "AppendProduct_Price", price }, { "AppendProduct_ClassCount", "12" },
                 { "AppendProduct_TeacherName", "Ms Lee" }, { "AppendProduct_Discription", "About " + name } };
@@ -28,7 +28,7 @@ namespace GARMEREL.Tests.Site
         }
 
         /// <summary>下单 (确认订单页 -> AddOrder.ashx 网上支付), 返回订单号</summary>
-        private static string Order(SiteClient buyer, string productId, string price)
+        internal static string Order(SiteClient buyer, string productId, string price)
         {
             string confirm = buyer.Get("/Mall/Mall_Finance_Order.aspx?paitem=" + Uri.EscapeDataString("'" + productId + "',") + "&Prcountitem=1,");
             Assert.Contains(productId, confirm);
@@ -160,6 +160,9 @@ namespace GARMEREL.Tests.Site
             string menu = admin.Get("/Frame/MainDefault.aspx");
             Assert.Contains("<a href=\"/Mall/AppendShop/AppendShopManager.aspx\" target=\"main\">店铺</a>", menu);
             Assert.Contains("<a href=\"/Warehouse/ProductsType_Form.aspx\" target=\"main\">产品种类</a>", menu);
+            // 产品种类: 编号由表单填写 (文字), 保存后作为上级种类列出
+            Assert.Contains("操作成功", admin.PostBack("/Warehouse/ProductsType_Form.aspx", "Save", new Dictionary<string, string> { { "PT_FID", "" }, { "PT_ID", "PT01" }, { "PT_Name", "Strings" } }));
+            Assert.Contains("<option value=\"PT01\">Strings</option>", admin.Get("/Warehouse/ProductsType_Form.aspx"));
             string page = admin.Get("/Mall/AppendShop/AppendShopForm.aspx");
             string key = Regex.Match(page, "name=\"KeyF\" value=\"([^\"]+)\"").Groups[1].Value;
             // 物品图片: 页面脚本把选的文件连同物品主键发给 AddAppendPhoto.ashx (Loadcontrol 为文件域名称); 不是图片答 3
