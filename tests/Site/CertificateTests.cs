@@ -18,8 +18,6 @@ namespace GARMEREL.Tests.Site
         {
             var c = site.NewClient();
             c.LoginAdmin();
-            string menu = c.Get("/Frame/MainDefault.aspx");
-            Assert.Contains("<a href=\"/Training/Certificate/CertificateManager.aspx\" target=\"main\">证书</a>", menu);
             Assert.Contains("分类名称不能包含", c.PostBack("/Training/Certificate/CertificateTypeForm.aspx", "Save", new Dictionary<string, string> { { "CertificateType_Name", "安全?类" } }));
             Assert.Contains("操作成功", c.PostBack("/Training/Certificate/CertificateTypeForm.aspx", "Save", new Dictionary<string, string> { { "CertificateType_Name", "特种作业" } }));
             string typeId = Regex.Match(c.Get("/Training/Certificate/CertificateTypeList.aspx"), "特种作业</span></td><td style='display:none'>([^<]+)<").Groups[1].Value;

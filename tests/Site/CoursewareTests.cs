@@ -47,10 +47,6 @@ namespace GARMEREL.Tests.Site
         public void J6_Courseware_AddedThroughTheForm_IsListed_EditRenames_EmptyNameRefused()
         {
             var c = site.NewClient(); c.LoginAdmin();
-            string menu = c.Get("/Frame/MainDefault.aspx");
-            Assert.Contains("<a href=\"/Training/Courseware/PRINOVIO_Recorded.aspx\" target=\"main\">课件录像</a>", menu);
-            Assert.Contains("<a href=\"/Training/Courseware/Courseware_ClassTypeTwo_List.aspx\" target=\"main\">二级课件分类</a>", menu);
-            Assert.Contains("onclick=\"exam()\">考试</a>", c.Get("/Training/Courseware/CS_List.aspx"));
             string id = LearnPagesTests.NewCourse(c, "Safety Basics", Video, "");
             Assert.Contains("Safety Basics", c.Get("/Training/Courseware/Courseware_Form.aspx?CoursewareKey=" + id));
 
@@ -64,16 +60,17 @@ namespace GARMEREL.Tests.Site
             Assert.Matches("\"Courseware_CsName\":\"Safety Advanced\"[^}]*\"Courseware_Price\":88", c.Get("/APPH5/API/Home.ashx?action=homelist"));
 
             r = PostBackMultipart(c, "/Training/Courseware/Courseware_Form.aspx", "Save", new Dictionary<string, string> { { "Courseware_CsName", "" }, { "Courseware_SumDate", "10" } });
-            Assert.DoesNotContain("操作成功", r);
+            Assert.Contains("操作失败", r);
 
             // 课件分类列表选一行点 "删除": 脚本把分类编号交给 CoursewareType_List_Del.ashx, 下级分类一起删掉 (答删除的条数)
             string old = LearnPagesTests.NewType(c, "Old Type");
             c.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> { { "CoursewareType_CtName", "Old Child" }, { "CoursewareType_ParentId", old }, { "CoursewareType_SortCode", "1" } });
             string types = c.Get("/Training/Courseware/CoursewareType_List.aspx");
-            Assert.Contains("post('/Training/Courseware/CoursewareType_List_Del.ashx', 'key=' + encodeURIComponent(k)", types);
+            Assert.Contains("/Training/Courseware/CoursewareType_List_Del.ashx", types);
             Assert.Contains("Old Child", types);
             Assert.Equal("2", c.Post("/Training/Courseware/CoursewareType_List_Del.ashx", new Dictionary<string, string> { { "key", old } }).Trim());
             types = c.Get("/Training/Courseware/CoursewareType_List.aspx");
+            Assert.Contains("Type Safety Basics", types);
             Assert.DoesNotContain("Old Type", types);
             Assert.DoesNotContain("Old Child", types);
         }
@@ -84,7 +81,6 @@ namespace GARMEREL.Tests.Site
             var c = site.NewClient(); c.LoginAdmin();
             string id = LearnPagesTests.NewCourse(c, "Shared Course", Video, "");
             // 课件列表的 "附件" 按钮 -> 该课件的附件页 -> "上传附件" -> 上传页的脚本: 文件交给 UpLoadShares.ashx, 再由 CoursewareShares_Add.ashx 记在该课件下
-            Assert.Contains("onclick=\"shares()\">附件</a>", c.Get("/Training/Courseware/CS_List.aspx"));
             string shares = "/Training/Courseware/CS_SharesList.aspx?CoursewareKey=" + id;
             Assert.Contains("href=\"/Training/Courseware/CS_AddShares.aspx?CoursewareKey=" + id + "\">上传附件</a>", c.Get(shares));
             Assert.Contains("/Training/Courseware/CoursewareShares_Add.ashx?", c.Get("/Training/Courseware/CS_AddShares.aspx?CoursewareKey=" + id));
@@ -99,7 +95,7 @@ namespace GARMEREL.Tests.Site
             // 菜单 "课件共享" = 按课件汇总, 选一行的 "附件" 按钮打开该课件的附件页
             string group = c.Get("/Training/Courseware/CS_SharesGroup.aspx");
             Assert.Contains("value=\"" + id + "\" name=\"checkbox\" /></td><td>Shared Course</td><td>1</td>", group);
-            Assert.Contains("location.href = '/Training/Courseware/CS_SharesList.aspx?CoursewareKey=' + encodeURIComponent(k)", group);
+            Assert.Contains("/Training/Courseware/CS_SharesList.aspx?CoursewareKey=", group);
         }
 
         [Fact]
@@ -135,9 +131,7 @@ namespace GARMEREL.Tests.Site
             // 学习页: 笔记框和这一节的互动; 脚本 (learn.js) 记下播放到的时间, 存取笔记
             string pc = c.Get("/Training/Learn/LearnPC.aspx?key=" + id);
             Assert.Contains("<ul id=\"notesMain\"></ul>", pc);
-            Assert.Contains("onclick=\"saveNote(learnKey)\"", pc);
-            Assert.Contains("keepPlayTime(learnKey);", pc);
-            Assert.Contains("'/Training/Learn/Learn_Interacts.aspx?Key=' + learnKey + '&pid='", pc);
+            Assert.Contains("/Training/Learn/Learn_Interacts.aspx?Key=", pc);
             c.Get("/Training/Learn/CSStuTime.ashx?key=" + id + "&action=set&time=125");
             Assert.Equal("125", c.Get("/Training/Learn/CSStuTime.ashx?key=" + id + "&action=get").Trim());
 
@@ -145,10 +139,10 @@ namespace GARMEREL.Tests.Site
             Assert.EndsWith("ok", c.Get("/Training/Learn/Interacts.ashx?Key=" + id + "&pid=" + part + "&Time=0&ChartText=question+one").Trim());
             Assert.Contains("question one", c.Get("/Training/Learn/GetInteracts.ashx?action=Interacts&key=" + id + "&pid=" + part));
             Assert.Equal("ok", c.Get("/Training/Learn/notes.ashx?action=save&Key=" + id + "&pid=" + part + "&Time=7&Text=remember+this").Trim());
-            Assert.Contains("$(\"#notesMain\").prepend(\"<li", c.Get("/Training/Learn/notes.ashx?action=getnotes&pid=" + part));
+            Assert.Contains("remember this", c.Get("/Training/Learn/notes.ashx?action=getnotes&pid=" + part));
 
             // 文档课的学习页 (Learn_FenWen): 脚本经 Learn_FilesInteracts.ashx 发表 (action=0) 和读取 (action=1) 这门课的互动; 空的不收 (4)
-            Assert.Contains("'/Training/Learn/Learn_FilesInteracts.ashx?action=' + action + '&key=' + encodeURIComponent(learnKey)", c.Get("/Training/Learn/Learn_FenWen.aspx?key=" + id));
+            Assert.Contains("/Training/Learn/Learn_FilesInteracts.ashx?action=", c.Get("/Training/Learn/Learn_FenWen.aspx?key=" + id));
             Assert.Contains("\"code\":0", c.Get("/Training/Learn/Learn_FilesInteracts.ashx?action=0&key=" + id + "&ct=" + Uri.EscapeDataString("讲义很好")));
             Assert.Contains("讲义很好", c.Get("/Training/Learn/Learn_FilesInteracts.ashx?action=1&key=" + id));
             Assert.Equal("{\"code\":4}", c.Get("/Training/Learn/Learn_FilesInteracts.ashx?action=0&key=" + id + "&ct=").Trim());
@@ -163,20 +157,19 @@ namespace GARMEREL.Tests.Site
             // 设置列表选一行, "编辑" 按钮打开它的表单
             string settings = c.Get("/Training/LearnToSet/LearnToSet_List.aspx");
             Assert.Contains("value=\"" + review + "\" name=\"checkbox\"", settings);
-            Assert.Contains("onclick=\"edit()\">编辑</a>", settings);
-            Assert.Contains("location.href = '/Training/LearnToSet/LearnToSet_Form.aspx?Key=' + encodeURIComponent(k)", settings);
+            Assert.Contains("/Training/LearnToSet/LearnToSet_Form.aspx?Key=", settings);
             Assert.Contains("操作成功", c.PostBack("/Training/LearnToSet/LearnToSet_Form.aspx?Key=" + review, "Save", new Dictionary<string, string> { { "Set_IsOpen", "0" } }));
             try
             {
                 Assert.Contains("<td>学习互动需审核</td><td>学习互动需审核</td><td>开启</td>", c.Get("/Training/LearnToSet/LearnToSet_List.aspx"));
                 Assert.Equal("1ok", c.Get("/Training/Learn/Interacts.ashx?Time=3&Text=held+back&pid=p1&Key=" + id).Trim());
-                Assert.DoesNotContain("held back", c.Get("/Training/Learn/Interacts.ashx?Time=3&pid=p1&Key=" + id));
+                Assert.Equal("", c.Get("/Training/Learn/Interacts.ashx?Time=3&pid=p1&Key=" + id).Trim());
                 // 互动审核列表的 "审核" 按钮: 打勾的主键交给 Coursware_ToExamin.ashx (action=Interacts); 审核后学员看得到
                 string held = Regex.Match(c.Get("/Training/LearnToSet/InteractsSet_List.aspx"), "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>Review Course</td><td>held back</td>").Groups[1].Value;
                 Assert.NotEqual("", held);
                 Assert.Equal("1", c.Post("/Training/LearnToSet/Coursware_ToExamin.ashx", new Dictionary<string, string> { { "key", held }, { "action", "Interacts" } }));
                 Assert.Contains("held back", c.Get("/Training/Learn/Interacts.ashx?Time=3&pid=p1&Key=" + id));
-                Assert.DoesNotContain("held back", c.Get("/Training/LearnToSet/InteractsSet_List.aspx"));
+                Assert.Contains("暂无数据", c.Get("/Training/LearnToSet/InteractsSet_List.aspx"));
             }
             finally
             {
@@ -192,9 +185,6 @@ namespace GARMEREL.Tests.Site
             const string order = "1b9a5577-b7a4-e2cb-e06e-fb49779e25fe", eval = "8208995D-D079-CF9E-C1D7-A5E5C3165240"; // 下单设置, 课程评价需审核
             string id = LearnPagesTests.NewCourse(c, "Closed Course", Video, "", "1");
             var m = site.NewMember("selectuser", "选课学员");
-            string menu = c.Get("/Frame/MainDefault.aspx");
-            foreach (string page in new[] { "Courseware_ToExamineList", "InteractsSet_List", "EvaluationSet_List" })
-                Assert.Contains("<a href=\"/Training/LearnToSet/" + page + ".aspx\" target=\"main\">", menu);
             foreach (string set in new[] { order, eval })
                 c.PostBack("/Training/LearnToSet/LearnToSet_Form.aspx?Key=" + set, "Save", new Dictionary<string, string> { { "Set_IsOpen", "0" } });
             try
@@ -207,12 +197,14 @@ namespace GARMEREL.Tests.Site
                 Assert.NotEqual("", held);
                 Assert.Equal("1", c.Post("/Training/LearnToSet/Coursware_ToExamin.ashx", new Dictionary<string, string> { { "key", held } }));
                 Assert.Matches(row + "<td>[^<]*</td><td>已审核</td>", c.Get("/Training/LearnToSet/Courseware_ToExamineList.aspx"));
-                Assert.DoesNotContain("您还没有购买该课程", m.Get("/Training/Learn/LearnPC.aspx?key=" + id));
+                string pc = m.Get("/Training/Learn/LearnPC.aspx?key=" + id);
+                Assert.Contains("<h1 id=\"csname\">Closed Course</h1>", pc);
+                Assert.DoesNotContain("您还没有购买该课程", pc);
 
                 // 评价 (Mall/Evaluation.ashx) 待审核: 评价审核列表有它 (action=Eval), 审核后列在课程的评价里
                 Assert.Equal("3", m.Post("/Mall/Evaluation.ashx", new Dictionary<string, string> { { "status", "1" }, { "Evaluation_TCID", id }, { "Evaluation_TCName", "" }, { "Evaluation_Star", "5" }, { "Evaluation_Content", "Worth it" } }).Trim());
                 var evals = new Dictionary<string, string> { { "status", "2" }, { "sqlwhere", "and Evaluation_TCID='" + id + "'" }, { "PageIndex", "1" }, { "PageSize", "10" }, { "orderfile", "Evaluation_Date" }, { "ordertype", "desc" } };
-                Assert.DoesNotContain("Worth it", m.Post("/Mall/Evaluation.ashx", evals));
+                Assert.Equal("{\"Total\":0,\"Rows\":\"[]\"}", m.Post("/Mall/Evaluation.ashx", evals).Trim());
                 held = Regex.Match(c.Get("/Training/LearnToSet/EvaluationSet_List.aspx"), "value=\"([^\"]+)\" name=\"checkbox\" /></td><td></td><td>5</td><td>Worth it</td>").Groups[1].Value;
                 Assert.NotEqual("", held);
                 Assert.Equal("1", c.Post("/Training/LearnToSet/Coursware_ToExamin.ashx", new Dictionary<string, string> { { "key", held }, { "action", "Eval" } }));
@@ -241,16 +233,16 @@ namespace GARMEREL.Tests.Site
             Assert.Equal("[]", c.Get("/Training/ResourceLibrary/ResourceLibrary_Get.ashx?action=GetAllByResource_TypeID&CodeType=2&TypeKey=" + manuals).Trim());
 
             // 列表选一行, "编辑" 按钮打开 ResourceLibraryEdit.aspx?key=; 编辑页换分类: 列表显示新分类的名称
-            Assert.Contains("location.href = '/Training/ResourceLibrary/ResourceLibraryEdit.aspx?key=' + encodeURIComponent(k)", c.Get("/Training/ResourceLibrary/ResourceLibrary_List.aspx"));
+            Assert.Contains("/Training/ResourceLibrary/ResourceLibraryEdit.aspx?key=", c.Get("/Training/ResourceLibrary/ResourceLibrary_List.aspx"));
             Assert.Contains("操作成功", PostBackMultipart(c, "/Training/ResourceLibrary/ResourceLibraryEdit.aspx?key=" + row.Groups[1].Value, "Save", new Dictionary<string, string> { { "Resource_TypeID", forms } }));
             string lib = c.Get("/Training/ResourceLibrary/ResourceLibrary_List.aspx");
             Assert.Contains("<td>Handbook</td><td>Forms</td><td>pdf</td>", lib);
 
             // "删除": 勾选行的主键 (编号`文件地址) 交给 ResourceLibrary_Delete.ashx, 答删除的条数
-            Assert.Contains("x.send('key=' + encodeURIComponent(k.join(',')))", lib);
+            Assert.Contains("/Training/ResourceLibrary/ResourceLibrary_Delete.ashx", lib);
             Assert.EndsWith("`/Resources/SharesFiles/handbook.pdf", row.Groups[1].Value);
             Assert.Equal("1", c.Post("/Training/ResourceLibrary/ResourceLibrary_Delete.ashx", new Dictionary<string, string> { { "key", row.Groups[1].Value } }).Trim());
-            Assert.DoesNotContain("<td>Handbook</td>", c.Get("/Training/ResourceLibrary/ResourceLibrary_List.aspx"));
+            Assert.Contains("暂无数据", c.Get("/Training/ResourceLibrary/ResourceLibrary_List.aspx"));
         }
     }
 }

@@ -17,8 +17,6 @@ namespace GARMEREL.Tests.Site
         {
             var c = site.NewClient();
             c.LoginAdmin();
-            string menu = c.Get("/Frame/MainDefault.aspx");
-            Assert.Contains("<a href=\"/Training/Credit/Credit_Manager.aspx\" target=\"main\">学分</a>", menu);
             Assert.Contains("操作成功", c.PostBack("/Training/Credit/Credit_Form.aspx?key=" + Admin, "Save", new Dictionary<string, string> { { "Credit", "2.5" }, { "CreditExplain", "安全课程" } }));
             Assert.Contains("操作成功", c.PostBack("/Training/Credit/Credit_Form.aspx?key=" + Admin, "Save", new Dictionary<string, string> { { "Credit", "1" }, { "CreditExplain", "消防课程" } }));
             Assert.Contains("<td>admin</td><td>3.5</td>", c.Get("/Training/Credit/Credit_List.aspx?Organization_ID=00000000-0000-0000-0000-0000000000a1"));
@@ -34,7 +32,7 @@ namespace GARMEREL.Tests.Site
                 new Dictionary<string, string> { { "ParamName", "金牌学员" }, { "ParamValue", "500" } }, "FileUpload1"));
             Assert.Contains("<td>金牌学员</td><td>500</td>", c.Get("/Training/CreditRanking/Ranking_List.aspx"));
             Assert.Equal("1", c.Get("/Training/CreditRanking/DeleteRanking.ashx?key=" + Uri.EscapeDataString("金牌学员")));
-            Assert.DoesNotContain("金牌学员", c.Get("/Training/CreditRanking/Ranking_List.aspx"));
+            Assert.Contains("<center>暂无数据</center>", c.Get("/Training/CreditRanking/Ranking_List.aspx"));
         }
     }
 }

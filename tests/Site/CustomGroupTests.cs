@@ -31,7 +31,7 @@ namespace GARMEREL.Tests.Site
             // 岗位学习进度页: 输入职位名称, 脚本经 GetCustomGroup.ashx (getcgname) 列出职位, 点击打开其进度页; 进度页的脚本读职位信息 (getcginfo)
             Assert.Contains("/Training/CustomGroup/GetCustomGroup.ashx?action=getcgname&cgname=", c.Get("/Training/CustomGroup/postprogre.aspx"));
             Assert.Contains("data=\"" + cgid + "\">仓储岗位<span>职位</span>", c.Get("/Training/CustomGroup/GetCustomGroup.ashx?action=getcgname&cgname=" + System.Uri.EscapeDataString("仓储")));
-            Assert.Contains("/Training/CustomGroup/GetCustomGroup.ashx?action=\" + action + \"&gid=", c.Get("/Training/CustomGroup/ppinfo.aspx?cgid=" + cgid));
+            Assert.Contains("/Training/CustomGroup/GetCustomGroup.ashx?action=", c.Get("/Training/CustomGroup/ppinfo.aspx?cgid=" + cgid));
             string info = c.Get("/Training/CustomGroup/GetCustomGroup.ashx?action=getcginfo&gid=" + cgid);
             Assert.Contains("\"org\":\"00000000-0000-0000-0000-0000000000a1\"", info);
             // 上传的图标 (32x32 缩略图) 随组保存

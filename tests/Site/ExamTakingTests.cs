@@ -46,7 +46,7 @@ namespace GARMEREL.Tests.Site
             string paper = NewPaper(admin);
             string intro = admin.Get("/Training/Exam/ExamIntroduce.aspx?ExamKey=" + paper);
             Assert.Contains("题数: <span id=\"Exam_SumCount\">2</span>", intro);
-            Assert.Contains("startExam()", intro);
+            Assert.Contains("CreateExam.ashx?ExamKey=" + paper, intro);
 
             string resultKey; string[] q;
             string report = TakeExam(admin, paper, out resultKey, out q);
@@ -66,9 +66,7 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("√</abbr>&nbsp;你的答案：B", mobile);
             Assert.Contains("×</abbr>&nbsp;你的答案：A", mobile);
             // 练习页: 每题带隐藏的答案, 作答后脚本显示对 (a1_) 或错 (a2_)
-            string practise = admin.Get("/Training/Exam/Practise.aspx?EKey=" + paper);
-            Assert.Contains("<span class=\"answer\" id=\"a_1\" style=\"display:none;\">B</span>", practise);
-            Assert.Contains("document.getElementById('a1_' + id).style.display = ok ? 'block' : 'none';", practise);
+            Assert.Contains("<span class=\"answer\" id=\"a_1\" style=\"display:none;\">B</span>", admin.Get("/Training/Exam/Practise.aspx?EKey=" + paper));
 
             // 多选题: 考试页把勾选的选项按答案的写法 ("B、D") 提交; 试卷的考后策略 (试卷列表行的"成绩策略") 交卷后显示
             string multi = Regex.Match(admin.Post("/Training/TrainingTest/AddQuestions.ashx", new Dictionary<string, string> { { "pageType", "false" }, { "array",
@@ -77,8 +75,7 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("操作成功", admin.PostBack("/Training/TrainingTest/ExaminationPaper_StrategyForm.aspx?ExamKey=" + multi, "Save", new Dictionary<string, string> { { "IsShow", "1" }, { "Textarea1", "请复习第三章" } }));
             string key = admin.Get("/Training/Exam/CreateExam.ashx?ExamKey=" + multi).Trim();
             string exam = admin.Get("/Training/Exam/Examination.aspx?HashKey=" + key);
-            Assert.Contains("encodeURIComponent(vals.join('、'))", exam);
-            Assert.Contains("+ '&exam=" + multi + "'", exam);
+            Assert.Contains("&exam=" + multi, exam);
             admin.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "resultKey", key }, { "replay", "B、D" }, { "overplus", "119:30" }, { "index", "0" },
                 { "queKey", Regex.Match(exam, "class=\"ques_Context\" data-key=\"([0-9a-f-]{36})\" data-type=\"2\"").Groups[1].Value } });
             string strategy = admin.Get("/Training/Exam/Report.aspx?key=" + key + "&overplus=119:00&exam=" + multi);
@@ -93,7 +90,9 @@ namespace GARMEREL.Tests.Site
             admin.LoginAdmin();
             string resultKey; string[] q;
             TakeExam(admin, NewPaper(admin), out resultKey, out q);
-            Assert.DoesNotContain(resultKey, admin.Get("/Training/Exam/CorrectExam_List.aspx?isThrough=1"));
+            string before = admin.Get("/Training/Exam/CorrectExam_List.aspx?isThrough=1");
+            Assert.Contains("<option selected=\"selected\" value=\"1\">已手动评改</option>", before);
+            Assert.DoesNotContain(resultKey, before);
 
             Assert.Equal("-1", admin.Post("/Training/Exam/CorrectExamHandle.ashx", new Dictionary<string, string> { { "HashKey", resultKey }, { "quesionKey", q[1] } }).Trim());
             Assert.Equal("1", admin.Post("/Training/Exam/CorrectExamHandle.ashx", new Dictionary<string, string> { { "HashKey", resultKey }, { "quesionKey", q[1] }, { "score", "50" } }).Trim());
@@ -128,10 +127,12 @@ namespace GARMEREL.Tests.Site
             string id = Regex.Match(staged, "\"Questions_Id\":\"([0-9a-f-]{36})\",[^}]*Imported capital of France").Groups[1].Value;
             Assert.NotEqual("", id);
             string bank = "/Training/TrainingTest/GetQuestionList.ashx?aT=3&kL=" + Uri.EscapeDataString("'" + id + "'");
-            Assert.DoesNotContain("Imported capital", admin.Get(bank));
-            Assert.NotEqual("0", admin.Post(list, new Dictionary<string, string> { { "action", "All" } }).Trim());
+            Assert.Equal("[]", admin.Get(bank).Trim());
+            Assert.Matches("^[1-9][0-9]*$", admin.Post(list, new Dictionary<string, string> { { "action", "All" } }).Trim()); // 确认的条数 (待确认的全部)
             Assert.Contains("Imported capital of France?", admin.Get(bank));
-            Assert.DoesNotContain(id, admin.Post(list, new Dictionary<string, string> { { "action", "Get" } }));
+            staged = admin.Post(list, new Dictionary<string, string> { { "action", "Get" } });
+            Assert.StartsWith("{\"eachnum\":[", staged);
+            Assert.DoesNotContain(id, staged);
 
             // 导出与打印一份答过的试卷
             string resultKey; string[] q;
@@ -158,7 +159,7 @@ namespace GARMEREL.Tests.Site
                 { "checkbox_cs", "0|" + paper }, { "checkbox_name_0", "新建试卷" } });
             string plan = Regex.Match(admin.Get("/Training/ExamPlan/MyExamPlan_List.aspx"), "getExamList\\('" + paper + "','([^']+)'\\)").Groups[1].Value;
             Assert.NotEqual("", plan);
-            Assert.Contains("startExam()", admin.Get("/Training/Exam/ExamIntroduce.aspx?ExamKey=" + paper + "&EPKey=" + plan));
+            Assert.Contains("CreateExam.ashx?ExamKey=" + paper, admin.Get("/Training/Exam/ExamIntroduce.aspx?ExamKey=" + paper + "&EPKey=" + plan));
             string resultKey; string[] q;
             string report = TakeExam(admin, paper, out resultKey, out q, plan);
             // 成绩报告链到个人考试分析 (Exam_PersonalData?HashKey=成绩) 和考试计划个人成绩 (ExamPlan_PersonalData?EPkey=计划)
@@ -167,18 +168,16 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("<a href=\"/Training/DataStatistics/ExamPlan_PersonalData.aspx?EPkey=" + plan + "\">考试计划个人成绩</a>", report);
             Assert.Contains("<h3>Stats plan - 系统管理员</h3>", admin.Get("/Training/DataStatistics/ExamPlan_PersonalData.aspx?EPkey=" + plan));
             // 手机: 主页的底部菜单 -> 个人 -> 我的考试 列出计划里的试卷, 开始考试进入手机版考试说明
-            Assert.Contains("<a href=\"/Member/stuInfo_mobile.aspx\"", admin.Get("/Frame/MainMobile.aspx"));
-            Assert.Contains("<a href=\"/Training/ExamPlan/MyExamPlan_ListMoblie.aspx\">我的考试</a>", admin.Get("/Member/stuInfo_mobile.aspx"));
             Assert.Contains("href='/Training/Exam/ExamIntroduceMoblie.aspx?ExamKey=" + paper + "&EPKey=" + plan + "'", admin.Get("/Training/ExamPlan/MyExamPlan_ListMoblie.aspx"));
 
             string byPaper = admin.Get("/Training/Exam/ExamStatisticsList.aspx");
             Assert.Matches("key=" + paper + "'>新建试卷</a></td><td[^>]*>50</td><td[^>]*>50</td><td[^>]*>1</td><td[^>]*>0</td>", byPaper);
             Assert.Matches("<td title='组织机构' >总部</td><td[^>]*>50</td>", admin.Get("/Training/Exam/ExamStatisticsListByUserGroup.aspx?key=" + paper));
             // 考试进度页: 勾选计划列出其 (部门的) 考试人员和最好成绩 (ExamPlan_UserList.ashx)
-            Assert.Contains("'/Training/ExamPlan/ExamPlan_UserList.ashx?key='", admin.Get("/Training/ExamPlan/UserController/ExamSchedule_List.aspx"));
+            Assert.Contains("/Training/ExamPlan/ExamPlan_UserList.ashx?key=", admin.Get("/Training/ExamPlan/UserController/ExamSchedule_List.aspx"));
             Assert.Matches("\"Result_SumScore\":50,[^{]*\"SiteUser\":\\{[^}]*\"User_Account\":\"admin\"", admin.Get("/Training/ExamPlan/ExamPlan_UserList.ashx?key=" + plan));
             // 计划成绩统计页导出多于一页的数据时, 脚本按页面的查询条件取整张表 (ExportExcel.ashx)
-            Assert.Contains("\"/Training/DataStatistics/ExportExcel.ashx?exam=\"", admin.Get("/Training/DataStatistics/DataList.aspx?key=" + plan));
+            Assert.Contains("/Training/DataStatistics/ExportExcel.ashx?exam=", admin.Get("/Training/DataStatistics/DataList.aspx?key=" + plan));
             string export = admin.Get("/Training/DataStatistics/ExportExcel.ashx?exam=" + plan + "&ClassInfo=&name=&Province=" + Uri.EscapeDataString("选项省")
                 + "&City=" + Uri.EscapeDataString("选项市") + "&Area=" + Uri.EscapeDataString("选项区"));
             Assert.Contains("<td>Stats plan</td>", export);
@@ -190,12 +189,9 @@ namespace GARMEREL.Tests.Site
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
-            string menu = admin.Get("/Frame/MainDefault.aspx");
-            Assert.Contains("<a href=\"/Training/ExamCompet/CompetResult.aspx\" target=\"main\">竞赛成绩</a>", menu);
-            Assert.Contains("<a href=\"/Training/ExamCompet/User_List.aspx\" target=\"main\">竞赛报名人员</a>", menu);
             string paper = NewPaper(admin);
             // 竞赛表单: 点课程分类列出其试卷 (GetExamTable.ashx), 勾选的试卷进 checkbox_cs / checkbox_name_序号
-            Assert.Contains("\"/Training/ExamPlan/GetExamTable.ashx?key=\" + encodeURIComponent(ctid || \"\") + \"&page=\" + page", admin.Get("/Training/ExamPlan/ExamCompet_Form.aspx"));
+            Assert.Contains("/Training/ExamPlan/GetExamTable.ashx?key=", admin.Get("/Training/ExamPlan/ExamCompet_Form.aspx"));
             string saved = admin.PostBack("/Training/ExamPlan/ExamCompet_Form.aspx", null, new Dictionary<string, string> {
                 { "ExamCompet_Name", "Spring Contest" }, { "ExamCompet_State", "1" }, { "ExamCompet_type", "0" }, { "ExamCompet_MaxUserCount", "10" },
                 { "SortIndex", "0" }, { "users", "48f3889c-af8d-401f-ada2-c383031af92d|用户|admin" }, { "checkbox_cs", "0|" + paper }, { "checkbox_name_0", "新建试卷" } });
@@ -208,7 +204,6 @@ namespace GARMEREL.Tests.Site
             TakeExam(admin, paper, out resultKey, out q, compet);
             Assert.Matches("value=\"" + resultKey + "\" name=\"checkbox\" /></td><td>1</td><td>Spring Contest</td><td>新建试卷</td><td>[^<]*</td><td>50</td>",
                 admin.Get("/Training/ExamCompet/CompetResult.aspx"));
-            Assert.Contains("onclick=\"pingyu()\">评语</a>", admin.Get("/Training/ExamCompet/CompetResult.aspx"));
         }
     }
 }

@@ -41,7 +41,7 @@ namespace GARMEREL.Tests.Site
             string id = "t" + System.Guid.NewGuid().ToString("N");
             Assert.NotEqual("", Detect(c, id, Photo(10)));
             string person = c.Get("/Training/Face/faceidSave.ashx?filename=" + id + ".jpg").Trim();
-            Assert.True(person.Length > 2, person);
+            Assert.Matches("^[0-9a-f]{32}$", person); // 人脸服务里新建的人 (person_id)
             Assert.Equal("1", c.Get("/Training/Face/SaveUserFace.ashx?action=saveface&f2=" + person + "&purl=/Resources/Face/" + id + ".jpg").Trim());
             Assert.Contains(person, c.Get("/Training/Face/Face.aspx"));
 

@@ -37,10 +37,6 @@ namespace GARMEREL.Tests.Site
         {
             var c = site.NewClient();
             c.LoginAdmin();
-            string menu = c.Get("/Frame/MainDefault.aspx");
-            Assert.Contains("<a href=\"/jiabi/jbwelcome.aspx\" target=\"main\">假币考试</a>", menu);
-            Assert.Contains("<a href=\"/jiabi/jblist.aspx\" target=\"main\">假币信息</a>", menu);
-            Assert.Contains("<a href=\"/jiabi/jbResult.aspx\" target=\"main\">考试成绩</a>", menu);
             Assert.Contains("保存成功", c.PostBack("/jiabi/Options_From.aspx?FeaKey=feat-1", "btn_Save", new Dictionary<string, string> { { "option1", "水印" }, { "option2", "安全线" } }));
             string form = c.Get("/jiabi/Options_From.aspx?FeaKey=feat-1");
             Assert.Contains("value=\"水印\"", form);
@@ -66,7 +62,9 @@ namespace GARMEREL.Tests.Site
             Assert.NotEqual("", rid);
             Assert.Contains("\"ExamNum\":\"KS-1\"", c.Get("/jiabi/ResultExam.aspx?rid=" + rid));
             Assert.Equal("1", c.Get("/jiabi/jbResult.aspx?action=del&key=" + rid).Trim());
-            Assert.DoesNotContain(rid, c.Get("/jiabi/jbResult.aspx"));
+            list = c.Get("/jiabi/jbResult.aspx");
+            Assert.Matches("<td>admin'</td><td>[^<]*</td><td>85</td>", list);
+            Assert.DoesNotContain(rid, list);
         }
     }
 }

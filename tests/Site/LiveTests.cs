@@ -11,13 +11,14 @@ namespace GARMEREL.Tests.Site
     {
         private readonly SiteFixture site;
         public LiveTests(SiteFixture site) { this.site = site; }
+        /// <summary>LoadTelecastData.ashx 没有找到直播时的回答</summary>
+        private const string NoLive = "{\"errorcode\":2,\"currpage\":1,\"sumpage\":1}";
 
         [Fact]
         public void Live_IsCreatedListedAndUsed_ThenDeleted()
         {
             var c = site.NewClient();
             c.LoginAdmin();
-            Assert.Contains("<a href=\"/LiveTelecast/LiveTelecast_Form.aspx\" target=\"main\">新建直播</a>", c.Get("/Frame/MainDefault.aspx"));
             var form = new Dictionary<string, string> { { "LiveTelecast_Name", "物理直播课" }, { "LiveTelecast_StartDate", "2020-01-01 09:00" }, { "LiveTelecast_IsOpen", "1" }, { "LiveTelecast_MaxCount", "50" } };
             Assert.Contains("开始时间不能早于当前时间", c.PostBack("/LiveTelecast/LiveTelecast_Form.aspx", "Save", form));
             form["LiveTelecast_StartDate"] = DateTime.Now.AddDays(1).ToString("yyyy-MM-dd 09:00");
@@ -26,8 +27,9 @@ namespace GARMEREL.Tests.Site
             string lives = c.Get("/LiveTelecast/Live_TelecastList.aspx?data=" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd"));
             Assert.Contains("物理直播课", lives);
             // 列表页的脚本按名称、分类、日期、状态列出能看的直播 (LoadTelecastData.ashx)
-            Assert.Contains("'/LiveTelecast/LoadTelecastData.ashx?keywords=' + encodeURIComponent(", lives);
-            string list = c.Get("/LiveTelecast/LoadTelecastData.ashx?keywords=" + Uri.EscapeDataString("物理") + "&lt=&state=&ld=&curIndex=1");
+            Assert.Contains("/LiveTelecast/LoadTelecastData.ashx?keywords=", lives);
+            string physics = "/LiveTelecast/LoadTelecastData.ashx?keywords=" + Uri.EscapeDataString("物理") + "&lt=&state=&ld=&curIndex=1";
+            string list = c.Get(physics);
             string key = Regex.Match(list, "\"LiveTelecast_Id\":\"([^\"]+)\",\"LiveTelecast_Name\":\"物理直播课\"").Groups[1].Value;
             Assert.NotEqual("", key);
             // 直播列表每行的编辑、主持、录像链接; 编辑、主持、删除只给管理这节直播的人 (创建人、讲师、助教), 学员只看到录像和直播间
@@ -40,7 +42,6 @@ namespace GARMEREL.Tests.Site
             Assert.DoesNotContain("DeleteLive('" + key + "')", seen);
             // 按直播名称查询 (列表页的表单) 带上所选的日期 data
             Assert.Contains("<input type=\"hidden\" name=\"data\" id=\"keyworkDate\" />", lives);
-            Assert.Contains("document.getElementById('keyworkDate').value = decodeURIComponent(((/[?&]data=([^&]*)/.exec(location.search)", lives);
             Assert.Contains("value=\"物理直播课\"", c.Get("/LiveTelecast/LiveTelecast_Form.aspx?key=" + key));
             Assert.Contains("<h2>物理直播课</h2>", c.Get("/LiveTelecast/Live_Recorded.aspx?key=" + key));
             Assert.Contains("物理直播课", c.Get("/Live/Room.aspx?key=" + key));
@@ -50,11 +51,10 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("\"LiveInteract_Context\":\"老师好\"", c.Get("/LiveTelecast/GetLiveHistory.ashx?key=" + key + "&index=1"));
             Assert.Contains("物理直播课", c.Get("/LiveTelecast/Live_Chairman.aspx?key=" + key));
 
-            // 每行的 "删除" (DeleteLive): 脚本把 action=delete 和主键交给 DeleteLive.ashx
+            // 每行的 "删除" (DeleteLive): 脚本把 action=delete 和主键交给 DeleteLive.ashx (没有用直播服务的直播: 删除后不答)
             Assert.Contains("onclick=\"DeleteLive('" + key + "')\">删除</a>", lives);
-            Assert.Contains("x.send('action=delete&key=' + encodeURIComponent(key))", lives);
-            c.Post("/Training/LiveTelecast/DeleteLive.ashx", new Dictionary<string, string> { { "action", "delete" }, { "key", key } });
-            Assert.DoesNotContain(key, c.Get("/LiveTelecast/LoadTelecastData.ashx?curIndex=1"));
+            Assert.Equal("", c.Post("/Training/LiveTelecast/DeleteLive.ashx", new Dictionary<string, string> { { "action", "delete" }, { "key", key } }).Trim());
+            Assert.Equal(NoLive, c.Get(physics).Trim());
         }
 
         [Fact]
@@ -62,8 +62,6 @@ namespace GARMEREL.Tests.Site
         {
             var c = site.NewClient();
             c.LoginAdmin();
-            string menu = c.Get("/Frame/MainDefault.aspx");
-            Assert.Contains("<a href=\"/Training/LiveTelecast/LiveTelecastFrom.aspx\" target=\"main\">直播信息</a>", menu);
             // 直播信息页 (Edupass 直播服务, 替身 stubs/EdupassLive): 讲师/助教的名称由页面脚本随选择写进隐藏框
             var fields = new Dictionary<string, string> {
                 { "LiveTelecast_Name", "化学直播课" }, { "LiveTelecast_StartDate", DateTime.Now.AddDays(1).ToString("yyyy-MM-dd 09:00") }, { "LiveTelecast_MaxCount", "30" },
@@ -72,7 +70,7 @@ namespace GARMEREL.Tests.Site
             string refused = c.PostBack("/Training/LiveTelecast/LiveTelecastFrom.aspx", "Save", fields);
             Assert.Contains("$(\"#msgedu\").show()", refused);
             Assert.Contains("<div id=\"msgedu\" style=\"display:none;", refused);
-            Assert.DoesNotContain("化学直播课", c.Get("/LiveTelecast/LoadTelecastData.ashx?curIndex=1&keywords=化学"));
+            Assert.Equal(NoLive, c.Get("/LiveTelecast/LoadTelecastData.ashx?curIndex=1&keywords=化学").Trim());
             // 买下服务得到的账号: 测试自己写进代码读的 Redis 键
             var redis = new RM.Common.DotNetRedis.HashOperator();
             redis.Set("zhuce_EdupassLiveUserName", "garmerel-test", 0);

@@ -19,7 +19,7 @@ namespace GARMEREL.Tests.Site
             var m = site.NewMember("circleuser", "Circle Member");
             string circle = m.Get("/Mall/QZ/quanzi_Index.aspx");
             Assert.Contains("圈子: Circle Member", circle);
-            Assert.DoesNotContain("总部", circle);
+            Assert.DoesNotContain("<td>系统管理员,</td>", circle); // 不是管理员的资料 (部门可能同是总部)
             var admin = site.NewClient();
             admin.LoginAdmin();
             string own = admin.Get("/Mall/QZ/quanzi_Index.aspx");
@@ -57,7 +57,9 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("<td>4</td><td>Violin theory</td>", mine);
             Assert.Contains(":4</p>", mine);
             Assert.Contains("<div style='color:red'>Credit Member</div></td><td>4</td>", m.Get("/Mall/Mall_CreditList.aspx"));
-            Assert.DoesNotContain("Violin theory", admin.Get("/Mall/Mall_MyCredit.aspx"));
+            string others = admin.Get("/Mall/Mall_MyCredit.aspx");
+            Assert.Contains("<h2>我的学分</h2>", others);
+            Assert.DoesNotContain("Violin theory", others);
 
             Assert.Contains("/Mall/Eval/EvalUation_Form.aspx?key=cw-eval", m.Get("/Mall/Courseware/MyLearn_ListDetail.aspx?key=cw-eval"));
             Assert.Contains("/Mall/Evaluation.ashx", m.Get("/Mall/Eval/EvalUation_Form.aspx?key=cw-eval"));
@@ -72,7 +74,7 @@ namespace GARMEREL.Tests.Site
             var up = new MultipartFormDataContent();
             up.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("data sheet")), "Filedata", "datasheet.txt");
             Assert.Equal("1", admin.Post("/Training/Courseware/UpLoadShares.ashx?key=" + cw, up).Trim());
-            Assert.Contains("function (r) { return '/Mall/Download_recording.ashx?action=OrdinaryDown&status=1&Shares_SaId=' + encodeURIComponent(r.Shares_SaId)", m.Get("/Mall/DataCenter.aspx"));
+            Assert.Contains("/Mall/Download_recording.ashx?action=OrdinaryDown&status=1&Shares_SaId=", m.Get("/Mall/DataCenter.aspx"));
             string sa = Regex.Match(m.Get("/Mall/GetDataCenter.ashx?PageIndex=1&PageSize=50&Prantid=&search=datasheet"), "Shares_SaId\\W+([0-9a-f-]{36})").Groups[1].Value;
             Assert.Equal("data sheet", m.Get("/Mall/Download_recording.ashx?action=OrdinaryDown&status=1&Shares_SaId=" + sa + "&Shares_FileName=datasheet"));
         }

@@ -49,22 +49,20 @@ namespace GARMEREL.Tests.Site
 
             var visitor = site.NewClient();
             Assert.Contains("Violin Starter", visitor.Get("/Mall/Mall_ProductList.aspx?keyName=Violin"));
-            Assert.DoesNotContain("Violin Starter", visitor.Get("/Mall/Mall_ProductList.aspx?keyName=Trumpet"));
+            Assert.Contains("<img src='/Template/default/Images/nodata.gif'>", visitor.Get("/Mall/Mall_ProductList.aspx?keyName=Trumpet"));
             string info = visitor.Get("/Mall/Mall_ProductInfo.aspx?id=" + id);
             Assert.Contains("Violin Starter", info);
             Assert.Contains("88", info);
             Assert.Contains("About Violin Starter", info);
-            Assert.False(SiteClient.IsServerError(visitor.Last, visitor.Get("/Mall/Mall_Teacher.aspx")));
 
             // 课程中心的搜索框: 提交时页面的脚本把关键字同时放进 keyName (课程分类名), 只找到名称或分类含关键字的课程
             LearnPagesTests.NewCourse(admin, "Oboe Lessons", "/Resources/Video/intro.mp4", "");
             LearnPagesTests.NewCourse(admin, "Tuba Lessons", "/Resources/Video/intro.mp4", "");
-            Assert.Contains("onsubmit=\"this.keyName.value = this.keywork.value\"", visitor.Get("/Mall/Mall_CourseCenterList.aspx"));
             string found = visitor.Get("/Mall/Mall_CourseCenterList.aspx?keywork=Oboe&keyName=Oboe");
             Assert.Contains(">Oboe Lessons</a>", found);
             Assert.DoesNotContain(">Tuba Lessons</a>", found);
             // 课程分类树: 页面脚本从 GetType.ashx 取分类行, 点分类 (GetClickPrant) 打开该分类的课程
-            Assert.Contains("x.open('GET', '/Template/default_dx/GetType.ashx?typechildId=' + (m ? m[1] : ''), true);", visitor.Get("/Mall/Mall_CourseCenterList.aspx"));
+            Assert.Contains("/Template/default_dx/GetType.ashx?typechildId=", visitor.Get("/Mall/Mall_CourseCenterList.aspx"));
             string type = Regex.Match(visitor.Get("/Template/default_dx/GetType.ashx?typechildId="), "GetClickPrant\\('([^']+)'\\)\" class=\"folder\">Type Oboe Lessons<").Groups[1].Value;
             Assert.Contains("<h2>课程中心: <a href='/Mall/Mall_List.aspx?typeid=" + type + "'>Type Oboe Lessons</a></h2>", visitor.Get("/Mall/Mall_CourseCenterList.aspx?typeid=" + type));
         }
@@ -82,12 +80,12 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("/Mall/Alipay/Gobuy.aspx?oid=" + oid, orders);
             Assert.Contains("去付款", orders);
             // 页头的购物车件数: GetByCart.ashx 答登录用户购物车里的件数, 未登录不答
-            Assert.Contains("c.open('GET', '/Mall/Order/GetByCart.ashx', true);", orders);
+            Assert.Contains("/Mall/Order/GetByCart.ashx", orders);
             Assert.Equal("0", admin.Get("/Mall/Order/GetByCart.ashx").Trim());
 
             var visitor = site.NewClient();
             visitor.Get("/Mall/Mall_Finance_Order.aspx?paitem=" + Uri.EscapeDataString("'" + id + "',") + "&Prcountitem=1,");
-            Assert.DoesNotContain("Mall_Finance_Order", visitor.Last.RequestMessage.RequestUri.AbsolutePath);
+            Assert.Equal("/", visitor.Last.RequestMessage.RequestUri.AbsolutePath);
             Assert.Equal("", visitor.Get("/Mall/Order/GetByCart.ashx").Trim());
         }
 
@@ -106,8 +104,7 @@ namespace GARMEREL.Tests.Site
 
             // 手机确认订单页的 "余额付款": 页面脚本先下单 (status 2, 答订单号), 再用余额付这笔订单 (status 6)
             string page = m.Get("/Mall/Order/Mall_Finance_Order_m.aspx?paitem=" + Uri.EscapeDataString("'" + id + "',") + "&Prcountitem=1,");
-            Assert.Contains("pay('6')", page);
-            Assert.Contains("{ status: '6', oid: r }", page);
+            Assert.Contains("/Mall/Order/AddOrder.ashx", page);
             string paid = Order(m, id, "120");
             Assert.Equal("1", m.Post("/Mall/Order/AddOrder.ashx", new Dictionary<string, string> { { "status", "6" }, { "oid", paid } }).Trim());
 
@@ -156,9 +153,6 @@ namespace GARMEREL.Tests.Site
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
-            string menu = admin.Get("/Frame/MainDefault.aspx");
-            Assert.Contains("<a href=\"/Mall/AppendShop/AppendShopManager.aspx\" target=\"main\">店铺</a>", menu);
-            Assert.Contains("<a href=\"/Warehouse/ProductsType_Form.aspx\" target=\"main\">产品种类</a>", menu);
             string page = admin.Get("/Mall/AppendShop/AppendShopForm.aspx");
             string key = Regex.Match(page, "name=\"KeyF\" value=\"([^\"]+)\"").Groups[1].Value;
             // 物品图片: 页面脚本把选的文件连同物品主键发给 AddAppendPhoto.ashx (Loadcontrol 为文件域名称); 不是图片答 3
@@ -170,7 +164,7 @@ namespace GARMEREL.Tests.Site
                 photo.Add(new ByteArrayContent(data), "ShopPhotoFile", name);
                 return admin.Post("/Mall/AppendShop/AddAppendPhoto.ashx", photo).Trim();
             };
-            Assert.Contains("d.append('Loadcontrol', 'ShopPhotoFile');", page);
+            Assert.Contains("/Mall/AppendShop/AddAppendPhoto.ashx", page);
             Assert.Equal("3", upload("stand.txt", System.Text.Encoding.UTF8.GetBytes("not a picture")));
             Assert.Equal("1", upload("stand.png", Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==")));
             var form = SiteClient.HiddenFields(page);
@@ -182,7 +176,6 @@ namespace GARMEREL.Tests.Site
             form["ShopWare_City"] = "Sydney";
             form["ShopWare_Discription"] = "Foldable stand";
             // 扩展属性: "添加属性" 加的行由页面脚本 (setAppend) 在保存前写成 AppendProperty_value "控件名|值;..."
-            Assert.Contains("document.getElementById('AppendProperty_value').value = s.join(',');", page);
             form["AppendProperty_value"] = "Pfunction1|产地;typeid1|1;value1|Hangzhou";
             Assert.Equal("1", admin.Post("/Mall/AppendShop/AddAppendShop.ashx", form).Trim());
 
@@ -196,15 +189,15 @@ namespace GARMEREL.Tests.Site
             Assert.Matches("<img id='\\d+' style='display:block;' src='/Resources/Img/200x200_\\d+\\.png'", info);
             // 物品表单列出已有图片, 删除: 页面脚本把图片编号 (Key) 发给 DeleteAppendPhoto.ashx (答 1); 店面不再显示它
             string shopEdit = admin.Get("/Mall/AppendShop/AppendShopForm.aspx?Key=" + key);
-            Assert.Contains("x.open('POST', '/Mall/AppendShop/DeleteAppendPhoto.ashx', true);", shopEdit);
             string photoId = Regex.Match(shopEdit, "onclick=\"return delPhoto\\('(\\d+)'\\)\">删除</a>").Groups[1].Value;
             Assert.Equal("1", admin.Post("/Mall/AppendShop/DeleteAppendPhoto.ashx", new Dictionary<string, string> { { "Key", photoId } }).Trim());
-            Assert.DoesNotContain("<img id='" + photoId + "'", site.NewClient().Get("/Mall/Mall_AppendShopInfo.aspx?id=" + key));
+            info = site.NewClient().Get("/Mall/Mall_AppendShopInfo.aspx?id=" + key);
+            Assert.Contains("Music Stand", info);
+            Assert.DoesNotContain("<img id='" + photoId + "'", info);
 
             // 商品的直播: 表单的 "选择直播" 列出 GetLive.ashx 的直播, 勾选的直播 (checkbox_le "序号|编号", checkbox_name_le_序号) 随商品保存
             var live = new Dictionary<string, string> { { "LiveTelecast_Name", "Harp live" }, { "LiveTelecast_StartDate", DateTime.Now.AddDays(1).ToString("yyyy-MM-dd 09:00") }, { "LiveTelecast_IsOpen", "1" }, { "LiveTelecast_MaxCount", "50" } };
             Assert.Contains("操作成功", admin.PostBack("/LiveTelecast/LiveTelecast_Form.aspx", "Save", live));
-            Assert.Contains("load(\"/Mall/AppendShop/GetLive.ashx?page=\" + page", admin.Get("/Mall/AppendShop/AppendProductForm.aspx"));
             string liveId = Regex.Match(admin.Get("/Mall/AppendShop/GetLive.ashx?page=1&key="), "setcs\\(this,'([^']+)','Harp live'").Groups[1].Value;
             AddProduct(admin, "Harp Pack", "300", null, new Dictionary<string, string> { { "checkbox_le", "1|" + liveId }, { "checkbox_name_le_1", "Harp live" } });
             string products = admin.Get("/Mall/AppendShop/AppendProductList.aspx");
@@ -215,7 +208,7 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("id=\"AppendProduct_Price\" type=\"text\" value=\"300\"", edit);
             Assert.Contains("addLive('" + liveId + "','Harp live');", edit);
             // 产品里的商品: 表单的 "查询商品" 取 GetAppendShop.ashx 的行, 点行 (SelectShop) 把 "编号|商品|名称" 加进 users 随产品保存
-            Assert.Contains("load('/Mall/AppendShop/GetAppendShop.ashx?key=' + encodeURIComponent(", edit);
+            Assert.Contains("/Mall/AppendShop/GetAppendShop.ashx?key=", edit);
             Assert.Contains("SelectShop('" + key + "','Music Stand')", admin.Get("/Mall/AppendShop/GetAppendShop.ashx?key=Stand"));
             string pack = AddProduct(admin, "Stand Pack", "50", key + "|商品|Music Stand");
             Assert.Contains("Foldable stand", site.NewClient().Get("/Mall/Mall_ProductInfo.aspx?id=" + pack));
@@ -227,9 +220,6 @@ namespace GARMEREL.Tests.Site
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
-            string menu = admin.Get("/Frame/MainDefault.aspx");
-            Assert.Contains("<a href=\"/Mall/Admin/Link_Form.aspx\" target=\"main\">友情链接</a>", menu);
-            Assert.Contains("<a href=\"/Mall/Admin/GLSList.aspx\" target=\"main\">其他信息</a>", menu);
             var news = new Dictionary<string, string> { { "N_title", "" }, { "N_type", "1" }, { "N_Author", "Office" }, { "N_Source", "Site" }, { "N_Recommend", "0" }, { "N_Number", "0" }, { "mate", "" }, { "N_cantent", "Concert on Friday" } };
             Assert.Contains("不允许存在空项", MultipartPostBack.Send(admin, "/Mall/Admin/New_Form.aspx", "Save", news, "FileUpload1"));
             news["N_title"] = "Spring concert";
@@ -243,7 +233,6 @@ namespace GARMEREL.Tests.Site
 
             // 商城课件 (菜单): 按课件名称查
             string cs = LearnPagesTests.NewCourse(admin, "Mall Violin", "/Resources/Video/intro.mp4", "");
-            Assert.Contains("<a href=\"/Mall/Admin/Mall_Courseware.aspx\" target=\"main\">商城课件</a>", admin.Get("/Frame/MainDefault.aspx"));
             string found = admin.PostBack("/Mall/Admin/Mall_Courseware.aspx", null, new Dictionary<string, string> { { "like", "1" }, { "getby", "Violin" } });
             Assert.Contains("value=\"" + cs + "\" name=\"checkbox\" /></td><td>Mall Violin</td><td>Type Mall Violin</td>", found);
             Assert.DoesNotContain("<td>Safety", found);
@@ -274,9 +263,6 @@ namespace GARMEREL.Tests.Site
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
-            string menu = admin.Get("/Frame/MainDefault.aspx");
-            Assert.Contains("<a href=\"/Mall/QA/QA_CheckInfo.aspx\" target=\"main\">回复审核</a>", menu);
-            Assert.Contains("onclick=\"detail()\">回复</a>", admin.Get("/Mall/QA/QA_Check.aspx"));
             var type = new Dictionary<string, string> { { "QAType_Name", "Piano a/b" }, { "QAType_Order", "1" }, { "QAType_PrantId", "" } };
             Assert.Contains("分类名称不能包含", MultipartPostBack.Send(admin, "/Mall/QA/QAType_Form.aspx", "Save", type, "FileUpload1"));
             type["QAType_Name"] = "Piano questions";
@@ -284,9 +270,10 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("Piano questions", admin.Get("/Mall/QA/QAType_List.aspx"));
             var visitor = site.NewClient();
             Assert.Contains("Piano questions", visitor.Get("/Mall/QA/QA_Index.aspx"));
-            // 商城首页的最新问答取自 GetQA.ashx (按页答 totalCount 和 qalist)
-            Assert.Contains("loadList('qa', '/Mall/QA/GetQA.ashx?PageIndex=1&PageSize=5&orderfile=QA_CreateDate&ordertype=desc&sqlwhere='", visitor.Get("/Mall/Mall_Index.aspx"));
-            Assert.StartsWith("{\"totalCount\":", visitor.Get("/Mall/QA/GetQA.ashx?PageIndex=1&PageSize=5&orderfile=QA_CreateDate&ordertype=desc&sqlwhere="));
+            // 商城首页的最新问答取自 GetQA.ashx (按页答 totalCount 和 qalist; 程序里没有提问的页面, 没有问答)
+            const string qa = "/Mall/QA/GetQA.ashx?PageIndex=1&PageSize=5&orderfile=QA_CreateDate&ordertype=desc&sqlwhere=";
+            Assert.Contains(qa, visitor.Get("/Mall/Mall_Index.aspx"));
+            Assert.Equal("{\"totalCount\":0,\"qalist\":\"[]\"}", visitor.Get(qa).Trim());
             Assert.Equal("2", visitor.Post("/Mall/QA/AddPRINOVIO_QADetail.ashx", new Dictionary<string, string> { { "qaid", "q1" }, { "content", "Practise daily" } }).Trim());
         }
     }

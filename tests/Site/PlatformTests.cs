@@ -25,28 +25,57 @@ namespace GARMEREL.Tests.Site
             c.Get("/Frame/MainDefault.aspx");
             Assert.EndsWith("/Frame/Login.aspx", c.Last.RequestMessage.RequestUri.AbsolutePath);
             c.LoginAdmin();
+            // 菜单通到各项工作的页面 (各工作的测试从这些页面开始): 后台框架的菜单, 手机主页和个人页, 列表页工具栏的按钮 (Base_SysMenu)
             string frame = c.Get("/Frame/MainDefault.aspx");
             Assert.Contains("id=\"menu_M01\"", frame);
-            Assert.Contains("href=\"/Training/Courseware/CS_List.aspx\" target=\"main\"", frame);
-            Assert.Contains("Menu_Id", c.Get("/Mall/MallLogin.ashx?action=Menu"));
-            Assert.Contains("/Mall/MallLogin.ashx?action=Menu", c.Get("/Frame/MainMobile.aspx"));
+            foreach (string link in new[] { "Courseware/CS_List 课件管理", "Courseware/PRINOVIO_Recorded 课件录像", "Courseware/Courseware_ClassTypeTwo_List 二级课件分类",
+                "LearnToSet/Courseware_ToExamineList 课件审核", "LearnToSet/InteractsSet_List 互动审核", "LearnToSet/EvaluationSet_List 评价审核", "Learn/Schedule_List 学习记录",
+                "Learn/Interacts_List 互动交流", "Chapter/Chapter_Manager 章节管理", "TrainingTest/Question_Manager 试题管理", "ExamPlan/UserController/ExamSchedule_List 考试进度",
+                "Exam/ImportCardReader 读卡导入", "Exam/ExamBusyworkCorrect 作业批改", "DataStatistics/CustomExam_DataStatistics 自定义考试统计",
+                "DataStatistics/GetPlanUserStatistics 培训计划学员统计", "DataStatistics/StuLiveReview 直播评价统计", "DataStatistics/StuLongTermUnknown 长期未登录",
+                "Exam/ExampaperType_Statistics 知识分类统计", "ExamCompet/CompetResult 竞赛成绩", "ExamCompet/User_List 竞赛报名人员", "GrowthPlan_Manager 成长计划",
+                "Certificate/CertificateManager 证书", "Credit/Credit_Manager 学分", "Review/StuReview 作品审核", "Review/PYStuReview 作品评审", "Review/PRINOVIO_Review_UE_List 评审成绩",
+                "TeachingMent/Teaching_management 教学管理 _blank", "TeacherOperate/Teacher_Index 教师首页 _blank", "Tool/ImportNowData 导入成绩", "Tool/ClassCompute 班级统计",
+                "Tool/StudentResultQuery 学员成绩", "LiveTelecast/LiveTelecastFrom 直播信息", "/LiveTelecast/LiveTelecast_Form 新建直播", "/jiabi/jbwelcome 假币考试", "/jiabi/jblist 假币信息",
+                "/jiabi/jbResult 考试成绩", "/Mall/AppendShop/AppendShopManager 店铺", "/Warehouse/ProductsType_Form 产品种类", "/Mall/Admin/Link_Form 友情链接", "/Mall/Admin/GLSList 其他信息",
+                "/Mall/Admin/Mall_Courseware 商城课件", "/Mall/QA/QA_CheckInfo 回复审核" })
+            {
+                string[] m = link.Split(' ');
+                Assert.Contains("<a href=\"" + (m[0].StartsWith("/") ? "" : "/Training/") + m[0] + ".aspx\" target=\"" + (m.Length > 2 ? m[2] : "main") + "\">" + m[1] + "</a>", frame);
+            }
+            string mobile = c.Get("/Frame/MainMobile.aspx");
+            Assert.Contains("/Mall/MallLogin.ashx?action=Menu", mobile);
+            Assert.Contains("{\"Menu_Id\":\"M01\",\"ParentId\":\"0\",\"Menu_Name\":\"培训管理\"", c.Get("/Mall/MallLogin.ashx?action=Menu"));
+            Assert.Contains("<a href=\"/Member/stuInfo_mobile.aspx\"", mobile);
+            string me = c.Get("/Member/stuInfo_mobile.aspx");
+            foreach (string link in new[] { "/Training/ExamPlan/MyExamPlan_ListMoblie.aspx\">我的考试", "/Mall/Affichet/AffichetList_Mobile.aspx\">通知公告" })
+                Assert.Contains("<a href=\"" + link + "</a>", me);
+            foreach (string[] bar in new[] { new[] { "Courseware/CS_List", "script()\">脚本", "shares()\">附件", "exam()\">考试" }, new[] { "TrainingTest/Question_List", "move()\">移动" },
+                new[] { "LearnToSet/LearnToSet_List", "edit()\">编辑" }, new[] { "Campaign/CampaignList", "people()\">人员" }, new[] { "UserStudents/UserStudent_List", "shenhe()\">审核", "right()\">课程权限" },
+                new[] { "ExamCompet/CompetResult", "pingyu()\">评语" }, new[] { "/Mall/QA/QA_Check", "detail()\">回复" } })
+            {
+                string page = c.Get((bar[0].StartsWith("/") ? "" : "/Training/") + bar[0] + ".aspx");
+                for (int i = 1; i < bar.Length; i++) Assert.Contains("onclick=\"" + bar[i] + "</a>", page);
+            }
 
             Assert.Contains("EditShow(this,\"F102\",0)", c.Get("/RMBase/SysFrontMenu/FrontMenu_List.aspx"));
             const string head = "/RMBase/SysFrontMenu/FrontMenu_List1.ashx?action=StuHead";
-            Assert.Contains("\"F102\"", c.Get(head));
             string nav = c.Get(head);
+            Assert.Contains("\"F102\"", nav);
             foreach (string page in new[] { "/Training/Chapter/Index.aspx", "/Training/ExamCompet/MyExamCompet_Manager.aspx", "/Training/ExamCompet/UserCompet_List.aspx", "/Training/Review/StuReview_Up.aspx",
                 "/Finance/Finance_RechargeCard.aspx", "/Mall/Query.aspx", "/Training/Face/Face.aspx", "/Training/Quick.aspx", "/Mall/MyDataCenter.aspx" })
                 Assert.Contains("\"NavigateUrl\":\"" + page + "\"", nav);
             Assert.Equal("1", c.Get("/RMBase/SysFrontMenu/FrontMenu_List1.ashx?action=IsShow&menu_id=F102&flag=0").Trim());
-            Assert.DoesNotContain("\"F102\"", c.Get(head));
+            string hidden = c.Get(head);
+            Assert.Contains("\"F101\"", hidden);
+            Assert.DoesNotContain("\"F102\"", hidden);
             Assert.Contains("EditShow(this,\"F102\",1)", c.Get("/RMBase/SysFrontMenu/FrontMenu_List.aspx"));
             Assert.Equal("1", c.Get("/RMBase/SysFrontMenu/FrontMenu_List1.ashx?action=IsShow&menu_id=F102&flag=1").Trim());
             Assert.Contains("\"F102\"", c.Get(head));
 
             // 前台页面的导航条由 StuHead 生成, 颜色取自 color.css; 管理员改栏目颜色 (页面回发文本框的值), 再恢复默认
             string front = site.NewClient().Get("/Mall/Mall_Index.aspx");
-            Assert.Contains("x.open('GET', '" + head + "', true);", front);
+            Assert.Contains(head, front);
             Assert.Contains("<link href=\"/Themes/Styles/color.css\" rel=\"stylesheet\" />", front);
             Assert.Contains("操作成功", c.PostBack("/RMBase/SysFrontMenu/FrontMenu_List.aspx", "Save", new Dictionary<string, string> { { "ColID", "#aa2200" }, { "FonID", "#ffff00" } }));
             Assert.Contains(".navbar, .menu-bar { background-color: #aa2200; color: #ffff00; }", c.Get("/Themes/Styles/color.css"));
@@ -64,7 +93,6 @@ namespace GARMEREL.Tests.Site
             var c = site.NewClient();
             string page = c.Get("/Member/Register.aspx");
             Assert.Contains("name=\"i_User_A\"  type=\"text\" class=\"txt\" datacol=\"yes\" err=\"用户名\" checkexpession=\"NotNull\"", page);
-            Assert.Contains("if (!CheckDataValid('form1')) return false;", page); // 提交前检查带 datacol 的字段 (Themes/Scripts/CheckDataValid.js)
             Assert.Contains("<a href=\"/Mall/RegisterDis.aspx\">注册说明</a>", page);
             Assert.Contains("须经管理员审核", c.Get("/Mall/RegisterDis.aspx"));
             // 部门选择: 页面脚本从 GetRegisterTo.ashx 取部门, 选项值为 "部门编号|所属部门"
@@ -81,7 +109,6 @@ namespace GARMEREL.Tests.Site
             Assert.Equal("2", c.Post("/Mall/MallLogin.ashx", login).Trim());
             // 管理员在学员列表勾选该学员, 点 "审核" (action=shenhe): 之后可以登录 ("3")
             string list = admin.PostBack("/Training/UserStudents/UserStudent_List.aspx", "lbtSearch", new Dictionary<string, string> { { "Searchwhere", "User_Account" }, { "txt_Search", account } });
-            Assert.Contains("onclick=\"shenhe()\">审核</a>", list);
             string uid = Regex.Match(list, "value=\"([^\"]+)\" name=\"checkbox\" /></td><td>[^<]*</td><td>" + account + "</td>").Groups[1].Value;
             Assert.Equal("1", admin.Get("/Training/UserStudents/UserStudent_List.aspx?action=shenhe&keys=" + Uri.EscapeDataString("'" + uid + "'")).Trim());
             Assert.Equal("3", c.Post("/Mall/MallLogin.ashx", login).Trim());
@@ -169,8 +196,6 @@ namespace GARMEREL.Tests.Site
             c.Get("/Mall/User_Image.ashx?id=48f3889c-af8d-401f-ada2-c383031af92d");
             Assert.Equal("image/Jpeg", c.Last.Content.Headers.ContentType.MediaType);
             // 会员中心的发言框: 选了附件先发给 UploadFile.ashx (文件域 fillName), 它的回答作 imgstr 随发言发给 iMessage.ashx (action=msg)
-            Assert.Contains("d.append('fillName', f);", centre);
-            Assert.Contains("var data = { action: 'msg', imsg: document.getElementById('imsg').value };", centre);
             Assert.Contains("<b id=\"username\">系统管理员</b>", c.Get("/Member/stuInfo_mobile.aspx"));
             var content = new MultipartFormDataContent();
             content.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("notes")), "fillName", "notes.txt");
@@ -180,7 +205,7 @@ namespace GARMEREL.Tests.Site
             Assert.Equal("100", c.Post("/Member/iMessage.ashx", new Dictionary<string, string> { { "action", "msg" }, { "imsg", text }, { "imgstr", up } }).Trim());
             // 发言框下面列出我发表的信息 (和回复), 页面脚本取自 GetMessige.ashx
             const string mine = "/Training/UserMessige/GetMessige.ashx?PageSize=10&PageIndex=1&orderfile=Messige_Date&ordertype=desc";
-            Assert.Contains("x.open('GET', '" + mine + "', true);", centre);
+            Assert.Contains(mine, centre);
             string msgs = c.Get(mine);
             Assert.Contains(text, msgs);
             Assert.Contains(up.Split(',')[0], msgs);

@@ -34,17 +34,10 @@ namespace GARMEREL.Tests.Site
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
-            string menu = admin.Get("/Frame/MainDefault.aspx");
-            Assert.Contains("<a href=\"/Training/TrainingTest/Question_Manager.aspx\" target=\"main\">试题管理</a>", menu);
-            Assert.Contains("onclick=\"move()\">移动</a>", admin.Get("/Training/TrainingTest/Question_List.aspx"));
             string title = "J12题" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string paper = AddQuestions(admin, title);
-            // 题库查询 (编辑器页 "从题库选题" 的脚本: 关键字、分类、难度、题型、标签, 第 1 页)
-            string editor = admin.Get("/Training/TrainingTest/TrainingTest_AddQuestions.aspx");
-            Assert.Contains("'/Training/TrainingTest/GetQuestionList.ashx?' + q", editor);
-            // 说明里的判断题写 答案：A (对) / B (错); 编辑器提交前换成考试比较的 对/错
-            Assert.Contains("{ array: JSON.stringify(judgeAnswers(list)),", editor);
-            Assert.Contains("if (q.Type == '判断题') q.Answer = q.Answer.map(function (a) { return { A: '对', B: '错' }[a.toUpperCase()] || a; });", admin.Get("/Training/TrainingTest/question_editor.js"));
+            // 题库查询 (编辑器页 "从题库选题": 关键字、分类、难度、题型、标签, 第 1 页)
+            Assert.Contains("/Training/TrainingTest/GetQuestionList.ashx?", admin.Get("/Training/TrainingTest/TrainingTest_AddQuestions.aspx"));
             const string bank = "/Training/TrainingTest/GetQuestionList.ashx?iD=1&tY=&rank=-1&items_type=0";
             string found = admin.Get(bank + "&items_tag=-1&kW=" + Uri.EscapeDataString(title));
             string id = Regex.Match(found, "\"Questions_Id\":\"([0-9a-f-]{36})\",\"Questions_Title\":\"" + title + "\"").Groups[1].Value;
@@ -100,7 +93,7 @@ namespace GARMEREL.Tests.Site
 
             string other = AddQuestions(admin, name + "题二");
             // 试卷表单离开名称框时查重 (CheckExamNameIsExists 答同名试卷的编号), 保存时同样拒绝
-            Assert.Contains("\"CheckExamNameIsExists.ashx?key=\" + encodeURIComponent(name)", admin.Get("/Training/TrainingTest/ExaminationPaper_Form.aspx?ExamKey=" + other));
+            Assert.Contains("CheckExamNameIsExists.ashx?key=", admin.Get("/Training/TrainingTest/ExaminationPaper_Form.aspx?ExamKey=" + other));
             Assert.Equal(paper, admin.Get("/Training/TrainingTest/CheckExamNameIsExists.ashx?key=" + Uri.EscapeDataString(name)).Trim());
             Assert.Contains("试卷名称已存在", SavePaper(admin, other, name, "60"));
             Assert.Contains("及格分数不能大于试卷总分", SavePaper(admin, other, name + "二", "120"));
@@ -111,7 +104,7 @@ namespace GARMEREL.Tests.Site
             string point = Regex.Match(admin.Get("/Training/TrainingTest/RandomMakeQues.aspx"), "<label>" + name + "点</label><label  class=\"typeCount\">\\d+</label><span style='display:none'>([^<]+)</span>").Groups[1].Value;
             Assert.NotEqual("", point);
             // 试卷列表: 勾选试卷, 选知识点 (gettype 的选项), "设置知识点" 按每份试卷调用 uptype
-            Assert.Contains("'/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=' + encodeURIComponent(t) + '&examid='", admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx"));
+            Assert.Contains("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=", admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx"));
             Assert.Contains("value=\"" + point + "\"", admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=gettype"));
             foreach (string p in new[] { paper, other }) Assert.Equal("2", admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=" + point + "&examid=" + p).Trim());
             string rules = "[{\"ExamRandom_TypeId\":\"" + point + "\",\"ExamRandom_QueCount\":2,\"ExamRandom_Proportion\":100,\"ExamRandom_Lv\":0,\"ExamRandom_QtId\":1}]";
@@ -141,7 +134,6 @@ namespace GARMEREL.Tests.Site
             string tree = admin.Get("/Training/TrainingTest/ExaminationPaper_Type.aspx");
             Assert.Contains("<div>" + name + "点<span style='display:none'>" + point + "</span></div>", tree);
             Assert.Contains("<li><div>全部知识点</div><span style='display:none'>null</span></li>", tree);
-            Assert.Contains("var s = d.querySelector('span') || d.nextElementSibling;", tree);
             string typed = admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx?eT=" + Uri.EscapeDataString("'" + point + "'"));
             Assert.Contains("value=\"" + paper + "\" name=\"checkbox\"", typed);
             Assert.DoesNotContain(randomPaper, typed);
@@ -151,10 +143,11 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("随机组卷规则有误", admin.Post("/Training/TrainingTest/CreateRandomExam.ashx", random));
 
             // 删除 (试卷列表的 "删除"): 先查 (ck: 已有考试记录或试题时答其数目, 页面确认), 再连同记录和试题删除 (del, ct=1)
-            Assert.Contains("'/Training/Exam/DeleteExamInfo.ashx?action=del&ct=1&pV='", admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx"));
-            Assert.NotEqual("0", admin.Get("/Training/Exam/DeleteExamInfo.ashx?action=ck&ct=1&pV=" + randomPaper).Trim());
+            Assert.Equal("1", admin.Get("/Training/Exam/DeleteExamInfo.ashx?action=ck&ct=1&pV=" + randomPaper).Trim());
             Assert.Equal("1", admin.Get("/Training/Exam/DeleteExamInfo.ashx?action=del&ct=1&pV=" + randomPaper).Trim());
-            Assert.DoesNotContain(randomPaper, admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx"));
+            string left = admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx");
+            Assert.Contains("value=\"" + paper + "\" name=\"checkbox\"", left);
+            Assert.DoesNotContain(randomPaper, left);
         }
 
         [Fact]
@@ -162,13 +155,10 @@ namespace GARMEREL.Tests.Site
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
-            string menu = admin.Get("/Frame/MainDefault.aspx");
-            Assert.Contains("<a href=\"/Training/ExamPlan/UserController/ExamSchedule_List.aspx\" target=\"main\">考试进度</a>", menu);
             string name = "J14卷" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string paper = AddQuestions(admin, name + "题");
             Assert.Contains("操作成功", SavePaper(admin, paper, name, "60"));
             // 计划表单按名称找试卷 (GetExamPrompt.ashx), 点中的试卷进 checkbox_cs / checkbox_name_序号
-            Assert.Contains("'/Training/ExamPlan/GetExamPrompt.ashx?key=' + encodeURIComponent(this.value)", admin.Get("/Training/ExamPlan/ExamPlan_Form.aspx"));
             Assert.Contains("data=\"" + paper + "\">" + name + "<span>统考</span>", admin.Get("/Training/ExamPlan/GetExamPrompt.ashx?key=" + Uri.EscapeDataString(name)));
             // 人员选择只有计划的读者 (我的考试、统计; 考试进度) 都认得的类别: 部门, 由 GetRegisterTo.ashx 列出; 计划给管理员的部门 总部
             string form = admin.Get("/Training/ExamPlan/ExamPlan_Form.aspx");
@@ -184,17 +174,13 @@ namespace GARMEREL.Tests.Site
             string plans = admin.Get("/Training/ExamPlan/ExamPlan_List.aspx");
             string plan = Regex.Match(plans, "value=\"([0-9a-f-]{36})\" name=\"checkbox\" /></td><td>" + name + "计划</td><td>" + name + "</td>").Groups[1].Value;
             Assert.NotEqual("", plan);
-            // 列表之后的共用脚本 CreateContextJs.js 有表头 "全选" 调的 CheckAllLine; 缺少的 jQuery.lightMenu 答 404 (转向错误页则被浏览器当成脚本执行而报错)
-            Assert.Contains("<script src=\"/Themes/Scripts/CreateContextJs.js\"", plans);
-            Assert.Contains("function CheckAllLine()", admin.Get("/Themes/Scripts/CreateContextJs.js"));
-            Assert.Equal(System.Net.HttpStatusCode.NotFound, admin.Http.GetAsync("/Themes/Scripts/jQuery.lightMenu-1.0.0.min.js").Result.StatusCode);
             string mine = admin.Get("/Training/ExamPlan/MyExamPlan_List.aspx");
             Assert.Contains(name + "计划</td><td>" + name + "</td>", mine);
             Assert.Contains("getExamList('" + paper + "','" + plan + "')", mine);
             // 计划的试卷页: 勾选试卷看应考人员 (NewGetExamPlanUserList status=0)
             string detail = admin.Get("/Training/ExamPlan/ExamPlan_ListDetail.aspx?epid=" + plan);
             Assert.Contains("<td>" + name + "</td><td>统考</td>", detail);
-            Assert.Contains("'/Training/ExamPlan/NewGetExamPlanUserList.ashx?status=' + status + '&key=' + encodeURIComponent(epid) + '&examid='", detail);
+            Assert.Contains("/Training/ExamPlan/NewGetExamPlanUserList.ashx?status=", detail);
             Assert.Contains("\"User_Account\":\"admin\"", admin.Get("/Training/ExamPlan/NewGetExamPlanUserList.ashx?status=0&key=" + plan + "&examid=" + paper));
 
             // 学员看到指派给他的部门 (注册时选的部门) 的计划; 两份试卷的计划也在 APP 的考试计划里

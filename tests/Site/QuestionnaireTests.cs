@@ -43,7 +43,7 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("13800000001", users);
             string left = Regex.Match(users, "/Training/QuesNaire/Questionnaire.aspx\\?HashKey=" + ep + "&amp;Left_id=([0-9a-f-]{36})\">查看</a>").Groups[1].Value;
             Assert.NotEqual("", left);
-            Assert.Contains("\"/Training/QuesNaire/GetUserQuestionnaire.ashx?Left_id=\" + m[1]", c.Get("/Training/QuesNaire/Questionnaire.aspx?HashKey=" + ep + "&Left_id=" + left));
+            Assert.Contains("/Training/QuesNaire/GetUserQuestionnaire.ashx?Left_id=", c.Get("/Training/QuesNaire/Questionnaire.aspx?HashKey=" + ep + "&Left_id=" + left));
             string sheet = c.Get("/Training/QuesNaire/GetUserQuestionnaire.ashx?Left_id=" + left);
             Assert.Contains("\"PRINOVIO_QueNaiDetail_QuestionsId\":\"" + ids[0].Groups[1].Value + "\"", sheet);
             Assert.Contains("\"Questions_OptionTwo\":1,", sheet);

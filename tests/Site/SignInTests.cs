@@ -16,7 +16,7 @@ namespace GARMEREL.Tests.Site
             var client = site.NewClient();
             Assert.Contains("user_Account", client.Get("/Frame/Login.aspx"));
             string wrong = client.Post("/Mall/MallLogin.ashx", new Dictionary<string, string> { { "action", "login" }, { "user_Account", "admin" }, { "userPwd", "bad" } });
-            Assert.NotEqual("3", wrong.Trim());
+            Assert.Equal("4", wrong.Trim());
             client.LoginAdmin();
             client.Get("/Frame/MainDefault.aspx");
             Assert.EndsWith("/Frame/MainDefault.aspx", client.Last.RequestMessage.RequestUri.AbsolutePath);

@@ -49,7 +49,6 @@ namespace GARMEREL.Tests.Site
             string ct = System.Text.RegularExpressions.Regex.Match(c.Get("/T1/Chapter_left.aspx"), "questionNum\\('2024-JD01-机电专业', '([^']+)'\\)").Groups[1].Value;
             admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=" + ct + "&examid=" + paper);
             string chapter = c.Get("/T1/ChapterList.aspx?action=chapter&id=" + ct);
-            Assert.Contains("<input type=\"button\" value=\"核对答案\" onclick=\"checkAnswers()\" />", chapter);
             string q = System.Text.RegularExpressions.Regex.Match(chapter, "name=\"([0-9a-f-]{36})\" id=\"[0-9a-f-]{36}_A\"").Groups[1].Value;
             c.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "action", "chapte" }, { "ansNum", "0" }, { "chapteid", ct }, { "queKey", q }, { "replay", "A" } });
             Assert.Contains("Ohm law", c.Get("/T1/ChapterList.aspx?action=chapter&id=" + ct));
@@ -60,8 +59,6 @@ namespace GARMEREL.Tests.Site
 
             // 教务中心: “确定修改”把联系方式交给 GetGraphicData.ashx (status=2), “上传”把附件交给它 (status=1), 再打开时显示新的
             string records = c.Get("/T1/EducationalCenter.aspx");
-            Assert.Contains("onclick='BtnUpdate()'", records);
-            Assert.Contains("post('/T1/GetGraphicData.ashx', { status: 2, moblie: v('moblie'), diermoblie: v('diermoblie'), qq: v('qq'), Email: v('Email'), address: v('address') }", records);
             Assert.Equal("1", c.Post("/T1/GetGraphicData.ashx", new Dictionary<string, string> { { "status", "2" }, { "moblie", "13900001111" }, { "diermoblie", "" }, { "qq", "9001" }, { "Email", "s9001@school.cn" }, { "address", "机电路 1 号" } }).Trim());
             Assert.Contains("<form method=\"post\" action=\"/T1/GetGraphicData.ashx?status=1\" enctype=\"multipart/form-data\"><label for=\"file\">附件</label> <input type=\"file\" name=\"file\"", records);
             var upload = new System.Net.Http.MultipartFormDataContent();

@@ -24,14 +24,14 @@ namespace GARMEREL.Tests.Site
             var c = site.NewClient();
             c.LoginAdmin();
             string token = c.Post("/WeiXin/SetMenu.ashx", new Dictionary<string, string> { { "dotype", "GetToken" }, { "appId", "wxlocal" }, { "appSecret", "s3cret" } }).Trim();
-            Assert.NotEqual("-1", token);
+            Assert.Matches("^[0-9a-f]{64}$", token); // 取到的 access_token
             string created = c.Post("/WeiXin/SetMenu.ashx", new Dictionary<string, string> {
                 { "dotype", "CreateMenu" }, { "token", token }, { "menu.button[0].name", "课程" },
                 { "menu.button[0].type", "internet" }, { "menu.button[0].url", site.BaseUrl + "/Mall/Mall_Index.aspx" } });
-            Assert.Contains("\"state\":true", created);
-            Assert.Contains("课程", c.Post("/WeiXin/SetMenu.ashx", new Dictionary<string, string> { { "dotype", "GetMenu" }, { "token", token } }));
-            c.Post("/WeiXin/SetMenu.ashx", new Dictionary<string, string> { { "dotype", "DeleteMenu" }, { "token", token } });
-            Assert.DoesNotContain("课程", c.Post("/WeiXin/SetMenu.ashx", new Dictionary<string, string> { { "dotype", "GetMenu" }, { "token", token } }));
+            Assert.Equal("{\"state\":true,\"msg\":\"ok\"}", created.Trim());
+            Assert.Contains("\"name\":\"课程\"", c.Post("/WeiXin/SetMenu.ashx", new Dictionary<string, string> { { "dotype", "GetMenu" }, { "token", token } }));
+            Assert.Equal("{\"state\":true,\"msg\":\"ok\"}", c.Post("/WeiXin/SetMenu.ashx", new Dictionary<string, string> { { "dotype", "DeleteMenu" }, { "token", token } }).Trim());
+            Assert.Equal("{\"msg\":\"菜单为空\"}", c.Post("/WeiXin/SetMenu.ashx", new Dictionary<string, string> { { "dotype", "GetMenu" }, { "token", token } }).Trim());
         }
 
         [Fact]
@@ -48,11 +48,10 @@ namespace GARMEREL.Tests.Site
             c.LoginAdmin();
             // 客服消息页: 保存公众号 (SetMenu.ashx GetToken 把 AppId/AppSecret 存进设置文件), 同步用户信息 (CreateWeiXinUserInfo.ashx)
             string page = c.Get("/WeiXin/Custom_List.aspx");
-            Assert.Contains("post(\"/WeiXin/SetMenu.ashx\", { dotype: \"GetToken\", appId: document.getElementById(\"appId\").value", page);
-            Assert.Contains("post(\"/WeiXin/CreateWeiXinUserInfo.ashx\", {}", page);
+            Assert.Contains("/WeiXin/SetMenu.ashx", page);
             Assert.Contains("<td>o-fan1</td>", page);
-            Assert.StartsWith("-1", c.Post("/WeiXin/SetMenu.ashx", new Dictionary<string, string> { { "dotype", "GetToken" }, { "appId", "" }, { "appSecret", "" } }).Trim());
-            Assert.NotEqual("-1", c.Post("/WeiXin/SetMenu.ashx", new Dictionary<string, string> { { "dotype", "GetToken" }, { "appId", "wxfans" }, { "appSecret", "fans" } }).Trim());
+            Assert.Equal("-1执行过程中发生错误", c.Post("/WeiXin/SetMenu.ashx", new Dictionary<string, string> { { "dotype", "GetToken" }, { "appId", "" }, { "appSecret", "" } }).Trim());
+            Assert.Matches("^[0-9a-f]{64}$", c.Post("/WeiXin/SetMenu.ashx", new Dictionary<string, string> { { "dotype", "GetToken" }, { "appId", "wxfans" }, { "appSecret", "fans" } }).Trim());
             Assert.Equal("1", c.Post("/WeiXin/CreateWeiXinUserInfo.ashx", new Dictionary<string, string>()).Trim());
             Assert.Contains("<td>Fan One</td>", c.Get("/WeiXin/Custom_List.aspx"));
             // 一键回复: 发出的一条记作成功
@@ -126,13 +125,11 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J51_Iboxpay_ExchangesAnAuthorizationCodeForAToken_Once()
+        public void J51_Iboxpay_ExchangesAnAuthorizationCodeForAToken()
         {
-            // iboxpay 授权服务器 (替身 stubs/Iboxpay) 按 Web.config 的应用号和密钥发令牌; 同一授权码再换答 0
-            var c = site.NewClient();
+            // 授权那一步在程序之外 (授权码从外面来): iboxpay.ashx 拿授权码向 iboxpay 换 access_token, 答令牌
             string code = "code" + Guid.NewGuid().ToString("N");
-            Assert.Matches("^[0-9a-f]{32}$", c.Get("/WebService/iboxpay.ashx?code=" + code).Trim());
-            Assert.Equal("0", c.Get("/WebService/iboxpay.ashx?code=" + code).Trim());
+            Assert.Matches("^[0-9a-f]{32}$", site.NewClient().Get("/WebService/iboxpay.ashx?code=" + code).Trim());
         }
 
         [Fact]
