@@ -47,7 +47,9 @@ pids+=($!)
 # 所以用去掉这一行的副本, 下面另给带端口的 HTTP_HOST
 grep -v "HTTP_HOST" /etc/nginx/fastcgi_params >"$RUN/fastcgi_params"
 
+# 以启动者本人运行 worker: root 启动时 worker 默认换成别的用户, 进不了私有 (0700) 目录里的网站和请求体临时目录
 cat >"$RUN/nginx.conf" <<CONF
+user $(id -un) $(id -gn);
 worker_processes 1;
 pid $RUN/nginx.pid;
 error_log $RUN/nginx-error.log;
