@@ -237,14 +237,13 @@ namespace GARMEREL.Tests.Site
             var c = site.NewClient();
             c.LoginAdmin();
             Assert.Equal("100", c.Post("/Member/iMessage.ashx", new Dictionary<string, string> { { "action", "msg" }, { "imsg", "下周停课通知" } }).Trim());
-            string mine = c.Get("/Training/UserMessige/GetMessige.ashx?PageSize=10&PageIndex=1");
-            Assert.Contains("下周停课通知", mine);
             string msgId = Regex.Match(c.Get("/Training/UserMessige/Messige_List.aspx"), "value=\"([^\"]+)\" name=\"checkbox\" />[^<]*：下周停课通知").Groups[1].Value;
             Assert.Contains("回复成功", c.PostBack("/Training/UserMessige/Message_replay.aspx?key=" + msgId, "Save", new Dictionary<string, string> { { "Shares_AnswerContext", "收到" } }));
             Assert.Matches("下周停课通知.*\\[对系统管理员\\(admin\\)说\\]：</font>收到", c.Get("/Training/UserMessige/Messige_List.aspx"));
             // 发表人在会员中心读回复: 页面脚本取 GetMessige.ashx (data 为我发表的信息, senddata 为回复, Send_FID 是信息编号)
-            const string mineUrl = "/Training/UserMessige/GetMessige.ashx?PageSize=10&PageIndex=1&orderfile=Messige_Date&ordertype=desc";
-            Assert.Contains("\\\"Send_FID\\\":\\\"" + msgId + "\\\",\\\"Send_Content\\\":\\\"收到\\\"", c.Get(mineUrl));
+            string mine = c.Get("/Training/UserMessige/GetMessige.ashx?PageSize=10&PageIndex=1&orderfile=Messige_Date&ordertype=desc");
+            Assert.Contains("下周停课通知", mine);
+            Assert.Contains("\\\"Send_FID\\\":\\\"" + msgId + "\\\",\\\"Send_Content\\\":\\\"收到\\\"", mine);
 
             // 短信验证码: 发到用户的手机 (短信网关替身记下短信), 输对通过, 输错不通过
             site.NewMember("smsuser", "短信用户", "13800002222"); // 注册表单的手机号
