@@ -81,6 +81,17 @@ namespace GARMEREL.Tests.Site
             string strategy = admin.Get("/Training/Exam/Report.aspx?key=" + key + "&overplus=119:00&exam=" + multi);
             Assert.Contains("<span id=\"score\">100</span>", strategy);
             Assert.Contains("请复习第三章", strategy);
+
+            // 作业页 (Practise_List?type=1 链到 ExamSchoolAssignment): 判断题是 A/B 单选框, 选 A (对) 后报告页记分, 成绩页记为答对
+            string judge = Regex.Match(admin.Post("/Training/TrainingTest/AddQuestions.ashx", new Dictionary<string, string> { { "pageType", "false" }, { "array",
+                "[{\"Type\":\"判断题\",\"Score\":\"100\",\"Dis\":\"\",\"Title\":[\"1+1=2?\"],\"Answer\":[\"对\"],\"Option\":[\"对\",\"错\"]}]" } }), "\"epId\":\"([0-9a-f-]{36})\"").Groups[1].Value;
+            string homework = admin.Get("/Training/Exam/ExamSchoolAssignment.aspx?EKey=" + judge);
+            string hwKey = Regex.Match(homework, "var resultKey = '([0-9a-f-]{36})'").Groups[1].Value;
+            admin.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "resultKey", hwKey }, { "replay", "A" }, { "overplus", "59:30" }, { "index", "0" },
+                { "queKey", Regex.Match(homework, "name=\"([0-9a-f-]{36})\" id=\"[^\"]+\" data=\"A\"/><label for=\"[^\"]+\">A、对</label>").Groups[1].Value } });
+            Assert.Contains("<span id=\"score\">100</span>", admin.Get("/Training/Exam/Report.aspx?key=" + hwKey + "&overplus=59:00"));
+            Assert.Contains("√</abbr>&nbsp;你的答案：对&nbsp;&nbsp;正确答案：对", admin.Get("/Training/Exam/ResultExam.aspx?HashKey=" + hwKey));
+            Assert.Contains("√</abbr>&nbsp;你的答案：对&nbsp;&nbsp;正确答案：对", admin.Get("/Training/Exam/ResultExam_mobile.aspx?HashKey=" + hwKey));
         }
 
         [Fact]
@@ -176,12 +187,15 @@ namespace GARMEREL.Tests.Site
             // 考试进度页: 勾选计划列出其 (部门的) 考试人员和最好成绩 (ExamPlan_UserList.ashx)
             Assert.Contains("/Training/ExamPlan/ExamPlan_UserList.ashx?key=", admin.Get("/Training/ExamPlan/UserController/ExamSchedule_List.aspx"));
             Assert.Matches("\"Result_SumScore\":50,[^{]*\"SiteUser\":\\{[^}]*\"User_Account\":\"admin\"", admin.Get("/Training/ExamPlan/ExamPlan_UserList.ashx?key=" + plan));
-            // 计划成绩统计页导出多于一页的数据时, 脚本按页面的查询条件取整张表 (ExportExcel.ashx)
+            // 计划成绩统计页导出多于一页的数据时, 脚本按页面的查询条件取整张表 (ExportExcel.ashx), 只列计划的人员 (不列别的部门的学员)
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            PlatformTests.ImportStudent(admin, tag, "out" + tag, "Other" + tag);
             Assert.Contains("/Training/DataStatistics/ExportExcel.ashx?exam=", admin.Get("/Training/DataStatistics/DataList.aspx?key=" + plan));
             string export = admin.Get("/Training/DataStatistics/ExportExcel.ashx?exam=" + plan + "&ClassInfo=&name=&Province=" + Uri.EscapeDataString("选项省")
                 + "&City=" + Uri.EscapeDataString("选项市") + "&Area=" + Uri.EscapeDataString("选项区"));
             Assert.Contains("<td>Stats plan</td>", export);
             Assert.Contains("新建试卷--50", export);
+            Assert.DoesNotContain("Name" + tag, export);
         }
 
         [Fact]

@@ -93,11 +93,12 @@ namespace GARMEREL.Web.Training.Exam
                         if (nodeVal.Attributes["score"]!=null&&!string.IsNullOrEmpty(nodeVal.Attributes["score"].Value))
                             score =Convert.ToInt32( nodeVal.Attributes["score"].Value);
                     }
-                    if (qList[i].Reply == "Y")
+                    bool isJudge = qList[i].PRINOVIO_Questions.Questions_QtId == "4" || qList[i].PRINOVIO_Questions.Questions_QtId == "50367a53-a774-40fa-8cfa-d21e9ca43b9e";//判断题的作答也可能是 A/B
+                    if (qList[i].Reply == "Y" || (isJudge && qList[i].Reply == "A"))
                     {
                         qList[i].Reply = "对";
                     }
-                    if (qList[i].Reply == "N")
+                    if (qList[i].Reply == "N" || (isJudge && qList[i].Reply == "B"))
                     {
                         qList[i].Reply = "错";
                     }

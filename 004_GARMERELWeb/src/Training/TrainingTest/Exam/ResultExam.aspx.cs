@@ -110,11 +110,12 @@ namespace GARMEREL.Web.Training.Exam
                         if (xn.Attributes["score"] != null && !string.IsNullOrEmpty(xn.Attributes["score"].Value))
                             score = Convert.ToInt32(xn.Attributes["score"].Value);
                     }
-                    if (list[i].Reply == "Y")
+                    bool isJudge = list[i].PRINOVIO_Questions.Questions_QtId == "4" || list[i].PRINOVIO_Questions.Questions_QtId == "50367a53-a774-40fa-8cfa-d21e9ca43b9e";//判断题的作答也可能是 A/B
+                    if (list[i].Reply == "Y" || (isJudge && list[i].Reply == "A"))
                     {
                         list[i].Reply = "对";
                     }
-                    if (list[i].Reply == "N")
+                    if (list[i].Reply == "N" || (isJudge && list[i].Reply == "B"))
                     {
                         list[i].Reply = "错";
                     }
