@@ -16,9 +16,12 @@ namespace GARMEREL.Tests.Site
         {
             var admin = site.NewClient(); admin.LoginAdmin();
             // 章节 = 勾选"章节""试听"的课程分类; 题库的题经试卷归到该章节
-            Assert.Contains("操作成功", admin.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> {
-                { "CoursewareType_CtName", "Chapter Arithmetic" }, { "CoursewareType_ParentId", "" }, { "CoursewareType_SortCode", "1" }, { "isChapter", "on" }, { "isTrial", "on" } }));
-            string ct = Regex.Match(admin.Get("/Training/Courseware/CoursewareType_Get.ashx"), "<CoursewareType_CtId>([^<]+)</CoursewareType_CtId>\\s*<CoursewareType_ParentId>0</CoursewareType_ParentId>\\s*<CoursewareType_CtName>Chapter Arithmetic<").Groups[1].Value;
+            foreach (string name in new[] { "Chapter Arithmetic", "Chapter Geometry" })
+                Assert.Contains("操作成功", admin.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> {
+                    { "CoursewareType_CtName", name }, { "CoursewareType_ParentId", "" }, { "CoursewareType_SortCode", "1" }, { "isChapter", "on" }, { "isTrial", "on" } }));
+            string types = admin.Get("/Training/Courseware/CoursewareType_Get.ashx");
+            string ct = Regex.Match(types, "<CoursewareType_CtId>([^<]+)</CoursewareType_CtId>\\s*<CoursewareType_ParentId>0</CoursewareType_ParentId>\\s*<CoursewareType_CtName>Chapter Arithmetic<").Groups[1].Value;
+            string ct2 = Regex.Match(types, "<CoursewareType_CtId>([^<]+)</CoursewareType_CtId>\\s*<CoursewareType_ParentId>0</CoursewareType_ParentId>\\s*<CoursewareType_CtName>Chapter Geometry<").Groups[1].Value;
             Assert.NotEqual("", ct);
             string r = admin.Post("/Training/TrainingTest/AddQuestions.ashx", new Dictionary<string, string> { { "pageType", "false" }, { "array",
                 "[{\"Id\":\"\",\"Type\":\"单选题\",\"Score\":\"50\",\"Dis\":\"\",\"Title\":[\"3+4=?\"],\"Answer\":[\"B\"],\"Option\":[\"6\",\"7\",\"8\"]}," +
@@ -53,6 +56,13 @@ namespace GARMEREL.Tests.Site
             string smart = u.Get("/Training/Chapter/ChapterList.aspx?action=znct&ctid=" + ct + "&items_type=1&rank=&tags=&queNum=10");
             Assert.Contains("3+4=?", smart);
             Assert.DoesNotContain("Zero is even", smart);
+
+            // 手机 APP 的章节题目 (Exam.ashx chaptinfo, 章节编号带引号): 一个接一个打开两个章节, 各是自己的题
+            admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=" + ct2 + "&examid=" + QuestionPaperPlanTests.AddQuestions(admin, "Angle sum"));
+            Assert.Contains("3+4=?", u.Get("/WebService/APP/Exam.ashx?action=chaptinfo&cid='" + ct + "'"));
+            string app2 = u.Get("/WebService/APP/Exam.ashx?action=chaptinfo&cid='" + ct2 + "'");
+            Assert.Contains("\"Questions_Title\":\"Angle sum\"", app2);
+            Assert.DoesNotContain("3+4=?", app2);
         }
 
         [Fact]

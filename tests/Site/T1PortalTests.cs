@@ -15,7 +15,7 @@ namespace GARMEREL.Tests.Site
         private void EnrolInSchool()
         {
             site.WriteRows("DELETE FROM STU_MemberInfo WHERE Per_Id='S9001'; DELETE FROM STU_PriceInfo WHERE stu_id='S9001'; DELETE FROM STU_PriceList WHERE stu_id='S9001'; DELETE FROM SYS_TypeManager WHERE T_id IN ('XY9','ZY9');"
-                    + "INSERT INTO STU_MemberInfo (Per_Id, Per_Name, Per_Password, Per_Feptletelanleee, Per_RecordCode, Self_C1, Self_C2, State) VALUES ('S9001', N'李四', 'pw9', '2024', 'JD01', N'机电专业', N'机电学院', 0);"
+                    + "INSERT INTO STU_MemberInfo (Per_Id, Per_Name, Per_Password, Per_Feptletelanleee, Per_RecordCode, Self_C1, Self_C2, Self_C4, Per_Phone, State) VALUES ('S9001', N'李四', 'pw9', '2024', 'JD01', N'机电专业', N'机电学院', 'DQ02', N'电气专业', 0);"
                     + "INSERT INTO SYS_TypeManager (T_id, typename, typecode, remark, state) VALUES ('XY9', N'机电学院', 'XY', '', 1);"
                     + "INSERT INTO SYS_TypeManager (T_id, typename, typecode, remark, state) VALUES ('ZY9', N'机电专业', 'ZY', N'机电学院', 1);"
                     + "INSERT INTO STU_PriceInfo (stu_id, stu_ys_money, stu_ss_money, stu_yh_money, stu_qk_money, stu_xf_money, isSettlement) VALUES ('S9001', 4800, 3000, 0, 1800, 0, 1);"
@@ -40,15 +40,23 @@ namespace GARMEREL.Tests.Site
             foreach (string page in new[] { "/T1/MyList.aspx", "/T1/online_examination.aspx", "/T1/errlist.aspx", "/T1/Chapter_left.aspx", "/T1/EducationalCenter.aspx" })
                 Assert.False(SiteClient.IsServerError(c.Last = c.Http.GetAsync(page).Result, c.Last.Content.ReadAsStringAsync().Result), page);
 
-            // 章节练习: 学员的章节 = 名为 "年级-班号-专业" 的课程分类 (管理员建, 题库的题经试卷归入); 核对答案后答错的进错题
+            // 章节练习: 学员的章节 = 名为 "年级-班号-专业" (第二专业: "年级-班号2-专业2") 的课程分类 (管理员建, 题库的题经试卷归入); 核对答案后答错的进错题
             var admin = site.NewClient(); admin.LoginAdmin();
-            admin.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> {
-                { "CoursewareType_CtName", "2024-JD01-机电专业" }, { "CoursewareType_ParentId", "" }, { "CoursewareType_SortCode", "1" }, { "isChapter", "on" }, { "isTrial", "on" } });
-            string paper = QuestionPaperPlanTests.AddQuestions(admin, "Ohm law");
+            foreach (string name in new[] { "2024-JD01-机电专业", "2024-DQ02-电气专业" })
+                admin.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> {
+                    { "CoursewareType_CtName", name }, { "CoursewareType_ParentId", "" }, { "CoursewareType_SortCode", "1" }, { "isChapter", "on" }, { "isTrial", "on" } });
+            string paper = QuestionPaperPlanTests.AddQuestions(admin, "Ohm law"), paper2 = QuestionPaperPlanTests.AddQuestions(admin, "Kirchhoff law");
             Assert.Contains("/T1/Chapter_left.aspx", c.Get("/T1/ChapterIndex.aspx"));
-            string ct = System.Text.RegularExpressions.Regex.Match(c.Get("/T1/Chapter_left.aspx"), "questionNum\\('2024-JD01-机电专业', '([^']+)'\\)").Groups[1].Value;
+            string left = c.Get("/T1/Chapter_left.aspx");
+            string ct = System.Text.RegularExpressions.Regex.Match(left, "questionNum\\('2024-JD01-机电专业', '([^']+)'\\)").Groups[1].Value;
+            string ct2 = System.Text.RegularExpressions.Regex.Match(left, "questionNum\\('2024-DQ02-电气专业', '([^']+)'\\)").Groups[1].Value;
             admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=" + ct + "&examid=" + paper);
+            admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=" + ct2 + "&examid=" + paper2);
             string chapter = c.Get("/T1/ChapterList.aspx?action=chapter&id=" + ct);
+            // 接着打开另一章节: 只有该章节的题
+            string chapter2 = c.Get("/T1/ChapterList.aspx?action=chapter&id=" + ct2);
+            Assert.Contains("Kirchhoff law", chapter2);
+            Assert.DoesNotContain("Ohm law", chapter2);
             string q = System.Text.RegularExpressions.Regex.Match(chapter, "name=\"([0-9a-f-]{36})\" id=\"[0-9a-f-]{36}_A\"").Groups[1].Value;
             c.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "action", "chapte" }, { "ansNum", "0" }, { "chapteid", ct }, { "queKey", q }, { "replay", "A" } });
             Assert.Contains("Ohm law", c.Get("/T1/ChapterList.aspx?action=chapter&id=" + ct));

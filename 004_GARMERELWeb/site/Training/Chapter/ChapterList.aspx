@@ -26,6 +26,7 @@
             x.open("POST", "/Training/Exam/ReplyQuesion.ashx", false);
             x.setRequestHeader("Content-Type", "application/x-www-form-urlencoded");
             x.send("action=chapte&ansNum=0&chapteid=" + encodeURIComponent(chapter) + "&queKey=" + encodeURIComponent(key) + "&replay=" + encodeURIComponent(reply));
+            if (document.getElementById(key + "_Y")) reply = reply == "Y" ? "对" : "错"; // 判断题: 同 ReplyQuesion, 送 Y/N, 与答案 对/错 比
             var id = ans.id.substring(2), ok = ans.textContent.replace(/\s/g, "").toLowerCase() == reply.replace(/\s/g, "").toLowerCase();
             document.getElementById((ok ? "a1_" : "a2_") + id).style.display = "block";
         }

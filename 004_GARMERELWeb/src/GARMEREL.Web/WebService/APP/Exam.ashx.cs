@@ -560,7 +560,7 @@ namespace GARMEREL.Web.WebService.APP
                 else if (context.Request["action"] == "chaptinfo")
                 {
                     string cId = context.Request["cid"];
-                    IList<PRINOVIO_Questions> questionListByPage = ADOTKS_Questions.GetQuestionListByPage(cId, "");
+                    IList<PRINOVIO_Questions> questionListByPage = ADOTKS_Questions.GetQuestionListByPage(cId, cId);
                     if (questionListByPage != null && questionListByPage.Count > 0)
                     {
                         context.Response.Write(javaScriptSerializer.Serialize(new

@@ -285,7 +285,7 @@ namespace GARMEREL.Web.T1
                 return;
             }
             resultKey = hashKey;
-            IList<PRINOVIO_Questions> qList = ADOTKS_Questions.GetQuestionListByPage("'" + hashKey.Replace("'", "''") + "'");
+            IList<PRINOVIO_Questions> qList = ADOTKS_Questions.GetQuestionListByPage("'" + hashKey.Replace("'", "''") + "'", resultKey);
 
             if (qList != null && qList.Count > 0)
             {
