@@ -3,9 +3,8 @@
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>商品</title>
+<script src="/Themes/Scripts/DollarShow.js" type="text/javascript"></script>
 <script type="text/javascript">
-    // 回显脚本用 $('#id').show()
-    function $(sel) { var e = document.querySelector(sel); return { show: function () { if (e) e.style.display = ""; } }; }
     var n = 0;
     // 在 box 里加一个勾选项: name=列名 value="序号|编号", 名称放在 namePrefix+序号
     function addItem(box, list, namePrefix, id, name) {

@@ -35,10 +35,5 @@ function mathshow(id) {
     x.send("math=" + encodeURIComponent(m));
 }
 
-// 培训计划/培养计划表单的课程列表翻页 (GetCourseware.ashx 写出的上一页/下一页): 列表放进 csPick
-function CowTabPage(page, key) {
-    var x = new XMLHttpRequest();
-    x.open("GET", "/Training/plan/GetCourseware.ashx?page=" + page + "&key=" + encodeURIComponent(key || ""), true);
-    x.onload = function () { document.getElementById("csPick").innerHTML = x.responseText; };
-    x.send();
-}
+// 培训计划/培养计划表单的课程列表翻页 (GetCourseware.ashx 写出的上一页/下一页): 表单自己的 load 把列表放进 csPick
+function CowTabPage(page, key) { load("/Training/plan/GetCourseware.ashx?page=" + page + "&key=" + encodeURIComponent(key || ""), "csPick"); }

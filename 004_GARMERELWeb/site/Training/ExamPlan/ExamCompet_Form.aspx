@@ -4,9 +4,8 @@
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>考试竞赛</title>
+<script src="/Themes/Scripts/DollarShow.js" type="text/javascript"></script>
 <script type="text/javascript">
-    // 回显脚本用 $('#id').show()
-    function $(sel) { var e = document.querySelector(sel); return { show: function () { if (e) e.style.display = ""; } }; }
     // 试卷: checkbox_cs = "序号|试卷编号", checkbox_name_序号 = 试卷名称
     var csIndex = 0;
     function addNew(id, name, typeName) {

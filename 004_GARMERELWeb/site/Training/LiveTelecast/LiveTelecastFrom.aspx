@@ -3,9 +3,8 @@
 <!DOCTYPE html>
 <html>
 <head runat="server"><meta charset="utf-8" /><title>直播信息</title>
+<script src="/Themes/Scripts/DollarShow.js" type="text/javascript"></script>
 <script type="text/javascript">
-    // 直播服务出错时代码的脚本用 $("#mask").show(), $("#msgedu").show()
-    function $(sel) { var e = document.querySelector(sel); return { show: function () { if (e) e.style.display = ""; } }; }
     // 讲师/助教的名称随选择写进隐藏框
     function nameOf(sel, box) { document.getElementById(box).value = sel.selectedIndex >= 0 ? sel.options[sel.selectedIndex].text : ""; }
     // 封面: 交给 UploadImg.ashx, 返回保存的文件名 (1/2/3/4 为错误)
@@ -53,8 +52,7 @@
     </table>
     <asp:LinkButton ID="Save" runat="server" OnClick="Save_Click" Text="保存" />
     <div id="mask" style="display:none;position:fixed;left:0;top:0;width:100%;height:100%;background:#000;opacity:.3"></div>
-    <div id="msgedu" style="display:none;position:fixed;left:30%;top:30%;padding:20px;background:#fff;border:1px solid #999">直播服务地址异常或者没有配置, 或者没有购买 Edupass 直播, 直播没有保存。
-        <a href="javascript:;" onclick="document.getElementById('mask').style.display = document.getElementById('msgedu').style.display = 'none';">关闭</a></div>
+    <div id="msgedu" style="display:none;position:fixed;left:30%;top:30%;padding:20px;background:#fff;border:1px solid #999">直播服务地址异常或者没有配置, 或者没有购买 Edupass 直播, 直播没有保存。</div>
 </form>
 </body>
 </html>

@@ -4,9 +4,8 @@
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>培养计划</title>
 <script src="/Themes/Scripts/CreateContextJs.js" type="text/javascript"></script>
+<script src="/Themes/Scripts/DollarShow.js" type="text/javascript"></script>
 <script type="text/javascript">
-    // 回显脚本用 $('#id').show()
-    function $(sel) { var e = document.querySelector(sel); return { show: function () { if (e) e.style.display = ""; } }; }
     // 课程: checkbox_cs = "序号|课件编号,..."; 每门课的名称/学分/类型(必修 1 选修 0)/周期(天)/学习要求
     var csIndex = 0;
     function addNew(id, name, credit, type, period, show, learning) {
