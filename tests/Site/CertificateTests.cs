@@ -48,7 +48,7 @@ namespace GARMEREL.Tests.Site
             int pages = int.Parse(Regex.Match(holders, "第 1/(\\d+) 页").Groups[1].Value);
             for (int p = 2; p <= pages && !holders.Contains("电工证"); p++)
                 holders = c.PostBack("/Training/Certificate/UnderlineUser_List.aspx", "PageControl1", new Dictionary<string, string> { { "__EVENTARGUMENT", p.ToString() } });
-            Assert.Contains("电工证", holders);
+            Assert.Matches("<td>admin</td><td>系统管理员</td><td></td><td>admin</td><td>[^<]*电工证[^<]*</td><td>系统管理员</td><td></td><td>男士</td>", holders); // admin 的性别为 1 (男)
             // 线下人员表单: 性别选 "0 - 男" 的选项, 列表 (新的在前) 显示 男士
             string offline = c.Get("/Training/Certificate/UnderlineUser_Form.aspx");
             string man = Regex.Match(offline, "<option value=\"(\\d)\">0 - 男</option>").Groups[1].Value;

@@ -185,6 +185,11 @@ namespace GARMEREL.Tests.Site
             string list = admin.PostBack("/Mall/AppendShop/AppendShopList.aspx", "lbtSearch", new Dictionary<string, string> { { "Searchwhere", "ShopWare_Name" }, { "txt_Search", "Stand" } });
             Assert.Single(Regex.Matches(list, "name=\"checkbox\""));
             Assert.Contains("value=" + key + ">", list);
+            // 店面的关键字搜索只列名称含关键字的物品
+            form["KeyF"] = Regex.Match(admin.Get("/Mall/AppendShop/AppendShopForm.aspx"), "name=\"KeyF\" value=\"([^\"]+)\"").Groups[1].Value;
+            form["ShopWare_Name"] = "Harp Strings";
+            Assert.Equal("1", admin.Post("/Mall/AppendShop/AddAppendShop.ashx", form).Trim());
+            Assert.Contains("id=" + key + "\">Music Stand</a> 35 元</li>    <div class='clear'></div></ul><div class=\"pagedown\"><span class=\"pageinfo\">共 1 条", site.NewClient().Get("/Mall/Mall_AppendShopList.aspx?keywork=Stand"));
             string info = site.NewClient().Get("/Mall/Mall_AppendShopInfo.aspx?id=" + key);
             Assert.Contains("Music Stand", info);
             Assert.Contains("Foldable stand", info);

@@ -118,6 +118,12 @@ namespace GARMEREL.Web.UserControl
             {
                 pageHandler(this, EventArgs.Empty);
             }
+            //页码超过总页数 (转到输入的页码过大): 回到最后一页再绑定
+            if (PageIndex > PageCount && pageHandler != null)
+            {
+                PageIndex = PageCount;
+                pageHandler(this, EventArgs.Empty);
+            }
         }
 
         /// <summary>

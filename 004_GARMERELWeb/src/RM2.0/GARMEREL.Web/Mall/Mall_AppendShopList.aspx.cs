@@ -143,6 +143,10 @@ namespace GARMEREL.Web.Mall
                 {
                     where = " and ShopWare_Price " + pagesMoney;
                 }
+                if (keywork != null && keywork != "")//关键字搜索商品名称
+                {
+                    where += " and ShopWare_Name like N'%" + keywork.Replace("'", "''") + "%'";
+                }
                 warelist = new ADOBase_AppendShopWare().GetAppendList(pageCurrent, int.Parse(pageSize), where, ref rowsCount, orderby_coloun, orderby_type);
                 if (warelist != null && warelist.Count > 0)
                 {

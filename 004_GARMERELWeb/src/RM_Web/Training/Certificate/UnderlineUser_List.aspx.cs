@@ -54,7 +54,7 @@ namespace GARMEREL.Web.Training.Certificate
                 htmlStr_ = htmlStr_ + "<td>" + ADOTKS_Certificate.GetByKey(dr["证书id"].ToString()).Certificate_Name + "</td>";
                 htmlStr_ = htmlStr_ + "<td>" + dr["说明"] + "</td>";
                 htmlStr_ = htmlStr_ + "<td>" + dr["身份证"] + "</td>";
-                if (dr["性别"].ToString() == "0")
+                if (dr["性别"].ToString() == "1")
                 {
                     htmlStr_ = htmlStr_ + "<td>男士</td>";
                 }
@@ -84,7 +84,7 @@ namespace GARMEREL.Web.Training.Certificate
                 htmlStr1 = htmlStr1 + "<td>" + GetCentificateUnder(dr["id"].ToString()).ToString() + "</td>";
                 htmlStr1 = htmlStr1 + "<td>" + dr["说明"] + "</td>";
                 htmlStr1 = htmlStr1 + "<td>" + dr["身份证"] + "</td>";
-                if (dr["性别"].ToString() == "0")
+                if (dr["性别"].ToString() == "1")
                 {
                     htmlStr1 = htmlStr1 + "<td>男士</td>";
                 }

@@ -23,8 +23,8 @@ namespace GARMEREL.Web.Training.Certificate
         public string _key = "";
         protected void Page_Load(object sender, EventArgs e)
         {
-            C_sex.Items.Add(new ListItem("1 - " + LanguageHelper.GetKey("User_woman"), "1"));
-            C_sex.Items.Add(new ListItem("0 - " + LanguageHelper.GetKey("User_man"), "0"));
+            C_sex.Items.Add(new ListItem("1 - " + LanguageHelper.GetKey("User_woman"), "0"));
+            C_sex.Items.Add(new ListItem("0 - " + LanguageHelper.GetKey("User_man"), "1"));
             _key = Request["key"];
             if (!IsPostBack)
             {
