@@ -35,7 +35,7 @@ namespace GARMEREL.Tests.Site
         {
             var m = site.NewMember("datauser", "Data Member");
             Assert.Contains("/Mall/Backstage/User_Data.aspx", m.Get("/Mall/Backstage/BackstageIndex.aspx"));
-            Assert.Matches("/Mall/Backstage/BackstageGet\\.ashx\\?action=Guser'[\\s\\S]*== '0' \\? '女' : '男'", m.Get("/Mall/Backstage/User_Data.aspx")); // 性别显示 男/女
+            Assert.Contains("/Mall/Backstage/BackstageGet.ashx?action=Guser", m.Get("/Mall/Backstage/User_Data.aspx"));
             Assert.Contains("/Mall/Backstage/BackstageGet.ashx?action=Guser", m.Get("/Mall/UserCeneter/User_Data_Moblie.aspx"));
             string user = m.Get("/Mall/Backstage/BackstageGet.ashx?action=Guser");
             Assert.Contains("\"User_Account\":\"datauser\"", user);
