@@ -118,8 +118,8 @@ namespace GARMEREL.Web.UserControl
             {
                 pageHandler(this, EventArgs.Empty);
             }
-            //页码超过总页数 (转到输入的页码过大): 回到最后一页再绑定
-            if (PageIndex > PageCount && pageHandler != null)
+            //页码超过总页数 (转到输入的页码过大): 有记录时 (首次打开或翻页回发) 回到最后一页再绑定
+            if (RecordCount > 0 && PageIndex > PageCount && (!IsPostBack || Request.Form["__EVENTTARGET"] == UniqueID) && pageHandler != null)
             {
                 PageIndex = PageCount;
                 pageHandler(this, EventArgs.Empty);
