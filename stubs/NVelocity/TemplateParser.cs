@@ -139,6 +139,9 @@ namespace NVelocity.Runtime
             return ok;
         }
 
+        // 指令名只由 ASCII 字母组成 (Velocity 同样): 指令后紧跟的中文不算进名字
+        private static bool IsAsciiLetter(char c) { return (c >= 'a' && c <= 'z') || (c >= 'A' && c <= 'Z'); }
+
         // pos 在 '#': 读出指令名 (成功时 pos 移到名字之后), 否则返回 null
         private string ReadDirectiveName()
         {
@@ -149,7 +152,7 @@ namespace NVelocity.Runtime
             bool brace = p < s.Length && s[p] == '{';
             if (brace) p++;
             int b = p;
-            while (p < s.Length && char.IsLetter(s[p])) p++;
+            while (p < s.Length && IsAsciiLetter(s[p])) p++;
             string name = s.Substring(b, p - b);
             if (name != "if" && name != "elseif" && name != "else" && name != "end" && name != "foreach" && name != "set")
                 return null;
@@ -158,7 +161,7 @@ namespace NVelocity.Runtime
                 if (p >= s.Length || s[p] != '}') return null;
                 p++;
             }
-            else if (p < s.Length && (char.IsLetterOrDigit(s[p]) || s[p] == '_'))
+            else if (p < s.Length && (IsAsciiLetter(s[p]) || (s[p] >= '0' && s[p] <= '9') || s[p] == '_'))
             {
                 return null;
             }

@@ -91,6 +91,8 @@ namespace GARMEREL.Tests.Site
                     Assert.Contains("<h3>化学直播课</h3>", page);
                     Assert.Contains("<p>" + room[1] + ": 系统管理员", page);
                 }
+                // 讲师进了直播间 (开播): 列表的状态为直播中
+                Assert.Contains("<td>直播中</td>", c.Get("/LiveTelecast/Live_TelecastList.aspx?keywork=" + Uri.EscapeDataString("化学") + "&data=" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd")));
                 // 直播服务上传录像 (WebService/LiveVideo.ashx): LiveDes 为 Web.config 的 LiveDesText 用 LiveDesKey 加密; 别的密文不收 (8)
                 var service = site.NewClient();
                 foreach (var des in new[] { new[] { "GARMEREL live recording", "OK" }, new[] { "another text", "8" } })
