@@ -81,7 +81,8 @@ namespace GARMEREL.Tests.Site
                 string key = Regex.Match(c.Get("/LiveTelecast/LoadTelecastData.ashx?curIndex=1&keywords=化学"), "\"LiveTelecast_Id\":\"([^\"]+)\",\"LiveTelecast_Name\":\"化学直播课\"").Groups[1].Value;
                 Assert.NotEqual("", key);
                 // 直播列表 (开播那天) 的行链到讲师和学员直播间
-                string list = c.Get("/LiveTelecast/Live_TelecastList.aspx?keywork=" + Uri.EscapeDataString("化学") + "&data=" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd"));
+                string listUrl = "/LiveTelecast/Live_TelecastList.aspx?keywork=" + Uri.EscapeDataString("化学") + "&data=" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd");
+                string list = c.Get(listUrl);
                 foreach (var room in new[] { new[] { "LivePage", "讲师" }, new[] { "LiveStuPage", "学员" } })
                 {
                     Assert.Contains("<a href=\"/Training/LiveTelecast/" + room[0] + ".aspx?liveid=" + key + "\">" + room[1] + "直播间</a>", list);
@@ -92,7 +93,7 @@ namespace GARMEREL.Tests.Site
                     Assert.Contains("<p>" + room[1] + ": 系统管理员", page);
                 }
                 // 讲师进了直播间 (开播): 列表的状态为直播中
-                Assert.Contains("<td>直播中</td>", c.Get("/LiveTelecast/Live_TelecastList.aspx?keywork=" + Uri.EscapeDataString("化学") + "&data=" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd")));
+                Assert.Contains("<td>直播中</td>", c.Get(listUrl));
                 // 直播服务上传录像 (WebService/LiveVideo.ashx): LiveDes 为 Web.config 的 LiveDesText 用 LiveDesKey 加密; 别的密文不收 (8)
                 var service = site.NewClient();
                 foreach (var des in new[] { new[] { "GARMEREL live recording", "OK" }, new[] { "another text", "8" } })
