@@ -147,6 +147,13 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("<td>" + account + "</td><td>Name" + tag + "</td>", c.Get("/Training/UserStudents/UserStudent_List.aspx?Organization_ID=" + Uri.EscapeDataString("'" + orgId + "'")));
             // 分页的 "转到" 超过末页 (部门记在会话里, 一页): 显示末页和它的行
             Assert.Matches("<td>" + account + "</td>[\\s\\S]*共 1 条记录 每页 15 条 第 1/1 页", c.PostBack("/Training/UserStudents/UserStudent_List.aspx", "PageControl1", new Dictionary<string, string> { { "__EVENTARGUMENT", "9" } }));
+            // 部门有两页: 在第 2 页上查询该学员, 从第 1 页显示他的行
+            for (int i = 0; i < 15; i++) ImportStudent(c, tag + i, "pg" + i + tag, org);
+            string page2 = c.PostBack("/Training/UserStudents/UserStudent_List.aspx", "PageControl1", new Dictionary<string, string> { { "__EVENTARGUMENT", "2" } });
+            Assert.Contains("第 2/2 页", page2);
+            var search = SiteClient.HiddenFields(page2);
+            search["__EVENTTARGET"] = "lbtSearch"; search["__EVENTARGUMENT"] = ""; search["Searchwhere"] = "User_Account"; search["txt_Search"] = account;
+            Assert.Matches("<td>" + account + "</td>[\\s\\S]*共 1 条记录 每页 15 条 第 1/1 页", c.Post("/Training/UserStudents/UserStudent_List.aspx", search));
             string json = "{\"userlist\":[\"User_Account|" + account + "\"],\"orglist\":[\"" + orgId + "\"]}";
             Assert.Contains("\\\"User_Account\\\":\\\"" + account + "\\\"", c.Post("/Training/UserStudents/User_serlect.ashx", new Dictionary<string, string> { { "json", json } }));
             // 学习状态: 首次打开 (学员首页的链接 ?isok=ok) 和查询按钮回发 (表单提交到 ?isok=ok), 每个学员只列一次

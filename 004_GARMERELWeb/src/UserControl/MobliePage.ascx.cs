@@ -21,7 +21,6 @@ namespace GARMEREL.Web.UserControl
             AppendLink(sb, LanguageHelper.GetKey("Page_UpPage", "上一页"), PageIndex - 1, PageIndex > 1);
             sb.Append(" <span>" + PageIndex + "/" + PageCount + "</span> ");
             AppendLink(sb, LanguageHelper.GetKey("Page_DownPage", "下一页"), PageIndex + 1, PageIndex < PageCount);
-            sb.Append("<input type=\"hidden\" name=\"" + PageIndexFieldName + "\" value=\"" + PageIndex + "\" />");
             sb.Append("</div>");
             return sb.ToString();
         }

@@ -10,7 +10,7 @@ namespace GARMEREL.Web.UserControl
     /// 分页控件: 页面在 Page_Load 中挂上 pageHandler, 在处理方法里按 PageIndex / PageSize 取数据并设置 RecordCount。
     /// 页面自己已绑定 (在 Page_Load 或按钮事件里设置了 RecordCount) 就不再引发, 没有绑定时 (首次打开, 翻页) 在页面事件都处理完后 (LoadComplete) 引发一次;
     /// 首次打开时页面在挂上 pageHandler 之前就绑定了的 (CorrectExam_List 先绑定再填下拉框), 此时下拉框等已就绪, 再引发一次。
-    /// 翻页按钮以回发 (__doPostBack) 提交新页码, 表单里的查询条件随之提交。
+    /// 翻页按钮以回发 (__doPostBack) 提交新页码, 表单里的查询条件随之提交; 别的回发 (查询, 下拉框, 删除 ...) 从第 1 页开始。
     /// </summary>
     public class PageControl : System.Web.UI.UserControl, IPostBackEventHandler
     {
@@ -78,15 +78,7 @@ namespace GARMEREL.Web.UserControl
         }
 
         /// <summary>
-        /// 隐藏域的名称: 保存当前页码, 别的按钮回发时保持页码
-        /// </summary>
-        protected string PageIndexFieldName
-        {
-            get { return UniqueID + "$PageIndex"; }
-        }
-
-        /// <summary>
-        /// 取回发的页码 (页面的 Page_Load 里绑定时已是新页码)
+        /// 翻页回发时取新页码 (页面的 Page_Load 里绑定时已是新页码), 别的回发从第 1 页开始
         /// </summary>
         /// <param name="e">The event data.</param>
         protected override void OnInit(EventArgs e)
@@ -95,10 +87,6 @@ namespace GARMEREL.Web.UserControl
             if (IsPostBack)
             {
                 int index;
-                if (int.TryParse(Request.Form[PageIndexFieldName], out index))
-                {
-                    PageIndex = index;
-                }
                 if (Request.Form["__EVENTTARGET"] == UniqueID && int.TryParse(Request.Form["__EVENTARGUMENT"], out index))
                 {
                     PageIndex = index;
@@ -118,11 +106,14 @@ namespace GARMEREL.Web.UserControl
             {
                 pageHandler(this, EventArgs.Empty);
             }
-            //页码超过总页数 (转到输入的页码过大): 有记录时 (首次打开或翻页回发) 回到最后一页再绑定
-            if (RecordCount > 0 && PageIndex > PageCount && (!IsPostBack || Request.Form["__EVENTTARGET"] == UniqueID) && pageHandler != null)
+            //页码超过总页数 (转到输入的页码过大): 回到最后一页, 有记录时再绑定
+            if (PageIndex > PageCount)
             {
                 PageIndex = PageCount;
-                pageHandler(this, EventArgs.Empty);
+                if (RecordCount > 0 && pageHandler != null)
+                {
+                    pageHandler(this, EventArgs.Empty);
+                }
             }
         }
 
@@ -173,7 +164,6 @@ namespace GARMEREL.Web.UserControl
             sb.Append(LanguageHelper.GetKey("Page_GoTo", "转到"));
             sb.Append(" <input type=\"text\" id=\"" + goId + "\" value=\"" + PageIndex + "\" style=\"width:30px;text-align:center;\" onkeydown=\"if(event.keyCode==13){" + goScript + "return false;}\" /> ");
             sb.Append("<input type=\"button\" class=\"button\" value=\"确定\" onclick=\"" + goScript + "\" />");
-            sb.Append("<input type=\"hidden\" name=\"" + PageIndexFieldName + "\" value=\"" + PageIndex + "\" />");
             sb.Append("</div>");
             return sb.ToString();
         }
