@@ -176,7 +176,7 @@ namespace T1Dal
             {
                 Microsoft.Practices.EnterpriseLibrary.Data.Database db;
                 db = DatabaseFactory.CreateDatabase("T1");
-                dc = db.GetStoredProcCommand("GetStuChengJiList");
+                dc = db.GetStoredProcCommand("GetStuTiWenTouSuList");
                 dc.CommandType = CommandType.StoredProcedure;
                 db.AddInParameter(dc, "@stu_id", DbType.String, stu_id);
                 dt = db.ExecuteDataSet(dc).Tables[0];
