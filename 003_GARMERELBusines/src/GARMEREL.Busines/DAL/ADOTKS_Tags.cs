@@ -147,7 +147,7 @@ namespace GARMEREL.Busines.DAL
         {
             StringBuilder strSql = new StringBuilder(@"SELECT * FROM PRINOVIO_TAGS WHERE TAGS_ID IN
                                                         (
-	                                                        SELECT TOP 1 TEMP.TAGS_ID FROM PRINOVIO_TAGS AS TEMP WHERE TEMP.TAGS_NAME=PRINOVIO_TAGS.TAGS_NAME
+	                                                        SELECT TOP 1 TEMP.TAGS_ID FROM PRINOVIO_TAGS AS TEMP WHERE TEMP.TAGS_NAME=PRINOVIO_TAGS.TAGS_NAME AND TEMP.TAGS_TABLENAME=PRINOVIO_TAGS.TAGS_TABLENAME AND TEMP.TAGS_TABLEKEY=PRINOVIO_TAGS.TAGS_TABLEKEY
                                                         )
                                                         AND Tags_TableName=@Tags_TableName AND Tags_TableKey=@Tags_TableKey AND DELETEMARK=1 ORDER BY Tags_Date DESC");
             SqlParam[] parameters = { new SqlParam("@Tags_TableName", tableName), new SqlParam("@Tags_TableKey", tableKey) };
