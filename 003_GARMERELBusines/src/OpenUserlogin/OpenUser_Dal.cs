@@ -28,7 +28,7 @@ namespace GARMEREL.Busines.DAL
             if (opsql != "" && myConnStr != "")
             {
                 StringBuilder strSql = new StringBuilder();
-                strSql.Append("select * from (" + opsql + ") as mytable");
+                strSql.Append("select * from (" + opsql + ") mytable");
                 strSql.Append(" where ");
                 strSql.Append("登录账号=@User_Account ");
                 strSql.Append("and 登录密码=@User_Pwd ");
@@ -64,7 +64,7 @@ namespace GARMEREL.Busines.DAL
             string myConnStr = ConfigHelper.GetAppSettings("OpenSql_Server");
             string m_pwd = ConfigHelper.GetAppSettings("OpenSql_pwd");
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select 人员姓名 from (" + opsql + ") as mytable " + " where 人员编号 =@User_Code");
+            strSql.Append("select 人员姓名 from (" + opsql + ") mytable " + " where 人员编号 =@User_Code");
             SqlParam[] parameters = { new SqlParam("@User_Code", uid) };
             string username = "";
             if (openType == "SqlServer")
@@ -89,7 +89,7 @@ namespace GARMEREL.Busines.DAL
             string opsql = ConfigHelper.GetAppSettings("OpenSql");
             string myConnStr = ConfigHelper.GetAppSettings("OpenSql_Server");
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select 人员编号 as [KEY],* from (" + opsql + ") as mytable where 1=1 " + strwhere);
+            strSql.Append("select 人员编号 as [KEY],* from (" + opsql + ") mytable where 1=1 " + strwhere);
             DataTable table = new DataTable();
             if (openType == "SqlServer")
             {
@@ -146,7 +146,7 @@ namespace GARMEREL.Busines.DAL
             string opsql_zu = ConfigHelper.GetAppSettings("OpenSql");
             string myConnStr = ConfigHelper.GetAppSettings("OpenSql_Server");
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select 人员编号 AS User_Code, 人员姓名 AS User_Name,登录账号 AS User_Account from (" + opsql_zu + ") as mytable WHERE 1=1 " + zu);
+            strSql.Append("select 人员编号 AS User_Code, 人员姓名 AS User_Name,登录账号 AS User_Account from (" + opsql_zu + ") mytable WHERE 1=1 " + zu);
             DataTable table = new DataTable();
             if (openType == "SqlServer")
             {
@@ -170,7 +170,7 @@ namespace GARMEREL.Busines.DAL
             string opsql = ConfigHelper.GetAppSettings("OpenSql");
             string myConnStr = ConfigHelper.GetAppSettings("OpenSql_Server");
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select Count(1) from (" + opsql + ") as mytable WHERE 1=1 " + " and 分组 IN ( " + openZu + " )");
+            strSql.Append("select Count(1) from (" + opsql + ") mytable WHERE 1=1 " + " and 分组 IN ( " + openZu + " )");
             object count = null;
             if (openType == "SqlServer")
                 count = DataFactory.SqlDataBase(myConnStr).GetObjectValue(strSql);
@@ -215,7 +215,7 @@ namespace GARMEREL.Busines.DAL
                         {
                             if (dt.Columns[i].ColumnName != "rowNum")
                             {
-                                table.Append("<td>" + dt.Rows[j][i] + "</td>");
+                                table.Append("<td>" + System.Net.WebUtility.HtmlEncode(Convert.ToString(dt.Rows[j][i])) + "</td>");
                             }
                         }
                         else
