@@ -277,7 +277,7 @@ namespace GARMEREL.Web.Training.Exam
                     break;
                 //问答
                 case "33404960-f317-4fdc-8d4b-ede53436afe3"://问答
-                    sb.AppendFormat("<li><textarea name=\"{0}\" id=\"wd_{0}\">{1}</textarea><br /><a href=\"javascript:mathshow('{0}')\">"+LanguageHelper.GetKey("ChapterList_crgs")+"</a></li>", item.PRINOVIO_Questions.Questions_Id, tempInput);
+                    sb.AppendFormat("<li><textarea name=\"{0}\" id=\"wd_{0}\">{1}</textarea><br /><a href=\"javascript:mathshow('{0}')\">"+LanguageHelper.GetKey("ChapterList_crgs")+"</a></li>", item.PRINOVIO_Questions.Questions_Id, HttpUtility.HtmlEncode(tempInput));
                     break;
                 //判断
                 case "50367a53-a774-40fa-8cfa-d21e9ca43b9e"://判断
