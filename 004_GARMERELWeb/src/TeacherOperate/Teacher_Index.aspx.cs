@@ -28,8 +28,8 @@ namespace GARMEREL.Web.Training.TeacherOperate
                     GotoUrl = "/Training/TeacherOperate/TeacherRight.aspx";
                 }
                 //首页Ifram
-                string bodyerar = "<iframe  src =\"" + GotoUrl + "\" frameborder=\"0\" marginheight=\"0\" marginwidth=\"0\" frameborder=\"0\" scrolling=\"auto\" id=\"main\" name=\"main\"  width=\"100%\"></iframe>";
-                strHtml.Replace("<$ToIfram $>", bodyerar).Replace("<$title $>", Title);
+                string bodyerar = "<iframe  src =\"" + HttpUtility.HtmlAttributeEncode(GotoUrl) + "\" frameborder=\"0\" marginheight=\"0\" marginwidth=\"0\" frameborder=\"0\" scrolling=\"auto\" id=\"main\" name=\"main\"  width=\"100%\"></iframe>";
+                strHtml.Replace("<$ToIfram $>", bodyerar).Replace("<$title $>", HttpUtility.HtmlEncode(Title));
             }
 
 
