@@ -18,7 +18,7 @@ namespace GARMEREL.Web.LiveTelecast
         {
             this.context = context;
             dataId = context.Request["key"];
-            if (String.IsNullOrEmpty(dataId) || String.IsNullOrEmpty(dataId.Trim()))
+            if (String.IsNullOrEmpty(dataId) || String.IsNullOrEmpty(dataId.Trim()) || dataId.IndexOfAny(System.IO.Path.GetInvalidFileNameChars()) >= 0 || dataId.IndexOf('\\') >= 0)
             {
                 WriteResult(3);
                 return;
