@@ -23,6 +23,12 @@ namespace GARMEREL.Web.Mall
         protected void Page_Load(object sender, EventArgs e)
         {
             string url = Request.Url.ToString();
+            if (RequestSession.GetSessionUser() == null)
+            {
+                Response.Redirect("/");
+                return;
+            }
+            url += "|" + RequestSession.GetSessionUser().UserId.ToString();
             if (CacheHelper.GetCache(url)==null )
             {
                 Templates html = new Templates();//模板处理类
