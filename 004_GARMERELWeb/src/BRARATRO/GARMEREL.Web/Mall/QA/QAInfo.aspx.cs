@@ -114,15 +114,15 @@ namespace GARMEREL.Web.Mall.QA
                     login = true;
                 }
             }
-            tit = tit + " <h1>" + qa.QA_Title + "</h1>";
+            tit = tit + " <h1>" + HttpUtility.HtmlEncode(qa.QA_Title) + "</h1>";
             if (dt != null && dt.Rows.Count != 0)
             {
                   int count1 = dt.Rows.Count;
                 count = count1;
             }
             QAcount = qa.QA_Count.ToString();
-            tit = tit +"<ul> <li style='display:none' id='key'>"+qa.QA_ID+"</li><li>" +LanguageHelper.GetKey("Mall_Author","")+":"+ qa.QA_UserName + "</li><li class='li'>" + LanguageHelper.GetKey("Mall_fabiaodata","") + ":" + qa.QA_CreateDate.ToString(LanguageHelper.GetKey("DateTime","")) + "</li><li>" + LanguageHelper.GetKey("Mall_liulan","") + ":<b>" + qa.QA_Count + "</b></li> <li>" + LanguageHelper.GetKey("Mall_huifu", "") + ":<b>" + count + "</b></li> <li>" + LanguageHelper.GetKey("Ques_fenlei","") + ":" + qa.QA_TypeName + "</li></ul>";
-            tit = tit +"<div>"+ qa.QA_Content + " </div>";
+            tit = tit +"<ul> <li style='display:none' id='key'>"+qa.QA_ID+"</li><li>" +LanguageHelper.GetKey("Mall_Author","")+":"+ HttpUtility.HtmlEncode(qa.QA_UserName) + "</li><li class='li'>" + LanguageHelper.GetKey("Mall_fabiaodata","") + ":" + qa.QA_CreateDate.ToString(LanguageHelper.GetKey("DateTime","")) + "</li><li>" + LanguageHelper.GetKey("Mall_liulan","") + ":<b>" + qa.QA_Count + "</b></li> <li>" + LanguageHelper.GetKey("Mall_huifu", "") + ":<b>" + count + "</b></li> <li>" + LanguageHelper.GetKey("Ques_fenlei","") + ":" + qa.QA_TypeName + "</li></ul>";
+            tit = tit +"<div>"+ HttpUtility.HtmlEncode(qa.QA_Content) + " </div>";
             content = qa.QA_Content;
         }
         /// <summary>
@@ -159,18 +159,18 @@ namespace GARMEREL.Web.Mall.QA
                         {
                             replace += "<div class=\"QAdelete\"><a href=\"javascript:DeleteQAD('"+item["QADetail_Id"]+"')\">"+ LanguageHelper.GetKey("Delete", "") + "</a></div>";
                         }
-                        replace +="<span class=\"F\">"+xh+"F</span> <span>"+item["QADetail_UserName"]+"</span>"+ bindTake(item, qaid) + " <div class=\"context\"><p>"+item["QADetail_Content"]+"</p></div><span class=\"right\">"+item["QADetail_CrateDate"]+"</span> </div>";
+                        replace +="<span class=\"F\">"+xh+"F</span> <span>"+HttpUtility.HtmlEncode(item["QADetail_UserName"].ToString())+"</span>"+ bindTake(item, qaid) + " <div class=\"context\"><p>"+HttpUtility.HtmlEncode(item["QADetail_Content"].ToString())+"</p></div><span class=\"right\">"+item["QADetail_CrateDate"]+"</span> </div>";
                         replace1 += "<li><div class=\"noter-pic\"><img src=\"/Mall/User_Image.ashx?id=" + item["QADetail_UserId"] + "\" alt=\"\" width=\"50\" height=\"50\"></div><div class=\"of hLh20\">";
-                        replace1 += "<span class=\"fl\"><font class=\"fsize12 c-blue\"> " + item["QADetail_UserName"] + "</font><font class=\"fsize12 c-999 ml5\">回复：</font></span>";
-                        replace1 += "</div><div class=\"noter-txt mt5\"><p>" + item["QADetail_Content"] + "</p></div></li>";
+                        replace1 += "<span class=\"fl\"><font class=\"fsize12 c-blue\"> " + HttpUtility.HtmlEncode(item["QADetail_UserName"].ToString()) + "</font><font class=\"fsize12 c-999 ml5\">回复：</font></span>";
+                        replace1 += "</div><div class=\"noter-txt mt5\"><p>" + HttpUtility.HtmlEncode(item["QADetail_Content"].ToString()) + "</p></div></li>";
                         xh += 1;
                     }
                     else
                     {
                      
                         Take += "<div class=\"reply manyi\">";
-                        Take += "<span style='background-color:red;font-size:15px;color:White;margin-left:10px;'>"+count+"</b></li> <li>"+LanguageHelper.GetKey("Mall_caina","")+"</span> <span>" + item["QADetail_UserName"] + "</span>";
-                        Take += " <div class=\"context\"><p>" + item["QADetail_Content"] + "</p></div><span class=\"right\">" + item["QADetail_CrateDate"] + "</span> </div>";
+                        Take += "<span style='background-color:red;font-size:15px;color:White;margin-left:10px;'>"+count+"</b></li> <li>"+LanguageHelper.GetKey("Mall_caina","")+"</span> <span>" + HttpUtility.HtmlEncode(item["QADetail_UserName"].ToString()) + "</span>";
+                        Take += " <div class=\"context\"><p>" + HttpUtility.HtmlEncode(item["QADetail_Content"].ToString()) + "</p></div><span class=\"right\">" + item["QADetail_CrateDate"] + "</span> </div>";
                         if (page != 1)
                         {
                             xh -= 1;
@@ -217,6 +217,12 @@ namespace GARMEREL.Web.Mall.QA
             ADOTKS_QA PRINOVIO_QADao = new ADOTKS_QA();
             string QAID = Request["qid"];//问答id
             PRINOVIO_QA QA = PRINOVIO_QADao.GetByKey(QAID);
+            if (QA != null)
+            {
+                QA.QA_Title = HttpUtility.HtmlEncode(QA.QA_Title);
+                QA.QA_Content = HttpUtility.HtmlEncode(QA.QA_Content);
+                QA.QA_UserName = HttpUtility.HtmlEncode(QA.QA_UserName);
+            }
             html.Add("QaObj", QA);
             //问答回复
             ADOTKS_QADetail ADOTKS_QADetailDao = new ADOTKS_QADetail();
@@ -252,6 +258,14 @@ namespace GARMEREL.Web.Mall.QA
                 else
                 {
                     htmls.Replace("<$Page(" + LanguageList + ") Page$>", "");
+                }
+            }
+            if (detaillist != null)
+            {
+                foreach (PRINOVIO_QADetail d in detaillist)
+                {
+                    d.QADetail_Content = HttpUtility.HtmlEncode(d.QADetail_Content);
+                    d.QADetail_UserName = HttpUtility.HtmlEncode(d.QADetail_UserName);
                 }
             }
             html.Add("detaillist", detaillist);
