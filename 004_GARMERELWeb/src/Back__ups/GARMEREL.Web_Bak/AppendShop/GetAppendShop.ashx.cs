@@ -23,7 +23,7 @@ namespace GARMEREL.Web.Mall.AppendShop
                 sbString.Append("<table class=\"grid\">");
                 foreach (DataRow dr in dt.Rows)
                 {
-                    sbString.Append("<tr><td onclick=\"SelectShop('" + dr["ShopWare_ID"] + "','" + dr["ShopWare_Name"] + "')\">" + dr["ShopWare_Name"] + "</td></tr>");
+                    sbString.Append("<tr><td onclick=\"SelectShop('" + dr["ShopWare_ID"] + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(dr["ShopWare_Name"].ToString())) + "')\">" + HttpUtility.HtmlEncode(dr["ShopWare_Name"].ToString()) + "</td></tr>");
                 }
                 sbString.Append("</table>");
                 context.Response.Write(sbString);

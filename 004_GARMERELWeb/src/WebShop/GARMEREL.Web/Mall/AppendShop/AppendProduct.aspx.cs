@@ -90,16 +90,16 @@ namespace GARMEREL.Web.Mall.AppendShop
                         switch (model.AppendProductDetail_Type)
                         {
                             case "课程"://课程
-                                liststr.Append("addNew('" + model.AppendProductDetail_OtherID + "','" + model.AppendProductDetail_OtherName + "');");
+                                liststr.Append("addNew('" + model.AppendProductDetail_OtherID + "','" + HttpUtility.JavaScriptStringEncode(model.AppendProductDetail_OtherName) + "');");
                                 break;
                             case "试卷"://试卷
-                                liststr.Append("SelectedExam('" + model.AppendProductDetail_OtherID + "','" + model.AppendProductDetail_OtherName + "');");
+                                liststr.Append("SelectedExam('" + model.AppendProductDetail_OtherID + "','" + HttpUtility.JavaScriptStringEncode(model.AppendProductDetail_OtherName) + "');");
                                 break;
                             case "商品"://商品
-                                liststr.Append("SelectShop('" + model.AppendProductDetail_OtherID + "','" + model.AppendProductDetail_OtherName + "');");
+                                liststr.Append("SelectShop('" + model.AppendProductDetail_OtherID + "','" + HttpUtility.JavaScriptStringEncode(model.AppendProductDetail_OtherName) + "');");
                                 break;
                             case "章节"://章节
-                                liststr.Append("addChapList('" + model.AppendProductDetail_OtherID + "','" + model.AppendProductDetail_OtherName + "');");
+                                liststr.Append("addChapList('" + model.AppendProductDetail_OtherID + "','" + HttpUtility.JavaScriptStringEncode(model.AppendProductDetail_OtherName) + "');");
                                 break;
                             case  "所属部门"://所属部门
                                 liststr.Append("Getusers2Input('" + model.AppendProductDetail_OtherID + "|"+model.AppendProductDetail_Type+"','" + model.AppendProductDetail_OtherName + "');");
@@ -111,7 +111,7 @@ namespace GARMEREL.Web.Mall.AppendShop
                                 liststr.Append("Getusers2Input('" + model.AppendProductDetail_OtherID + "|" + model.AppendProductDetail_Type + "','" + model.AppendProductDetail_OtherName + "');");
                                 break;
                             case "直播"://直播
-                                liststr.Append("addLive('" + model.AppendProductDetail_OtherID + "','" + model.AppendProductDetail_OtherName + "');");
+                                liststr.Append("addLive('" + model.AppendProductDetail_OtherID + "','" + HttpUtility.JavaScriptStringEncode(model.AppendProductDetail_OtherName) + "');");
                                 break;
                         }
                     }
