@@ -85,7 +85,7 @@ namespace GARMEREL.Web.Training.Chapter
                 {
                     foreach (QueTag item in tagInfo)
                     {
-                        tagstr += "<label><input class=\"items_tag\" name=\"items_tag\" value=\"" + item.Questions_Tags + "\" type=\"radio\" />" + item.Questions_Tags + "</label>";
+                        tagstr += "<label><input class=\"items_tag\" name=\"items_tag\" value=\"" + HttpUtility.HtmlAttributeEncode(item.Questions_Tags) + "\" type=\"radio\" />" + HttpUtility.HtmlEncode(item.Questions_Tags) + "</label>";
                     }
                 }
 

@@ -77,8 +77,8 @@ namespace GARMEREL.Web.Training.TrainingTest
                         foreach (QueTag tag in tags)
                         {
                             tagInfo = tagInfo
-                            + "<label><input class=\"items_tag\" name=\"items_tag\" value='" + tag.Questions_Tags + "' type=\"radio\" />"
-                            + tag.Questions_Tags
+                            + "<label><input class=\"items_tag\" name=\"items_tag\" value='" + HttpUtility.HtmlAttributeEncode(tag.Questions_Tags) + "' type=\"radio\" />"
+                            + HttpUtility.HtmlEncode(tag.Questions_Tags)
                             + "</label>";
                         }
                     }

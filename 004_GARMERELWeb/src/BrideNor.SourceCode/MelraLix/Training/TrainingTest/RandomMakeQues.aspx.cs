@@ -54,7 +54,7 @@ namespace GARMEREL.Web.Training.TrainingTest
             {
                 foreach (var item in tags)
                 {
-                    this.tag_html += "<input class=\"classtag\" runat=\"server\" value='" + item.Questions_Tags + "' type=\"checkbox\" />" + item.Questions_Tags;
+                    this.tag_html += "<input class=\"classtag\" runat=\"server\" value='" + HttpUtility.HtmlAttributeEncode(item.Questions_Tags) + "' type=\"checkbox\" />" + HttpUtility.HtmlEncode(item.Questions_Tags);
                 }
             }
 
