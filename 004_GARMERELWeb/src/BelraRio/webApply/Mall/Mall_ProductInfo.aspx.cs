@@ -88,7 +88,9 @@ namespace GARMEREL.Web.Mall
                         IList<CalroTra.Models.Base_AppendShopWare> ShopWare = null;
                         IList<PRINOVIO_Courseware> Csw = null;
                         IList<CalroTra.Models.PRINOVIO_ExaminationPaper> Exam = null;
+                        ShopWare = new ADOBase_AppendShopWare().GetAllByKey(id);
                         Csw = new ADOBase_AppendShopWare().GetAllCSByKey(id);
+                        Exam = new ADOBase_AppendShopWare().GetAllExamByKey(id);
                         if (ShopWare != null)
                         {
                             foreach (CalroTra.Models.Base_AppendShopWare shopware in ShopWare)
@@ -398,7 +400,7 @@ namespace GARMEREL.Web.Mall
                     {
                         foreach (Finance_Order u in user)
                         {
-                            userteacher = userteacher + "<span><img alt=\"" + u.Order_UserName + "\" src=\"/Mall/User_Image.ashx?id=" + u.Order_UserID + "\"><tt class=\"c-999\">" + u.Order_UserName + "</tt></span>";
+                            userteacher = userteacher + "<span><img alt=\"" + HttpUtility.HtmlEncode(u.Order_UserName) + "\" src=\"/Mall/User_Image.ashx?id=" + u.Order_UserID + "\"><tt class=\"c-999\">" + HttpUtility.HtmlEncode(u.Order_UserName) + "</tt></span>";
                         }
                     }
                     list.Replace("<$stu_num $>", stu_num).Replace("<$stu_html $>", userteacher);

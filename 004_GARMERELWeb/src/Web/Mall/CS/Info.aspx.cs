@@ -329,7 +329,7 @@ namespace GARMEREL.Web.Mall
                     {
                         foreach (Finance_Order model in orderList)
                         {
-                            orderstr += "<span><img alt=\"" + model.Order_UserName + "\" src=\"/Mall/User_Image.ashx?id=" + model.Order_UserID + "\"><tt class=\"c-999\">" + model.Order_UserName + "</tt></span>";
+                            orderstr += "<span><img alt=\"" + HttpUtility.HtmlEncode(model.Order_UserName) + "\" src=\"/Mall/User_Image.ashx?id=" + model.Order_UserID + "\"><tt class=\"c-999\">" + HttpUtility.HtmlEncode(model.Order_UserName) + "</tt></span>";
                         }
                     }
                     html.Replace("<$stu_num $>", count).Replace("<$stu_html $>", orderstr);
