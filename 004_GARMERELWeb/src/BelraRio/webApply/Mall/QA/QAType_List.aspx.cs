@@ -47,7 +47,7 @@ namespace GARMEREL.Web.Mall.QA
             foreach (System.Data.DataRowView drv in dv) {
                 string TRID = "node-" + i.ToString();
                 QAType.Append("<tr id='" + TRID + "'>");
-                QAType.Append("<td style='padding-left:20px;'><span class=\"folder\">" + drv["QAType_Name"].ToString() + "</span></td>");
+                QAType.Append("<td style='padding-left:20px;'><span class=\"folder\">" + System.Web.HttpUtility.HtmlEncode(drv["QAType_Name"].ToString()) + "</span></td>");
                 QAType.Append("<td style='display:none'>" + drv["QAType_Id"].ToString() + "</td>");
                 string Order = string.IsNullOrEmpty(drv["QAType_Order"].ToString()) ? "0" : drv["QAType_Order"].ToString();
                 QAType.AppendFormat("<td  style=\"padding-left:20px;\">{0}</td>", Order);
@@ -73,7 +73,7 @@ namespace GARMEREL.Web.Mall.QA
 
                 string TRID = parentTRID + "-" + i.ToString();
                 sb.Append("<tr id='" + TRID + "' class='child-of-" + parentTRID + "'>");
-                sb.Append("<td style='padding-left:20px;'><span class=\"folder\">" + drv["QAType_Name"].ToString() + "</span></td>");
+                sb.Append("<td style='padding-left:20px;'><span class=\"folder\">" + System.Web.HttpUtility.HtmlEncode(drv["QAType_Name"].ToString()) + "</span></td>");
                 sb.Append("<td style='display:none'>" + drv["QAType_Id"].ToString() + "</td>");
                 string Order = string.IsNullOrEmpty(drv["QAType_Order"].ToString()) ? "0" : drv["QAType_Order"].ToString();
                 sb.AppendFormat("<td  style=\"padding-left:20px;\">{0} - {1}</td>", sort, Order);
