@@ -43,7 +43,7 @@ namespace GARMEREL.Web.Training.TrainingTest
 
             if (!string.IsNullOrEmpty(opType))
             {
-                linkButton = "<a href=\"javascript:void(0)\" onclick=\"addExam('" + coursewareId + "')\" id=\"btnStartExam\" class=\"examLink\">" + LanguageHelper.GetKey("ExamPaper_add") + "</a>";
+                linkButton = "<a href=\"javascript:void(0)\" onclick=\"addExam('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(coursewareId)) + "')\" id=\"btnStartExam\" class=\"examLink\">" + LanguageHelper.GetKey("ExamPaper_add") + "</a>";
             }
 
             List<CalroTra.Models.PRINOVIO_ExaminationPaper> list = prinovioExam.GetListByCoursewareKey(coursewareId, 0);
