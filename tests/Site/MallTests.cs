@@ -141,7 +141,7 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("/Mall/Alipay/Gobuy.aspx?oid=" + oid, admin.Get("/Mall/Order/Mall_Finarlce_OrderIList.aspx"));
 
             Com.Alipay.PaymentLedger.MarkPaid("A" + oid);
-            Assert.Contains("付款成功", gateway.Post("/Mall/Alipay/notify_url.aspx", notify));
+            Assert.Equal("success", gateway.Post("/Mall/Alipay/notify_url.aspx", notify).Trim());
             string orders = admin.Get("/Mall/Order/Mall_Finarlce_OrderIList.aspx");
             Assert.Contains("Flute Course", orders);
             Assert.DoesNotContain("Gobuy.aspx?oid=" + oid, orders);

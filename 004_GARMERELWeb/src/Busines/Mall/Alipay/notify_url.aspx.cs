@@ -49,7 +49,7 @@ namespace GARMEREL.Web.Mall.Alipay
                         string price = Request.Form["price"];
 
                         Pay.SaveTradeOrder(out_trade_no, total_fee, price, "1");
-                        Response.Write("<center>付款成功！付款金额：" + out_trade_no + "元<br /><a href=\"/Member/MemberCenter.aspx\">返回用户中心</a><center>");
+                        Response.Write("success");
                     }
                     else if (Request.Form["trade_status"] == "TRADE_SUCCESS")
                     {
@@ -58,7 +58,7 @@ namespace GARMEREL.Web.Mall.Alipay
                         string total_fee = Request.Form["total_fee"];
                         string price = Request.Form["price"];
                         Pay.SaveTradeOrder(out_trade_no, total_fee, price, "1");
-                        Response.Write("<center>付款成功！付款金额：" + out_trade_no + "元<br /><a href=\"/Member/MemberCenter.aspx\">返回用户中心</a><center>");
+                        Response.Write("success");
                     }
                     else
                     {
