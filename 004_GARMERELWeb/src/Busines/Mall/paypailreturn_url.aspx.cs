@@ -29,13 +29,14 @@ namespace GARMEREL.Web.Mall.Alipay
                     string price = Request.Form["result"];
                     Pay.SaveTradeOrder(order_id, total_fee, price, "2");
 
-
+                    double fee;
+                    double.TryParse(total_fee, out fee);
+                    Response.Write("<center>付款成功！付款金额：" + fee + "元<br /><a href=\"/Member/MemberCenter.aspx\">返回用户中心</a><center>");
                 }
                 else
                 {
                     Response.Write("trade_status=" + Request.QueryString["trade_status"]);
                 }
-                Response.Write("<center>付款成功！付款金额：" + Convert.ToDouble(Request.QueryString["total_fee"]) + "元<br /><a href=\"/Member/MemberCenter.aspx\">返回用户中心</a><center>");
 
             }
             else
