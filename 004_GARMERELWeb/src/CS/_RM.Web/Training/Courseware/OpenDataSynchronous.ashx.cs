@@ -56,7 +56,7 @@ namespace GARMEREL.Web.Training.Courseware
                 if (AddType(item))
                 {
                     //查询专业类型学历父类名为学历的记录
-                    foreach (DataRow zyitem in zylxdt.Select("remark ='"+item["typename"]+"'"))
+                    foreach (DataRow zyitem in zylxdt.Select("remark ='"+(item["typename"]+"").Replace("'", "''")+"'"))
                     {
                         if (!string.IsNullOrEmpty(zyitem["Degree"] + ""))
                         {
@@ -75,7 +75,7 @@ namespace GARMEREL.Web.Training.Courseware
                                         if (AddChildType(zyitem,Degree[i],NameValue[j],i,j,item["T_id"]+""))
                                         {
                                             //查询课程类型
-                                            foreach (DataRow kclxitem in kclxdt.Select("remark ='" + zyitem["typename"] + "'"))
+                                            foreach (DataRow kclxitem in kclxdt.Select("remark ='" + (zyitem["typename"] + "").Replace("'", "''") + "'"))
                                             {
                                                 //检查课程的专业名和专业等级是否匹配
                                                 if (kclxitem["NameValue"] + "" == NameValue[j] && kclxitem["Degree"] + "" == Degree[i])
