@@ -19,7 +19,7 @@ namespace GARMEREL.Web.T1.Handler
             {
                 string title = context.Request.QueryString["title"].ToString();
                 string content = context.Request.QueryString["content"].ToString();
-                string Contactway = context.Request.QueryString["Contactway"].ToString();
+                string Contactway = context.Request.QueryString["Contactway"] ?? string.Empty;
                 MyBase64 mb = new MyBase64();
                 title = mb.base64Decode(title);
                 content = mb.base64Decode(content);
