@@ -44,8 +44,8 @@ namespace GARMEREL.Web.T1
                     ADOTKS_CoursewareType ctidao = new ADOTKS_CoursewareType();
 
                     int _deep = 3;
-                    IList<PRINOVIO_CoursewareType> _types = ctidao.GetAll(_deep, " and CoursewareType_CtName in('" + drow["per_feptletelanleee"] + "-" + drow["per_recordcode"] + "-" + drow["self_c1"] + "','" +
-                        drow["per_feptletelanleee"] + "-" + drow["self_c4"] + "-" + drow["per_phone"] + "')");
+                    IList<PRINOVIO_CoursewareType> _types = ctidao.GetAll(_deep, " and CoursewareType_CtName in('" + (drow["per_feptletelanleee"] + "-" + drow["per_recordcode"] + "-" + drow["self_c1"]).Replace("'", "''") + "','" +
+                        (drow["per_feptletelanleee"] + "-" + drow["self_c4"] + "-" + drow["per_phone"]).Replace("'", "''") + "')");
                     if (_types != null && _types.Count > 0)
                     {
                         foreach (PRINOVIO_CoursewareType row in _types)

@@ -36,8 +36,8 @@ namespace GARMEREL.Web.T1
                 string strCoursewareType = "";
                 foreach (DataRow drow in dt.Rows)
                 {
-                    IList<PRINOVIO_CoursewareType> IType = new ADOTKS_CoursewareType().GetAll(3, "and CoursewareType_CtName in('" + drow["per_feptletelanleee"] + "-" + drow["per_recordcode"] + "-" + drow["self_c1"] + "','" +
-                   drow["Per_Receivedcard"] + "-" + drow["self_c4"] + "-" + drow["per_phone1"] + "') and CoursewareType_ParentId in (select CoursewareType_CtId from PRINOVIO_CoursewareType where deletemark=1 and CoursewareType_CtName in('" + drow["self_c2"] + "','" + drow["per_job"] + "')   )");
+                    IList<PRINOVIO_CoursewareType> IType = new ADOTKS_CoursewareType().GetAll(3, "and CoursewareType_CtName in('" + (drow["per_feptletelanleee"] + "-" + drow["per_recordcode"] + "-" + drow["self_c1"]).Replace("'", "''") + "','" +
+                   (drow["Per_Receivedcard"] + "-" + drow["self_c4"] + "-" + drow["per_phone1"]).Replace("'", "''") + "') and CoursewareType_ParentId in (select CoursewareType_CtId from PRINOVIO_CoursewareType where deletemark=1 and CoursewareType_CtName in('" + drow["self_c2"].ToString().Replace("'", "''") + "','" + drow["per_job"].ToString().Replace("'", "''") + "')   )");
                     if (IType != null && IType.Count > 0)
                     {
                         foreach (PRINOVIO_CoursewareType type in IType)

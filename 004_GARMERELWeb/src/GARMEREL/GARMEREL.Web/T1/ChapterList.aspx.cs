@@ -253,7 +253,7 @@ namespace GARMEREL.Web.T1
             {
                 foreach (DataRow dr in dt.Rows)
                 {
-                    var models = dao1.GetAll(3, " and CoursewareType_CtName in('" + dr["per_feptletelanleee"] + "-" + dr["per_recordcode"] + "-" + dr["self_c1"] + "','" + dr["per_feptletelanleee"] + "-" + dr["self_c4"] + "-" + dr["per_phone"] + "')") as IList<PRINOVIO_CoursewareType>;
+                    var models = dao1.GetAll(3, " and CoursewareType_CtName in('" + (dr["per_feptletelanleee"] + "-" + dr["per_recordcode"] + "-" + dr["self_c1"]).Replace("'", "''") + "','" + (dr["per_feptletelanleee"] + "-" + dr["self_c4"] + "-" + dr["per_phone"]).Replace("'", "''") + "')") as IList<PRINOVIO_CoursewareType>;
                     if (models != null && models.Count > 0)
                     {
                         foreach (PRINOVIO_CoursewareType m in models)

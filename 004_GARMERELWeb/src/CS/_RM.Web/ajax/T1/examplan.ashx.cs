@@ -98,28 +98,28 @@ namespace GARMEREL.Web.T1.Handler
                         if (examid == "1")
                         {
                             //一天内
-                            sqlwhere = " and datediff(hour, examination_createdate,getdate())<=24";
+                            sqlwhere += " and datediff(hour, examination_createdate,getdate())<=24";
                         }
                         else if (examid == "2")
                         {
                             //三天内
-                            sqlwhere = " and datediff(day, examination_createdate,getdate())<=3";
+                            sqlwhere += " and datediff(day, examination_createdate,getdate())<=3";
                         }
                         else if (examid == "3")
                         {
                             //一周内
-                            sqlwhere = " and datediff(day, examination_createdate,getdate())<=7";
+                            sqlwhere += " and datediff(day, examination_createdate,getdate())<=7";
                         }
                         else if (examid == "4")
                         {
                             //一个月内
-                            sqlwhere = " and datediff(month, examination_createdate,getdate())<=1";
+                            sqlwhere += " and datediff(month, examination_createdate,getdate())<=1";
                         }
                     }
                 }
                 else if (type == "4")
                 {
-                    sqlwhere = " and Examination_Name like '%" + (HttpUtility.UrlDecode(examid) ?? "").Replace("'", "''") + "%' "; //模糊查询
+                    sqlwhere += " and Examination_Name like '%" + (HttpUtility.UrlDecode(examid) ?? "").Replace("'", "''") + "%' "; //模糊查询
                 }
             }
             //用户信息从人事表。然后从人事表那学员级别然后查询管理员那的科目分类
@@ -129,7 +129,7 @@ namespace GARMEREL.Web.T1.Handler
                 string perlevel = "";
                 foreach (DataRow item in dtInfo.Rows)
                 {
-                    var ctType = new ADOTKS_CoursewareType().GetAll(3, " and CoursewareType_CtName in('" + item["per_feptletelanleee"] + "-" + item["per_recordcode"] + "-" + item["self_c1"] + "','"+ item["per_feptletelanleee"]+"-"+ item["self_c4"]+"-"+ item["per_phone"]+"')") as IList<PRINOVIO_CoursewareType>;
+                    var ctType = new ADOTKS_CoursewareType().GetAll(3, " and CoursewareType_CtName in('" + (item["per_feptletelanleee"] + "-" + item["per_recordcode"] + "-" + item["self_c1"]).Replace("'", "''") + "','" + (item["per_feptletelanleee"] + "-" + item["self_c4"] + "-" + item["per_phone"]).Replace("'", "''") + "')") as IList<PRINOVIO_CoursewareType>;
                     if (ctType != null && ctType.Count > 0)
                     {
                         foreach (PRINOVIO_CoursewareType item2 in ctType)
