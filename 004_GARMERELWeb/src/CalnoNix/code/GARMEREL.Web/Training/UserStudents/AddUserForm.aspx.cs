@@ -44,12 +44,20 @@ namespace GARMEREL.Web.Training.UserStudents
 
                 }
 
-                string path = System.Web.HttpContext.Current.Server.MapPath("/Resources/");
+                string path = System.IO.Path.GetTempPath();
 
-                path += fileName;
+                path = System.IO.Path.Combine(path, CommonHelper.GetGuid + System.IO.Path.GetExtension(fileName));
                 postFile.SaveAs(path);
 
-                DataTable dt = ExcelToDS(path, site);
+                DataTable dt;
+                try
+                {
+                    dt = ExcelToDS(path, site);
+                }
+                finally
+                {
+                    System.IO.File.Delete(path);
+                }
                 DataTable organdt = user_idao.GetOrganizeList();
 
 
@@ -202,7 +210,7 @@ namespace GARMEREL.Web.Training.UserStudents
 
                                     Hashtable htOrgan = new Hashtable();
                                     htOrgan["Organization_ID"] = CommonHelper.GetGuid;
-                                    htOrgan["Organization_Name"] = orgspirt[i];
+                                    htOrgan["Organization_Name"] = orgspirt[i].Replace(" ", "");
                                     htOrgan["ParentId"] = 0;
                                     htOrgan["DeleteMark"] = 1;
                                     htOrgan["CreateDate"] = DateTime.Now;
