@@ -24,8 +24,8 @@ namespace GARMEREL.Web.Mall
            string theme = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("Template");
             StringBuilder htmls = new StringBuilder();
             htmls.Append(html.HtmlCommon(Server.MapPath("/Template/" + theme + "/" + Request.Url.Segments[Request.Url.Segments.Length - 1].Replace("aspx", "htm")), ""));
-            string strUrl = Request["url"];
-            string strTitle = Request["title"];
+            string strUrl = SafeUrl(Request["url"]);
+            string strTitle = HttpUtility.HtmlEncode(Request["title"]);
             if (htmls.ToString().IndexOf("ToIfram") > 0)
             {
 
@@ -36,6 +36,20 @@ namespace GARMEREL.Web.Mall
             string _HTML = html.TemplateOver(htmls.ToString());
             Response.Write(_HTML);
             Response.End();
+        }
+
+        private static string SafeUrl(string url)
+        {
+            if (string.IsNullOrEmpty(url)) return url;
+            string u = url.Trim();
+            int colon = u.IndexOf(':');
+            int sep = u.IndexOfAny(new[] { '/', '?', '#' });
+            if (colon >= 0 && (sep < 0 || colon < sep))
+            {
+                string scheme = u.Substring(0, colon).ToLowerInvariant();
+                if (scheme != "http" && scheme != "https") return "";
+            }
+            return HttpUtility.HtmlEncode(u);
         }
     }
 }
