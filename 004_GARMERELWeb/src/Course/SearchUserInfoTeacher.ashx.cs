@@ -29,7 +29,7 @@ namespace GARMEREL.Web.Training.Courseware
                 sbuf.Append("<ul>");
                 for (int i = 0; i < userInfo.Rows.Count; i++)
                 {
-                    sbuf.AppendFormat("<li  onclick=\"choiseExam(this)\" data=\"{0}\"><a href=\"javascript:void(0)\" class=\"promptLink\">{1}</a></li>", userInfo.Rows[i]["User_ID"], userInfo.Rows[i]["User_Name"]);
+                    sbuf.AppendFormat("<li  onclick=\"choiseExam(this)\" data=\"{0}\"><a href=\"javascript:void(0)\" class=\"promptLink\">{1}</a></li>", userInfo.Rows[i]["User_ID"], HttpUtility.HtmlEncode(Convert.ToString(userInfo.Rows[i]["User_Name"])));
                 }
                 sbuf.Append("</ul>");
                 context.Response.Write(sbuf.ToString());
