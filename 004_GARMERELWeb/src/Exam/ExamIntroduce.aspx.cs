@@ -62,6 +62,13 @@ namespace GARMEREL.Web.Training.Exam
                     return;
                 }
             }
+            if (RequestSession.GetSessionUser() == null)
+            {
+                Session.Abandon();
+                Session.Clear();
+                Response.Redirect("/Index.htm?url=" + RequestHelper.GetScriptUrl);
+                return;
+            }
 
             if (Request["ExamKey"] != null && Request["EPKey"] != null)
             {

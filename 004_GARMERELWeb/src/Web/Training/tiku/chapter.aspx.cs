@@ -44,6 +44,11 @@ namespace GARMEREL.Web.Training.tiku
                     RequestSession.AddSessionUser(user);
                 }
             }
+            if (RequestSession.GetSessionUser() == null)
+            {
+                Response.Redirect("/Index.htm?url=" + RM.Common.DotNetCode.RequestHelper.GetScriptUrl);
+                return;
+            }
             if (!string.IsNullOrEmpty(Request["type"]))
             {
                 if (!string.IsNullOrEmpty(Request["type"]))
