@@ -136,23 +136,21 @@ namespace GARMEREL.Web.Training.ExamPlan
 
                                     }
                                     //拿登陆用户的工作组的拆字符串工作组id，在判断是否在工作组包含字符串范围内，如果在，开启包含关系
-                                    foreach (string groupstring in groupid.Split('|'))
+                                    foreach (string groupstring in groupid.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
                                     {
                                         if (moregroup.Contains(groupstring))
                                         {
-                                            if (isbool){ isbool = true;}
-                                            else{isbool = false;}
+                                            isbool = true;
                                             break;
                                         }
 
                                     }
                                     //拿登陆用户的角色拆字符串角色id，在判断是否在角色包含字符串范围内，如果在，开启包含关系
-                                    foreach (string rolestring in roleid.Split('|'))
+                                    foreach (string rolestring in roleid.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
                                     {
                                         if (morerole.Contains(rolestring))
                                         {
-                                            if (isbool){isbool = true;}
-                                            else{isbool = false;}
+                                            isbool = true;
                                             break;
                                         }
                                     }
@@ -165,7 +163,7 @@ namespace GARMEREL.Web.Training.ExamPlan
                                 else
                                 {
                                     list.Remove(model);
-                                    break;
+                                    continue;
                                 }
 
                             }
@@ -225,9 +223,10 @@ namespace GARMEREL.Web.Training.ExamPlan
                         }
                     }
                     IList<PRINOVIO_ExaminationPaper> pidList = adoExam.GetAll(" and Examination_EpId in (" + idstring + ") order by Examination_Name asc");//获得考试名称
+                    string planName = HttpUtility.HtmlEncode(plan.ExamPlan_Name);
                     if (plan.ExamPlan_Id == MaxTime)
                     {
-                        plan.ExamPlan_Name = "<span style='color:red;'>*New - </span>" + plan.ExamPlan_Name;
+                        planName = "<span style='color:red;'>*New - </span>" + planName;
                     }
                     foreach (PRINOVIO_ExaminationPaper exam in pidList)
                     {
@@ -242,8 +241,8 @@ namespace GARMEREL.Web.Training.ExamPlan
                             ss = "<a href='javascript:void(0);' onclick=\"getExamList('" + exam.Examination_EpId + "','" + plan.ExamPlan_Id + "')\">" + LanguageHelper.GetKey("Mylearn-ks") + "</a>";
                         }
                         cstable.Append("<tr><td><input type=\"checkbox\" name=\"checkbox\" value='" + plan.ExamPlan_Id + "'>"
-                            + "</td><td>" + plan.ExamPlan_Name
-                            + "</td><td>" + exam.Examination_Name
+                            + "</td><td>" + planName
+                            + "</td><td>" + HttpUtility.HtmlEncode(exam.Examination_Name)
                             + "</td><td>" + exam.Kemu
                             + "</td><td>" + exam.Examination_TypeName
                             + "</td><td>" + exam.Examination_QuestionDate + ":00"

@@ -112,35 +112,19 @@ namespace GARMEREL.Web.Mall.Exam
                                                     break;
                                                 }
                                             }
-                                            foreach (string stroup in groupType.Split('|'))
+                                            foreach (string stroup in groupType.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
                                             {
                                                 if (pusGroup.Contains(stroup))
                                                 {
-                                                    if (loop)
-                                                    {
-                                                        loop = true;
-                                                    }
-
-                                                    else
-                                                    {
-                                                        loop = false;
-                                                    }
+                                                    loop = true;
                                                     break;
                                                 }
                                             }
-                                            foreach (string stroup in rolesType.Split('|'))
+                                            foreach (string stroup in rolesType.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
                                             {
                                                 if (pusRole.Contains(stroup))
                                                 {
-                                                    if (loop)
-                                                    {
-                                                        loop = true;
-                                                    }
-
-                                                    else
-                                                    {
-                                                        loop = false;
-                                                    }
+                                                    loop = true;
                                                     break;
                                                 }
                                             }
@@ -153,7 +137,7 @@ namespace GARMEREL.Web.Mall.Exam
                                         else
                                         {
                                             useList.Remove(plan);
-                                            break;
+                                            continue;
                                         }
 
                                     }
