@@ -48,6 +48,7 @@ namespace GARMEREL.Web.Training.DataStatistics
                     {
                         titstr += dralive["LiveTelecast_Name"];
                         sbtitile.Append("<th data-graph-hidden='1' title='" + dralive["LiveTelecast_Name"] + "'>" + dralive["LiveTelecast_Name"] + "</th>");
+                        break;
                     }
                 }
             }
@@ -188,13 +189,13 @@ namespace GARMEREL.Web.Training.DataStatistics
                 {
                     html.Append("<td></td>");
                 }
-                html.Append("<td>" + dr["User_Code"] + "</td>");
-                html.Append("<td>" + dr["User_Name"] + "</td>");
-                html.Append("<td>" + dr["Email"] + "</td>");
-                html.Append("<td>" + dr["Phone"] + "</td>");
-                html.Append("<td>" + dr["province"] + "</td>");
-                html.Append("<td>" + dr["city"] + "</td>");
-                html.Append("<td>" + dr["area"] + "</td>");
+                html.Append("<td>" + HttpUtility.HtmlEncode(dr["User_Code"].ToString()) + "</td>");
+                html.Append("<td>" + HttpUtility.HtmlEncode(dr["User_Name"].ToString()) + "</td>");
+                html.Append("<td>" + HttpUtility.HtmlEncode(dr["Email"].ToString()) + "</td>");
+                html.Append("<td>" + HttpUtility.HtmlEncode(dr["Phone"].ToString()) + "</td>");
+                html.Append("<td>" + HttpUtility.HtmlEncode(dr["province"].ToString()) + "</td>");
+                html.Append("<td>" + HttpUtility.HtmlEncode(dr["city"].ToString()) + "</td>");
+                html.Append("<td>" + HttpUtility.HtmlEncode(dr["area"].ToString()) + "</td>");
                 html.Append("<td>" + etplan.ExamPlan_PlanDate.Year + "</td>");
                 html.Append("<td>" + etplan.ExamPlan_Name + "</td>");
                 DataTable dtExam = new ADOTKS_Result().GetUserMaxResult(dr["User_ID"] + "", etplan.ExamPlan_Id);
@@ -234,6 +235,7 @@ namespace GARMEREL.Web.Training.DataStatistics
                     foreach (DataTable dd in dlive.Tables)
                     {
                         DataTable d = dd as DataTable;
+                        string cell = "";
                         foreach (DataRow dr1 in d.Rows)
                         {
                             if (dr1["Student_id"]==null||dr1["Student_id"].ToString()=="")
@@ -243,10 +245,11 @@ namespace GARMEREL.Web.Training.DataStatistics
                             }
                             else
                             {
-                                stut = "<td><lable class='examname' onMouseOver='mouover(this)' onMouseOut='mouout(this)' data='" + dr1["Review"] + "'>" + dr1["LiveTelecast_Name"] + "--" + dr1["score"] + "</td>";
+                                cell = "<td><lable class='examname' onMouseOver='mouover(this)' onMouseOut='mouout(this)' data='" + dr1["Review"] + "'>" + dr1["LiveTelecast_Name"] + "--" + dr1["score"] + "</td>";
 
                             }
                         }
+                        stut = (stut == "0" ? "" : stut) + (cell != "" ? cell : (d.Rows.Count == 0 ? "" : "<td>" + LanguageHelper.GetKey("DataList_wcyks", "") + "</td>"));
                     }
                     if (stut != "0" )
                     { html.Append(stut); }
