@@ -36,6 +36,8 @@ namespace GARMEREL.Web.LiveTelecast
                         string path = "";
                         varstring = " var flvurl = new Array();";
 
+                        if (drl.Length > 0)
+                        {
                         if (drl[0]["Recorded_url"].ToString().IndexOf("http:") < 0)
                         {
                           
@@ -49,6 +51,7 @@ namespace GARMEREL.Web.LiveTelecast
                         }
                         varstring = varstring + "var fv0 = {f: '" + path+ "',c: 0,p:1,b: 0,h:3};" +
                               "OnButton(fv0,'" + drl[0]["Recorded_Id"].ToString() + "');";
+                        }
 
 
                         System.Data.DataRow[] drs = dt.Select("Recorded_type=0");
