@@ -40,11 +40,11 @@ namespace GARMEREL.Web.Training.Learn
                                     temp.CoursewareDetail_FileResource = "http://" + context.Request.Url.Authority + temp.CoursewareDetail_FileResource;
                                 }
                                 water = water + "<li><a herf=\"#\" " +
-                                    "onclick=\"NewstartLearn.VideoTo({f:'"+temp.CoursewareDetail_FileResource+"',c: 0,p:1,b:0,h:3},'"+temp.CoursewareDetail_CdId+"')\">" + temp.CoursewareDetail_Name + "</a></li>";
+                                    "onclick=\"NewstartLearn.VideoTo({f:'" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(temp.CoursewareDetail_FileResource)) + "',c: 0,p:1,b:0,h:3},'" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(temp.CoursewareDetail_CdId)) + "')\">" + HttpUtility.HtmlEncode(temp.CoursewareDetail_Name) + "</a></li>";
                             }
                             water = water + "</ul>";
                         }
-                        result = result + "<li>" + dt.Rows[i][0].ToString()  + water + "</li>";
+                        result = result + "<li>" + HttpUtility.HtmlEncode(dt.Rows[i][0].ToString())  + water + "</li>";
                     }
                     result = result + "</ul>";
                     context.Response.Write(result);
@@ -106,7 +106,7 @@ namespace GARMEREL.Web.Training.Learn
                 {
                     ADOTKS_Courseware dals = new ADOTKS_Courseware();
                     PRINOVIO_Courseware model = dals.GetByKey(Key);
-                    context.Response.Write("<div class='About_text'>" + LanguageHelper.GetKey("Learn_kechengname") + "：" + model.Courseware_CsName + "," + LanguageHelper.GetKey("Learn_jiangshi") + "：" + model.Courseware_CsTeacher + "<br />" + LanguageHelper.GetKey("Learn_kechenginfo") + "：<p>" + model.Courseware_CsDiscription + "</p></div>");
+                    context.Response.Write("<div class='About_text'>" + LanguageHelper.GetKey("Learn_kechengname") + "：" + HttpUtility.HtmlEncode(model.Courseware_CsName) + "," + LanguageHelper.GetKey("Learn_jiangshi") + "：" + HttpUtility.HtmlEncode(model.Courseware_CsTeacher) + "<br />" + LanguageHelper.GetKey("Learn_kechenginfo") + "：<p>" + HttpUtility.HtmlEncode(model.Courseware_CsDiscription) + "</p></div>");
 
                 }
             }
