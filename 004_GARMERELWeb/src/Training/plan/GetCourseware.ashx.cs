@@ -70,13 +70,13 @@ namespace GARMEREL.Web.Training.plan
                 if (!string.IsNullOrEmpty(order))
                 {
 
-                    list = csdal.GetAllNewId("and (Courseware_CtId='" + sqlStr + "' " + where2 + ") or (Courseware_CtId in(select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_ParentId='" + sqlStr + "' ))" + where2 + "", order, desc, indexPage, 12, ref PageCount);
+                    list = csdal.GetAllNewId("and ((Courseware_CtId='" + sqlStr + "' " + where2 + ") or (Courseware_CtId in(select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_ParentId='" + sqlStr + "' ))" + where2 + ")", order, desc, indexPage, 12, ref PageCount);
 
                 }
                 else
                 {
                     //查询课件信息的集合
-                    list = csdal.GetAllNewId("and (Courseware_CtId='" + sqlStr + "' " + where2 + ") or (Courseware_CtId in(select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_ParentId='" + sqlStr + "' ))" + where2 + "", indexPage, 12, ref PageCount, "", "desc");
+                    list = csdal.GetAllNewId("and ((Courseware_CtId='" + sqlStr + "' " + where2 + ") or (Courseware_CtId in(select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_ParentId='" + sqlStr + "' ))" + where2 + ")", indexPage, 12, ref PageCount, "", "desc");
 
                 }
             }

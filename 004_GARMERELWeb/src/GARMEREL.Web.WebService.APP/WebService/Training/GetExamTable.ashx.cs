@@ -40,7 +40,7 @@ namespace GARMEREL.Web.Training.ExamPlan
             if (!string.IsNullOrEmpty(ctid))
             {
                 string safeCtid = ctid.Replace("'", "''");
-                where = where + "and (Examination_ExamType='" + safeCtid + "' " + where + ") or (Examination_ExamType in(select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_ParentId='" + safeCtid + "' ))";
+                where = where + "and ((Examination_ExamType='" + safeCtid + "' " + where + ") or (Examination_ExamType in(select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_ParentId='" + safeCtid + "' )))";
             }
             if (RequestSession.GetSessionUser() != null)
             {
@@ -51,7 +51,7 @@ namespace GARMEREL.Web.Training.ExamPlan
 
                 else if (RequestSession.GetSessionUser().RoleType.ToString() == "4")
                 {
-                    where = where + @"  AND Examination_UserID IN ( select user_id from Base_StaffOrganize where Organization_ID in( select Organization_ID from Base_StaffOrganize where User_ID='" + RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId + @"' )) or Examination_EpId IN( select CEId from PRINOVIO_UserRightCE where  User_ID='" + RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId + @"' and status=1)";
+                    where = where + @"  AND (Examination_UserID IN ( select user_id from Base_StaffOrganize where Organization_ID in( select Organization_ID from Base_StaffOrganize where User_ID='" + RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId + @"' )) or Examination_EpId IN( select CEId from PRINOVIO_UserRightCE where  User_ID='" + RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId + @"' and status=1))";
                 }
             }
 
@@ -77,7 +77,7 @@ namespace GARMEREL.Web.Training.ExamPlan
                         className = drv["CoursewareType_CtName"].ToString();
                     }
 
-                    sb.Append("<tr><td ><input type=\"checkbox\" onclick=\"setcs(this,'" + typeModel.Examination_EpId + "','" + typeModel.Examination_Name + "','" + className + "');\" /></td><td>" + typeModel.Examination_Name + "</td><td>" + className + "</td></tr>");
+                    sb.Append("<tr><td ><input type=\"checkbox\" onclick=\"setcs(this,'" + typeModel.Examination_EpId + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(typeModel.Examination_Name)) + "','" + className + "');\" /></td><td>" + HttpUtility.HtmlEncode(typeModel.Examination_Name) + "</td><td>" + className + "</td></tr>");
                 }
 
                 int allpage = 0;
@@ -90,7 +90,7 @@ namespace GARMEREL.Web.Training.ExamPlan
                     allpage = rowcount / 12;
                     allpage++;
                 }
-                sb.Append("<tr ><td style=\"border:0px;\"></td><td style=\"border:0px;\"><div class=\"Page\"><input type=\"button\" class=\"button\" value=\"<- " + LanguageHelper.GetKey("Page_UpPage") + " \" onclick=\"CowTabPage('" + (curpage - 1) + "','" + ctid + "')\"/> <input type=\"button\" class=\"button\"  value=\" " + LanguageHelper.GetKey("Page_DownPage") + " ->\" onclick=\"CowTabPage('" + (curpage + 1) + "','" + ctid + "')\"/><span class=\"yeshu\">" + LanguageHelper.GetKey("ChapterList_di") + curpage + LanguageHelper.GetKey("Mall_Page") + "," + LanguageHelper.GetKey("Learn_gong") + allpage + LanguageHelper.GetKey("Mall_Page") + "</span></div></td>");
+                sb.Append("<tr ><td style=\"border:0px;\"></td><td style=\"border:0px;\"><div class=\"Page\"><input type=\"button\" class=\"button\" value=\"<- " + LanguageHelper.GetKey("Page_UpPage") + " \" onclick=\"CowTabPage('" + (curpage - 1) + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(ctid)) + "')\"/> <input type=\"button\" class=\"button\"  value=\" " + LanguageHelper.GetKey("Page_DownPage") + " ->\" onclick=\"CowTabPage('" + (curpage + 1) + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(ctid)) + "')\"/><span class=\"yeshu\">" + LanguageHelper.GetKey("ChapterList_di") + curpage + LanguageHelper.GetKey("Mall_Page") + "," + LanguageHelper.GetKey("Learn_gong") + allpage + LanguageHelper.GetKey("Mall_Page") + "</span></div></td>");
                 context.Response.Write(sb.ToString());
             }
             else
