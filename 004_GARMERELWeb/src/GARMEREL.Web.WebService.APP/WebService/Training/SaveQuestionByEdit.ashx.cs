@@ -126,7 +126,7 @@ namespace GARMEREL.Web.Training.TrainingTest
                                 tRow["ExamDetail_SortCode"] = dCount;
                                 tRow["ExamDetail_ExamType"] = queObj[i].child[j].Type;
                                 tRow["DeleteMark"] = 1;
-                                tRow["ExamDetail_Fen"] = queObj[i].child[j].Score;
+                                tRow["ExamDetail_Fen"] = string.IsNullOrEmpty(queObj[i].child[j].Score) ? aveScore : Convert.ToInt32(queObj[i].child[j].Score);
 
                                 eDt = new PRINOVIO_ExamDetail();
                                 eDt.ExamDetail_Id = tRow["ExamDetail_Id"].ToString();
@@ -141,7 +141,7 @@ namespace GARMEREL.Web.Training.TrainingTest
                         row["ExamDetail_SortCode"] = dCount;
                         row["ExamDetail_ExamType"] = queObj[i].Type;
                         row["DeleteMark"] = 1;
-                        row["ExamDetail_Fen"] = queObj[i].Score;
+                        row["ExamDetail_Fen"] = string.IsNullOrEmpty(queObj[i].Score) ? aveScore : Convert.ToInt32(queObj[i].Score);
 
                         
                         eDt = new PRINOVIO_ExamDetail();
