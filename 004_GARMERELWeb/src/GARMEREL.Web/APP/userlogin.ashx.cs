@@ -64,7 +64,7 @@ namespace GARMEREL.Web.APP
                                     {
                                         context.Session["datetime"] = DateTime.Now;
                                         CookieHelper.WriteCookie("Sysuser", sessionUser.UserId + "", 3);
-                                        var obj = new { message = new { userInfo = sessionUser, open = "3" }, flag = 1 };
+                                        var obj = new { message = new { userInfo = ToClientUser(sessionUser), open = "3" }, flag = 1 };
                                         context.Response.Write(jss.Serialize(obj));
                                     }
                                     else
@@ -73,7 +73,7 @@ namespace GARMEREL.Web.APP
                                         long falg = new ADOTKS_Member_Main().AddMember_MainByUserId(member);
                                         if (falg > 0)
                                         {
-                                            var obj = new { message = new { userInfo = sessionUser, open = "3" }, flag = 1 };
+                                            var obj = new { message = new { userInfo = ToClientUser(sessionUser), open = "3" }, flag = 1 };
                                             context.Response.Write(jss.Serialize(obj));
                                         }
                                     }
@@ -98,7 +98,7 @@ namespace GARMEREL.Web.APP
                                     sessionUser.UserPwd = dt2.Rows[0]["登录密码"].ToString();
                                     sessionUser.Open = dt2.Rows[0]["分组"].ToString();
                                     RequestSession.AddSessionUser(sessionUser);
-                                    var obj = new { message = new { userInfo = sessionUser, open = "3" }, flag = 1 };
+                                    var obj = new { message = new { userInfo = ToClientUser(sessionUser), open = "3" }, flag = 1 };
                                     context.Response.Write(jss.Serialize(obj));
                                 }
                                 else 
@@ -137,7 +137,7 @@ namespace GARMEREL.Web.APP
                                                 if (dal_card.UpdateCardMoney(0, user_name.Trim()) > 0)
                                                 {
                                                     context.Session["datetime"] = DateTime.Now;
-                                                    var obj = new { message = new { userInfo = sessionUser, open = "3" }, flag = 1 };
+                                                    var obj = new { message = new { userInfo = ToClientUser(sessionUser), open = "3" }, flag = 1 };
                                                     context.Response.Write(jss.Serialize(obj));
                                                 }
                                             }
@@ -184,6 +184,18 @@ namespace GARMEREL.Web.APP
             {
                 context.Response.End();
             }
+        }
+
+        private static SessionUser ToClientUser(SessionUser u)
+        {
+            SessionUser c = new SessionUser();
+            c.UserId = u.UserId;
+            c.UserAccount = u.UserAccount;
+            c.UserName = u.UserName;
+            c.RoleType = u.RoleType;
+            c.UserPwd = "";
+            c.Open = u.Open;
+            return c;
         }
 
         public bool IsReusable
