@@ -14,7 +14,7 @@ namespace GARMEREL.Web.Ajax
     /// <summary>
     /// Ajax 的摘要说明
     /// </summary>
-    public class Campaign_Del : System.Web.IHttpHandler
+    public class Campaign_Del : System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         public void ProcessRequest(HttpContext context)
         {
@@ -39,7 +39,7 @@ namespace GARMEREL.Web.Ajax
             GARMEREL.Busines.IDAO.RM_System_IDAO idal = new RM_System_Dal();
 
             //先删除关联关系
-            if (list1.Count > 0)
+            if ((action == "Delete" || action == "Virtualdelete") && list1.Count > 0)
             {
                 PRINOVIO_CampaignPeople people = new PRINOVIO_CampaignPeople();
                 for (int i = 0; i < list1.Count; i++)
