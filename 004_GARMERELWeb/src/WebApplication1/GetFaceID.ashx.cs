@@ -23,7 +23,7 @@ namespace WebApplication1
             
             //检测文件类型----------------------图片上传-----------------------------------
             HttpPostedFile upfile = context.Request.Files["Filedata"];
-            string id_core = context.Request["id_core"];//设置图片保存的文件名
+            string id_core = Path.GetFileName(context.Request["id_core"]);//设置图片保存的文件名
             string uppath = context.Server.MapPath("~/Resources/Face/");
             string saveFilePath = string.Empty;
             if (null != upfile)
@@ -51,15 +51,15 @@ namespace WebApplication1
                 {
                     Directory.CreateDirectory(uppath);
                 }
-                if (File.Exists(uppath + upfile.FileName))
+                if (File.Exists(uppath + Path.GetFileName(upfile.FileName)))
                 {
                     save_file_name = id_core + post_file_name;
                 }
                 else
-                    save_file_name = upfile.FileName;
+                    save_file_name = Path.GetFileName(upfile.FileName);
 
                 upfile.SaveAs(uppath + save_file_name);
-                saveFilePath = string.Format("/Resources/Face/{0}", save_file_name);
+                saveFilePath = uppath + save_file_name;
             }
             else//----------------------------抓怕上传-----------------------------------
             {

@@ -15,7 +15,7 @@ namespace GARMEREL.Web.Ajax
             context.Response.ContentType = "text/plain";
             context.Response.Charset = "utf-8";
             HttpPostedFile idCoreFile = context.Request.Files["Filedata"];
-            string faceid = context.Request["id_core"];
+            string faceid = Path.GetFileName(context.Request["id_core"]);
             string Img_path = context.Server.MapPath("~/Resources/Face/");
             string Img_url = string.Empty; ;
 
@@ -40,14 +40,14 @@ namespace GARMEREL.Web.Ajax
                 {
                     Directory.CreateDirectory(Img_path);
                 }
-                if (File.Exists(Img_path + idCoreFile.FileName))
+                if (File.Exists(Img_path + Path.GetFileName(idCoreFile.FileName)))
                 {
                     fileName = faceid + contentType;
                 }
                 else
-                    fileName = idCoreFile.FileName;
+                    fileName = Path.GetFileName(idCoreFile.FileName);
                 idCoreFile.SaveAs(Img_path + fileName);
-                Img_url = string.Format("/Resources/Face/{0}", fileName);
+                Img_url = Img_path + fileName;
             }
             else//拍照图片
             {
