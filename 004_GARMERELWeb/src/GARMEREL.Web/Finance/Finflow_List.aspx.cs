@@ -226,6 +226,7 @@ namespace GARMEREL.Web.Finance
                             Condition.Append(" and User_ID in(select User_ID From Base_UserInfoUserGroup where UserGroup_ID in(" + AllUserGroup + "))");
                         }
                     }
+                }
                     if (!string.IsNullOrEmpty(Condition.ToString()))
                     {
                         strSql1.Append(Condition);
@@ -247,9 +248,12 @@ namespace GARMEREL.Web.Finance
                                 j++;
                             }
                         }
+                        else
+                        {
+                            ORGSql = "''";
+                        }
                     }
 
-                }
             }
             return ORGSql;
         }
