@@ -109,7 +109,7 @@ namespace GARMEREL.Web.LiveTelecast
             IList groupList = ADOTKS_LiveUserGoroup.GetAll(" AND LiveUserGoroup_TelecastId='" + key.Replace("'", "''") + "'");
             foreach (PRINOVIO_LiveUserGoroup group in groupList)
             {
-                getuserlist += "Getusers2Input('" + group.LiveUserGoroup_ClassId + "|" + group.LiveUserGoroup_UserClass + "','" + group.LiveUserGoroup_ClassName + "');";
+                getuserlist += "Getusers2Input('" + System.Web.HttpUtility.JavaScriptStringEncode(group.LiveUserGoroup_ClassId + "|" + group.LiveUserGoroup_UserClass) + "','" + System.Web.HttpUtility.JavaScriptStringEncode(group.LiveUserGoroup_ClassName) + "');";
             }
         }
         /// <summary>

@@ -116,7 +116,7 @@ namespace GARMEREL.Web.Training.LiveTelecast
             IList list = ADOTKS_LiveUserGoroup.GetAll(where);
             foreach (PRINOVIO_LiveUserGoroup p in list)
             {
-                getuserlist = getuserlist + "Getusers2Input('" + p.LiveUserGoroup_ClassId + "|" + p.LiveUserGoroup_UserClass + "','" + p.LiveUserGoroup_ClassName + "');";
+                getuserlist = getuserlist + "Getusers2Input('" + System.Web.HttpUtility.JavaScriptStringEncode(p.LiveUserGoroup_ClassId + "|" + p.LiveUserGoroup_UserClass) + "','" + System.Web.HttpUtility.JavaScriptStringEncode(p.LiveUserGoroup_ClassName) + "');";
             } 
         }
         /// <summary>

@@ -59,7 +59,7 @@ namespace GARMEREL.Web.Training.Review
             IList listuser = userdal.GetAll(key);
             foreach (PRINOVIO_ReviewUser r in listuser)
             {
-                getuserlist += "Getusers2Input('" + r.UserClassID + "|" + r.UserClass + "','" + r.UserClassName + "');";
+                getuserlist += "Getusers2Input('" + System.Web.HttpUtility.JavaScriptStringEncode(r.UserClassID + "|" + r.UserClass) + "','" + System.Web.HttpUtility.JavaScriptStringEncode(r.UserClassName) + "');";
             }
 
 

@@ -102,13 +102,13 @@ namespace GARMEREL.Web.Mall.AppendShop
                                 liststr.Append("addChapList('" + model.AppendProductDetail_OtherID + "','" + HttpUtility.JavaScriptStringEncode(model.AppendProductDetail_OtherName) + "');");
                                 break;
                             case  "所属部门"://所属部门
-                                liststr.Append("Getusers2Input('" + model.AppendProductDetail_OtherID + "|"+model.AppendProductDetail_Type+"','" + model.AppendProductDetail_OtherName + "');");
+                                liststr.Append("Getusers2Input('" + HttpUtility.JavaScriptStringEncode(model.AppendProductDetail_OtherID + "|"+model.AppendProductDetail_Type) + "','" + HttpUtility.JavaScriptStringEncode(model.AppendProductDetail_OtherName) + "');");
                                 break;
                             case  "用户工作组"://用户工作组
-                                liststr.Append("Getusers2Input('" + model.AppendProductDetail_OtherID + "|" + model.AppendProductDetail_Type + "','" + model.AppendProductDetail_OtherName + "');");
+                                liststr.Append("Getusers2Input('" + HttpUtility.JavaScriptStringEncode(model.AppendProductDetail_OtherID + "|" + model.AppendProductDetail_Type) + "','" + HttpUtility.JavaScriptStringEncode(model.AppendProductDetail_OtherName) + "');");
                                 break;
                             case  "所属角色"://所属角色
-                                liststr.Append("Getusers2Input('" + model.AppendProductDetail_OtherID + "|" + model.AppendProductDetail_Type + "','" + model.AppendProductDetail_OtherName + "');");
+                                liststr.Append("Getusers2Input('" + HttpUtility.JavaScriptStringEncode(model.AppendProductDetail_OtherID + "|" + model.AppendProductDetail_Type) + "','" + HttpUtility.JavaScriptStringEncode(model.AppendProductDetail_OtherName) + "');");
                                 break;
                             case "直播"://直播
                                 liststr.Append("addLive('" + model.AppendProductDetail_OtherID + "','" + HttpUtility.JavaScriptStringEncode(model.AppendProductDetail_OtherName) + "');");

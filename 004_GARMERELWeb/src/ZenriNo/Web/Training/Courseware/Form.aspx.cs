@@ -290,7 +290,7 @@ namespace GARMEREL.Web.Training.Courseware
 
             foreach (PRINOVIO_DownloadDermission item in list)
             {
-                getuserlist += "Getusers2Input('" + item.DD_ClassID + "|" + item.DD_Class + "','" + item.DD_ClassName + "');";
+                getuserlist += "Getusers2Input('" + HttpUtility.JavaScriptStringEncode(item.DD_ClassID + "|" + item.DD_Class) + "','" + HttpUtility.JavaScriptStringEncode(item.DD_ClassName) + "');";
                 if (i == 0)
                 {
                     dd_type.Value = item.DD_Type.ToString();

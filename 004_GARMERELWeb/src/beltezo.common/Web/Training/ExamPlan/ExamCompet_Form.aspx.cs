@@ -141,7 +141,7 @@ namespace GARMEREL.Web.Training.ExamPlan
             IList list = UserDal.GetAll(" AND ExamCompetUsers_PlanId='" + _key.Replace("'", "''") + "'");
             foreach (PRINOVIO_ExamCompetUsers model in list)
             {
-                getuserlist += "Getusers2Input('" + model.ExamCompetUsers_ClassId + "|" + model.ExamCompetUsers_UserClass + "','" + model.ExamCompetUsers_ClassName + "');";
+                getuserlist += "Getusers2Input('" + HttpUtility.JavaScriptStringEncode(model.ExamCompetUsers_ClassId + "|" + model.ExamCompetUsers_UserClass) + "','" + HttpUtility.JavaScriptStringEncode(model.ExamCompetUsers_ClassName) + "');";
             }
             #region 加载课程
             if (getValue["EXAMCOMPET_EXAMID"] != null)

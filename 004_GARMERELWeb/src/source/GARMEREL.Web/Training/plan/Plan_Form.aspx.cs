@@ -119,8 +119,8 @@ namespace GARMEREL.Web.Training.plan
             var list = userdal.GetAll(" and PlanID='" + _key.Replace("'", "''") + "'");
             foreach (var item in list)
             {
-                getuserlist += "Getusers2Input('" + item.PUserClassID + "|" + item.PUserClass + "','" +
-                               item.PUserClassName + "');";
+                getuserlist += "Getusers2Input('" + System.Web.HttpUtility.JavaScriptStringEncode(item.PUserClassID + "|" + item.PUserClass) + "','" +
+                               System.Web.HttpUtility.JavaScriptStringEncode(item.PUserClassName) + "');";
             }
 
             var cslist = csdal.GetAll(" and PlanID='" + _key.Replace("'", "''") + "' order by PCSperiod asc");
