@@ -184,7 +184,10 @@ namespace GARMEREL.Web.Mall.Admin
                 }
                 else
                 {
-                    dataEntity["N_img"] = "/Resources/News/Img/nofeng.png";//相对路径存入数据库
+                    if (string.IsNullOrEmpty(DataId))
+                        dataEntity["N_img"] = "/Resources/News/Img/nofeng.png";//相对路径存入数据库
+                    else
+                        dataEntity.Remove("N_img");
                 }
                 if (string.IsNullOrEmpty(DataId))
                 {
