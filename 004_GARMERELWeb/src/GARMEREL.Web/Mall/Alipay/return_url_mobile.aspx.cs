@@ -42,7 +42,7 @@ namespace GARMEREL.Web.Mall.Alipay
                     if (Request.QueryString["result"] == "TRADE_FINISHED" || Request.QueryString["result"] == "TRADE_SUCCESS")
                     {
                         string total_fee = Request.QueryString["total_fee"];
-                        string price = Request.Form["result"];
+                        string price = Request.QueryString["price"];
                         Pay.SaveTradeOrder(out_trade_no, total_fee, price, "1");
                     }
                     else
