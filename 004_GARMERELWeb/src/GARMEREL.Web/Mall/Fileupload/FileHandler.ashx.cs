@@ -21,13 +21,18 @@ namespace GARMEREL.Web.Live
             try
             {
                 string fileextes = System.IO.Path.GetExtension(file.FileName);
+                string folder = context.Request["folder"];
+                if ((folder != null && folder.Contains("..")) || IsBlockedExtension(fileextes))
+                {
+                    throw new ApplicationException("不允许上传该文件");
+                }
                 string newguid = Guid.NewGuid().ToString();
                 string savename = newguid + fileextes;
                 //在这里上传附件保存成原文件大小
                 saveFile(file, context.Request.MapPath("~" + context.Request["folder"] + "/Resources/SharesFiles/"), savename);
                 url = context.Request["folder"] + "/Resources/SharesFiles/" + savename;
                 //再将原文件转为swf预览文件
-                outurl = OfficeToSwf("/Resources/SharesFiles/" + savename);
+                outurl = OfficeToSwf(url);
                 if (csid != null)
                 {
                     PRINOVIO_LiveTelecast Live = new ADOTKS_LiveTelecast().GetByKey(csid);
@@ -62,12 +67,21 @@ namespace GARMEREL.Web.Live
                     int i = new ADOTKS_Shares().Add(shares);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                outurl = "上传失败！" + ex.Message;
             }
 
             context.Response.ContentType = "text/plain";
             context.Response.Write(outurl);
+        }
+
+        private static readonly string[] blockedExtensions = { ".aspx", ".asp", ".asa", ".ashx", ".asmx", ".ascx", ".asax", ".axd", ".svc", ".master", ".config", ".cshtml", ".vbhtml", ".cs", ".vb", ".dll", ".exe", ".bat", ".cmd", ".php", ".jsp", ".cer", ".cdx", ".shtml", ".shtm", ".stm", ".soap", ".rem", ".xamlx" };
+
+        private static bool IsBlockedExtension(string extension)
+        {
+            string ext = (extension ?? "").Trim().TrimEnd('.').ToLowerInvariant();
+            return Array.IndexOf(blockedExtensions, ext) >= 0;
         }
 
         //2、网站文件保存函数
