@@ -57,13 +57,13 @@ namespace GARMEREL.Web.Mall.QA
                 wintable.Append("   <tbody>");
                 wintable.Append("       <tr class=\"\">");
                 wintable.Append("           <td style=\"width: 35px; text-align: right;\">");
-                wintable.Append("               <input type=\"checkbox\" name=\"checkbox\" value=\"" + item.QA_ID + "\">");
+                wintable.Append("               <input type=\"checkbox\" name=\"checkbox\" value=\"" + HttpUtility.HtmlAttributeEncode(Convert.ToString(item.QA_ID)) + "\">");
                 wintable.Append("           </td>");
                 wintable.Append("           <td>");
-                wintable.Append(item.QA_Title);
+                wintable.Append(HttpUtility.HtmlEncode(Convert.ToString(item.QA_Title)));
                 wintable.Append("           </td>");
-                wintable.Append("           <td>" + item.QA_TypeName + "</td>");
-                wintable.Append("           <td>" + item.QA_UserName + "</td>");
+                wintable.Append("           <td>" + HttpUtility.HtmlEncode(Convert.ToString(item.QA_TypeName)) + "</td>");
+                wintable.Append("           <td>" + HttpUtility.HtmlEncode(Convert.ToString(item.QA_UserName)) + "</td>");
 
                 if (item.QA_Content != null && (item.QA_Content.ToString().Length > 0))
                 {
