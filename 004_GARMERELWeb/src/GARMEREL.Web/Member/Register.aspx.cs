@@ -55,6 +55,11 @@ namespace GARMEREL.Web.Member
                         string ext = System.IO.Path.GetExtension(fileName);
                         int len = fileName.LastIndexOf(".");
                         string name = fileName.Substring(len).ToString();
+                        string[] allowExt = { ".jpg", ".jpeg", ".png", ".gif", ".bmp" };
+                        if (Array.IndexOf(allowExt, name.ToLowerInvariant()) < 0)
+                        {
+                            return;
+                        }
                         string all = DateTime.Now.Year.ToString() + DateTime.Now.Month + DateTime.Now.Day
                         + DateTime.Now.Hour + DateTime.Now.Minute + DateTime.Now.Second + DateTime.Now.Millisecond;
                         string dirpath = Server.MapPath("/Resources/" + userid + "/Img/");
@@ -76,7 +81,7 @@ namespace GARMEREL.Web.Member
 
                         ImgOperate.MakeThumbnail(dirpath, fengmian, 200, 200, "Cut", 0);//生成缩略图
 
-                        ht["User_Photo"] = "/Resources/Img/200x200_" + all + name;
+                        ht["User_Photo"] = "/Resources/" + userid + "/Img/fengmian.jpg";
 
                     }
                     if (Request.Form["i_User_Code"] != null)
@@ -226,7 +231,7 @@ namespace GARMEREL.Web.Member
                         }
                         #endregion
                         #region 注册字段
-                        if (!b_result)
+                        if (b_result)
                         {
                             RM_System_IDAO system = new RM_System_Dal();
                             flag = system.Add_AppendPropertyInstance(userid, xa.Split(';'));
