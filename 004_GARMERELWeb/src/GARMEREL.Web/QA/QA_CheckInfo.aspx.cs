@@ -65,12 +65,12 @@ namespace GARMEREL.Web.Mall.QA
                     {
                         if (qa.QA_ID == item.QA_ID)
                         {
-                            wintable.Append("   <td>" + qa.QA_Title + "</td>");
+                            wintable.Append("   <td>" + System.Web.HttpUtility.HtmlEncode(qa.QA_Title) + "</td>");
                             break;
                         }
                     }
-                    wintable.Append("           <td>" + item.QADetail_Content + "</td>");
-                    wintable.Append("           <td>" + item.QADetail_UserName + "</td>");
+                    wintable.Append("           <td>" + System.Web.HttpUtility.HtmlEncode(item.QADetail_Content) + "</td>");
+                    wintable.Append("           <td>" + System.Web.HttpUtility.HtmlEncode(item.QADetail_UserName) + "</td>");
                     wintable.Append("           <td>" + item.QADetail_CrateDate + "</td>");
                     wintable.Append("       </tr>");
 
