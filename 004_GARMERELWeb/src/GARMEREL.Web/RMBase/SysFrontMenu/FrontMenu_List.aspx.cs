@@ -57,9 +57,9 @@ namespace GARMEREL.Web.RMBase.SysFrontMenu
                 string tableid = "node-" + i;
                 TableTree_Menu.Append("<tr id='" + tableid + "'>");
                 string menuid=dr["Menu_Id"].ToString();
-                TableTree_Menu.Append("<td style='width: 230px;padding-left:20px;'><span class=\"folder\">" + dr["Menu_Name"].ToString() + "</span></td>");
+                TableTree_Menu.Append("<td style='width: 230px;padding-left:20px;'><span class=\"folder\">" + HttpUtility.HtmlEncode(dr["Menu_Name"].ToString()) + "</span></td>");
                 if (!string.IsNullOrEmpty(dr["Menu_Img"].ToString()))
-                    TableTree_Menu.Append("<td style='width: 30px;text-align:center;' class='imgtree'><img src='/Themes/images/32/" + dr["Menu_Img"].ToString() + "' style='width:16px; height:16px;vertical-align: middle;' alt=''/></td>");
+                    TableTree_Menu.Append("<td style='width: 30px;text-align:center;' class='imgtree'><img src='/Themes/images/32/" + HttpUtility.HtmlEncode(dr["Menu_Img"].ToString()) + "' style='width:16px; height:16px;vertical-align: middle;' alt=''/></td>");
                 else
                     TableTree_Menu.Append("<td style='width: 30px;text-align:center;' class='imgtree'><img src='/Themes/images/32/5005_flag.png' style='width:16px; height:16px;vertical-align: middle;' alt=''/></td>");
                 if (dr["IsShow"].ToString() == "0")
@@ -71,9 +71,9 @@ namespace GARMEREL.Web.RMBase.SysFrontMenu
                     TableTree_Menu.Append("<td style='width: 30px;text-align:center;' ><a href='javascript:void(0);' onclick='EditShow(this,\"" + menuid + "\",1)'><img src='/Themes/images/sex_null.png' style='width:16px; height:16px;vertical-align: middle;' alt=''/></a></td>");
                 }
                 TableTree_Menu.Append("<td style='width: 60px;text-align:center;'>" + LanguageHelper.GetKey("Parent", "") + "</td>");
-                TableTree_Menu.Append("<td style='width: 60px;text-align:center;'>" + dr["Target"].ToString() + "</td>");
+                TableTree_Menu.Append("<td style='width: 60px;text-align:center;'>" + HttpUtility.HtmlEncode(dr["Target"].ToString()) + "</td>");
                 TableTree_Menu.Append("<td style='width: 60px;text-align:center;'>" + dr["Sort"].ToString() + "</td>");
-                TableTree_Menu.Append("<td>" + dr["NavigateUrl"].ToString() + "</td>");
+                TableTree_Menu.Append("<td>" + HttpUtility.HtmlEncode(dr["NavigateUrl"].ToString()) + "</td>");
                 TableTree_Menu.Append("<td style='display:none'>" + dr["Menu_Id"].ToString() + "</td>");
                 TableTree_Menu.Append("</tr>");
                 TableTree_Menu.Append(GetTableTreeNode(dr["Menu_Id"].ToString(), dt, tableid, dr["Sort"].ToString(), dtwhere));
@@ -88,9 +88,9 @@ namespace GARMEREL.Web.RMBase.SysFrontMenu
                 string tableid = "node-" + AAA;
                 TableTree_StuMenu.Append("<tr id='" + tableid + "'>");
                 string menuid = dr["Menu_Id"].ToString();
-                TableTree_StuMenu.Append("<td style='width: 230px;padding-left:20px;'><span class=\"folder\">" + dr["Menu_Name"].ToString() + "</span></td>");
+                TableTree_StuMenu.Append("<td style='width: 230px;padding-left:20px;'><span class=\"folder\">" + HttpUtility.HtmlEncode(dr["Menu_Name"].ToString()) + "</span></td>");
                 if (!string.IsNullOrEmpty(dr["Menu_Img"].ToString()))
-                    TableTree_StuMenu.Append("<td style='width: 30px;text-align:center;' class='imgtree'><img src='/Themes/images/32/" + dr["Menu_Img"].ToString() + "' style='width:16px; height:16px;vertical-align: middle;' alt=''/></td>");
+                    TableTree_StuMenu.Append("<td style='width: 30px;text-align:center;' class='imgtree'><img src='/Themes/images/32/" + HttpUtility.HtmlEncode(dr["Menu_Img"].ToString()) + "' style='width:16px; height:16px;vertical-align: middle;' alt=''/></td>");
                 else
                     TableTree_StuMenu.Append("<td style='width: 30px;text-align:center;' class='imgtree'><img src='/Themes/images/32/5005_flag.png' style='width:16px; height:16px;vertical-align: middle;' alt=''/></td>");
                 if (dr["IsShow"].ToString() == "0")
@@ -102,9 +102,9 @@ namespace GARMEREL.Web.RMBase.SysFrontMenu
                     TableTree_StuMenu.Append("<td style='width: 30px;text-align:center;' ><a href='javascript:void(0);' onclick='EditShow(this,\"" + menuid + "\",1)'><img src='/Themes/images/sex_null.png' style='width:16px; height:16px;vertical-align: middle;' alt=''/></a></td>");
                 }
                 TableTree_StuMenu.Append("<td style='width: 60px;text-align:center;'>" + LanguageHelper.GetKey("Parent", "") + "</td>");
-                TableTree_StuMenu.Append("<td style='width: 60px;text-align:center;'>" + dr["Target"].ToString() + "</td>");
+                TableTree_StuMenu.Append("<td style='width: 60px;text-align:center;'>" + HttpUtility.HtmlEncode(dr["Target"].ToString()) + "</td>");
                 TableTree_StuMenu.Append("<td style='width: 60px;text-align:center;'>" + dr["Sort"].ToString() + "</td>");
-                TableTree_StuMenu.Append("<td>" + dr["NavigateUrl"].ToString() + "</td>");
+                TableTree_StuMenu.Append("<td>" + HttpUtility.HtmlEncode(dr["NavigateUrl"].ToString()) + "</td>");
                 TableTree_StuMenu.Append("<td style='display:none'>" + dr["Menu_Id"].ToString() + "</td>");
                 TableTree_StuMenu.Append("</tr>");
                 TableTree_StuMenu.Append(GetTableTreeNode(dr["Menu_Id"].ToString(), dt, tableid, dr["Sort"].ToString(), dtwhere1));
@@ -125,9 +125,9 @@ namespace GARMEREL.Web.RMBase.SysFrontMenu
                 string tableid = parentTRID + "-" + i;
                 strBuilder.Append("<tr id='" + tableid + "' class='child-of-" + parentTRID + "'>");
                 string menuid = dr["Menu_Id"].ToString();
-                strBuilder.Append("<td style='padding-left:20px;'><span class=\"folder\">" + dr["Menu_Name"].ToString() + "</span></td>");
+                strBuilder.Append("<td style='padding-left:20px;'><span class=\"folder\">" + HttpUtility.HtmlEncode(dr["Menu_Name"].ToString()) + "</span></td>");
                 if(!string.IsNullOrEmpty(dr["Menu_Img"].ToString()))
-                    strBuilder.Append("<td style='width: 30px;text-align:center;'  class='imgtree'><img src='/Themes/images/32/" + dr["Menu_Img"].ToString() + "' style='width:16px; height:16px;vertical-align: middle;' alt=''/></td>");
+                    strBuilder.Append("<td style='width: 30px;text-align:center;'  class='imgtree'><img src='/Themes/images/32/" + HttpUtility.HtmlEncode(dr["Menu_Img"].ToString()) + "' style='width:16px; height:16px;vertical-align: middle;' alt=''/></td>");
                 else
                     strBuilder.Append("<td style='width: 30px;text-align:center;'  class='imgtree'><img src='/Themes/images/32/5005_flag.png' style='width:16px; height:16px;vertical-align: middle;' alt=''/></td>");
                 if (dr["IsShow"].ToString() == "0")
@@ -139,9 +139,9 @@ namespace GARMEREL.Web.RMBase.SysFrontMenu
                     strBuilder.Append("<td style='width: 30px;text-align:center;' ><a href='javascript:void(0);' onclick='EditShow(this,\"" + menuid + "\",1)'><img src='/Themes/images/sex_null.png' style='width:16px; height:16px;vertical-align: middle;' alt=''/></a></td>");
                 }
                 strBuilder.Append("<td style='width: 60px;text-align:center;'>" + LanguageHelper.GetKey("Child", "") + "</td>");
-                strBuilder.Append("<td style='width: 60px;text-align:center;'>" + dr["Target"].ToString() + "</td>");
+                strBuilder.Append("<td style='width: 60px;text-align:center;'>" + HttpUtility.HtmlEncode(dr["Target"].ToString()) + "</td>");
                 strBuilder.Append("<td style='width: 60px;text-align:center;'>" + indexH +"-"+ dr["Sort"].ToString() + "</td>");
-                strBuilder.Append("<td>" + dr["NavigateUrl"].ToString() + "</td>");
+                strBuilder.Append("<td>" + HttpUtility.HtmlEncode(dr["NavigateUrl"].ToString()) + "</td>");
                 strBuilder.Append("<td style='display:none'>" + dr["Menu_Id"].ToString() + "</td>");
                 strBuilder.Append("</tr>");
                 strBuilder.Append(GetTableTreeNode(dr["Menu_Id"].ToString(), dtMenu, tableid,indexH+"-"+dr["Sort"].ToString(), dtWhere));
