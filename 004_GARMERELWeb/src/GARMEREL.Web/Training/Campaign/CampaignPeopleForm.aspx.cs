@@ -73,6 +73,11 @@ namespace GARMEREL.Web.Training.Campaign
             {
                 ImgOperate op = new ImgOperate();//调用图像处理类
                 string isimg = op.Verifyimg(FileUpload1);
+                if (Id.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || Id.Contains(".."))
+                {
+                    ShowMsgHelper.Alert_Error(LanguageHelper.GetKey("SB"));
+                    return;
+                }
                 string path = Server.MapPath("/Resources/Campaign/" + Id + "/");
                 if (isimg == "ok")
                 {
@@ -110,7 +115,10 @@ namespace GARMEREL.Web.Training.Campaign
             {
                 keyValueExt["CampaignPeople_CheckTime"] = "";
             }
-            keyValueExt["CampaignPeople_Pwd"] = Md5Helper.MD5(CampaignPeople_Pwd.Value.Trim().Replace(" ", ""), 32);
+            if (!string.IsNullOrEmpty(key) && CampaignPeople_Pwd.Value.Trim() == "******")
+                keyValueExt.Remove("CampaignPeople_Pwd");
+            else
+                keyValueExt["CampaignPeople_Pwd"] = Md5Helper.MD5(CampaignPeople_Pwd.Value.Trim().Replace(" ", ""), 32);
             keyValueExt["Campaign_Id"] = id;
             keyValueExt["CampaignPeople_Id"] = Id;
             keyValueExt["CampaignPeople_remark"] = "管理员";
