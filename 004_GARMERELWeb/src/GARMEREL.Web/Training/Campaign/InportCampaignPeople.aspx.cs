@@ -45,9 +45,10 @@ namespace GARMEREL.Web.Training.Campaign
                 {
                     sFileName = sFileName.Substring(sFileName.LastIndexOf("\\") + 1);
                 }
+                sFileName = Path.GetFileName(sFileName);
 
-                string sValue = System.Web.HttpContext.Current.Server.MapPath("/Resources/");
-                sValue += sFileName;
+                string sValue = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+                sValue += Path.GetExtension(sFileName);
                 file.PostedFile.SaveAs(sValue);
                 dt = ExcelToDS(sValue);
                 //数据表结构体
@@ -61,7 +62,7 @@ namespace GARMEREL.Web.Training.Campaign
                 {
                     importTable.Columns.Add("CampaignPeople_No", System.Type.GetType("System.String"));
                 }
-                if (dt.Columns.Contains("密码1"))
+                if (dt.Columns.Contains("密码"))
                 {
                     importTable.Columns.Add("CampaignPeople_Pwd", System.Type.GetType("System.String"));
                 }
@@ -100,7 +101,7 @@ namespace GARMEREL.Web.Training.Campaign
                             cw = false;
                         }
 
-                        if (dt.Select("手机号=" + item["手机号"].ToString().Replace(" ", "")).Length > 1 || item["手机号"].ToString().Replace(" ", "").Trim().Length != 11)
+                        if (CountPhone(item["手机号"].ToString().Replace(" ", "")) > 1 || item["手机号"].ToString().Replace(" ", "").Trim().Length != 11)
                         {
                             err += " [手机号重复或手机号错误] ";
                             cw = true;
@@ -125,7 +126,7 @@ namespace GARMEREL.Web.Training.Campaign
                             {
                                 importRow["CampaignPeople_No"] = item["手机号"].ToString().Replace(" ", "");//手机
                             }
-                            if (dt.Columns.Contains("密码1"))
+                            if (dt.Columns.Contains("密码"))
                             {
                                 importRow["CampaignPeople_Pwd"] = Md5Helper.MD5(item["密码"].ToString().Replace(" ", ""), 32);//密码
                             }
@@ -186,6 +187,19 @@ namespace GARMEREL.Web.Training.Campaign
                 ShowMsgHelper.Alert_Error("文件不能为空！");
             }
            
+        }
+
+        private int CountPhone(string phone)
+        {
+            int n = 0;
+            foreach (DataRow r in dt.Rows)
+            {
+                if (r["手机号"].ToString().Replace(" ", "") == phone)
+                {
+                    n++;
+                }
+            }
+            return n;
         }
 
         private void Verification(DataRow item, string err)
