@@ -94,7 +94,7 @@ namespace GARMEREL.Web.Training.Certificate
             else
                 guid = key;
 
-            ht["Certificate_Icon"] = string.Format("/Themes/Images/32/{0}", Certificate_Icon.Value);
+            ht["Certificate_Icon"] = Certificate_Icon.Value.StartsWith("/Themes/Images/32/") ? Certificate_Icon.Value : string.Format("/Themes/Images/32/{0}", Certificate_Icon.Value);
             ht["Certificate_Id"] = guid;
             ht["Certificate_TypeName"] = Certificate_TypeId.Items[Certificate_TypeId.SelectedIndex].Text.Replace("-", "").Trim();
             if (DataFactory.SqlDataBase().Submit_AddOrEdit("PRINOVIO_Certificate", "Certificate_Id", key, ht))
