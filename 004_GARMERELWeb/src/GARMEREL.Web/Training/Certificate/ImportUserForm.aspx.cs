@@ -29,7 +29,13 @@ namespace GARMEREL.Web.Training.Certificate
             IDbHelper sql = new SqlServerHelper("");
             if (File23 != null)
             {
-                string fileName = File23.FileName;
+                string fileName = System.IO.Path.GetFileName(File23.FileName);
+                string fileExt = System.IO.Path.GetExtension(fileName).ToLower();
+                if (fileExt != ".xls" && fileExt != ".xlsx")
+                {
+                    ShowMsgHelper.Alert_Error("操作失败！");
+                    return;
+                }
                 if (fileName.Contains("\\"))
                 {
                     fileName = fileName.Substring(fileName.LastIndexOf("\\") + 1, fileName.Length - (fileName.LastIndexOf("\\") + 1));
