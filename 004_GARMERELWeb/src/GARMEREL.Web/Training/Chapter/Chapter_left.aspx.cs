@@ -11,6 +11,7 @@ using RM.Common.DotNetUI;
 using System;
 using System.Data;
 using System.Text;
+using System.Web;
 using CalroTra.Dal;
 using CalroTra.Models;
 
@@ -56,7 +57,7 @@ namespace GARMEREL.Web.Training.Chapter
                         foreach (DataRow dr in drs)
                         {
                             strHtml.Append("<li>");
-                            strHtml.Append("<div onclick=\"questionNum('" + dr["CoursewareType_CtName"].ToString() + "', '" + dr["CoursewareType_CtId"].ToString() + "')\">" + dr["CoursewareType_CtName"].ToString() + "<span> ( " + ((dr["CoursewareType_QuestionsCount"].ToString() != "" && dr["CoursewareType_QuestionsCount"] != null) ? dr["CoursewareType_QuestionsCount"].ToString() : "0") + " " + LanguageHelper.GetKey("ChapterList_ti") + " )</span>");
+                            strHtml.Append("<div onclick=\"questionNum('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(dr["CoursewareType_CtName"].ToString())) + "', '" + dr["CoursewareType_CtId"].ToString() + "')\">" + HttpUtility.HtmlEncode(dr["CoursewareType_CtName"].ToString()) + "<span> ( " + ((dr["CoursewareType_QuestionsCount"].ToString() != "" && dr["CoursewareType_QuestionsCount"] != null) ? dr["CoursewareType_QuestionsCount"].ToString() : "0") + " " + LanguageHelper.GetKey("ChapterList_ti") + " )</span>");
                             strHtml.Append("<span style='display:none'>" + dr["CoursewareType_CtId"].ToString() + "</span></div>");
                             strHtml.Append(GetTreeNode(dr["CoursewareType_CtId"].ToString(), ds.Tables[0]));
                             strHtml.Append("</li>");
@@ -70,7 +71,7 @@ namespace GARMEREL.Web.Training.Chapter
                             foreach (DataRow dr in ds.Tables[0].Rows)
                             {
                                 strHtml.Append("<li>");
-                                strHtml.Append("<div onclick=\"questionNum('" + dr["CoursewareType_CtName"].ToString() + "', '" + dr["CoursewareType_CtId"].ToString() + "')\">" + dr["CoursewareType_CtName"].ToString() + "<span> ( " + ((dr["CoursewareType_QuestionsCount"].ToString() != "" && dr["CoursewareType_QuestionsCount"] != null) ? dr["CoursewareType_QuestionsCount"].ToString() : "0") + " " + LanguageHelper.GetKey("ChapterList_ti") + " )</span>");
+                                strHtml.Append("<div onclick=\"questionNum('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(dr["CoursewareType_CtName"].ToString())) + "', '" + dr["CoursewareType_CtId"].ToString() + "')\">" + HttpUtility.HtmlEncode(dr["CoursewareType_CtName"].ToString()) + "<span> ( " + ((dr["CoursewareType_QuestionsCount"].ToString() != "" && dr["CoursewareType_QuestionsCount"] != null) ? dr["CoursewareType_QuestionsCount"].ToString() : "0") + " " + LanguageHelper.GetKey("ChapterList_ti") + " )</span>");
                                 strHtml.Append("<span style='display:none'>" + dr["CoursewareType_CtId"].ToString() + "</span></div>");
                                 strHtml.Append("</li>");
                             }
@@ -99,7 +100,7 @@ namespace GARMEREL.Web.Training.Chapter
                             foreach (DataRowView drv in dv)
                             {
                                 strHtml.Append("<li>");
-                                strHtml.Append("<div onclick=\"questionNum('" + drv["CoursewareType_CtName"].ToString() + "', '" + drv["CoursewareType_CtId"].ToString() + "')\">" + drv["CoursewareType_CtName"].ToString() + "<span> ( " + ((drv["CoursewareType_QuestionsCount"].ToString() != "" && drv["CoursewareType_QuestionsCount"] != null) ? drv["CoursewareType_QuestionsCount"].ToString() : "0") + " " + LanguageHelper.GetKey("ChapterList_ti") + " )</span>");
+                                strHtml.Append("<div onclick=\"questionNum('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(drv["CoursewareType_CtName"].ToString())) + "', '" + drv["CoursewareType_CtId"].ToString() + "')\">" + HttpUtility.HtmlEncode(drv["CoursewareType_CtName"].ToString()) + "<span> ( " + ((drv["CoursewareType_QuestionsCount"].ToString() != "" && drv["CoursewareType_QuestionsCount"] != null) ? drv["CoursewareType_QuestionsCount"].ToString() : "0") + " " + LanguageHelper.GetKey("ChapterList_ti") + " )</span>");
                                 strHtml.Append("<span style='display:none'>" + drv["CoursewareType_CtId"].ToString() + "</span></div>");
                                 strHtml.Append(GetTreeNode(drv["CoursewareType_CtId"].ToString(), dtAllType));
                                 strHtml.Append("</li>");
@@ -116,7 +117,7 @@ namespace GARMEREL.Web.Training.Chapter
                                 {
                                     strHtml.Append("<li>");
 
-                                    strHtml.Append("<div onclick=\"questionNum('" + drv["CoursewareType_CtName"].ToString() + "', '" + drv["CoursewareType_CtId"].ToString() + "')\">" + drv["CoursewareType_CtName"].ToString() + "<span> ( " + ((drv["CoursewareType_QuestionsCount"].ToString() != "" && drv["CoursewareType_QuestionsCount"] != null) ? drv["CoursewareType_QuestionsCount"].ToString() : "0") + " " + LanguageHelper.GetKey("ChapterList_ti") + " )</span>");
+                                    strHtml.Append("<div onclick=\"questionNum('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(drv["CoursewareType_CtName"].ToString())) + "', '" + drv["CoursewareType_CtId"].ToString() + "')\">" + HttpUtility.HtmlEncode(drv["CoursewareType_CtName"].ToString()) + "<span> ( " + ((drv["CoursewareType_QuestionsCount"].ToString() != "" && drv["CoursewareType_QuestionsCount"] != null) ? drv["CoursewareType_QuestionsCount"].ToString() : "0") + " " + LanguageHelper.GetKey("ChapterList_ti") + " )</span>");
 
                                     strHtml.Append("<span style='display:none'>" + drv["CoursewareType_CtId"].ToString() + "</span></div>");
 
@@ -148,7 +149,7 @@ namespace GARMEREL.Web.Training.Chapter
                                     {
                                         Bools = true;
                                         strHtml.Append("<li>");
-                                        strHtml.Append("<div onclick=\"questionNum('" + drv["CoursewareType_CtName"].ToString() + "', '" + drv["CoursewareType_CtId"].ToString() + "')\">" + drv["CoursewareType_CtName"].ToString() + "<span> ( " + ((drv["CoursewareType_QuestionsCount"].ToString() != "" && drv["CoursewareType_QuestionsCount"] != null) ? drv["CoursewareType_QuestionsCount"].ToString() : "0") + " " + LanguageHelper.GetKey("ChapterList_ti") + " )</span>");
+                                        strHtml.Append("<div onclick=\"questionNum('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(drv["CoursewareType_CtName"].ToString())) + "', '" + drv["CoursewareType_CtId"].ToString() + "')\">" + HttpUtility.HtmlEncode(drv["CoursewareType_CtName"].ToString()) + "<span> ( " + ((drv["CoursewareType_QuestionsCount"].ToString() != "" && drv["CoursewareType_QuestionsCount"] != null) ? drv["CoursewareType_QuestionsCount"].ToString() : "0") + " " + LanguageHelper.GetKey("ChapterList_ti") + " )</span>");
                                         strHtml.Append("<span style='display:none'>" + drv["CoursewareType_CtId"].ToString() + "</span></div>");
                                         strHtml.Append(GetTreeNode(drv["CoursewareType_CtId"].ToString(), dtAllType));
 
@@ -167,7 +168,7 @@ namespace GARMEREL.Web.Training.Chapter
                                             Bools = true;
                                             strHtml.Append("<li>");
 
-                                            strHtml.Append("<div onclick=\"questionNum('" + drv["CoursewareType_CtName"].ToString() + "', '" + drv["CoursewareType_CtId"].ToString() + "')\">" + drv["CoursewareType_CtName"].ToString() + "<span> ( " + ((drv["CoursewareType_QuestionsCount"].ToString() != "" && drv["CoursewareType_QuestionsCount"] != null) ? drv["CoursewareType_QuestionsCount"].ToString() : "0") + " " + LanguageHelper.GetKey("ChapterList_ti") + " )</span>");
+                                            strHtml.Append("<div onclick=\"questionNum('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(drv["CoursewareType_CtName"].ToString())) + "', '" + drv["CoursewareType_CtId"].ToString() + "')\">" + HttpUtility.HtmlEncode(drv["CoursewareType_CtName"].ToString()) + "<span> ( " + ((drv["CoursewareType_QuestionsCount"].ToString() != "" && drv["CoursewareType_QuestionsCount"] != null) ? drv["CoursewareType_QuestionsCount"].ToString() : "0") + " " + LanguageHelper.GetKey("ChapterList_ti") + " )</span>");
 
                                             strHtml.Append("<span style='display:none'>" + drv["CoursewareType_CtId"].ToString() + "</span></div>");
 
@@ -211,7 +212,7 @@ namespace GARMEREL.Web.Training.Chapter
                 foreach (DataRowView drv in dv)
                 {
                     htmlBuilder.Append("<li>");
-                    htmlBuilder.Append("<div onclick=\"questionNum('" + drv["CoursewareType_CtName"].ToString() + "', '" + drv["CoursewareType_CtId"].ToString() + "')\">" + drv["CoursewareType_CtName"] + "<span> ( " + ((drv["CoursewareType_QuestionsCount"].ToString() != "" && drv["CoursewareType_QuestionsCount"] != null) ? drv["CoursewareType_QuestionsCount"].ToString() : "0") + " " + LanguageHelper.GetKey("ChapterList_ti") + " )</span>");
+                    htmlBuilder.Append("<div onclick=\"questionNum('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(drv["CoursewareType_CtName"].ToString())) + "', '" + drv["CoursewareType_CtId"].ToString() + "')\">" + HttpUtility.HtmlEncode(drv["CoursewareType_CtName"].ToString()) + "<span> ( " + ((drv["CoursewareType_QuestionsCount"].ToString() != "" && drv["CoursewareType_QuestionsCount"] != null) ? drv["CoursewareType_QuestionsCount"].ToString() : "0") + " " + LanguageHelper.GetKey("ChapterList_ti") + " )</span>");
                     htmlBuilder.Append("<span style='display:none'>" + drv["CoursewareType_CtId"].ToString() + "</span></div>");
                     htmlBuilder.Append(GetTreeNode(drv["CoursewareType_CtId"].ToString(), dtNode));
 
