@@ -61,7 +61,7 @@ namespace GARMEREL.Web.Training.plan
                 }
                 else if (RequestSession.GetSessionUser().RoleType.ToString() == "4")
                 {
-                    where2 = " AND PRINOVIO_Courseware.Courseware_CsTeacherId IN ( select user_id from Base_StaffOrganize where Organization_ID in( select Organization_ID from Base_StaffOrganize where User_ID='" + RequestSession.GetSessionUser().UserId + "' )) or Courseware_CsID IN( select CEId from PRINOVIO_UserRightCE where  User_ID='" + RequestSession.GetSessionUser().UserId + "' and status=0)";
+                    where2 = " AND (PRINOVIO_Courseware.Courseware_CsTeacherId IN ( select user_id from Base_StaffOrganize where Organization_ID in( select Organization_ID from Base_StaffOrganize where User_ID='" + RequestSession.GetSessionUser().UserId + "' )) or Courseware_CsID IN( select CEId from PRINOVIO_UserRightCE where  User_ID='" + RequestSession.GetSessionUser().UserId + "' and status=0))";
                 }
             }
             if (str != null && str != "")

@@ -50,7 +50,7 @@ namespace GARMEREL.Web.Training.Courseware
                 }
                 else if (RequestSession.GetSessionUser().RoleType.ToString() == "4")
                 {
-                    strWhere.Append(" AND Shares_SaCsId IN (select Courseware_CsID from PRINOVIO_Courseware where Courseware_CsTeacherId in(  select user_id from Base_StaffOrganize where Organization_ID in( select Organization_ID from Base_StaffOrganize where User_ID='" + userId + "' ))) or Shares_SaCsId IN( select CEId from PRINOVIO_UserRightCE where  User_ID='" + userId + "' and status=0)");
+                    strWhere.Append(" AND (Shares_SaCsId IN (select Courseware_CsID from PRINOVIO_Courseware where Courseware_CsTeacherId in(  select user_id from Base_StaffOrganize where Organization_ID in( select Organization_ID from Base_StaffOrganize where User_ID='" + userId + "' ))) or Shares_SaCsId IN( select CEId from PRINOVIO_UserRightCE where  User_ID='" + userId + "' and status=0))");
                 }
 
             }

@@ -65,7 +65,7 @@ namespace GARMEREL.Web.Training.TrainingTest
                 }
                 else if (RequestSession.GetSessionUser().RoleType.ToString() == "4")
                 {
-                    strWhere.Append(" AND PRINOVIO_ExaminationPaper.Examination_UserID IN ( select user_id from Base_StaffOrganize where Organization_ID in( select Organization_ID from Base_StaffOrganize where User_ID='" + RequestSession.GetSessionUser().UserId + "' )) or Examination_EpId IN( select CEId from PRINOVIO_UserRightCE where  User_ID='" + RequestSession.GetSessionUser().UserId + "' and status=1)");
+                    strWhere.Append(" AND (PRINOVIO_ExaminationPaper.Examination_UserID IN ( select user_id from Base_StaffOrganize where Organization_ID in( select Organization_ID from Base_StaffOrganize where User_ID='" + RequestSession.GetSessionUser().UserId + "' )) or Examination_EpId IN( select CEId from PRINOVIO_UserRightCE where  User_ID='" + RequestSession.GetSessionUser().UserId + "' and status=1))");
                 }
             }
             if (!string.IsNullOrEmpty(examType) && Regex.IsMatch(examType, @"^[0-9A-Za-z_,'\s-]+$")) strWhere.AppendFormat(" AND PRINOVIO_ExaminationPaper.EXAMINATION_EXAMTYPE IN ({0}) ", examType);
