@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Web;
 using System.Web.UI;
 using RM.Common.DotNetData;
 using GARMEREL.Web.App_Code;
@@ -51,7 +52,7 @@ namespace GARMEREL.Web.Training.Courseware
                         for (int i = 0; i < dtscript.Rows.Count; i++)
                         {
                             k2 = k2 + (dtscript.Rows[i]["Script_Time"].ToString() == "" ? "0" : dtscript.Rows[i]["Script_Time"].ToString()) + "|";
-                            n = n + dtscript.Rows[i]["Script_title"].ToString() + "|";
+                            n = n + HttpUtility.JavaScriptStringEncode(dtscript.Rows[i]["Script_title"].ToString()) + "|";
                         }
                         if (k2 != null && k2.Length > 0 && n != null && n.Length > 0)
                         {
@@ -62,10 +63,10 @@ namespace GARMEREL.Web.Training.Courseware
                             strtitle = "k: '" + k2 + "',n: '" + n + "',";
                         }
                     }
-                    this.getflashvars += "var fv" + num.ToString() + "= {f: '" + model.CoursewareDetail_FileResource + "',c: 0,p:1," + strtitle + "b: 0};";
+                    this.getflashvars += "var fv" + num.ToString() + "= {f: '" + HttpUtility.JavaScriptStringEncode(model.CoursewareDetail_FileResource) + "',c: 0,p:1," + strtitle + "b: 0};";
                     //p:1为自动使用ｆｕｌｌ模式，2为　半模式，
 
-                    this.CdTitle += "<li><a href=\"#\" onclick=\"OnButton('" + model.CoursewareDetail_CdId + "',fv" + num.ToString() + ")\">" + model.CoursewareDetail_Name + "</a></li>";
+                    this.CdTitle += "<li><a href=\"#\" onclick=\"OnButton('" + model.CoursewareDetail_CdId + "',fv" + num.ToString() + ")\">" + HttpUtility.HtmlEncode(model.CoursewareDetail_Name) + "</a></li>";
                     num++;
                 }
             }
