@@ -76,14 +76,14 @@ namespace GARMEREL.Web.Training.Courseware
             option += "<option value='0'>" + @LanguageHelper.GetKey("Courseware_Script_Form_Parant") + "</option>";
             foreach (DataRowView drv in dv)
             {
-                option += "<option value='" + drv["Script_ID"] + "'>" + drv["Script_Title"] + "</option>";
+                option += "<option value='" + HttpUtility.HtmlEncode(Convert.ToString(drv["Script_ID"])) + "'>" + HttpUtility.HtmlEncode(Convert.ToString(drv["Script_Title"])) + "</option>";
             }
             option += "  </select>";
             IList shares = new ADOTKS_Shares().GetCSsharesByCsId(cskey);
             officeoption = "<select id=\"ofs\">";
             foreach (PRINOVIO_Shares item in shares)
             {
-                officeoption += "<option value='" + item.Shares_FilePath + "'>" + item.Shares_FileName + "</option>";
+                officeoption += "<option value='" + HttpUtility.HtmlEncode(Convert.ToString(item.Shares_FilePath)) + "'>" + HttpUtility.HtmlEncode(Convert.ToString(item.Shares_FileName)) + "</option>";
             }
             officeoption += "  </select>";
         }
