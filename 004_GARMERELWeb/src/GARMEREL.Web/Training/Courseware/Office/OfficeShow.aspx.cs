@@ -42,7 +42,7 @@ namespace GARMEREL.Web.Training.Courseware.Office
                     ADOTKS_DownloadDermission dadao = new ADOTKS_DownloadDermission();
                     if (dadao.GetUserDown(id, RequestSession.GetSessionUser().UserId.ToString(), " and ( DD_Type=0 or DD_Type=2 )") > 0)
                     {
-                        downbutton = "<a href=\"/Training/Learn/Learn_Shares.aspx?id=0&url=" + officepath + "\" target=\"_blank\" class=\"dc_submit closeLive\" style=\"transition: all 0.2s linear 0s; vertical-align: bottom; width: 90px; height: 30px; line-height: 30px; background-color: Red; background-color: #d33031; display: block; text-align: center; color: White; margin-top: 8px; margin-right: 8px; float: right;\">下载文档</a>";
+                        downbutton = "<a href=\"/Training/Learn/Learn_Shares.aspx?id=0&url=" + HttpUtility.UrlEncode(officepath) + "\" target=\"_blank\" class=\"dc_submit closeLive\" style=\"transition: all 0.2s linear 0s; vertical-align: bottom; width: 90px; height: 30px; line-height: 30px; background-color: Red; background-color: #d33031; display: block; text-align: center; color: White; margin-top: 8px; margin-right: 8px; float: right;\">下载文档</a>";
                     }
                 }
                 IList<PRINOVIO_ExaminationPaper> list = new ADOTKS_ExaminationPaper().GetListByCoursewareKey(Request["key"], 0);
