@@ -13,7 +13,7 @@
     }
     document.addEventListener("click", function (e) {
         var tr = e.target.closest ? e.target.closest("#groups tr") : null;
-        if (tr && tr.cells.length > 1) { cgid = tr.cells[1].innerHTML; document.getElementById("groupName").innerHTML = tr.cells[0].innerText; CowTabPage(1); }
+        if (tr && tr.cells.length > 1) { cgid = tr.cells[1].innerHTML; document.getElementById("groupName").textContent = tr.cells[0].innerText; CowTabPage(1); }
     });
     function saveCustom() {
         var ids = [], boxes = document.getElementsByName("courseName");

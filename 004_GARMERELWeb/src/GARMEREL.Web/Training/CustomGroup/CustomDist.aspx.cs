@@ -60,26 +60,26 @@ namespace GARMEREL.Web.Training.CustomGroup
                             {
                                 if (dtCS.Select("CSID='" + model.Courseware_CsID + "'").Length > 0)
                                 {
-                                    strdt.Append("<tr><td ><input type=\"checkbox\" value=\"" + model.Courseware_CsID + "\" name=\"courseName\" checked=\"checked\" /></td><td>" + model.Courseware_CsName + "</td><td>" + model.CoursewareType_CtName + "</td></tr>");
+                                    strdt.Append("<tr><td ><input type=\"checkbox\" value=\"" + model.Courseware_CsID + "\" name=\"courseName\" checked=\"checked\" /></td><td>" + Server.HtmlEncode(model.Courseware_CsName) + "</td><td>" + Server.HtmlEncode(model.CoursewareType_CtName) + "</td></tr>");
                                 }
                                 else
                                 {
-                                    strdt.Append("<tr><td ><input type=\"checkbox\" value=\"" + model.Courseware_CsID + "\" name=\"courseName\"  /></td><td>" + model.Courseware_CsName + "</td><td>" + model.CoursewareType_CtName + "</td></tr>");
+                                    strdt.Append("<tr><td ><input type=\"checkbox\" value=\"" + model.Courseware_CsID + "\" name=\"courseName\"  /></td><td>" + Server.HtmlEncode(model.Courseware_CsName) + "</td><td>" + Server.HtmlEncode(model.CoursewareType_CtName) + "</td></tr>");
                                 }
                             }
                             else
                             {
-                                strdt.Append("<tr><td ><input type=\"checkbox\" value=\"" + model.Courseware_CsID + "\" name=\"courseName\"  /></td><td>" + model.Courseware_CsName + "</td><td>" + model.CoursewareType_CtName + "</td></tr>");
+                                strdt.Append("<tr><td ><input type=\"checkbox\" value=\"" + model.Courseware_CsID + "\" name=\"courseName\"  /></td><td>" + Server.HtmlEncode(model.Courseware_CsName) + "</td><td>" + Server.HtmlEncode(model.CoursewareType_CtName) + "</td></tr>");
                             }
                         }
                         int totelPage = 1;
-                        if (list.Count % 12 != 0)
+                        if (Count % 12 != 0)
                         {
-                            totelPage = list.Count / 12 + 1;
+                            totelPage = Count / 12 + 1;
                         }
                         else
                         {
-                            totelPage = list.Count / 12;
+                            totelPage = Count / 12;
                         }
                         strdt.Append("<tr ><td style=\"border:0px;\"></td><td style=\"border:0px;\"><div class=\"Page\"><input type=\"button\" class=\"button\" value=\"<- " + LanguageHelper.GetKey("Page_UpPage") + " \" " + (page == 1 ? "disabled=true" : "") + " onclick=\"CowTabPage('" + (page - 1) + "')\"/> <input type=\"button\" class=\"button\" " + (page == totelPage ? "disabled=true" : "") + " value=\" " + LanguageHelper.GetKey("Page_DownPage") + " ->\" onclick=\"CowTabPage('" + (page + 1) + "')\"/></div></td>");
                         Response.Write(strdt.ToString());
@@ -168,7 +168,7 @@ namespace GARMEREL.Web.Training.CustomGroup
                                 DataRowView dr1 = (DataRowView)item;
                                 string parentTRID = "node-" + o.ToString();
                                 TableTree_CoursewareType.Append("<tr id='" + parentTRID + "'>");
-                                TableTree_CoursewareType.Append("<td style='padding-left:20px;'><span class=\"folder\">" + dr1["CGName"].ToString() + "</span></td>");
+                                TableTree_CoursewareType.Append("<td style='padding-left:20px;'><span class=\"folder\">" + System.Web.HttpUtility.HtmlEncode(dr1["CGName"].ToString()) + "</span></td>");
                                 TableTree_CoursewareType.Append("<td style='display:none'>" + dr1["CGID"].ToString() + "</td>");
                                 TableTree_CoursewareType.Append("</tr>");
                                 TableTree_CoursewareType.Append(GetTableTreeNode(dr1["CGID"].ToString(), dt, parentTRID, ""));
@@ -189,7 +189,7 @@ namespace GARMEREL.Web.Training.CustomGroup
                     DataRowView dr1 = (DataRowView)item;
                     string parentTRID = "node-" + o.ToString();
                     TableTree_CoursewareType.Append("<tr id='" + parentTRID + "'>");
-                    TableTree_CoursewareType.Append("<td style='padding-left:20px;'><span class=\"folder\">" + dr1["CGName"].ToString() + "</span></td>");
+                    TableTree_CoursewareType.Append("<td style='padding-left:20px;'><span class=\"folder\">" + System.Web.HttpUtility.HtmlEncode(dr1["CGName"].ToString()) + "</span></td>");
                     TableTree_CoursewareType.Append("<td style='display:none'>" + dr1["CGID"].ToString() + "</td>");
                     TableTree_CoursewareType.Append("</tr>");
                     TableTree_CoursewareType.Append(GetTableTreeNode(dr1["CGID"].ToString(), dt, parentTRID, ""));
@@ -208,7 +208,7 @@ namespace GARMEREL.Web.Training.CustomGroup
                 DataRowView dr = (DataRowView)item;
                 string ptID = parentTRID + "-" + o.ToString();
                 strBulid.Append("<tr id='" + ptID + "' class='child-of-" + parentTRID + "'>");
-                strBulid.Append("<td style='padding-left:20px;'><span class=\"folder\">" + dr["CGName"].ToString() + "</span></td>");
+                strBulid.Append("<td style='padding-left:20px;'><span class=\"folder\">" + System.Web.HttpUtility.HtmlEncode(dr["CGName"].ToString()) + "</span></td>");
                 strBulid.Append("<td style='display:none'>" + dr["CGID"].ToString() + "</td>");
                 strBulid.Append("</tr>");
                 strBulid.Append(GetTableTreeNode(dr["CGID"].ToString(), dtMenu, ptID, ""));

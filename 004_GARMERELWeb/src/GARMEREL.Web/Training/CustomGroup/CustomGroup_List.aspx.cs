@@ -63,7 +63,7 @@ select @UserID ");
                             {
                                 string treeID = "node-" + count.ToString();
                                 TableTree_CoursewareType.Append("<tr id='" + treeID + "'>");
-                                TableTree_CoursewareType.Append("<td style='padding-left:20px;'><span class=\"folder\">" + row["CGName"].ToString() + "</span></td>");
+                                TableTree_CoursewareType.Append("<td style='padding-left:20px;'><span class=\"folder\">" + HttpUtility.HtmlEncode(row["CGName"].ToString()) + "</span></td>");
                                 TableTree_CoursewareType.Append("<td style='display:none'>" + row["CGID"].ToString() + "</td>");
                                 TableTree_CoursewareType.Append("<td style=\"padding-left:20px;\">" + row["CGDescr"].ToString() + "</td>");
                                 TableTree_CoursewareType.Append("<td style=\"padding-left:20px;\">" + row["CustomGroup_Count"].ToString() + "</td>");
@@ -85,7 +85,7 @@ select @UserID ");
                 {
                     string treeID = "node-" + count.ToString();
                     TableTree_CoursewareType.Append("<tr id='" + treeID + "'>");
-                    TableTree_CoursewareType.Append("<td style='padding-left:20px;'><span class=\"folder\">" + row["CGName"].ToString() + "</span></td>");
+                    TableTree_CoursewareType.Append("<td style='padding-left:20px;'><span class=\"folder\">" + HttpUtility.HtmlEncode(row["CGName"].ToString()) + "</span></td>");
                     TableTree_CoursewareType.Append("<td style='display:none'>" + row["CGID"].ToString() + "</td>");
                     TableTree_CoursewareType.Append("<td style=\"padding-left:20px;\">" + row["CGDescr"].ToString() + "</td>");
                     TableTree_CoursewareType.Append("<td style=\"padding-left:20px;\">" + row["CustomGroup_Count"].ToString() + "</td>");
@@ -111,7 +111,7 @@ select @UserID ");
             {
                 string thisTreeID = parentTRID + "-" + count.ToString();
                 stringBuilder.Append("<tr id='" + thisTreeID + "' class='child-of-" + parentTRID + "'>");
-                stringBuilder.Append("<td style='padding-left:20px;'><span class=\"folder\">" + row["CGName"].ToString() + "</span></td>");
+                stringBuilder.Append("<td style='padding-left:20px;'><span class=\"folder\">" + HttpUtility.HtmlEncode(row["CGName"].ToString()) + "</span></td>");
                 stringBuilder.Append("<td style='display:none'>" + row["CGID"].ToString() + "</td>");
                 stringBuilder.Append("<td style=\"padding-left:20px;\">" + row["CustomGroup_Count"].ToString() + "</td>");
                 stringBuilder.Append("<td style=\"padding-left:20px;\">" + row["CustomGroup_Organize"].ToString() + "</td>");
