@@ -43,7 +43,7 @@ namespace GARMEREL.Web.Training.CustomGroup
                         strhtml.Append("<ul>");
                         foreach (PRINOVIO_CustomGroup cgro in li)
                         {
-                            strhtml.AppendFormat("<li><a href=\"javascript:void(0)\" class=\"promptLink\" onclick=\"choiseExam(this,arguments[0],'{3}')\"  data=\"{0}\">{1}<span>{2}</span></a></li>", cgro.CGID, cgro.CGName, cgro.Remark1, "");
+                            strhtml.AppendFormat("<li><a href=\"javascript:void(0)\" class=\"promptLink\" onclick=\"choiseExam(this,arguments[0],'{3}')\"  data=\"{0}\">{1}<span>{2}</span></a></li>", cgro.CGID, HttpUtility.HtmlEncode(cgro.CGName), cgro.Remark1, "");
                         }
                         strhtml.Append("</ul>");
                         context.Response.Write(strhtml.ToString());
