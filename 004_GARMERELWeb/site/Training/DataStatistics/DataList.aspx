@@ -38,7 +38,7 @@
         x.send();
     }
     // 成绩格: 鼠标移上显示其 data (正确率或直播点评), 移开隐藏
-    function mouover(el) { var t = document.getElementById("tip"); t.innerHTML = el.getAttribute("data"); t.style.display = ""; }
+    function mouover(el) { var t = document.getElementById("tip"); t.textContent = el.getAttribute("data"); t.style.display = ""; }
     function mouout(el) { document.getElementById("tip").style.display = "none"; }
     function $(sel) { var e = document.querySelector(sel); return { html: function () { return e.innerHTML; } }; } // 导出脚本只用 $("#table1").html()
     <%= script %>

@@ -57,7 +57,7 @@ namespace GARMEREL.Web.Training.DataStatistics
             this.Unnamed1.Text = LanguageHelper.GetKey("GetButton");
             this.daochu.Text = LanguageHelper.GetKey("DaoChu");
             sqlstr = "";
-            DataBindGrid(null);
+            Unnamed1_Click(sender, e);
         }
         /// <summary>
         /// 部门
@@ -244,13 +244,13 @@ where b1.Organization_ID ='" + org1.ExamPlanUsers_ClassId + @"' and b3.user_name
                     {
                         contentHtml.Append("<td></td>");
                     }
-                    contentHtml.Append("<td>" + dr["User_Code"] + "</td>");
-                    contentHtml.Append("<td>" + dr["User_Name"] + "</td>");
-                    contentHtml.Append("<td>" + dr["Email"] + "</td>");
-                    contentHtml.Append("<td>" + dr["Phone"] + "</td>");
-                    contentHtml.Append("<td>" + dr["province"] + "</td>");
-                    contentHtml.Append("<td>" + dr["city"] + "</td>");
-                    contentHtml.Append("<td>" + dr["area"] + "</td>");
+                    contentHtml.Append("<td>" + HttpUtility.HtmlEncode(dr["User_Code"].ToString()) + "</td>");
+                    contentHtml.Append("<td>" + HttpUtility.HtmlEncode(dr["User_Name"].ToString()) + "</td>");
+                    contentHtml.Append("<td>" + HttpUtility.HtmlEncode(dr["Email"].ToString()) + "</td>");
+                    contentHtml.Append("<td>" + HttpUtility.HtmlEncode(dr["Phone"].ToString()) + "</td>");
+                    contentHtml.Append("<td>" + HttpUtility.HtmlEncode(dr["province"].ToString()) + "</td>");
+                    contentHtml.Append("<td>" + HttpUtility.HtmlEncode(dr["city"].ToString()) + "</td>");
+                    contentHtml.Append("<td>" + HttpUtility.HtmlEncode(dr["area"].ToString()) + "</td>");
 
                     contentHtml.Append("<td>" + emodel.ExamPlan_PlanDate.Year + "</td>");//年度
                     contentHtml.Append("<td>" + emodel.ExamPlan_Name + "</td>");//计分规则
@@ -288,9 +288,9 @@ where b1.Organization_ID ='" + org1.ExamPlanUsers_ClassId + @"' and b3.user_name
                     //查讲师测评是否存在
                     if (liveds != null)
                     {
-                        string titlstr = "0";
                         foreach (DataTable startTable in liveds.Tables)//start
                         {
+                            string titlstr = "0";
                             foreach (DataRow startR in startTable.Rows)
                             {
                                 if (startR["Student_id"] != null && startR["Student_id"].ToString() != "")
@@ -301,23 +301,22 @@ where b1.Organization_ID ='" + org1.ExamPlanUsers_ClassId + @"' and b3.user_name
                                     }
                                     else
                                     {
-                                        titlstr = "<td><lable class='examname' onMouseOver='mouover(this)' onMouseOut='mouout(this)' data='" + startR["Review"] + "'>" + startR["LiveTelecast_Name"] + "--" + startR["score"] + "</td>";
+                                        titlstr = "<td><lable class='examname' onMouseOver='mouover(this)' onMouseOut='mouout(this)' data='" + HttpUtility.HtmlEncode(startR["Review"].ToString()) + "'>" + HttpUtility.HtmlEncode(startR["LiveTelecast_Name"].ToString()) + "--" + startR["score"] + "</td>";
                                     }
                                 }
                             }
-                        }//stop
-
-                        if (titlstr != "0")
-                        {
-                            contentHtml.Append(titlstr);
-                        }
-                        else
-                        {
-                            if (!string.IsNullOrEmpty(titstr))
+                            if (titlstr != "0")
                             {
-                                contentHtml.Append("<td>" + LanguageHelper.GetKey("DataList_wcyks") + "</td>");
+                                contentHtml.Append(titlstr);
                             }
-                        }
+                            else
+                            {
+                                if (startTable.Rows.Count > 0)
+                                {
+                                    contentHtml.Append("<td>" + LanguageHelper.GetKey("DataList_wcyks") + "</td>");
+                                }
+                            }
+                        }//stop
                     }
 
                     string mess = "";
@@ -428,6 +427,7 @@ where b1.Organization_ID ='" + org1.ExamPlanUsers_ClassId + @"' and b3.user_name
                     {
                         titstr += dr["LiveTelecast_Name"];
                         sbtitile.Append("<th data-graph-hidden='1' title='" + dr["LiveTelecast_Name"] + "'>" + dr["LiveTelecast_Name"] + "</th>");
+                        break;
                     }
                 }
             }
@@ -443,7 +443,6 @@ where b1.Organization_ID ='" + org1.ExamPlanUsers_ClassId + @"' and b3.user_name
         protected void ExamPlanKey_SelectedIndexChanged(object sender, EventArgs e)
         {
             sqlstr = "";
-            DataBindGrid(null);
             string key = ExamPlanKey.SelectedValue;
             if (!string.IsNullOrEmpty(Request["key"]))
             {
@@ -451,7 +450,6 @@ where b1.Organization_ID ='" + org1.ExamPlanUsers_ClassId + @"' and b3.user_name
             }
             if (!string.IsNullOrEmpty(key))
             {
-                key = ExamPlanKey.SelectedValue;
                 PRINOVIO_ExamPlan modelp = epado.GetByKey(key);
                 ClassInfo.Items.Clear();
                 ClassInfo.Items.Add(new System.Web.UI.WebControls.ListItem(LanguageHelper.GetKey("datalist_xzbm"), ""));
@@ -482,6 +480,7 @@ where b1.Organization_ID ='" + org1.ExamPlanUsers_ClassId + @"' and b3.user_name
                     ClassInfo.Items.Add(new System.Web.UI.WebControls.ListItem(LanguageHelper.GetKey("datalist_xzbm"), ""));
                 }
             }
+            DataBindGrid(null);
         }
 
         /// <summary>
