@@ -104,7 +104,7 @@ namespace GARMEREL.Web.Training.Exam
             systemidao.DeleteData_Base("PRINOVIO_Result", "Result_ExamId", values);
             foreach (string examid in values)
             {
-                DirFileHelper.DeleteFile(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", examid)));
+                DirFileHelper.DeleteFile(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", System.IO.Path.GetFileName(examid))));
                 if (DataFactory.SqlDataBase().IsExist("PRINOVIO_ExamDetail", "ExamDetail_ExaminationId", examid) > 0)
                 {
                     List<PRINOVIO_ExamDetail> list = new ADOTKS_ExamDetail().GetQuestionsByExamId(examid);
@@ -141,7 +141,7 @@ namespace GARMEREL.Web.Training.Exam
             systemidao.DeleteData_Base("PRINOVIO_Result", "Result_ExamId", values);
             foreach (string examid in values)
             {
-                DirFileHelper.DeleteFile(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", examid)));
+                DirFileHelper.DeleteFile(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", System.IO.Path.GetFileName(examid))));
                 if (DataFactory.SqlDataBase().IsExist("PRINOVIO_ExamDetail", "ExamDetail_ExaminationId", examid) > 0)
                 {
                     List<PRINOVIO_ExamDetail> list = new ADOTKS_ExamDetail().GetQuestionsByExamId(examid);
@@ -149,6 +149,10 @@ namespace GARMEREL.Web.Training.Exam
                     foreach (PRINOVIO_ExamDetail queid in list)
                         newq.Add(queid.ExamDetail_QuestionsId);
                     systemidao.DeleteData_Base("PRINOVIO_ExamDetail", "ExamDetail_ExaminationId", new string[] { examid });
+                    if (newq.Count > 0)
+                    {
+                        systemidao.DeleteData_Base("PRINOVIO_Questions", "Questions_Id", newq.ToArray());
+                    }
                 }
                 adoExamPlan.DeleteExamPlan(examid);
             }
