@@ -255,7 +255,8 @@ namespace GARMEREL.Web.Training.Exam
                             string yuanString = "";
                             if (!string.IsNullOrEmpty(Request["key"]))
                             {
-                                if (s2[i] == yuansArry[i])
+                                string yuanAnswer = i < yuansArry.Length ? yuansArry[i] : "";
+                                if (i < s2.Length && s2[i] == yuanAnswer)
                                 {
                                     yuanString = "<abbr style='color:Green;'>√</abbr>";
                                 }
@@ -263,13 +264,14 @@ namespace GARMEREL.Web.Training.Exam
                                 {
                                     yuanString = "<abbr style='color:#f00;'>×</abbr>";
                                 }
-                                inputString = string.Format("<input type=\"text\" class=\"exam_result_input_text\" name=\"{0}\" value=\"{1}\" id=\"tk_{0}_" + i + "\" data=\"\" />{2}", item.Questions_Id, yuansArry[i], yuanString);
+                                inputString = string.Format("<input type=\"text\" class=\"exam_result_input_text\" name=\"{0}\" value=\"{1}\" id=\"tk_{0}_" + i + "\" data=\"\" />{2}", item.Questions_Id, yuanAnswer, yuanString);
                             }
                             else
                             {
                                 inputString = string.Format("<input type=\"text\" class=\"exam_result_input_text\" name=\"{0}\" value=\"{1}\" id=\"tk_{0}_" + i + "\" data=\"\" />", item.Questions_Id, finalDa == "" ? "" : s[i]);
                             }
-                            item.Questions_Title = item.Questions_Title.Replace(rmachs[i].Value, inputString);
+                            int blankPos = item.Questions_Title.IndexOf(rmachs[i].Value, StringComparison.Ordinal);
+                            if (blankPos >= 0) item.Questions_Title = item.Questions_Title.Remove(blankPos, rmachs[i].Value.Length).Insert(blankPos, inputString);
                         }
                     }
                 }
@@ -373,7 +375,7 @@ namespace GARMEREL.Web.Training.Exam
                                 if (!string.IsNullOrEmpty(GetAnswer(item, "", "3")))
                                 {
                                     s3 = GetAnswer(item, "", "3").Split('|');
-                                    QuestionHtml.AppendFormat("<li><div style=\"width:500px; height:auto;\" name=\"{0}\" id=\"wd_{0}\">{1}{2}</div></li>", item.Questions_Id.Trim(), s3[1], s3[0]);
+                                    QuestionHtml.AppendFormat("<li><div style=\"width:500px; height:auto;\" name=\"{0}\" id=\"wd_{0}\">{1}{2}</div></li>", item.Questions_Id.Trim(), HttpUtility.HtmlEncode(s3[1]), s3[0]);
                                 }
                                 else
                                 {
@@ -383,13 +385,13 @@ namespace GARMEREL.Web.Training.Exam
                             }
                             catch (Exception)
                             {
-                                QuestionHtml.AppendFormat("<li><div class=\"textarea\" name=\"{0}\" id=\"wd_{0}\">{1}</div></li>", item.Questions_Id, finalDa);
+                                QuestionHtml.AppendFormat("<li><div class=\"textarea\" name=\"{0}\" id=\"wd_{0}\">{1}</div></li>", item.Questions_Id, HttpUtility.HtmlEncode(finalDa));
                             }
 
                         }
                         else
                         {
-                            QuestionHtml.AppendFormat("<li><div class=\"textarea\" name=\"{0}\" id=\"wd_{0}\">{1}</div></li>", item.Questions_Id, finalDa);
+                            QuestionHtml.AppendFormat("<li><div class=\"textarea\" name=\"{0}\" id=\"wd_{0}\">{1}</div></li>", item.Questions_Id, HttpUtility.HtmlEncode(finalDa));
                         }
                         break;
                     case "50367a53-a774-40fa-8cfa-d21e9ca43b9e"://"判断":
@@ -639,7 +641,7 @@ namespace GARMEREL.Web.Training.Exam
 
                     if (itemtype == 1)
                     {
-                        ans = GetAnswer(item, item2, "1");
+                        ans = string.IsNullOrEmpty(Request["key"]) ? "" : GetAnswer(item, item2, "1");
                         strb.AppendFormat("<li><label for=\"{0}_" + item2 + "\">" + item2 + "、{1}{2}</label></li>", queID, optText, ans);
 
                     }
@@ -650,7 +652,7 @@ namespace GARMEREL.Web.Training.Exam
                     }
                     else if (itemtype == 3)
                     {
-                        ans = GetAnswer(item, item2, "1");
+                        ans = string.IsNullOrEmpty(Request["key"]) ? "" : GetAnswer(item, item2, "1");
                         strb.AppendFormat("<li class=\"checkedInput2\"><label for=\"{0}_" + item2 + "\">" + item2 + "{1}</label></li>", queID, ans);
 
                     }
@@ -662,7 +664,7 @@ namespace GARMEREL.Web.Training.Exam
                 }
                 else if (itemtype == 2 || itemtype == 4)
                 {
-                    ans = GetAnswer(item, item2, "2");
+                    ans = string.IsNullOrEmpty(Request["key"]) ? "" : GetAnswer(item, item2, "2");
                     strb.Append(ans);
                     return strb;
                 }
