@@ -183,7 +183,9 @@ namespace GARMEREL.Tests.Site
 
             string byPaper = admin.Get("/Training/Exam/ExamStatisticsList.aspx");
             Assert.Matches("key=" + paper + "'>新建试卷</a></td><td[^>]*>50</td><td[^>]*>50</td><td[^>]*>1</td><td[^>]*>0</td>", byPaper);
-            Assert.Matches("<td title='组织机构' >总部</td><td[^>]*>50</td>", admin.Get("/Training/Exam/ExamStatisticsListByUserGroup.aspx?key=" + paper));
+            string byGroup = admin.Get("/Training/Exam/ExamStatisticsListByUserGroup.aspx?key=" + paper);
+            Assert.Matches("<td title='组织机构' >总部</td><td[^>]*>50</td>", byGroup);
+            Assert.Equal(Regex.Matches(Regex.Match(byGroup, "<thead>.*?</thead>").Value, "<td").Count, Regex.Matches(Regex.Match(byGroup, "<tbody><tr>.*?</tr>").Value, "<td").Count);
             // 考试进度页: 勾选计划列出其 (部门的) 考试人员和最好成绩 (ExamPlan_UserList.ashx)
             Assert.Contains("/Training/ExamPlan/ExamPlan_UserList.ashx?key=", admin.Get("/Training/ExamPlan/UserController/ExamSchedule_List.aspx"));
             Assert.Matches("\"Result_SumScore\":50,[^{]*\"SiteUser\":\\{[^}]*\"User_Account\":\"admin\"", admin.Get("/Training/ExamPlan/ExamPlan_UserList.ashx?key=" + plan));

@@ -72,7 +72,6 @@ namespace GARMEREL.Web.Training.Exam
                                                 + "<td title='" + LanguageHelper.GetKey("ExamStatisticsList_yxrs") + "' >{8}</td>"
                                                 + "<td title='" + LanguageHelper.GetKey("ExamStatisticsList_yxl") + "' >{9}</td>"
                                                 + "<td title='" + LanguageHelper.GetKey("ExamStatisticsList_tyrs") + "' >{10}</td>"
-                                                + "<td title='" + LanguageHelper.GetKey("ExamStatisticsList_yxl") + "' >{9}</td>"
                                                 + "<td title='" + LanguageHelper.GetKey("ExamStatisticsList_tyl") + "'>{11}</td>"
                                                 + "<td>{12}</td></tr>",
                                                                                          Server.HtmlEncode(Convert.ToString(dr[1])),
@@ -96,7 +95,13 @@ namespace GARMEREL.Web.Training.Exam
 
         protected void btnQuery_Click(object sender, EventArgs e)
         {
-            DataBindGrid(Request["key"], Convert.ToInt32(goodScore.Value), Convert.ToInt32(fineScore.Value), Convert.ToInt32(bestScore.Value));
+            DataBindGrid(Request["key"], ParseScore(goodScore.Value), ParseScore(fineScore.Value), ParseScore(bestScore.Value));
+        }
+
+        private static int ParseScore(string value)
+        {
+            int result;
+            return int.TryParse(value, out result) ? result : -1;
         }
     }
 }
