@@ -82,7 +82,7 @@ namespace GARMEREL.Web.Training.ExamPlan
             IList users = UserDal.GetAll(" AND ExamPlanUsers_PlanId='" + _key.Replace("'", "''") + "'");
             foreach (PRINOVIO_ExamPlanUsers us in users)
             {
-                getuserlist += "Getusers2Input('" + us.ExamPlanUsers_ClassId + "|" + us.ExamPlanUsers_UserClass + "','" + us.ExamPlanUsers_ClassName + "');";
+                getuserlist += "Getusers2Input('" + HttpUtility.JavaScriptStringEncode(us.ExamPlanUsers_ClassId + "|" + us.ExamPlanUsers_UserClass) + "','" + HttpUtility.JavaScriptStringEncode(us.ExamPlanUsers_ClassName) + "');";
             }
             //获取考试信息做编辑
             if (ht["EXAMPLAN_EXAMID"] != null)
@@ -113,7 +113,7 @@ namespace GARMEREL.Web.Training.ExamPlan
                                 str = dt.Select("CoursewareType_CtId='" + item.Examination_ExamType + "'")[0]["CoursewareType_CtName"].ToString();
                             }
                         }
-                        getuserlist += "addNew('" + item.Examination_EpId + "', '" + item.Examination_Name + "', '" + str + "');";
+                        getuserlist += "addNew('" + item.Examination_EpId + "', '" + HttpUtility.JavaScriptStringEncode(item.Examination_Name) + "', '" + HttpUtility.JavaScriptStringEncode(str) + "');";
                     }
                     getuserlist = getuserlist + "$(\"#cslist\").show();";
                 }
@@ -127,7 +127,7 @@ namespace GARMEREL.Web.Training.ExamPlan
             }
             foreach (PRINOVIO_ExamPlanType et in etype)
             {
-                getuserlist += "addChapList('" + et.ExamTypeID + "','" + et.ExamTypeName + "');";
+                getuserlist += "addChapList('" + HttpUtility.JavaScriptStringEncode(et.ExamTypeID) + "','" + HttpUtility.JavaScriptStringEncode(et.ExamTypeName) + "');";
             }
             prompt = "<i style=\"color: Red;\">" + LanguageHelper.GetKey("ExamPlan_delksjh") + "</i>";
 
@@ -188,7 +188,7 @@ namespace GARMEREL.Web.Training.ExamPlan
             }
             ADOTKS_ExamPlanLive adoexamplanlive = new ADOTKS_ExamPlanLive();
             string usersinfo = Request.Form["users"].ToString();
-            if (usersinfo.Split(',').Length > 0)
+            if (usersinfo.Length > 0)
             {//设置考试计划考试用户
                 int sumuser = 0;
 
@@ -216,7 +216,7 @@ namespace GARMEREL.Web.Training.ExamPlan
                 string examid = "";
                 string examname = "";
                 int cscount = 0;
-                if (Request.Form["checkbox_cs"].ToString().Split(',').Length > 0)
+                if ((Request.Form["checkbox_cs"] ?? "").Length > 0)
                 {
                     string[] aacc = Request.Form["checkbox_cs"].ToString().Split(',');
                     cscount = aacc.Length;//获取考试数量
@@ -237,11 +237,11 @@ namespace GARMEREL.Web.Training.ExamPlan
                         }
 
                     }
-                    if (string.IsNullOrEmpty(examid))
-                    {
-                        ShowMsgHelper.Alert_Error(LanguageHelper.GetKey("ExamPlan_sjerror"));
-                        return;
-                    }
+                }
+                if (string.IsNullOrEmpty(examid))
+                {
+                    ShowMsgHelper.Alert_Error(LanguageHelper.GetKey("ExamPlan_sjerror"));
+                    return;
                 }
                 adoexamplantype.Delete(ePId);
                 //章节
