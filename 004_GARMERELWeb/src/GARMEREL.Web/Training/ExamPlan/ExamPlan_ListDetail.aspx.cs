@@ -35,11 +35,11 @@ namespace GARMEREL.Web.Training.ExamPlan
             {
                 if ((i + 1) == exlist.Length)
                 {
-                    id += "'" + exlist[i] + "'";
+                    id += "'" + exlist[i].Replace("'", "''") + "'";
                 }
                 else
                 {
-                    id += "'" + exlist[i] + "',";
+                    id += "'" + exlist[i].Replace("'", "''") + "',";
                 }
             }
             int totalRows = 0; string CurrentFields = string.Empty; string Heads = string.Empty;
