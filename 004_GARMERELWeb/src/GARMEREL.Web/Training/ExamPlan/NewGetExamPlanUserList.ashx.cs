@@ -24,6 +24,11 @@ namespace GARMEREL.Web.Training.ExamPlan
             ADOTKS_Result adouserex = new ADOTKS_Result();
             JavaScriptSerializer js = new JavaScriptSerializer();
             IList sessulist = new ArrayList();
+            if (RequestSession.GetSessionUser() == null)
+            {
+                context.Response.StatusCode = 401;
+                return;
+            }
             string status = context.Request["status"];
             string epid = context.Request["key"];
             string examid = context.Request["examid"];
