@@ -53,7 +53,7 @@ namespace GARMEREL.Web.Training.Face
                     foreach (CalroTra.Models.Base_FaceLog item in list)
                     {
                         pageHtml.AppendFormat("<tr><td>{0}</td><td><img src=\"/Mall/User_Image.ashx?id={2}\"></td><td><img src=\"{3}\"></td><td>{1}</td><td><div id=\"_{2}\"></div><script type=\"text/javascript\">$(\"#_{2}\").load(\"/Training/Face/SaveUserFace.ashx?action=getfaceimg&userid={2}\");</script></td></tr>"
-                            , item.User_Name, item.FaceDate, item.User_ID, item.ImgSrc
+                            , HttpUtility.HtmlEncode(item.User_Name), item.FaceDate, item.User_ID, HttpUtility.HtmlEncode(item.ImgSrc)
                                 );
                     }
                     pageHtml.Append("</tbody></table>");
