@@ -78,7 +78,7 @@ namespace GARMEREL.Web.Training.Learn
                 }//部门管理员角色为4的时候
                 else if (RequestSession.GetSessionUser().RoleType.ToString() == "4")
                 {
-                    strWhere += " AND Interacts_CsId IN (select Courseware_CsID from PRINOVIO_Courseware where Courseware_CsTeacherId in(  select user_id from Base_StaffOrganize where Organization_ID in( select Organization_ID from Base_StaffOrganize where User_ID='" + RequestSession.GetSessionUser().UserId + "' ))) or Interacts_CsId IN( select CEId from PRINOVIO_UserRightCE where  User_ID='" + RequestSession.GetSessionUser().UserId + "' and status=0)";
+                    strWhere += " AND (Interacts_CsId IN (select Courseware_CsID from PRINOVIO_Courseware where Courseware_CsTeacherId in(  select user_id from Base_StaffOrganize where Organization_ID in( select Organization_ID from Base_StaffOrganize where User_ID='" + RequestSession.GetSessionUser().UserId + "' ))) or Interacts_CsId IN( select CEId from PRINOVIO_UserRightCE where  User_ID='" + RequestSession.GetSessionUser().UserId + "' and status=0))";
                 }
 
             }
@@ -108,7 +108,7 @@ namespace GARMEREL.Web.Training.Learn
                     {
                         time = Convert.ToDateTime(dr["Interacts_Datetime"]).ToString("yyyy-MM-dd hh:mm:ss");
                     }
-                    this.Interacts += "<p class='schart'><input type=\"checkbox\" value=\"" + dr["Interacts_ItId"].ToString() + "\" name=\"checkbox\" />" + dr["Interacts_AnswerName"].ToString() + "：" + dr["Shares_AnswerContext"].ToString() + "<span>" + dr["Courseware_CsName"].ToString() + "-" + dr["CoursewareDetail_Name"].ToString() + " " + time + "</span></p>";
+                    this.Interacts += "<p class='schart'><input type=\"checkbox\" value=\"" + dr["Interacts_ItId"].ToString() + "\" name=\"checkbox\" />" + HttpUtility.HtmlEncode(dr["Interacts_AnswerName"].ToString()) + "：" + HttpUtility.HtmlEncode(dr["Shares_AnswerContext"].ToString()) + "<span>" + dr["Courseware_CsName"].ToString() + "-" + dr["CoursewareDetail_Name"].ToString() + " " + time + "</span></p>";
                     DataTable dts = adocs.GetInteractsWhere(" and Interacts_ToItId='" + dr["Interacts_ItId"] + "' ", 20, 1, "Interacts_Datetime", "DESC", ref count, csId);
                     if (dts != null && dts.Rows.Count > 0)
                     {
@@ -134,7 +134,7 @@ namespace GARMEREL.Web.Training.Learn
                 {
                     time = Convert.ToDateTime(dr["Interacts_Datetime"]).ToString("yyyy-MM-dd hh:mm:ss");
                 }
-                str += "<p class='tchart'><input type=\"checkbox\" value=\"" + dr["Interacts_ItId"].ToString() + "\" name=\"checkbox\" />" + dr["Interacts_AnswerName"].ToString() + "：<font color='blue'>[" + LanguageHelper.GetKey("Train_dui", "") + dr["Interacts_ToAnswerName"].ToString() + LanguageHelper.GetKey("Learn_shuo", "") + "]：</font>" + dr["Shares_AnswerContext"].ToString() + "<span>" + dr["Courseware_CsName"].ToString() + "-" + dr["CoursewareDetail_Name"].ToString() + time + "</span></p>";
+                str += "<p class='tchart'><input type=\"checkbox\" value=\"" + dr["Interacts_ItId"].ToString() + "\" name=\"checkbox\" />" + HttpUtility.HtmlEncode(dr["Interacts_AnswerName"].ToString()) + "：<font color='blue'>[" + LanguageHelper.GetKey("Train_dui", "") + HttpUtility.HtmlEncode(dr["Interacts_ToAnswerName"].ToString()) + LanguageHelper.GetKey("Learn_shuo", "") + "]：</font>" + HttpUtility.HtmlEncode(dr["Shares_AnswerContext"].ToString()) + "<span>" + dr["Courseware_CsName"].ToString() + "-" + dr["CoursewareDetail_Name"].ToString() + time + "</span></p>";
             }
             return str;
         }
