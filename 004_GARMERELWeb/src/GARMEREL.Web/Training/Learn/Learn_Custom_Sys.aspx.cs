@@ -18,7 +18,7 @@ namespace GARMEREL.Web.Training.Learn
             if (Request.QueryString["Key"] != null)
             {
                 PRINOVIO_LearningModel model = ado.GetByKey(Request.QueryString["Key"].ToString());
-                json = model.Learning_DataJson.Replace("\"", "\\\"");
+                json = HttpUtility.JavaScriptStringEncode(model.Learning_DataJson);
                 name = model.Learning_Name;
             }
         }
