@@ -23,7 +23,7 @@ namespace GARMEREL.Web.Training.Learn
         ADOTKS_Courseware csdal = new ADOTKS_Courseware();
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Request.QueryString["url"] != null && Request.QueryString["url"].ToString() != "")
+            if (Request.QueryString["url"] != null && Request.QueryString["url"].ToString() != "" && IsLocalUrl(Request.QueryString["url"].ToString()))
             {
                 dal.UpdateNumber(Request.QueryString["id"].ToString(), "Shares_SaDownloadCount");
                 Response.Redirect(Request.QueryString["url"].ToString());
@@ -32,6 +32,11 @@ namespace GARMEREL.Web.Training.Learn
             {
                 bind();
             }
+        }
+        private static bool IsLocalUrl(string url)
+        {
+            Uri uri;
+            return !url.StartsWith("//") && !url.StartsWith("/\\") && !url.StartsWith("\\") && Uri.TryCreate(url, UriKind.Relative, out uri);
         }
         private void bind()
         {
