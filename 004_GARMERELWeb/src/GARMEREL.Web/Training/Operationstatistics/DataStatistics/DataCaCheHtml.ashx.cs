@@ -20,7 +20,12 @@ namespace GARMEREL.Web.Training.DataStatistics
             string Param = context.Request["Param"];
             string user = context.Request["user"];
             //获取需要存入缓存的Url
-            string url = context.Request.UrlReferrer.AbsoluteUri;
+            Uri referrer = context.Request.UrlReferrer;
+            if (referrer == null || !String.Equals(referrer.Scheme + "://" + referrer.Authority, context.Request.Url.Scheme + "://" + context.Request.Url.Authority, StringComparison.OrdinalIgnoreCase))
+            {
+                return;
+            }
+            string url = referrer.AbsoluteUri;
             //存入缓存的页面Html片
             String windowshtml = String.Empty;
             ADOTKS_LearnToSet adotkslt = new ADOTKS_LearnToSet();
@@ -42,7 +47,7 @@ namespace GARMEREL.Web.Training.DataStatistics
                         windowshtml = CreditHtmlAddCache(context, action, Param, url, windowshtml);
                         break;
                     case "ExamPlan_Personal":
-                        url += "&UserId=" + user;
+                        url += "&UserId=" + HttpUtility.UrlEncode(user);
                         Param += user;
                         windowshtml = CreditHtmlAddCache(context, action, Param, url, windowshtml);
                         break;
