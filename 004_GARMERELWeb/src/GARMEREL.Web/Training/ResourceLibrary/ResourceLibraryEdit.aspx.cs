@@ -16,7 +16,7 @@ namespace GARMEREL.Web.Training.ResourceLibrary
         private string str_key = "";
         protected void Page_Load(object sender, EventArgs e)
         {
-            str_key = Request["key"].ToString();
+            str_key = Request["key"] ?? "";
             if (!IsPostBack)
             {
                 InitParentId();
