@@ -60,7 +60,7 @@ namespace GARMEREL.Web.Training.Review
                 hash1["Property_ID"] = CommonHelper.GetGuid;
                 hash1["CreateUserId"] = RequestSession.GetSessionUser().UserId;
                 hash1["CreateUserName"] = RequestSession.GetSessionUser().UserName;
-                bool flag = DataFactory.SqlDataBase().Submit_AddOrEdit("Base_AppendProperty", "Property_ID", null, hash1);
+                bool flag = string.IsNullOrEmpty(key) && DataFactory.SqlDataBase().Submit_AddOrEdit("Base_AppendProperty", "Property_ID", null, hash1);
                 ShowMsgHelper.AlertMsg(LanguageHelper.GetKey("CG")+"！");
             }
             else
