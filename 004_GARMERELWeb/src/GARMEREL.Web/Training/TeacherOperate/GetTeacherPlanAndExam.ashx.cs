@@ -45,7 +45,7 @@ namespace GARMEREL.Web.Training.TeacherOperate
                         string jindu =getjindu(Convert.ToInt32(dt.Rows[0]["allcount"]), Convert.ToInt32(dt.Rows[0]["completecount"]), Convert.ToInt32(dt.Rows[0]["notcount"]));
 
                         sbtr.Append("<div class=\"task clear\"> <div class=\"t_top\">");
-                        sbtr.Append("  <a href=\"/Training/plan/Plan_Reports.aspx?key=" + vmodel.PlanID + "\" class=\"a1 fl aMar\">" + vmodel.PlanName + "</a>");
+                        sbtr.Append("  <a href=\"/Training/plan/Plan_Reports.aspx?key=" + vmodel.PlanID + "\" class=\"a1 fl aMar\">" + HttpUtility.HtmlEncode(vmodel.PlanName) + "</a>");
                         sbtr.Append("  <div class=\"fr\">" + jindu + "</div></div>");
                         sbtr.Append(" <div class=\"t_bottom\"><ul>");
                         sbtr.Append(" <li>" + LanguageHelper.GetKey("Teach_sjxy", "") + "：<a href=\"/Training/TeacherOperate/Teacher_UserList.aspx?status=0&&planid=" + vmodel.PlanID + "\" class=\"a1\">" + dt.Rows[0]["allcount"] + "</a></li>");
@@ -59,7 +59,7 @@ namespace GARMEREL.Web.Training.TeacherOperate
                         string jindu = getjindu(0, 0, 0);
 
                         sbtr.Append("<div class=\"task clear\"> <div class=\"t_top\">");
-                        sbtr.Append("  <a href=\"/Training/plan/Plan_Reports.aspx?key=" + vmodel.PlanID + "\" class=\"a1 fl aMar\">" + vmodel.PlanName + "</a>");
+                        sbtr.Append("  <a href=\"/Training/plan/Plan_Reports.aspx?key=" + vmodel.PlanID + "\" class=\"a1 fl aMar\">" + HttpUtility.HtmlEncode(vmodel.PlanName) + "</a>");
                         sbtr.Append("  <div class=\"fr\">" + jindu + "</div></div>");
                         sbtr.Append(" <div class=\"t_bottom\"><ul>");
                         sbtr.Append(" <li>" + LanguageHelper.GetKey("Teach_sjxy", "") + "：<a href=\"/Training/TeacherOperate/Teacher_UserList.aspx?status=0&&planid=" + vmodel.PlanID + "\" class=\"a1\">0</a></li>");
@@ -80,7 +80,7 @@ namespace GARMEREL.Web.Training.TeacherOperate
                     string jindu = getjindu(model.ExamPlan_SumUserCount, model.ExamPlan_EndUserCount, 0);
 
                     sbtr.Append("<div class=\"task clear\"> <div class=\"t_top\">");
-                    sbtr.Append("  <a href=\"/Training/ExamPlan/ExamPlan_Detail.aspx?epkey=" + model.ExamPlan_Id + "\" class=\"a1 fl aMar\">" + model.ExamPlan_Name + "</a>");
+                    sbtr.Append("  <a href=\"/Training/ExamPlan/ExamPlan_Detail.aspx?epkey=" + model.ExamPlan_Id + "\" class=\"a1 fl aMar\">" + HttpUtility.HtmlEncode(model.ExamPlan_Name) + "</a>");
                     sbtr.Append("  <div class=\"fr\">" + jindu + "</div></div>");
                     sbtr.Append(" <div class=\"t_bottom\"><ul>");
                     sbtr.Append(" <li>" + LanguageHelper.GetKey("Teach_sjxy", "") + "：<a href=\"/Training/TeacherOperate/Teacher_UserList.aspx?status=4&&planid=" + model.ExamPlan_Id + "&&ExamId=" + model.ExamPlan_ExamId + "\" class=\"a1\">" + model.ExamPlan_SumUserCount + "</a></li>");

@@ -33,7 +33,7 @@ namespace GARMEREL.Web.Training.TeachingMent
                 string html = getjindu(Convert.ToInt32(dt.Rows[0]["allcount"]), Convert.ToInt32(dt.Rows[0]["completecount"]), Convert.ToInt32(dt.Rows[0]["notcount"]));
 
                 web.Append("<div class=\"task clear\"> <div class=\"t_top\">");
-                web.Append( "  <a href=\"/Training/plan/Plan_Reports.aspx?key=" + plan.PlanID + "\" class=\"a1 fl aMar\">" + plan.PlanName + "</a>");
+                web.Append( "  <a href=\"/Training/plan/Plan_Reports.aspx?key=" + plan.PlanID + "\" class=\"a1 fl aMar\">" + HttpUtility.HtmlEncode(plan.PlanName) + "</a>");
                 web.Append("  <div class=\"fr\">" + html + "</div></div>");
                 web.Append(" <div class=\"t_bottom\"><ul>");
                 web.Append(" <li>" + LanguageHelper.GetKey("Teach_sjxy") + "：<a href=\"/Training/TeacherOperate/Teacher_UserList.aspx?status=0&&planid=" + plan.PlanID + "\" class=\"a1\">" + dt.Rows[0]["allcount"] + "</a></li>");
@@ -50,7 +50,7 @@ namespace GARMEREL.Web.Training.TeachingMent
             {
                 string html = getjindu(plan.ExamPlan_SumUserCount, plan.ExamPlan_EndUserCount, 0);
                 web.Append("<div class=\"task clear\"> <div class=\"t_top\">");
-                web.Append("  <a href=\"/Training/ExamPlan/ExamPlan_Detail.aspx?key=" + plan.ExamPlan_Id + "\" class=\"a1 fl aMar\">" + plan.ExamPlan_Name + "</a>");
+                web.Append("  <a href=\"/Training/ExamPlan/ExamPlan_Detail.aspx?key=" + plan.ExamPlan_Id + "\" class=\"a1 fl aMar\">" + HttpUtility.HtmlEncode(plan.ExamPlan_Name) + "</a>");
                 web.Append("  <div class=\"fr\">" + html + "</div></div>");
                 web.Append(" <div class=\"t_bottom\"><ul>");
                 web.Append(" <li>" + LanguageHelper.GetKey("Teach_sjxy") + "：<a href=\"/Training/TeacherOperate/Teacher_UserList.aspx?status=4&&planid=" + plan.ExamPlan_Id + "&&ExamId=" + plan.ExamPlan_ExamId + "\" class=\"a1\">" + plan.ExamPlan_SumUserCount + "</a></li>");
