@@ -4,7 +4,7 @@
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>随机组卷</title>
 <script type="text/javascript">
 var picked = '';
-function pick(e) { var d = e.target.closest('div'); if (!d) return; picked = d.querySelector('span').textContent; document.getElementById('pickedName').innerHTML = d.querySelector('label').textContent; }
+function pick(e) { var d = e.target.closest('div'); if (!d) return; picked = d.querySelector('span').textContent; document.getElementById('pickedName').textContent = d.querySelector('label').textContent; }
 // 随机出题规则 (学习设置 "随机出题规则" 开启时显示并生效): 内容比例, 固定标签的题数, 超纲题, 不重复出题的标签
 function v(id) { return document.getElementById(id).value; }
 function ruleFields() {

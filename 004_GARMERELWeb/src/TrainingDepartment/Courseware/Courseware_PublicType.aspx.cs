@@ -32,7 +32,7 @@ namespace GARMEREL.Web.Training.Courseware
                 foreach (DataRowView row in newdv1)
                 {
                     strHtml.Append("<li>");
-                    strHtml.Append("<div>" + row["CoursewareType_CtName"].ToString());
+                    strHtml.Append("<div>" + System.Web.HttpUtility.HtmlEncode(row["CoursewareType_CtName"].ToString()));
                     strHtml.Append("<span style='display:none'>" + row["CoursewareType_CtId"].ToString() + "</span></div>");
                     strHtml.Append(this.GetTreeNode(row["CoursewareType_CtId"].ToString(), dt));
                     strHtml.Append("</li>");
@@ -58,7 +58,7 @@ namespace GARMEREL.Web.Training.Courseware
                 foreach (DataRowView row in newdv)
                 {
                     strHtml.Append("<li>");
-                    strHtml.Append("<div>" + row["CoursewareType_CtName"]);
+                    strHtml.Append("<div>" + System.Web.HttpUtility.HtmlEncode(row["CoursewareType_CtName"].ToString()));
                     strHtml.Append("<span style='display:none'>" + row["CoursewareType_CtId"].ToString() + "</span></div>");
                     strHtml.Append(this.GetTreeNode(row["CoursewareType_CtId"].ToString(), dtNode));
                     strHtml.Append("</li>");

@@ -46,7 +46,7 @@ namespace GARMEREL.Web.Training.TrainingTest
                 foreach (DataRowView drv in dv)
                 {
                     strHtml.Append("<li>");
-                    strHtml.Append("<div>" + drv["CoursewareType_CtName"].ToString());
+                    strHtml.Append("<div>" + System.Web.HttpUtility.HtmlEncode(drv["CoursewareType_CtName"].ToString()));
                     strHtml.Append("<span style='display:none'>" + drv["CoursewareType_CtId"].ToString() + "</span></div>");
                     strHtml.Append(GetTreeNode(drv["CoursewareType_CtId"].ToString(), dt));
                     strHtml.Append("</li>");
@@ -77,7 +77,7 @@ namespace GARMEREL.Web.Training.TrainingTest
                 foreach (DataRowView drv in dv)
                 {
                     sb.Append("<li>");
-                    sb.Append("<div>" + drv["CoursewareType_CtName"]);
+                    sb.Append("<div>" + System.Web.HttpUtility.HtmlEncode(drv["CoursewareType_CtName"].ToString()));
                     sb.Append("<span style='display:none'>" + drv["CoursewareType_CtId"].ToString() + "</span></div>");
                     sb.Append(GetTreeNode(drv["CoursewareType_CtId"].ToString(), dtNode));
                     sb.Append("</li>");

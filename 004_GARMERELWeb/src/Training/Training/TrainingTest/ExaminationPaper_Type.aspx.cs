@@ -49,7 +49,7 @@ namespace GARMEREL.Web.Training.TrainingTest
                 foreach (DataRowView dr in dv)
                 {
                     strHtml.Append("<li>");
-                    strHtml.Append("<div>" + dr["CoursewareType_CtName"].ToString());
+                    strHtml.Append("<div>" + HttpUtility.HtmlEncode(dr["CoursewareType_CtName"].ToString()));
                     strHtml.Append("<span style='display:none'>" + dr["CoursewareType_CtId"].ToString() + "</span></div>");
                     strHtml.Append(GetTreeNode(dr["CoursewareType_CtId"].ToString(), dt));
 
@@ -79,7 +79,7 @@ namespace GARMEREL.Web.Training.TrainingTest
                 foreach (DataRowView dr in dv)
                 {
                     strText.Append("<li>");
-                    strText.Append("<div>" + dr["CoursewareType_CtName"]);
+                    strText.Append("<div>" + HttpUtility.HtmlEncode(dr["CoursewareType_CtName"].ToString()));
                     strText.Append("<span style='display:none'>" + dr["CoursewareType_CtId"].ToString() + "</span></div>");
                     strText.Append(GetTreeNode(dr["CoursewareType_CtId"].ToString(), dtNode));
                     strText.Append("</li>");

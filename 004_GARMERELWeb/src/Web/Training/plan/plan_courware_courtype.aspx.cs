@@ -41,7 +41,7 @@ namespace GARMEREL.Web.Training.plan
                 foreach (DataRowView drvNode in dvNode)
                 {
                     strHtml.Append("<li>");
-                    strHtml.Append("<div>" + drvNode["CoursewareType_CtName"].ToString());
+                    strHtml.Append("<div>" + HttpUtility.HtmlEncode(drvNode["CoursewareType_CtName"].ToString()));
                     strHtml.Append("<span style='display:none'>" + drvNode["CoursewareType_CtId"].ToString() + "</span></div>");
                     strHtml.Append(GetTreeNode(drvNode["CoursewareType_CtId"].ToString(), dtNode));
                     strHtml.Append("</li>");
@@ -73,7 +73,7 @@ namespace GARMEREL.Web.Training.plan
                 foreach (DataRowView drvNode in dvNode)
                 {
                     strTree.Append("<li>");
-                    strTree.Append("<div>" + drvNode["CoursewareType_CtName"]);
+                    strTree.Append("<div>" + HttpUtility.HtmlEncode(drvNode["CoursewareType_CtName"].ToString()));
                     strTree.Append("<span style='display:none'>" + drvNode["CoursewareType_CtId"].ToString() + "</span></div>");
                     strTree.Append(GetTreeNode(drvNode["CoursewareType_CtId"].ToString(), dtNode));
                     strTree.Append("</li>");

@@ -93,7 +93,7 @@ namespace GARMEREL.Web.Training.TrainingTest
                     strHtmlNode.Append(GetTreeNode(dr["CoursewareType_CtId"].ToString(), Users));
 
                     strHtml.Append("<li>");
-                    strHtml.Append("<div><label>" + dr["CoursewareType_CtName"].ToString() + "</label><label  class=\"typeCount\">" + dr["CoursewareType_QuestionsCount"] + "</label>");
+                    strHtml.Append("<div><label>" + HttpUtility.HtmlEncode(dr["CoursewareType_CtName"].ToString()) + "</label><label  class=\"typeCount\">" + dr["CoursewareType_QuestionsCount"] + "</label>");
 
                     if (string.IsNullOrEmpty(strHtmlNode.ToString()))
                     {
@@ -138,7 +138,7 @@ namespace GARMEREL.Web.Training.TrainingTest
 
                     strChildNodeHtml.Append("<li>");
 
-                    strChildNodeHtml.Append("<div><label>" + childDr["CoursewareType_CtName"] + "</label><label class=\"typeCount\">" + childDr["CoursewareType_QuestionsCount"] + "</label>");
+                    strChildNodeHtml.Append("<div><label>" + HttpUtility.HtmlEncode(childDr["CoursewareType_CtName"].ToString()) + "</label><label class=\"typeCount\">" + childDr["CoursewareType_QuestionsCount"] + "</label>");
 
                     strChildNodeHtml.Append("<span style='display:none'>" + childDr["CoursewareType_CtId"].ToString() + "</span></div>");
                     strChildNodeHtml.Append(strChildHtml.ToString());

@@ -157,7 +157,7 @@ namespace GARMEREL.Web.Training.Courseware
                 foreach (DataRowView drv in dataView)
                 {
                     strHtml.Append("<li>");
-                    strHtml.Append("<div>" + drv["CoursewareType_CtName"].ToString());
+                    strHtml.Append("<div>" + HttpUtility.HtmlEncode(drv["CoursewareType_CtName"].ToString()));
                     strHtml.Append("<span style='display:none'>" + drv["CoursewareType_CtId"].ToString() + "</span></div>");
                     strHtml.Append(GetTreeNode(drv["CoursewareType_CtId"].ToString(), dt));
                     strHtml.Append("</li>");
@@ -188,7 +188,7 @@ namespace GARMEREL.Web.Training.Courseware
                 foreach (DataRowView obj in dv)
                 {
                     sb.Append("<li>");
-                    sb.Append("<div>" + obj["CoursewareType_CtName"]);
+                    sb.Append("<div>" + HttpUtility.HtmlEncode(obj["CoursewareType_CtName"].ToString()));
                     sb.Append("<span style='display:none'>" + obj["CoursewareType_CtId"].ToString() + "</span></div>");
                     sb.Append(GetTreeNode(obj["CoursewareType_CtId"].ToString(), dtNode));
                     sb.Append("</li>");

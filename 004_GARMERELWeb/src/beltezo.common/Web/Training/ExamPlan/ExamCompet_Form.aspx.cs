@@ -84,7 +84,7 @@ namespace GARMEREL.Web.Training.ExamPlan
                 foreach (DataRowView drv in dataview)
                 {
                     strHtml.Append("<li>");
-                    strHtml.Append("<div>" + drv["CoursewareType_CtName"].ToString());
+                    strHtml.Append("<div>" + HttpUtility.HtmlEncode(drv["CoursewareType_CtName"].ToString()));
                     strHtml.Append("<span style='display:none'>" + drv["CoursewareType_CtId"].ToString() + "</span></div>");
                      strHtml.Append(GetTreeNode(drv["CoursewareType_CtId"].ToString(), dt));
                     strHtml.Append("</li>");
@@ -114,7 +114,7 @@ namespace GARMEREL.Web.Training.ExamPlan
                 foreach (DataRowView drvNode in dataviewNode)
                 {
                     treeNodeCodeHtml.Append("<li>");
-                    treeNodeCodeHtml.Append("<div>" + drvNode["CoursewareType_CtName"]);
+                    treeNodeCodeHtml.Append("<div>" + HttpUtility.HtmlEncode(drvNode["CoursewareType_CtName"].ToString()));
                     treeNodeCodeHtml.Append("<span style='display:none'>" + drvNode["CoursewareType_CtId"].ToString() + "</span></div>");
                     treeNodeCodeHtml.Append(GetTreeNode(drvNode["CoursewareType_CtId"].ToString(), dtNode));
                     treeNodeCodeHtml.Append("</li>");

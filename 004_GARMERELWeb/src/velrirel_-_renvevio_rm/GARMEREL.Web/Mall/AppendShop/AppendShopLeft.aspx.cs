@@ -37,7 +37,7 @@ namespace GARMEREL.Web.Mall.AppendShop
                 foreach (DataRowView dr in dv)
                 {
                     strHtml.Append(@"<li>");
-                    strHtml.Append(@"<div>" + dr["CoursewareType_CtName"].ToString());
+                    strHtml.Append(@"<div>" + HttpUtility.HtmlEncode(dr["CoursewareType_CtName"].ToString()));
                     strHtml.Append(@"<span style='display:none'>" + dr["CoursewareType_CtId"].ToString() + "</span></div>");
                     strHtml.Append(GetTreeNode(dr["CoursewareType_CtId"].ToString(), dt));
                     strHtml.Append(@"</li>");
@@ -64,7 +64,7 @@ namespace GARMEREL.Web.Mall.AppendShop
                     foreach (DataRowView dr in dv)
                     {
                         strHtml.Append(@"<li>");
-                        strHtml.Append(@"<div>" + dr["CoursewareType_CtName"]);
+                        strHtml.Append(@"<div>" + HttpUtility.HtmlEncode(dr["CoursewareType_CtName"].ToString()));
                         strHtml.Append(@"<span style='display:none'>" + dr["CoursewareType_CtId"].ToString() + "</span></div>");
                         strHtml.Append(GetTreeNode(dr["CoursewareType_CtId"].ToString(), dtNode));
                         strHtml.Append(@"</li>");
