@@ -100,11 +100,11 @@ namespace GARMEREL.Web.Training.UserMessige
                     fjname = Convert.ToDateTime(AMD1.Messige_Date).ToString("yyyy-MM-dd hh:mm:ss");
                     if (AMD1.Messige_FileName != null && AMD1.Messige_FileName != "" && AMD1.Messige_FilePoth != null && AMD1.Messige_FilePoth != "")
                     {
-                        fjdz = "<a href=\"" + AMD1.Messige_FilePoth + "\" target=\"_blank\">" + AMD1.Messige_FileName + "</a>";
+                        fjdz = "<a href=\"" + System.Web.HttpUtility.HtmlEncode(AMD1.Messige_FilePoth) + "\" target=\"_blank\">" + System.Web.HttpUtility.HtmlEncode(AMD1.Messige_FileName) + "</a>";
                     }
 
-                    this.Interacts += "<p class='schart'><input type=\"checkbox\" value=\"" + AMD1.Messige_ID.ToString() + "\" name=\"checkbox\" />" + AMD1.Messige_UserName.ToString() + "："
-                    + AMD1.Messige_Content.ToString()
+                    this.Interacts += "<p class='schart'><input type=\"checkbox\" value=\"" + AMD1.Messige_ID.ToString() + "\" name=\"checkbox\" />" + System.Web.HttpUtility.HtmlEncode(AMD1.Messige_UserName.ToString()) + "："
+                    + System.Web.HttpUtility.HtmlEncode(AMD1.Messige_Content.ToString())
                     + fjdz 
                     +"<span>" + fjname + "</span></p>";
                      if(getStr(AMD1.Messige_ID.ToString()) != ""&& getStr(AMD1.Messige_ID.ToString()).Length > 0)
@@ -136,7 +136,7 @@ namespace GARMEREL.Web.Training.UserMessige
                 string fjname = "";
                 fjname = Convert.ToDateTime(AMDs1.Send_Date).ToString("yyyy-MM-dd hh:mm:ss");
                 
-                messigestr += "<p class='tchart' name=\"" + id + "\"><input type=\"checkbox\" value=\"" + AMDs1.Send_ID.ToString() + "\" name=\"checkbox\" />" + AMDs1.Send_UserName.ToString() + "：<font color='blue'>[" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Train_dui", "") + AMDs1.Send_GetUserName.ToString() + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_shuo", "") + "]：</font>" + AMDs1.Send_Content.ToString() + "<span>" + fjname + "</span></p>";
+                messigestr += "<p class='tchart' name=\"" + id + "\"><input type=\"checkbox\" value=\"" + AMDs1.Send_ID.ToString() + "\" name=\"checkbox\" />" + System.Web.HttpUtility.HtmlEncode(AMDs1.Send_UserName.ToString()) + "：<font color='blue'>[" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Train_dui", "") + System.Web.HttpUtility.HtmlEncode(AMDs1.Send_GetUserName.ToString()) + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_shuo", "") + "]：</font>" + System.Web.HttpUtility.HtmlEncode(AMDs1.Send_Content.ToString()) + "<span>" + fjname + "</span></p>";
                    
                 
             }
