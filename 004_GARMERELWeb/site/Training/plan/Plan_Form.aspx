@@ -29,7 +29,7 @@
             + '<input type="hidden" name="checkbox_name_chap_' + chapIndex + '" value="' + name + '" /></label> ';
     }
     function OnChapSelect(tr) { addChapList(tr.cells[1].innerHTML, tr.cells[0].innerText); }
-    function SelectedExam(id, name) { document.getElementById("PlanAssessment").value = id; document.getElementById("examName").innerHTML = name; }
+    function SelectedExam(id, name) { document.getElementById("PlanAssessment").value = id; document.getElementById("examName").textContent = name; }
     function load(url, box) { var x = new XMLHttpRequest(); x.open("GET", url, true); x.onload = function () { document.getElementById(box).innerHTML = x.responseText; }; x.send(); }
 </script>
 </head>

@@ -29,7 +29,7 @@ namespace GARMEREL.Web.Training.plan
                     sb.Append("<table class=\"grid\">");
                     foreach (DataRow dr in dt.Rows) 
                     {
-                        sb.Append("<tr><td onclick=\"SelectedExam('" + dr["Examination_EpId"] + "','" + dr["Examination_Name"] + "')\">" + dr["Examination_Name"] + "</td></tr>");
+                        sb.Append("<tr><td onclick=\"SelectedExam('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(dr["Examination_EpId"].ToString())) + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(dr["Examination_Name"].ToString())) + "')\">" + HttpUtility.HtmlEncode(dr["Examination_Name"].ToString()) + "</td></tr>");
                     }
                     sb.Append("</table>");
                     context.Response.Write(sb);
