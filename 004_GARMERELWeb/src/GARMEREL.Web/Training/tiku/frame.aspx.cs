@@ -42,11 +42,11 @@ namespace GARMEREL.Web.Training.tiku
                         {
                             if (this.prames == "")
                             {
-                                this.prames = this.prames + ky + ":'" + Request[ky] + "'";
+                                this.prames = this.prames + "'" + HttpUtility.JavaScriptStringEncode(ky) + "':'" + HttpUtility.JavaScriptStringEncode(Request[ky]) + "'";
                             }
                             else
                             {
-                                this.prames = this.prames + "," + ky + ":'" + Request[ky] + "'";
+                                this.prames = this.prames + ",'" + HttpUtility.JavaScriptStringEncode(ky) + "':'" + HttpUtility.JavaScriptStringEncode(Request[ky]) + "'";
                             }
                         }
                     }
