@@ -435,6 +435,10 @@ namespace GARMEREL.Web.WebService.APP
                             {
                                 str = "'" + str + "'";
                             }
+                            else
+                            {
+                                str = this.QuoteKemuList(str);
+                            }
                             stringBuilder2.Append(string.Concat(new string[]
 							{
 								" SELECT CustomName,PRINOVIO_Exam_Custom.CustomExam_ID,PRINOVIO_ExaminationPaper.Examination_EpId,Examination_Name,Examination_TypeName FROM PRINOVIO_Exam_Custom  left join  PRINOVIO_ExaminationPaper on PRINOVIO_ExaminationPaper.examination_epid=PRINOVIO_Exam_Custom.examination_epid left join PRINOVIO_CustomExam on PRINOVIO_CustomExam.customexam_id=PRINOVIO_Exam_Custom.customexam_id WHERE PRINOVIO_ExaminationPaper.DELETEMARK=1 AND Examination_TypeName<>'问卷' AND PRINOVIO_Exam_Custom.CustomExam_ID='",
@@ -1088,7 +1092,7 @@ namespace GARMEREL.Web.WebService.APP
                                 {
                                     text3 = (Convert.ToInt32(xmlNode2.InnerText) + 1).ToString();
                                     hashtable.Add("answerData", DateTime.Now.ToString());
-                                    context.Response.Write(RM.Common.DotNetData.XMLHelper.SetXmlNode(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", userid)), "ErrQuesion", hashtable, text3, string.Format("/Exam/ErrQuesion[@queKey='{0}']", current2.PRINOVIO_Questions.Questions_Id), "/Exam/ErrQuesion[@answerData!='']").ToString());
+                                    RM.Common.DotNetData.XMLHelper.SetXmlNode(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", userid)), "ErrQuesion", hashtable, text3, string.Format("/Exam/ErrQuesion[@queKey='{0}']", current2.PRINOVIO_Questions.Questions_Id), "/Exam/ErrQuesion[@answerData!='']").ToString();
                                 }
                                 else
                                 {
@@ -1162,7 +1166,7 @@ namespace GARMEREL.Web.WebService.APP
                         ADOTKS_Credit aDOTKS_Credit = new ADOTKS_Credit();
                         if (aDOTKS_Credit.GetAllByUser(userid, byKey2.Examination_EpId) <= 0)
                         {
-                            if (!string.IsNullOrEmpty(byKey2.Examination_CsId) && byKey.Result_IsThrough == 1)
+                            if (!string.IsNullOrEmpty(byKey2.Examination_CsId) && model2.Result_IsThrough == 1)
                             {
                                 string paramValue = new ADOTKS_Param().GetByKey("Credit_AddType").ParamValue;
                                 if (paramValue.Contains("2"))
@@ -1190,6 +1194,10 @@ namespace GARMEREL.Web.WebService.APP
                                             {
                                                 prinoVio_Credit.Credit = 0.0;
                                             }
+                                            else
+                                            {
+                                                prinoVio_Credit.Credit = byKey3.PCScredit;
+                                            }
                                             if (prinoVio_Credit.Credit == 0.0)
                                             {
                                                 ADOTKS_Courseware aDOTKS_Courseware = new ADOTKS_Courseware();
@@ -1198,7 +1206,6 @@ namespace GARMEREL.Web.WebService.APP
                                             }
                                             prinoVio_Credit.Credit_ID = RM.Common.DotNetCode.CommonHelper.GetGuid;
                                             prinoVio_Credit.OperUserName = "系统自动";
-                                            prinoVio_Credit.Credit = byKey3.PCScredit;
                                             prinoVio_Credit.User_ID = userid;
                                             prinoVio_Credit.User_Name = userName;
                                             prinoVio_Credit.CreditExplain = string.Concat(new string[]
@@ -1224,7 +1231,7 @@ namespace GARMEREL.Web.WebService.APP
                                     }
                                 }
                             }
-                            if (!string.IsNullOrEmpty(epkey))
+                            if (!string.IsNullOrEmpty(epkey) && model2.Result_IsThrough == 1)
                             {
                                 PRINOVIO_ExamPlan byKey5 = new ADOTKS_ExamPlan().GetByKey(epkey);
                                 if (byKey5 != null)
@@ -1259,7 +1266,7 @@ namespace GARMEREL.Web.WebService.APP
                                     }
                                 }
                             }
-                            if (string.IsNullOrEmpty(epkey) && string.IsNullOrEmpty(byKey2.Examination_CsId))
+                            if (string.IsNullOrEmpty(epkey) && string.IsNullOrEmpty(byKey2.Examination_CsId) && model2.Result_IsThrough == 1)
                             {
                                 PRINOVIO_Credit prinoVio_Credit2 = new PRINOVIO_Credit();
                                 prinoVio_Credit2.Credit_ID = RM.Common.DotNetCode.CommonHelper.GetGuid;
@@ -1355,6 +1362,21 @@ namespace GARMEREL.Web.WebService.APP
                     }
                 }
             }
+        }
+
+        private string QuoteKemuList(string str)
+        {
+            string[] parts = str.Split(new char[] { ',' });
+            for (int i = 0; i < parts.Length; i++)
+            {
+                string p = parts[i].Trim();
+                if (p.Length >= 2 && p.StartsWith("'") && p.EndsWith("'"))
+                {
+                    p = p.Substring(1, p.Length - 2).Replace("''", "'");
+                }
+                parts[i] = "'" + p.Replace("'", "''") + "'";
+            }
+            return string.Join(",", parts);
         }
 
         public bool IsReusable
