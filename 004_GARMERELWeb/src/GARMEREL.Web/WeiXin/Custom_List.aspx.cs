@@ -76,13 +76,13 @@ namespace GARMEREL.Web.WeiXin
                     if (timespan.TotalHours < 24)
                     {
                         string html = "<tr><td>{0}</td><td>{1}</td><td>{2}</td><td  class='isAnswerState'>{4}</td><td>" + LanguageHelper.GetKey("S") + "</td><td><a href='javascript:;' data='{5}' class='getHistory'>" + LanguageHelper.GetKey("S") + "</a>&nbsp;|&nbsp;<a href='javascript:;' class='toAnswer' data='{3}'>" + LanguageHelper.GetKey("Custom_List_huifu") + "</a></td></tr>";
-                        pageHtml.AppendFormat(html, info.PRINOVIO_WeiXinUser == null ? info.WeiXinInfo_UserId : info.PRINOVIO_WeiXinUser.WeiXinUser_Name, ContextConvertHtml(info.WeiXinInfo_Context, info.WeiXinInfo_Type), info.WeiXinInfo_Date, info.WeiXinInfo_Id, info.WeiXinInfo_IsAnswer != 0 ? "" + LanguageHelper.GetKey("S") + "" : "<span style='color:#04b700;font-weight:bold;'>" + LanguageHelper.GetKey("F") + "</span>", info.WeiXinInfo_UserId);
+                        pageHtml.AppendFormat(html, System.Web.HttpUtility.HtmlEncode(info.PRINOVIO_WeiXinUser == null ? info.WeiXinInfo_UserId : info.PRINOVIO_WeiXinUser.WeiXinUser_Name), ContextConvertHtml(info.WeiXinInfo_Context, info.WeiXinInfo_Type), info.WeiXinInfo_Date, info.WeiXinInfo_Id, info.WeiXinInfo_IsAnswer != 0 ? "" + LanguageHelper.GetKey("S") + "" : "<span style='color:#04b700;font-weight:bold;'>" + LanguageHelper.GetKey("F") + "</span>", info.WeiXinInfo_UserId);
 
                     }
                     else
                     {
                         string html = "<tr title='" + LanguageHelper.GetKey("S") + LanguageHelper.GetKey("HistoryData_cxfs") + "'><td>{0}</td><td>{1}</td><td>{2}</td><td  class='isAnswerState'>{4}</td><td><span style='color:#04b600;font-weight:bold;'>" + LanguageHelper.GetKey("F") + "</span></td><td><a href='javascript:;' data='{5}' class='getHistory'>" + LanguageHelper.GetKey("HistoryData_ckjl") + "</a>&nbsp;|&nbsp;<a href='javascript:;' class='toAnswer' data='{3}'>" + LanguageHelper.GetKey("HistoryData_ckjl") + "</a></td></tr>";
-                        pageHtml.AppendFormat(html, info.PRINOVIO_WeiXinUser == null ? info.WeiXinInfo_UserId : info.PRINOVIO_WeiXinUser.WeiXinUser_Name, ContextConvertHtml(info.WeiXinInfo_Context, info.WeiXinInfo_Type), info.WeiXinInfo_Date, info.WeiXinInfo_Id, info.WeiXinInfo_IsAnswer != 0 ? "" + LanguageHelper.GetKey("S") + "" : "" + LanguageHelper.GetKey("F") + "", info.WeiXinInfo_UserId);
+                        pageHtml.AppendFormat(html, System.Web.HttpUtility.HtmlEncode(info.PRINOVIO_WeiXinUser == null ? info.WeiXinInfo_UserId : info.PRINOVIO_WeiXinUser.WeiXinUser_Name), ContextConvertHtml(info.WeiXinInfo_Context, info.WeiXinInfo_Type), info.WeiXinInfo_Date, info.WeiXinInfo_Id, info.WeiXinInfo_IsAnswer != 0 ? "" + LanguageHelper.GetKey("S") + "" : "" + LanguageHelper.GetKey("F") + "", info.WeiXinInfo_UserId);
                     }
                 }
                 pageHtml.Append("</tbody></table>");
@@ -101,11 +101,13 @@ namespace GARMEREL.Web.WeiXin
             switch (type)
             { 
                 case 1:
-                    return string.Format("<a href='javascript:;'>"+LanguageHelper.GetKey("HistoryData_yyxxzbtgsj")+"</a>", context);
+                    return string.Format("<a href='javascript:;'>"+LanguageHelper.GetKey("HistoryData_yyxxzbtgsj")+"</a>", System.Web.HttpUtility.HtmlEncode(context));
                 case 2:
-                    return string.Format("<a href='{0}' target='_blank'>"+LanguageHelper.GetKey("HistoryData_tpxx")+"</a>", context);
+                    string url = (context ?? "").Trim();
+                    if (!url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) && !url.StartsWith("https://", StringComparison.OrdinalIgnoreCase)) url = "#";
+                    return string.Format("<a href='{0}' target='_blank'>"+LanguageHelper.GetKey("HistoryData_tpxx")+"</a>", System.Web.HttpUtility.HtmlAttributeEncode(url));
                 default:
-                    return (context ?? "").Length > 50 ? context.Substring(0, 50) + "..." : context;
+                    return System.Web.HttpUtility.HtmlEncode((context ?? "").Length > 50 ? context.Substring(0, 50) + "..." : context);
             }
             
         }

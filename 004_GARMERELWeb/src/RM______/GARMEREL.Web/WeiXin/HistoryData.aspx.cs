@@ -85,7 +85,7 @@ namespace GARMEREL.Web.WeiXin
                     , ContextParseHtml(item.WeiXinInfo_Context, item.WeiXinInfo_Type),
                     item.WeiXinInfo_Date.ToString(LanguageHelper.GetKey("DateTime")),
                     (item.PRINOVIO_WeiXinUser == null ? "/WeiXin/Images/defualtUserImg.gif" : item.PRINOVIO_WeiXinUser.WeiXinUser_UserImg),
-                    (item.PRINOVIO_WeiXinUser == null ? LanguageHelper.GetKey("HistoryData_yonghu") : item.PRINOVIO_WeiXinUser.WeiXinUser_Name));
+                    HttpUtility.HtmlEncode(item.PRINOVIO_WeiXinUser == null ? LanguageHelper.GetKey("HistoryData_yonghu") : item.PRINOVIO_WeiXinUser.WeiXinUser_Name));
                 }
             }
         }
@@ -103,9 +103,11 @@ namespace GARMEREL.Web.WeiXin
                 case 1:
                     return string.Format("<a href='javascript:;'>" + LanguageHelper.GetKey("Null") + "</a>", context);
                 case 2:
-                    return string.Format("<a href='{0}' target='_blank'><img src='{0}'/></a>", context);
+                    string url = (context ?? "").Trim();
+                    if (!url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) && !url.StartsWith("https://", StringComparison.OrdinalIgnoreCase)) url = "#";
+                    return string.Format("<a href='{0}' target='_blank'><img src='{0}'/></a>", HttpUtility.HtmlAttributeEncode(url));
                 default:
-                    return context;
+                    return HttpUtility.HtmlEncode(context);
             }
         }
     }
