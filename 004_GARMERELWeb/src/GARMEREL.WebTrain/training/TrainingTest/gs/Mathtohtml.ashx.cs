@@ -26,7 +26,7 @@ namespace GARMEREL.Web.Training.TrainingTest.gs
             if (context.Request.Form["math"] != null)
             {
                 string fileName = "math_" + System.DateTime.Now.ToString("yyyyMMddHHmmssffff") + ".html";
-                string str = "<html><head><link href=\"../../Training/TrainingTest/gs/mathquill-0.9.1/mathquill.css\" rel=\"stylesheet\" type=\"text/css\" /></head><body><p><span class=\"mathquill-rendered-math\" style=\"font-size:20px;\">" + context.Request.Form["math"].ToString() + "</span></p></body></html>";
+                string str = "<html><head><link href=\"../../Training/TrainingTest/gs/mathquill-0.9.1/mathquill.css\" rel=\"stylesheet\" type=\"text/css\" /></head><body><p><span class=\"mathquill-rendered-math\" style=\"font-size:20px;\">" + HttpUtility.HtmlEncode(context.Request.Form["math"].ToString()) + "</span></p></body></html>";
 
                 string folderName = context.Server.MapPath("~/Resources/math/");
                 if (!System.IO.Directory.Exists(folderName))
