@@ -67,8 +67,10 @@ namespace GARMEREL.Web.Training.DataStatistics
                 if (txtProvince.Value != "选项省" && txtProvince.Value != "")
                 {
                     whereFilter = whereFilter + " and province=N'" + txtProvince.Value.Replace("'", "''") + "'";
-                    whereFilter = whereFilter + " and city=N'" + (txtCity.Value ?? "").Replace("'", "''") + "'";
-                    whereFilter = whereFilter + " and area=N'" + (txtArea.Value ?? "").Replace("'", "''") + "'";
+                    if (!string.IsNullOrEmpty(txtCity.Value) && txtCity.Value != "选项市")
+                        whereFilter = whereFilter + " and city=N'" + txtCity.Value.Replace("'", "''") + "'";
+                    if (!string.IsNullOrEmpty(txtArea.Value) && txtArea.Value != "选项区")
+                        whereFilter = whereFilter + " and area=N'" + txtArea.Value.Replace("'", "''") + "'";
                 }
                 #endregion
                 DataTable dt = ado.GetPlanExamList(planid, PageControl1.PageIndex, PageControl1.PageSize, ref recordcount, where, whereFilter);
@@ -78,14 +80,14 @@ namespace GARMEREL.Web.Training.DataStatistics
                     foreach (DataRow item in dt.Rows)
                     {
                         TableHtml += "<tr>";
-                        TableHtml += "<td>" + item["User_Name"] + "</td>";
-                        TableHtml += "<td>" + item["User_Account"] + "</td>";
-                        TableHtml += "<td>" + item["credit"] + "</td>";
-                        TableHtml += "<td>" + item["examcount"] + "</td>";
-                        TableHtml += "<td>" + item["Phone"] + "</td>";
-                        TableHtml += "<td>" + item["province"] + "</td>";
-                        TableHtml += "<td>" + item["city"] + "</td>";
-                        TableHtml += "<td>" + item["area"] + "</td>";
+                        TableHtml += "<td>" + Server.HtmlEncode(item["User_Name"] + "") + "</td>";
+                        TableHtml += "<td>" + Server.HtmlEncode(item["User_Account"] + "") + "</td>";
+                        TableHtml += "<td>" + Server.HtmlEncode(item["credit"] + "") + "</td>";
+                        TableHtml += "<td>" + Server.HtmlEncode(item["examcount"] + "") + "</td>";
+                        TableHtml += "<td>" + Server.HtmlEncode(item["Phone"] + "") + "</td>";
+                        TableHtml += "<td>" + Server.HtmlEncode(item["province"] + "") + "</td>";
+                        TableHtml += "<td>" + Server.HtmlEncode(item["city"] + "") + "</td>";
+                        TableHtml += "<td>" + Server.HtmlEncode(item["area"] + "") + "</td>";
                         if (GetResultIsThrough(item["User_ID"] + ""))
                         {
                             TableHtml += "<td>通过</td>";
