@@ -9,6 +9,7 @@
     // 试卷: checkbox_cs = "序号|试卷编号", checkbox_name_序号 = 试卷名称
     var csIndex = 0;
     function addNew(id, name, typeName) {
+        name = String(name).replace(/&/g,'&amp;').replace(/</g,'&lt;').replace(/"/g,'&quot;');
         csIndex++;
         var tr = document.createElement("tr");
         tr.innerHTML = '<td><input type="checkbox" name="checkbox_cs" checked="checked" value="' + csIndex + '|' + id + '" />' + name

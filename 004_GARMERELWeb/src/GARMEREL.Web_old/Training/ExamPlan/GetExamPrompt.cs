@@ -36,9 +36,9 @@ namespace GARMEREL.Web.Training.ExamPlan
                 }
                 else if (RequestSession.GetSessionUser().RoleType.ToString() == "4")
                 {
-                    where = " AND CustomExam_ID is NULL  AND Examination_UserID IN ( select user_id from Base_StaffOrganize where Organization_ID in ( select Organization_ID " +
+                    where = " AND CustomExam_ID is NULL  AND ( Examination_UserID IN ( select user_id from Base_StaffOrganize where Organization_ID in ( select Organization_ID " +
                     "from Base_StaffOrganize where User_ID='" + RequestSession.GetSessionUser().UserId + "' )) " +
-                    "or Examination_EpId IN ( select CEId from PRINOVIO_UserRightCE where  User_ID='" + RequestSession.GetSessionUser().UserId + "' and status=1)";
+                    "or Examination_EpId IN ( select CEId from PRINOVIO_UserRightCE where  User_ID='" + RequestSession.GetSessionUser().UserId + "' and status=1) )";
                 }
                 else
                 {
@@ -56,7 +56,7 @@ namespace GARMEREL.Web.Training.ExamPlan
             sb.Append("<ul>");
             foreach (var item in list)
             {
-                sb.AppendFormat("<li><a href=\"javascript:void(0)\" class=\"promptLink\" onclick=\"choiseExam(this,arguments[0],'{3}')\"  data=\"{0}\">{1}<span>{2}</span></a></li>", item.Examination_EpId, item.Examination_Name, item.Examination_TypeName, item.Kemu == null ? "" : item.Kemu);
+                sb.AppendFormat("<li><a href=\"javascript:void(0)\" class=\"promptLink\" onclick=\"choiseExam(this,arguments[0],'{3}')\"  data=\"{0}\">{1}<span>{2}</span></a></li>", HttpUtility.HtmlAttributeEncode(Convert.ToString(item.Examination_EpId)), HttpUtility.HtmlEncode(item.Examination_Name), HttpUtility.HtmlEncode(item.Examination_TypeName), HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(item.Kemu == null ? "" : item.Kemu)));
             }
             sb.Append("</ul>");
 
