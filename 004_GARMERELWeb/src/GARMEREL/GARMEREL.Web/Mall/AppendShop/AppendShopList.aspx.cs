@@ -35,7 +35,7 @@ namespace GARMEREL.Web.Mall.AppendShop
             string srtwhere = "";
             if (key != null && key != "")
             {
-                srtwhere = "and ShopWare_Type in (" + key + ")";
+                srtwhere = "and ShopWare_Type in (" + QuoteList(key) + ")";
             }
             bindList("ShopWare_CreateDate", "desc", srtwhere);
         }
@@ -56,7 +56,7 @@ namespace GARMEREL.Web.Mall.AppendShop
                 foreach (DataRow dr in dt.Rows)
                 {
                     strlist = strlist + "<tr><td><input type=\"checkbox\" name=\"checkbox\" value=" + dr["KEY"] + "></td>";
-                    strlist = strlist + "<td>" + dr["ShopWare_Name"] + "</td>";
+                    strlist = strlist + "<td>" + HttpUtility.HtmlEncode(dr["ShopWare_Name"].ToString()) + "</td>";
                     strlist = strlist + "<td>" + dr["ShopWare_Type"] + "</td>";
                     strlist = strlist + "<td>" + dr["ShopWare_Price"] + "</td>";
                     strlist = strlist + "<td>" + dr["ShopWare_Unit"] + "</td>";
@@ -94,6 +94,18 @@ namespace GARMEREL.Web.Mall.AppendShop
         private static string SqlSafe(string value)
         {
             return value == null ? null : value.Replace("'", "''");
+        }
+
+        private static string QuoteList(string value)
+        {
+            string[] parts = value.Split(',');
+            for (int i = 0; i < parts.Length; i++)
+            {
+                string p = parts[i].Trim();
+                if (p.Length >= 2 && p.StartsWith("'") && p.EndsWith("'")) p = p.Substring(1, p.Length - 2);
+                parts[i] = "'" + SqlSafe(p) + "'";
+            }
+            return string.Join(",", parts);
         }
 
         private static bool IsSafeColumn(string value)
