@@ -116,7 +116,7 @@ namespace GARMEREL.Web.Training.plan
                     page = PageCount / 12;
                     page++;
                 }
-                sb.Append("<tr ><td style=\"border:0px;\"></td><td style=\"border:0px;\"><div class=\"Page\"><input type=\"button\" class=\"button\" value=\"<- " + LanguageHelper.GetKey("Page_UpPage") + " \" onclick=\"CowTabPage('" + (indexPage - 1) + "','" + str + "')\"/> <input type=\"button\" class=\"button\"  value=\" " + LanguageHelper.GetKey("Page_DownPage") + " ->\" onclick=\"CowTabPage('" + (indexPage + 1) + "','" + str + "')\"/><span class=\"yeshu\">" + LanguageHelper.GetKey("ChapterList_di") + indexPage + LanguageHelper.GetKey("Mall_Page") + "," + LanguageHelper.GetKey("Learn_gong") + page + LanguageHelper.GetKey("Mall_Page") + "</span></div></td>");
+                sb.Append("<tr ><td style=\"border:0px;\"></td><td style=\"border:0px;\"><div class=\"Page\"><input type=\"button\" class=\"button\" value=\"<- " + LanguageHelper.GetKey("Page_UpPage") + " \" onclick=\"CowTabPage('" + (indexPage - 1) + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(str)) + "')\"/> <input type=\"button\" class=\"button\"  value=\" " + LanguageHelper.GetKey("Page_DownPage") + " ->\" onclick=\"CowTabPage('" + (indexPage + 1) + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(str)) + "')\"/><span class=\"yeshu\">" + LanguageHelper.GetKey("ChapterList_di") + indexPage + LanguageHelper.GetKey("Mall_Page") + "," + LanguageHelper.GetKey("Learn_gong") + page + LanguageHelper.GetKey("Mall_Page") + "</span></div></td>");
                 context.Response.Write(sb);
 
             }

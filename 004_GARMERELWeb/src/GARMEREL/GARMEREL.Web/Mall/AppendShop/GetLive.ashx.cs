@@ -38,7 +38,7 @@ namespace GARMEREL.Web.Mall.AppendShop
             {
 
 
-                list = ado.GetLiveByKemu("and (LiveTelecast_InType='" + SqlSafe(key) + "' " + strwhere + ") or (LiveTelecast_InType in (select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_ParentId='" + SqlSafe(key) + "' ))", 10, page, "LiveTelecast_CreateDate", "DESC", ref counts);
+                list = ado.GetLiveByKemu("and ((LiveTelecast_InType='" + SqlSafe(key) + "') or (LiveTelecast_InType in (select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_ParentId='" + SqlSafe(key) + "' ))) " + strwhere, 10, page, "LiveTelecast_CreateDate", "DESC", ref counts);
 
             }
             else
@@ -49,9 +49,10 @@ namespace GARMEREL.Web.Mall.AppendShop
             {
 
                 DataTable dt = new ADOTKS_CoursewareType().GetAllTable2();
+                string keyAttr = HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(key));
                 foreach (CalroTra.Models.PRINOVIO_LiveTelecast mos in list)
                 {
-                    str.Append("<tr><td ><input type=\"checkbox\" onclick=\"setcs(this,'" + mos.LiveTelecast_Id + "','" + mos.LiveTelecast_Name + "','" + key + "');\" /></td><td>" + mos.LiveTelecast_Name + "</td></tr>");
+                    str.Append("<tr><td ><input type=\"checkbox\" onclick=\"setcs(this,'" + mos.LiveTelecast_Id + "','" + mos.LiveTelecast_Name + "','" + keyAttr + "');\" /></td><td>" + mos.LiveTelecast_Name + "</td></tr>");
            
      }
                 int pagecount = 0;
@@ -64,7 +65,7 @@ namespace GARMEREL.Web.Mall.AppendShop
                 {
                     pagecount = counts / 12; pagecount++;
                 }
-                str.Append("<tr ><td style=\"border:0px;\"></td><td style=\"border:0px;\"><div class=\"Page\"><input type=\"button\" class=\"button\" value=\"<- " + LanguageHelper.GetKey("Page_UpPage") + " \" onclick=\"CowTabPage('" + (page - 1) + "','" + key + "')\"/> <input type=\"button\" class=\"button\"  value=\" " + LanguageHelper.GetKey("Page_DownPage") + " ->\" onclick=\"CowTabPage('" + (page + 1) + "','" + key + "')\"/><span class=\"yeshu\">" + LanguageHelper.GetKey("ChapterList_di") + "" + (page) + "" + LanguageHelper.GetKey("Mall_Page") + "," + LanguageHelper.GetKey("Learn_gong") + "" + pagecount + "" + LanguageHelper.GetKey("Mall_Page") + "</span></div></td>");
+                str.Append("<tr ><td style=\"border:0px;\"></td><td style=\"border:0px;\"><div class=\"Page\"><input type=\"button\" class=\"button\" value=\"<- " + LanguageHelper.GetKey("Page_UpPage") + " \" onclick=\"CowTabPage('" + (page - 1) + "','" + keyAttr + "')\"/> <input type=\"button\" class=\"button\"  value=\" " + LanguageHelper.GetKey("Page_DownPage") + " ->\" onclick=\"CowTabPage('" + (page + 1) + "','" + keyAttr + "')\"/><span class=\"yeshu\">" + LanguageHelper.GetKey("ChapterList_di") + "" + (page) + "" + LanguageHelper.GetKey("Mall_Page") + "," + LanguageHelper.GetKey("Learn_gong") + "" + pagecount + "" + LanguageHelper.GetKey("Mall_Page") + "</span></div></td>");
 
                 context.Response.Write(str.ToString());
             }
