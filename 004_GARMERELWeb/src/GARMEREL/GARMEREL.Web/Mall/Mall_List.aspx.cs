@@ -254,7 +254,7 @@ namespace GARMEREL.Web.Mall
                 IList<PRINOVIO_Courseware> courses = null;
                 if (keywork != null && keywork != "")
                 {
-                    strWhere = " and Courseware_CsName like '%" + keywork + "%' or CoursewareType_CtName like '%" + keyName + "%'";
+                    strWhere = " and (Courseware_CsName like '%" + keywork + "%'" + (string.IsNullOrEmpty(keyName) ? "" : " or CoursewareType_CtName like '%" + keyName + "%'") + ")";
                 }
                 else
                 {

@@ -227,7 +227,7 @@ namespace GARMEREL.Web.Mall.Backstage
                 IList<PRINOVIO_Courseware> csList = null;
                 if (strWhere != null && strWhere != "")
                 {
-                    strWhere2 = " and Courseware_CsName like '%" + strWhere + "%' or CoursewareType_CtName like '%" + es_strWhere + "%'";
+                    strWhere2 = " and (Courseware_CsName like '%" + strWhere + "%'" + (string.IsNullOrEmpty(es_strWhere) ? "" : " or CoursewareType_CtName like '%" + es_strWhere + "%'") + ")";
 
                 }
                 else if (CsType != null && CsType != "")
