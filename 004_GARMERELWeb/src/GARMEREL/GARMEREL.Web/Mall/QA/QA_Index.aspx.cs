@@ -71,7 +71,7 @@ namespace GARMEREL.Web.Mall.QA
                     foreach (PRINOVIO_QA mo in list)
                     {
                         string DQA_URL_HREF = "href='/Mall/QA/QAInfo.aspx?qaid=" + mo.QA_ID + "' target=\"_blank\"";
-                        stryesandno += Q_pagesize.Replace("[Href]", DQA_URL_HREF).Replace("[NAME]", mo.QA_Title).Replace("[content]", mo.QA_Content);
+                        stryesandno += Q_pagesize.Replace("[Href]", DQA_URL_HREF).Replace("[NAME]", HttpUtility.HtmlEncode(mo.QA_Title)).Replace("[content]", mo.QA_Content);
                     }
                     strHtml.Replace("<$AllList(" + strpagesize + ") AllList$>", stryesandno);
                 }
@@ -98,20 +98,21 @@ namespace GARMEREL.Web.Mall.QA
 
             if (strHtml.ToString().IndexOf("<$take") > 0)
             {
+                string typeUrl = HttpUtility.UrlEncode(type);
                 if (take == "0")
                 {
-                    take_div = "<a href='QA_Index.aspx?type=" + type + "&order=" + order + "&take=2'>" + LanguageHelper.GetKey("ExamHistory_List_All") + "</a> <a href='QA_Index.aspx?type=" + type + "&order=" + order + "&take=1' >" + LanguageHelper.GetKey("Mall_yijieju") + "</a> <a href='QA_Index.aspx?type=" + type + "&order=" + order + "&take=0'  class='jj_btn_hover'>" + LanguageHelper.GetKey("Mall_daijiejue") + "</a>";
+                    take_div = "<a href='QA_Index.aspx?type=" + typeUrl + "&order=" + order + "&take=2'>" + LanguageHelper.GetKey("ExamHistory_List_All") + "</a> <a href='QA_Index.aspx?type=" + typeUrl + "&order=" + order + "&take=1' >" + LanguageHelper.GetKey("Mall_yijieju") + "</a> <a href='QA_Index.aspx?type=" + typeUrl + "&order=" + order + "&take=0'  class='jj_btn_hover'>" + LanguageHelper.GetKey("Mall_daijiejue") + "</a>";
                     strwhere = " and QA_Take=0";
                 }
                 else if (take == "1")
                 {
                     strwhere = " and QA_Take=1";
-                    take_div = "<a href='QA_Index.aspx?type=" + type + "&order=" + order + "&take=2'>" + LanguageHelper.GetKey("ExamHistory_List_All") + "</a> <a href='QA_Index.aspx?type=" + type + "&order=" + order + "&take=1'class='jj_btn_hover' >" + LanguageHelper.GetKey("Mall_yijieju") + "</a> <a href='QA_Index.aspx?type=" + type + "&order=" + order + "&take=0'  >" + LanguageHelper.GetKey("Mall_daijiejue") + "</a>";
+                    take_div = "<a href='QA_Index.aspx?type=" + typeUrl + "&order=" + order + "&take=2'>" + LanguageHelper.GetKey("ExamHistory_List_All") + "</a> <a href='QA_Index.aspx?type=" + typeUrl + "&order=" + order + "&take=1'class='jj_btn_hover' >" + LanguageHelper.GetKey("Mall_yijieju") + "</a> <a href='QA_Index.aspx?type=" + typeUrl + "&order=" + order + "&take=0'  >" + LanguageHelper.GetKey("Mall_daijiejue") + "</a>";
                 }
                 else
                 {
 
-                    take_div = "<a href='QA_Index.aspx?type=" + type + "&order=" + order + "&take=2' class='jj_btn_hover'>" + LanguageHelper.GetKey("ExamHistory_List_All") + "</a> <a href='QA_Index.aspx?type=" + type + "&order=" + order + "&take=1' >" + LanguageHelper.GetKey("Mall_yijieju") + "</a> <a href='QA_Index.aspx?type=" + type + "&order=" + order + "&take=0'  >" + LanguageHelper.GetKey("Mall_daijiejue") + "</a>";
+                    take_div = "<a href='QA_Index.aspx?type=" + typeUrl + "&order=" + order + "&take=2' class='jj_btn_hover'>" + LanguageHelper.GetKey("ExamHistory_List_All") + "</a> <a href='QA_Index.aspx?type=" + typeUrl + "&order=" + order + "&take=1' >" + LanguageHelper.GetKey("Mall_yijieju") + "</a> <a href='QA_Index.aspx?type=" + typeUrl + "&order=" + order + "&take=0'  >" + LanguageHelper.GetKey("Mall_daijiejue") + "</a>";
                 }
                 
                 if (type != "" && type != null)
@@ -135,8 +136,8 @@ namespace GARMEREL.Web.Mall.QA
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
-                        strzixun += "<tr> <td style=\"text-align:left;\"><a href='/Mall/QA/QAInfo.aspx?qaid=" + dr["QA_ID"] + "' target=\"_blank\">" + dr["QA_title"] + "</a></td>";
-                        strzixun += "<td>" + dr["QA_UserName"] +"</td><td>"+ dr["count"] + "/" + dr["QA_COUNT"]+ "</td><td>" + dr["QA_CreateDate"] + "</td></tr>";
+                        strzixun += "<tr> <td style=\"text-align:left;\"><a href='/Mall/QA/QAInfo.aspx?qaid=" + dr["QA_ID"] + "' target=\"_blank\">" + HttpUtility.HtmlEncode(Convert.ToString(dr["QA_title"])) + "</a></td>";
+                        strzixun += "<td>" + HttpUtility.HtmlEncode(Convert.ToString(dr["QA_UserName"])) +"</td><td>"+ dr["count"] + "/" + dr["QA_COUNT"]+ "</td><td>" + dr["QA_CreateDate"] + "</td></tr>";
                     }
                 }
                 else 
@@ -163,7 +164,7 @@ namespace GARMEREL.Web.Mall.QA
                     foreach (DataRowView drv in dv)
                     {
                         strhtml = strhtml + "<li>";
-                        strhtml = strhtml + "<div><a href='QA_Index.aspx?type=" + drv["QAType_Id"] + "&order=" + order + "&take=" + take + "'>" + drv["QAType_Name"].ToString() + "</a>";
+                        strhtml = strhtml + "<div><a href='QA_Index.aspx?type=" + drv["QAType_Id"] + "&order=" + order + "&take=" + HttpUtility.UrlEncode(take) + "'>" + HttpUtility.HtmlEncode(drv["QAType_Name"].ToString()) + "</a>";
                         strhtml = strhtml + "<span style='display:none'>" + drv["QAType_Id"].ToString() + "</span></div>";
 
                         strhtml = strhtml + GetTreeNode(drv["QAType_Id"].ToString(), all);
@@ -281,7 +282,7 @@ namespace GARMEREL.Web.Mall.QA
                 foreach (DataRowView drv in dv)
                 {
                     sb.Append("<li>");
-                    sb.Append("<div><a href='QA_Index.aspx?type=" + drv["QAType_Id"] + "&order=" + order + "&take=" + take + "'>" + drv["QAType_Name"].ToString() + "</a>");
+                    sb.Append("<div><a href='QA_Index.aspx?type=" + drv["QAType_Id"] + "&order=" + order + "&take=" + HttpUtility.UrlEncode(take) + "'>" + HttpUtility.HtmlEncode(drv["QAType_Name"].ToString()) + "</a>");
                     sb.Append("<span style='display:none'>" + drv["QAType_Id"].ToString() + "</span></div>");
 
                     sb.Append(GetTreeNode(drv["QAType_Id"].ToString(), dtNode));
@@ -316,7 +317,7 @@ namespace GARMEREL.Web.Mall.QA
             {
                 IList<PRINOVIO_QAType> typelist = qatype.GetAll(" AND QAType_Id='" + SqlSafe(typeid) + "' OR QAType_PrantId='" + SqlSafe(typeid) + "' OR QAType_PrantId IN(SELECT QAType_Id FROM PRINOVIO_QAType WHERE deletemark=1 AND QAType_PrantId='" + SqlSafe(typeid) + "')  order by QAType_Order asc");
                 html.Add("typelist", typelist);
-                strwhere = " and QA_TypeId in(select QA_TypeId from PRINOVIO_QAType where deletemark=1 AND QA_TypeId='" + SqlSafe(typeid) + "' OR QAType_PrantId='" + SqlSafe(typeid) + "')";
+                strwhere = " and QA_TypeId in(select QAType_Id from PRINOVIO_QAType where deletemark=1 AND (QAType_Id='" + SqlSafe(typeid) + "' OR QAType_PrantId='" + SqlSafe(typeid) + "'))";
             }
             else
             {
