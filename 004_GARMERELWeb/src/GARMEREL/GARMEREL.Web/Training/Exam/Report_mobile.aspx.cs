@@ -44,6 +44,9 @@ namespace GARMEREL.Web.Training.Exam
                     int c_wrong = string.IsNullOrEmpty(dr["CoursewareType_Wrong"].ToString()) ? 0 : Convert.ToInt32(dr["CoursewareType_Wrong"]);
                     int c_count = string.IsNullOrEmpty(dr["CoursewareType_Count"].ToString()) ? 0 : Convert.ToInt32(dr["CoursewareType_Count"]);
                     string parentID = dr["CoursewareType_ParentId"].ToString();
+                    if (flag) c_yes++; else c_wrong++;
+                    c_count++;
+                    new ADOTKS_CoursewareType().UpdateNum(c_yes, c_wrong, c_count, pid);
                     UpdateGetTreeNode2(flag, pid, parentID, dtNode, ref c_yes, ref c_wrong, ref c_count);
                 }
             }
@@ -254,7 +257,7 @@ namespace GARMEREL.Web.Training.Exam
                 int count = credit.GetAllByUser(user == null ? "" : user.UserId.ToString(), Exam.Examination_EpId);
                 if (count <= 0)
                 {
-                    if (Result.Result_IsThrough == 1)//是否通过考试
+                    if (gs >= Exam.Examination_PassScore)//是否通过考试
                     {
                         string Credit_AddType = new ADOTKS_Param().GetByKey("Credit_AddType").ParamValue;
                         if (Credit_AddType.Contains("2"))//考试
@@ -311,7 +314,7 @@ namespace GARMEREL.Web.Training.Exam
                     if (!string.IsNullOrEmpty(epkey))
                     {
                         PRINOVIO_ExamPlan ep = new ADOTKS_ExamPlan().GetByKey(epkey);
-                        if (ep != null)
+                        if (ep != null && user != null)
                         {
                             ADOTKS_Remind remdao = new ADOTKS_Remind();
                             PRINOVIO_Remind medo = new PRINOVIO_Remind();
@@ -365,7 +368,8 @@ namespace GARMEREL.Web.Training.Exam
         }
         public void cler()
         {
-                string userid = RequestSession.GetSessionUser().UserId.ToString();
+                if (user == null) return;
+                string userid = user.UserId.ToString();
                 adoredis.Remove("ADOTKS_ResultGetUserHistory" + userid);
         }
     }
