@@ -120,7 +120,7 @@ namespace GARMEREL.Web.Training.Learn
                         treestr.Append("'" + dr["CoursewareType_CtId"].ToString() + "'");
                         treestr.Append(GetTableTreeNodeSQL(dr["CoursewareType_CtId"].ToString(), dtMenu));
                     }
-                    WHERETYPE = " and Courseware_CtId in  (" + treestr.ToString() + ")";
+                    WHERETYPE = " and Courseware_CtId in  (" + (treestr.Length > 0 ? treestr.ToString() : "''") + ")";
                 }
                 int total = 0;
                 DataTable collist = new ADOTKS_Courseware().GetUserCSProcess(uesrid, System.DateTime.Now, 1, 100, WHERETYPE, ref total);
