@@ -212,7 +212,12 @@ namespace GARMEREL.Tests.Site
             var content = new MultipartFormDataContent();
             content.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("notes")), "fillName", "notes.txt");
             string up = c.Post("/Member/UploadFile.ashx", content);
-            Assert.Matches("^/Resources/SharesFiles/\\d+\\.txt,notes,\\.txt$", up);
+            Assert.Matches("^/Resources/SharesFiles/\\d+[0-9a-f]{32}\\.txt,notes,\\.txt$", up);
+            // 紧接着 (同一秒) 再传一个附件: 另存一个文件, 前一个不被覆盖
+            content = new MultipartFormDataContent();
+            content.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("more")), "fillName", "more.txt");
+            Assert.NotEqual(up.Split(',')[0], c.Post("/Member/UploadFile.ashx", content).Split(',')[0]);
+            Assert.Equal("notes", c.Get(up.Split(',')[0]));
             string text = "Hello " + Tag();
             Assert.Equal("100", c.Post("/Member/iMessage.ashx", new Dictionary<string, string> { { "action", "msg" }, { "imsg", text }, { "imgstr", up } }).Trim());
             // 发言框下面列出我发表的信息 (和回复), 页面脚本取自 GetMessige.ashx

@@ -17,7 +17,7 @@ namespace GARMEREL.Web.Member
                 HttpPostedFile fl = context.Request.Files["fillName"];
                 string fileType = fl == null ? "" : System.IO.Path.GetExtension(fl.FileName);
                 string ftime = DateTime.Now.ToString("yyyyMMddHHmmss", System.Globalization.DateTimeFormatInfo.InvariantInfo);
-                string FileName = ftime + fileType;
+                string FileName = ftime + Guid.NewGuid().ToString("N") + fileType;
                 //上传大小
                 const int flMaxLen = 100000000; //上传限制最大大小
                 if (fl == null)
