@@ -78,7 +78,7 @@ namespace GARMEREL.Web.Mall
                             }
 
                         }
-                        shopinfo.Append("<div class='csinfo_txtli'><h1>" + Base_AppendShopWareobj.ShopWare_Name + "</h1>");
+                        shopinfo.Append("<div class='csinfo_txtli'><h1>" + HttpUtility.HtmlEncode(Base_AppendShopWareobj.ShopWare_Name) + "</h1>");
                         shopinfo.Append("<li>"+LanguageHelper.GetKey("Mall_AppendShopInfo_Price")+":<strong style='color:red; font-size:18px;'> " + Base_AppendShopWareobj.ShopWare_Price + " </strong> "+Base_AppendShopWareobj.ShopWare_Unit+"</li>");
                         if (Base_AppendPropertyobj != null)//如果物品属性不为空
                         {
@@ -87,7 +87,7 @@ namespace GARMEREL.Web.Mall
                             {
                                 if (ap.Property_Control_Type == "2")//如果为下拉
                                 {
-                                    shopinfo.Append("<li>" + ap.Property_Name + ": ");
+                                    shopinfo.Append("<li>" + HttpUtility.HtmlEncode(ap.Property_Name) + ": ");
                                     string[] itemlist = ap.Property_Control_DataSource.Split(new char[1] { '|' }, StringSplitOptions.RemoveEmptyEntries);
 
                                     for (int s = 0; s < itemlist.Count(); s++)
@@ -96,7 +96,7 @@ namespace GARMEREL.Web.Mall
                                         {
                                             if (photo.AppendPhoto_ObjID == itemlist[s])
                                             {
-                                                shopinfo.Append("<a href=\"javascript:onclickconvert('" + photo.AppendPhoto_ID + "');\" style=\"border:1px solid #ccc;margin-left:5px;\" >" + itemlist[s] + "</a>");
+                                                shopinfo.Append("<a href=\"javascript:onclickconvert('" + photo.AppendPhoto_ID + "');\" style=\"border:1px solid #ccc;margin-left:5px;\" >" + HttpUtility.HtmlEncode(itemlist[s]) + "</a>");
                                             }
                                         }
                                     }
@@ -104,13 +104,13 @@ namespace GARMEREL.Web.Mall
                                 }
                                 else//其他
                                 {
-                                    shopinfo.Append("<li>" + ap.Property_Name + ": " + ap.Property_Control_DataSource + "</li>");
+                                    shopinfo.Append("<li>" + HttpUtility.HtmlEncode(ap.Property_Name) + ": " + HttpUtility.HtmlEncode(ap.Property_Control_DataSource) + "</li>");
                                 }
 
                             }
                         }
-                        shopinfo.Append("<a href=\"javascript:addByCart('" + Base_AppendShopWareobj.ShopWare_Name + "','" + shopId + "','','" + Base_AppendShopWareobj.ShopWare_Price + "','1','buy');\"  class='csinfo_buy' style='float:left;margin-left:10px;'>"+LanguageHelper.GetKey("Mall_AppendShopInfo_Ljgm")+"</a>");
-                        shopinfo.Append("  <a href=\"javascript:addByCart('" + Base_AppendShopWareobj.ShopWare_Name + "','" + shopId + "','','" + Base_AppendShopWareobj.ShopWare_Price + "','1','');\" class='csinfo_buycart' id=\"csinfo_buycart\">" + LanguageHelper.GetKey("Mall_AppendShopInfo_Jrgwc") + "</a></div>");
+                        shopinfo.Append("<a href=\"javascript:addByCart('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(Base_AppendShopWareobj.ShopWare_Name)) + "','" + shopId + "','','" + Base_AppendShopWareobj.ShopWare_Price + "','1','buy');\"  class='csinfo_buy' style='float:left;margin-left:10px;'>"+LanguageHelper.GetKey("Mall_AppendShopInfo_Ljgm")+"</a>");
+                        shopinfo.Append("  <a href=\"javascript:addByCart('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(Base_AppendShopWareobj.ShopWare_Name)) + "','" + shopId + "','','" + Base_AppendShopWareobj.ShopWare_Price + "','1','');\" class='csinfo_buycart' id=\"csinfo_buycart\">" + LanguageHelper.GetKey("Mall_AppendShopInfo_Jrgwc") + "</a></div>");
 
                         //获取图片切换列表
                         if (Product_PhotoDefault != null)

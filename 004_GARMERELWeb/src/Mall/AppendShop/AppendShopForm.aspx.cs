@@ -109,14 +109,14 @@ namespace GARMEREL.Web.Mall.AppendShop
             foreach (Base_AppendProperty bap in list)
             {
                 appenstr += "<tr style='text-algin:left;' id=\"hang" + lie + "\" valign=\"top\" >";
-                appenstr += "<td style=\" text-algin:left;width:250px;\"> <input id=\",Pfunction" + lie + "\" name=\"Pfunction" + lie + "\" type=\"text\" value=\"" + bap.Property_Name + "\" /></td>";
+                appenstr += "<td style=\" text-algin:left;width:250px;\"> <input id=\",Pfunction" + lie + "\" name=\"Pfunction" + lie + "\" type=\"text\" value=\"" + HttpUtility.HtmlEncode(bap.Property_Name) + "\" /></td>";
 
                 if (bap.Property_Control_Type == "1")
                 {
                     one = " selected=\"selected\"";
                     appenstr += "<td style=\" text-algin:left;width:300px;\">" + LanguageHelper.GetKey("Mall_zdyformat") + ": <select name=\"typeid" + lie + "\" onchange=\"AppendStyel('" + lie + "')\"  id=\"typeid" + lie + "\"><option value='1' " + one + ">" + LanguageHelper.GetKey("Mall_wenben") + "</option><option value='2' >" + LanguageHelper.GetKey("Mall_duoxuan") + "</option><option value='3'>" + LanguageHelper.GetKey("Mall_riqi") + "</option><option value='5' >" + LanguageHelper.GetKey("Mall_srhdwz") + "</option></select></td>";
 
-                    appenstr += "<td id=\"ths" + lie + "\"style=\" text-algin:left;width:500px;\">" + LanguageHelper.GetKey("Mall_zdynr") + ": <input id=\"value" + lie + "\" name=\"value" + lie + "\" type=\"text\" value=\"" + bap.Property_Control_DataSource + "\" /></td>";
+                    appenstr += "<td id=\"ths" + lie + "\"style=\" text-algin:left;width:500px;\">" + LanguageHelper.GetKey("Mall_zdynr") + ": <input id=\"value" + lie + "\" name=\"value" + lie + "\" type=\"text\" value=\"" + HttpUtility.HtmlEncode(bap.Property_Control_DataSource) + "\" /></td>";
                     appenstr += "<td  style=\" text-algin:center;width:150px;\"><a href='#' onclick=\"DelTitle('" + lie + "')\">" + LanguageHelper.GetKey("Delete") + "</a> <a href='#' style=\"display:none;\" id=\"a" + lie + "\" onclick=\"selectdown('" + lie + "')\">" + LanguageHelper.GetKey("Mall_additem") + "</a></td>";
                     appenstr += "</tr>";
                 }
@@ -124,7 +124,7 @@ namespace GARMEREL.Web.Mall.AppendShop
                 {
                     s2 = " selected=\"selected\"";
                     appenstr += "<td style=\" text-algin:left;width:300px;\">" + LanguageHelper.GetKey("Mall_zdyformat") + ": <select name=\"typeid" + lie + "\" onchange=\"AppendStyel('" + lie + "')\"  id=\"typeid" + lie + "\"><option value='1' >" + LanguageHelper.GetKey("Mall_wenben") + "</option><option value='2' >" + LanguageHelper.GetKey("Mall_duoxuan") + "</option><option value='3'" + s2 + ">" + LanguageHelper.GetKey("Mall_riqi") + "</option><option value='5' >" + LanguageHelper.GetKey("Mall_srhdwz") + "</option></select></td>";
-                    appenstr += "<td id=\"ths" + lie + "\"style=\" text-algin:left;width:500px;\">" + LanguageHelper.GetKey("Mall_zdynr") + ": <input id=\"value" + lie + "\"  name=\"value" + lie + "\"type=\"text\"  onclick=\"WdatePicker()\" value=\"" + DateTime.Parse(bap.Property_Control_DataSource) + "\" /></td>";
+                    appenstr += "<td id=\"ths" + lie + "\"style=\" text-algin:left;width:500px;\">" + LanguageHelper.GetKey("Mall_zdynr") + ": <input id=\"value" + lie + "\"  name=\"value" + lie + "\"type=\"text\"  onclick=\"WdatePicker()\" value=\"" + HttpUtility.HtmlEncode(FormatDateValue(bap.Property_Control_DataSource)) + "\" /></td>";
                     appenstr += "<td  style=\" text-align:center;width:150px;\"><a href='#' onclick=\"DelTitle('" + lie + "')\">" + LanguageHelper.GetKey("Delete") + "</a> <a href='#' style=\"display:none;\" id=\"a" + lie + "\" onclick=\"selectdown('" + lie + "')\">" + LanguageHelper.GetKey("Mall_additem") + "</a></td>";
                     appenstr += "</tr>";
                 }
@@ -140,12 +140,12 @@ namespace GARMEREL.Web.Mall.AppendShop
                             if (bpd.AppendPhoto_ObjID.ToString() ==value)
                              {
                                 hasValue = true;
-                                ss += "<p id=\"p" + (i+1) + lie + "\"  class=\"file-box\">" + LanguageHelper.GetKey("Mall_item") + " " + (i+1) + ": <input id=\"selectvalue" + (i + 1) +lie +"\" name=\"selectvalue \" type=\"text\" value=\"" + arr[i] + "\" />  <input class=\"btn\" type=\"button\" value=\"" + LanguageHelper.GetKey("Ques_uploadImg") + "\">   <input type='text' name='textfield" + (i+1) + lie + "' value='"+bpd.AppendPhoto_Path+"' id='textfield" + (i + 1) + lie + "' class='txt' />  <input id=\"ph" + (i + 1) + "\" class=\"file\" type=\"file\"   onchange=\"document.getElementById('textfield" + (i + 1) + lie + "').value=this.value\" size=\"28\" name=\"selectvalue" + (i+1) +lie +"\">    <a href='#' onclick=\"deleteselectdown('" + (i + 1) + lie + "')\">" + LanguageHelper.GetKey("Delete") + "</a></p> ";
+                                ss += "<p id=\"p" + (i+1) + lie + "\"  class=\"file-box\">" + LanguageHelper.GetKey("Mall_item") + " " + (i+1) + ": <input id=\"selectvalue" + (i + 1) +lie +"\" name=\"selectvalue \" type=\"text\" value=\"" + HttpUtility.HtmlEncode(arr[i]) + "\" />  <input class=\"btn\" type=\"button\" value=\"" + LanguageHelper.GetKey("Ques_uploadImg") + "\">   <input type='text' name='textfield" + (i+1) + lie + "' value='"+HttpUtility.HtmlEncode(bpd.AppendPhoto_Path)+"' id='textfield" + (i + 1) + lie + "' class='txt' />  <input id=\"ph" + (i + 1) + "\" class=\"file\" type=\"file\"   onchange=\"document.getElementById('textfield" + (i + 1) + lie + "').value=this.value\" size=\"28\" name=\"selectvalue" + (i+1) +lie +"\">    <a href='#' onclick=\"deleteselectdown('" + (i + 1) + lie + "')\">" + LanguageHelper.GetKey("Delete") + "</a></p> ";
                              }
                         }
                         if (!hasValue)
                         {
-                        ss += "<p id=\"p" + (i+1) + lie + "\"  class=\"file-box\">" + LanguageHelper.GetKey("Mall_item") + " " + (i+1) + ": <input id=\"selectvalue" + (i + 1) + lie + "\" name=\"selectvalue \" type=\"text\" value=\"" + arr[i] + "\" />  <input class=\"btn\" type=\"button\" value=\"" + LanguageHelper.GetKey("Ques_uploadImg") + "\">   <input type='text' name='textfield" + (i + 1) + lie + "' id='textfield" + (i + 1) + lie + "' class='txt' />  <input id=\"ph" + (i + 1) + "\" class=\"file\" type=\"file\" onchange=\"document.getElementById('textfield" + (i + 1) + lie + "').value=this.value\" size=\"28\" name=\"selectvalue" + (i+1) + lie +"\">    <a href='#' onclick=\"deleteselectdown('" + (i + 1) + lie + "')\">" + LanguageHelper.GetKey("Delete") + "</a></p> ";
+                        ss += "<p id=\"p" + (i+1) + lie + "\"  class=\"file-box\">" + LanguageHelper.GetKey("Mall_item") + " " + (i+1) + ": <input id=\"selectvalue" + (i + 1) + lie + "\" name=\"selectvalue \" type=\"text\" value=\"" + HttpUtility.HtmlEncode(arr[i]) + "\" />  <input class=\"btn\" type=\"button\" value=\"" + LanguageHelper.GetKey("Ques_uploadImg") + "\">   <input type='text' name='textfield" + (i + 1) + lie + "' id='textfield" + (i + 1) + lie + "' class='txt' />  <input id=\"ph" + (i + 1) + "\" class=\"file\" type=\"file\" onchange=\"document.getElementById('textfield" + (i + 1) + lie + "').value=this.value\" size=\"28\" name=\"selectvalue" + (i+1) + lie +"\">    <a href='#' onclick=\"deleteselectdown('" + (i + 1) + lie + "')\">" + LanguageHelper.GetKey("Delete") + "</a></p> ";
                         }
                         hasValue = false;
 
@@ -163,7 +163,7 @@ namespace GARMEREL.Web.Mall.AppendShop
                 {
                     str4 = " selected=\"selected\"";
                     appenstr += "<td style=\" text-algin:left;width:300px;\">" + LanguageHelper.GetKey("Mall_zdyformat") + ": <select name=\"typeid" + lie + "\" onchange=\"AppendStyel('" + lie + "')\"  id=\"typeid" + lie + "\"><option value='1' >" + LanguageHelper.GetKey("Mall_wenben") + "</option><option value='2' >" + LanguageHelper.GetKey("Mall_duoxuan") + "</option><option value='3'>" + LanguageHelper.GetKey("Mall_riqi") + "</option><option value='5' " + str4 + ">" + LanguageHelper.GetKey("Mall_srhdwz") + "</option></select></td>";
-                    appenstr += "<td id=\"ths" + lie + "\"style=\" text-algin:left;width:500px;\"><textarea id=\"value" + lie + "\" name=\"value" + lie + "\">" + bap.Property_Control_DataSource + "</textarea></td>";
+                    appenstr += "<td id=\"ths" + lie + "\"style=\" text-algin:left;width:500px;\"><textarea id=\"value" + lie + "\" name=\"value" + lie + "\">" + HttpUtility.HtmlEncode(bap.Property_Control_DataSource) + "</textarea></td>";
                     appenstr += "<td  style=\" text-align:center;width:150px;\"><a href='#' onclick=\"DelTitle('" + lie + "')\">" + LanguageHelper.GetKey("Delete") + "</a> <a href='#' style=\"display:none;\" id=\"a" + lie + "\" onclick=\"selectdown('" + lie + "')\">" + LanguageHelper.GetKey("Mall_additem") + "</a></td>";
                     appenstr += "</tr>";
                 }
@@ -172,6 +172,12 @@ namespace GARMEREL.Web.Mall.AppendShop
             }
             this.AppendProperty_value.Value = appenstr;
             str += "<script type=\"text/javascript\">$(\"#trappend\").append($(\"#AppendProperty_value\").val());var selectcount=" + lie + ";var count=" + iCount + "</script>";
+        }
+
+        private string FormatDateValue(string s)
+        {
+            DateTime d;
+            return DateTime.TryParse(s, out d) ? d.ToString() : s;
         }
 
         /// <summary>
@@ -217,9 +223,9 @@ namespace GARMEREL.Web.Mall.AppendShop
                 {
                     foreach (DataRowView rowView in dv)
                     {
-                        if (rowView["CoursewareType_CtId"].ToString() == TypeId)
-                            this.ShopWare_Type.Value = parentID;
                         ShopWare_Type.Items.Add(new ListItem("　- " + rowView["CoursewareType_CtName"], rowView["CoursewareType_CtId"].ToString()));
+                        if (rowView["CoursewareType_CtId"].ToString() == TypeId)
+                            this.ShopWare_Type.Value = TypeId;
                     }
                 }
             }
