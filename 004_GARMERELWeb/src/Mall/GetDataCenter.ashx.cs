@@ -47,7 +47,7 @@ namespace GARMEREL.Web.Mall
                 DataTable dt = studentinfo(usercode);
                 foreach (DataRow drow in dt.Rows)
                 {
-                    _strWhere += "and CoursewareType_CtName like '%" + drow["per_feptletelanleee"] + "-" + drow["per_recordcode"] + "-" + drow["self_c1"] + "%' or CoursewareType_CtName like '%" + drow["Per_Receivedcard"] +"-" + drow["self_c4"] + "-" + drow["per_phone1"] + "%'";
+                    _strWhere += "and (CoursewareType_CtName like '%" + drow["per_feptletelanleee"] + "-" + drow["per_recordcode"] + "-" + drow["self_c1"] + "%' or CoursewareType_CtName like '%" + drow["Per_Receivedcard"] +"-" + drow["self_c4"] + "-" + drow["per_phone1"] + "%')";
                 }
             }
             ADOTKS_Shares bllCourseware = new ADOTKS_Shares();
