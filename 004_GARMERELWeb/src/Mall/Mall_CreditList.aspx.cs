@@ -60,13 +60,13 @@ using CalroTra.Dal;
                             if (Dr["User_id"].ToString() == usercode)
                             {
                                 items += _fields.Replace("[Num]", num.ToString())
-                                .Replace("[Name]", "<div style='color:red'>"+Dr["User_Name"].ToString()+"</div>")
+                                .Replace("[Name]", "<div style='color:red'>"+HttpUtility.HtmlEncode(Dr["User_Name"].ToString())+"</div>")
                                 .Replace("[credit]", Dr["credit"].ToString());
                             }
                             else
                             {
                                 items += _fields.Replace("[Num]", num.ToString())
-                                .Replace("[Name]", Dr["User_Name"].ToString())
+                                .Replace("[Name]", HttpUtility.HtmlEncode(Dr["User_Name"].ToString()))
                                 .Replace("[credit]", Dr["credit"].ToString());
                             }
                             num++;
