@@ -47,7 +47,7 @@ namespace GARMEREL.Web.Mall
                 DataTable dt = studentinfo(usercode);
                 foreach (DataRow drow in dt.Rows)
                 {
-                    _strWhere += "and (CoursewareType_CtName like '%" + drow["per_feptletelanleee"] + "-" + drow["per_recordcode"] + "-" + drow["self_c1"] + "%' or CoursewareType_CtName like '%" + drow["Per_Receivedcard"] +"-" + drow["self_c4"] + "-" + drow["per_phone1"] + "%')";
+                    _strWhere += "and (CoursewareType_CtName like '%" + drow["per_feptletelanleee"].ToString().Replace("'", "''") + "-" + drow["per_recordcode"].ToString().Replace("'", "''") + "-" + drow["self_c1"].ToString().Replace("'", "''") + "%' or CoursewareType_CtName like '%" + drow["Per_Receivedcard"].ToString().Replace("'", "''") +"-" + drow["self_c4"].ToString().Replace("'", "''") + "-" + drow["per_phone1"].ToString().Replace("'", "''") + "%')";
                 }
             }
             ADOTKS_Shares bllCourseware = new ADOTKS_Shares();

@@ -27,6 +27,11 @@ namespace GARMEREL.Web.Mall
         protected void Page_Load(object sender, EventArgs e)
         {
             string url = Request.Url.ToString();
+            if (RequestSession.GetSessionUser() == null)
+            {
+                Response.Redirect("/");
+                return;
+            }
           
             if (CacheHelper.GetCache("MyDataCenter") == null)
             {
@@ -44,8 +49,8 @@ namespace GARMEREL.Web.Mall
                  IList<PRINOVIO_CoursewareType> IType;
                 foreach (DataRow drow in dt.Rows)
                 {
-                    IType = bllct.GetAll(3," and CoursewareType_CtName in('" + drow["per_feptletelanleee"] + "-" + drow["per_recordcode"] + "-" + drow["self_c1"] + "','" +
-                      drow["Per_Receivedcard"] + "-" + drow["self_c4"] + "-" + drow["per_phone1"] + "') and CoursewareType_ParentId in (select CoursewareType_CtId from PRINOVIO_CoursewareType where deletemark=1 and CoursewareType_CtName in('" + drow["self_c2"] + "','" + drow["per_job"] + "')   )");
+                    IType = bllct.GetAll(3," and CoursewareType_CtName in('" + SqlText(drow["per_feptletelanleee"]) + "-" + SqlText(drow["per_recordcode"]) + "-" + SqlText(drow["self_c1"]) + "','" +
+                      SqlText(drow["Per_Receivedcard"]) + "-" + SqlText(drow["self_c4"]) + "-" + SqlText(drow["per_phone1"]) + "') and CoursewareType_ParentId in (select CoursewareType_CtId from PRINOVIO_CoursewareType where deletemark=1 and CoursewareType_CtName in('" + SqlText(drow["self_c2"]) + "','" + SqlText(drow["per_job"]) + "')   )");
                     temp.Add("type", IType);
                 }
        
@@ -65,6 +70,10 @@ namespace GARMEREL.Web.Mall
         {
             DataTable stuinfo = studentInfo.GetStuInfo(stuid);
             return stuinfo;
+        }
+        private static string SqlText(object value)
+        {
+            return Convert.ToString(value).Replace("'", "''");
         }
 
     }
