@@ -60,7 +60,14 @@ namespace GARMEREL.Web.Training.Certificate
             }
             ht = ControlBindHelper.GetWebControls(this.Page);
             ht["C_user_id"] = _GUID;
-            ht["C_password"] = Md5Helper.MD5(C_password.Value, 32);
+            if (!String.IsNullOrEmpty(_key) && C_password.Value == "******")
+            {
+                ht.Remove("C_password");
+            }
+            else
+            {
+                ht["C_password"] = Md5Helper.MD5(C_password.Value, 32);
+            }
             ht["deletemark"] = 1;
             ht["C_dataTime"] = DateTime.Now;
             bool _r = DataFactory.SqlDataBase().Submit_AddOrEdit("PRINOVIO_CertificateUsers2", "C_user_id", _key, ht);
