@@ -131,12 +131,16 @@ namespace GARMEREL.Web.Training.Exam
                             //将下个章节添加进集合
                             cta.Add(alltype.Where(p => p.CoursewareType_CtId == listto[i].Questions_ReferencePoint).ToList()[0]);
                         }
+                        else
+                        {
+                            cta.Add(c);
+                        }
                     }
                     c1++;
                 }
                 cout.Add(c1);
 
-                var all = new { eachnum = cout, type = cta, quest = list };
+                var all = new { eachnum = cout, type = cta, quest = listto };
                 json = js.Serialize(all);
             }
             catch
