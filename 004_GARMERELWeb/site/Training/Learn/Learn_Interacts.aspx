@@ -5,6 +5,7 @@
 <script type="text/javascript">
     // 课件 Key, 章节 pid: 读 GetInteracts.ashx 的互动, 发言交给 Interacts.ashx
     var q = new URLSearchParams(location.search), key = q.get("Key") || q.get("key") || "", pid = q.get("pid") || "";
+    function esc(s){return String(s||'').replace(/&/g,'&amp;').replace(/</g,'&lt;');}
     function loadList() {
         var x = new XMLHttpRequest();
         x.open("GET", "/Training/Learn/GetInteracts.ashx?action=Interacts&key=" + encodeURIComponent(key) + "&pid=" + encodeURIComponent(pid));
@@ -12,7 +13,7 @@
             var list = [], html = "";
             try { list = JSON.parse(x.responseText) || []; } catch (e) { }
             for (var i = 0; i < list.length; i++)
-                html += "<p>" + list[i].Interacts_AnswerName + (list[i].Interacts_ToAnswerName ? " [对 " + list[i].Interacts_ToAnswerName + " 说]" : "") + "：" + list[i].Shares_AnswerContext + "</p>";
+                html += "<p>" + esc(list[i].Interacts_AnswerName) + (list[i].Interacts_ToAnswerName ? " [对 " + esc(list[i].Interacts_ToAnswerName) + " 说]" : "") + "：" + esc(list[i].Shares_AnswerContext) + "</p>";
             document.getElementById("interMain").innerHTML = html || "暂无互动";
         };
         x.send();

@@ -80,7 +80,7 @@ namespace GARMEREL.Web.Training.Learn
                         if (result > 0)
                         {
                             new ADOTKS_Courseware().UpSeeNumber(key, "Courseware_CsInteractCount");
-                            WriteResult(0, string.Format("<p class='schart'>{0}：{1}</p>", RequestSession.GetSessionUser().UserName, ct));
+                            WriteResult(0, string.Format("<p class='schart'>{0}：{1}</p>", HttpUtility.HtmlEncode(RequestSession.GetSessionUser().UserName), HttpUtility.HtmlEncode(ct)));
                         }
                         else
                         {
@@ -102,9 +102,9 @@ namespace GARMEREL.Web.Training.Learn
                     {
                         PRINOVIO_Interacts interacts = (PRINOVIO_Interacts)obj;
                         if (string.IsNullOrEmpty(interacts.Interacts_ToAnswerId))
-                            sb.AppendFormat("<p class='schart'>{0}：{1}</p>", interacts.Interacts_AnswerName, interacts.Shares_AnswerContext);
+                            sb.AppendFormat("<p class='schart'>{0}：{1}</p>", HttpUtility.HtmlEncode(interacts.Interacts_AnswerName), HttpUtility.HtmlEncode(interacts.Shares_AnswerContext));
                         else
-                            sb.AppendFormat("<p class='tchart'>{0}<font color='blue'>["+LanguageHelper.GetKey("Train_dui","")+"{1}"+LanguageHelper.GetKey("Learn_shuo","")+"]</font>：{2}</p>", interacts.Interacts_AnswerName, interacts.Interacts_ToAnswerName, interacts.Shares_AnswerContext);
+                            sb.AppendFormat("<p class='tchart'>{0}<font color='blue'>["+LanguageHelper.GetKey("Train_dui","")+"{1}"+LanguageHelper.GetKey("Learn_shuo","")+"]</font>：{2}</p>", HttpUtility.HtmlEncode(interacts.Interacts_AnswerName), HttpUtility.HtmlEncode(interacts.Interacts_ToAnswerName), HttpUtility.HtmlEncode(interacts.Shares_AnswerContext));
                     }
                     WriteResult(0, sb.ToString());
                 }

@@ -130,11 +130,11 @@ namespace GARMEREL.Web.Training.Learn
                         {
                             if (model.Interacts_ToAnswerId == null)
                             {
-                                strhtml += "<p class='schart'>" + (model.Interacts_AnswerName) + "：" + (model.Shares_AnswerContext) + "<span>" + (Convert.ToInt32(model.PlayTime)) + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_miao","")+"</span></p>";
+                                strhtml += "<p class='schart'>" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(model.Interacts_AnswerName)) + "：" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(model.Shares_AnswerContext)) + "<span>" + (Convert.ToInt32(model.PlayTime)) + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_miao","")+"</span></p>";
                             }
                             else
                             {
-                                strhtml += "<p class='tchart'>" + (model.Interacts_AnswerName) + "<font color='blue'>[" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Train_dui", "") + (model.Interacts_ToAnswerName) + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_shuo", "") + "]</font>：" + (model.Shares_AnswerContext) + "<span>" + (Convert.ToInt32(model.PlayTime)) + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_miao", "") + "</span></p>";
+                                strhtml += "<p class='tchart'>" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(model.Interacts_AnswerName)) + "<font color='blue'>[" + RM.Common.DotNetConfig.LanguageHelper.GetKey("Train_dui", "") + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(model.Interacts_ToAnswerName)) + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_shuo", "") + "]</font>：" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(model.Shares_AnswerContext)) + "<span>" + (Convert.ToInt32(model.PlayTime)) + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_miao", "") + "</span></p>";
                             }
                         }
                         strhtml += "\");";
