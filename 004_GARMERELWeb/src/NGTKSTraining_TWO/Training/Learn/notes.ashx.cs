@@ -80,7 +80,7 @@ namespace GARMEREL.Web.Training.Learn
                         foreach (object li in list)
                         {
                             PRINOVIO_notes notes = (PRINOVIO_notes)li;
-                            result += "<li id='" + notes.Notes_ItId + "' class='clear'><div class='fl tou'><img src='/mall/User_Image.ashx?id=" + notes.Notes_AnswerId + "' width='52' height='52' /></div><div class='huifu'><span class='name'>" + notes.Notes_AnswerName + "：</span>" + notes.Shares_AnswerContext + "<img data='" + notes.Notes_ItId + "' class='editimg' thtm='" + notes.Shares_AnswerContext + "' src='/Themes/Images/16/2012080412511.png'/><img data='" + notes.Notes_ItId + "' class='delimg' src='/Themes/Images/16/bullet_cross.png'/></div></li>";
+                            result += "<li id='" + Enc(notes.Notes_ItId) + "' class='clear'><div class='fl tou'><img src='/mall/User_Image.ashx?id=" + Enc(notes.Notes_AnswerId) + "' width='52' height='52' /></div><div class='huifu'><span class='name'>" + Enc(notes.Notes_AnswerName) + "：</span>" + Enc(notes.Shares_AnswerContext) + "<img data='" + Enc(notes.Notes_ItId) + "' class='editimg' thtm='" + Enc(notes.Shares_AnswerContext) + "' src='/Themes/Images/16/2012080412511.png'/><img data='" + Enc(notes.Notes_ItId) + "' class='delimg' src='/Themes/Images/16/bullet_cross.png'/></div></li>";
                         }
                         result += "\");";
                         context.Response.Write(result);
@@ -138,6 +138,11 @@ namespace GARMEREL.Web.Training.Learn
                     return;
                 }
             }
+        }
+
+        private static string Enc(string s)
+        {
+            return HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(s ?? ""));
         }
 
         public bool IsReusable
