@@ -71,8 +71,8 @@ namespace GARMEREL.Web.Training.TrainingTest
                         if (Request["ctid"] != null && Request["ctid"].ToString() != "")
                         {
                             strbuilder.Append("<tr ><td style=\"border:0px;\"></td><td style=\"border:0px;\"><div class=\"Page\">" +
-                                "<input type=\"button\" class=\"button\" value=\"<- "+ LanguageHelper.GetKey("Page_UpPage","")+" \" onclick=\"CowTabPage('" + (countPage - 1) + "','" + Request["ctid"] + "')\"/> " +
-                                "<input type=\"button\" class=\"button\"  value=\" "+ LanguageHelper.GetKey("Page_DownPage", "") +" ->\" onclick=\"CowTabPage('" + (countPage + 1) + "','" + Request["ctid"] + "')\"/>" +
+                                "<input type=\"button\" class=\"button\" value=\"<- "+ LanguageHelper.GetKey("Page_UpPage","")+" \" onclick=\"CowTabPage('" + (countPage - 1) + "','" + System.Web.HttpUtility.HtmlAttributeEncode(System.Web.HttpUtility.JavaScriptStringEncode(Request["ctid"])) + "')\"/> " +
+                                "<input type=\"button\" class=\"button\"  value=\" "+ LanguageHelper.GetKey("Page_DownPage", "") +" ->\" onclick=\"CowTabPage('" + (countPage + 1) + "','" + System.Web.HttpUtility.HtmlAttributeEncode(System.Web.HttpUtility.JavaScriptStringEncode(Request["ctid"])) + "')\"/>" +
                                 "<span class=\"yeshu\">"+ LanguageHelper.GetKey("ChapterList_di", "") + countPage + LanguageHelper.GetKey("Mall_Page", "") + "," + LanguageHelper.GetKey("Learn_gong", "") + count + LanguageHelper.GetKey("Mall_Page", "") + "</span></div></td>");
                         }
                         else
@@ -228,7 +228,12 @@ namespace GARMEREL.Web.Training.TrainingTest
             }
             else
             {
-                if (Convert.ToInt32(hs["Examination_PassScore"]) > Convert.ToInt32(hs["Examination_SumScore"]))
+                int passScore, sumScore;
+                if (!int.TryParse(Convert.ToString(hs["Examination_PassScore"]), out passScore) || !int.TryParse(Convert.ToString(hs["Examination_SumScore"]), out sumScore))
+                {
+                    ShowMsgHelper.Alert_Error(LanguageHelper.GetKey("Exam_tishi2","")); return;
+                }
+                if (passScore > sumScore)
                 {
                     ShowMsgHelper.Alert_Error(LanguageHelper.GetKey("Exam_tishi3","")); return;
                 }
@@ -282,7 +287,7 @@ namespace GARMEREL.Web.Training.TrainingTest
                                     PRINOVIO_ExamPlan tksexam = new ADOTKS_ExamPlan().GetByKey(item.ExamPlan_Id);
                                     if (tksexam != null)
                                     {
-                                        tksexam.ExamPlan_ExamId = tksexam.ExamPlan_ExamId + "," + hs["Examination_EpId"];
+                                        tksexam.ExamPlan_ExamId = tksexam.ExamPlan_ExamId + "," + Examination_EpId;
                                         tksexam.Exam_Plan_ExamName = tksexam.Exam_Plan_ExamName + "," + hs["Examination_Name"];
                                         new ADOTKS_ExamPlan().UpdateAutoAddExam(tksexam);
                                     }
