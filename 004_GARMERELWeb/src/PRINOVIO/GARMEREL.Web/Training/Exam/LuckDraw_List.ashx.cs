@@ -26,7 +26,6 @@ namespace GARMEREL.Web.Training.Exam
 
             DataTable dt = ado.GetLuckDraw(where,nums); 
             context.Response.Write(RM.Common.DotNetJson.JsonHelper.DataTableToJson(dt, "LuckDraw_List"));
-            context.Response.Write("Hello World");
         }
 
         private static string ToSqlNumber(string value)
