@@ -186,7 +186,7 @@ namespace GARMEREL.Web.Training.Learn
             {
                 if (item.Set_IsOpen == 0)
                 {
-                    sqlwhere = " and Interacts_CsId = '" + (key == null ? key : key.Replace("'", "''")) + "' and Interacts_AnswerId = '" + userid + "' or Interacts_ToAnswerId='" + userid + "'";
+                    sqlwhere = " and Interacts_CsId = '" + (key == null ? key : key.Replace("'", "''")) + "' and (Interacts_AnswerId = '" + userid + "' or Interacts_ToAnswerId='" + userid + "')";
                 }
             }
             return sqlwhere;
