@@ -22,14 +22,24 @@ namespace GARMEREL.Web.Training.Learn
         {
             if (Request.QueryString["url"] != null && Request.QueryString["url"].ToString() != "")
             {
-                dal.UpdateNumber(Request.QueryString["id"].ToString(), "Shares_SaDownloadCount");
-                Response.Redirect(Request.QueryString["url"].ToString());
+                if (IsLocalUrl(Request.QueryString["url"].ToString()))
+                {
+                    dal.UpdateNumber(Request.QueryString["id"].ToString(), "Shares_SaDownloadCount");
+                    Response.Redirect(Request.QueryString["url"].ToString());
+                }
             }
             else
             {
                 bind();
             }
 
+        }
+
+        private static bool IsLocalUrl(string url)
+        {
+            string s = url.Trim().Replace('\\', '/');
+            Uri u;
+            return !s.StartsWith("//") && Uri.TryCreate(s, UriKind.Relative, out u);
         }
 
         /// <summary>
