@@ -33,14 +33,14 @@ namespace GARMEREL.Web.Training.Courseware
                     try { System.IO.Directory.CreateDirectory(pathToHap); }
                     catch (Exception) { context.Response.Write("3"); context.Response.End(); }
                 }
-                if (System.IO.File.Exists(pathToHap + fileName))
+                string pyname = new PinyinHelper().Pinyin(fileName).Replace(" ", "");
+                if (System.IO.File.Exists(pathToHap + pyname))
                 {
                     fileName = System.DateTime.Now.ToString("yyyyMMddHHmmss_ffff") + post_file_name;
                 }
                 else
                 {
-                    fileName = new PinyinHelper().Pinyin(fileName);
-                    fileName = fileName.Replace(" ", "");
+                    fileName = pyname;
                 }
 
                 pathToHap = pathToHap + fileName;

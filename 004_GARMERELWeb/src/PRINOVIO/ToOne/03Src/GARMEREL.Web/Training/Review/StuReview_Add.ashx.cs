@@ -39,15 +39,15 @@ namespace GARMEREL.Web.Training.Review
                         context.Response.End();
                     }
                 }
-                if (System.IO.File.Exists(path + oldname))
+                RM.Common.DotNetCode.PinyinHelper py = new RM.Common.DotNetCode.PinyinHelper();
+                string pyname = py.Pinyin(oldname).Replace(" ", "");
+                if (System.IO.File.Exists(path + pyname))
                 {
                     oldname = DateTime.Now.ToString("yyyyMMddHHmmss_ffff") + extension;
                 }
                 else
                 {
-                    RM.Common.DotNetCode.PinyinHelper py = new RM.Common.DotNetCode.PinyinHelper();
-                    oldname =py.Pinyin(oldname);
-                    oldname = oldname.Replace(" ", "");
+                    oldname = pyname;
                 }
                 path = path + oldname;
                 file.SaveAs(path);
