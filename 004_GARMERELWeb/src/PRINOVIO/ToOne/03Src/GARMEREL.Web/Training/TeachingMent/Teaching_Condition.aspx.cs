@@ -22,8 +22,8 @@ namespace GARMEREL.Web.Training.TeachingMent
             string template_html = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("Template");
             StringBuilder str = new StringBuilder();
             str.Append(template.HtmlCommon(Server.MapPath("/Template/" + template_html + "/" + Request.Url.Segments[Request.Url.Segments.Length - 1].Replace("aspx", "htm")), ""));
-            string aa = Request["url"];
-            string title = Request["title"];
+            string aa = HttpUtility.HtmlAttributeEncode(Request["url"]);
+            string title = HttpUtility.HtmlEncode(Request["title"]);
             if (str.ToString().IndexOf("ToIfram") > 0)
             {
                 string haha = "<iframe  src =\"" + aa + "\" frameborder=\"0\" marginheight=\"0\" marginwidth=\"0\" frameborder=\"0\" scrolling=\"auto\" id=\"main\" name=\"main\" width=\"100%\"></iframe>";
