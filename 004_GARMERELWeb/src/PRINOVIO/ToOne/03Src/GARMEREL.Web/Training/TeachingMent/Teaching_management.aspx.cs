@@ -30,8 +30,8 @@ namespace GARMEREL.Web.Training.TeachingMent
                 {
                     aa = "/Training/TeachingMent/TeachingRight.aspx";
                 }
-                string haha = "<iframe  src =\"" + aa + "\" frameborder=\"0\" marginheight=\"0\" marginwidth=\"0\" frameborder=\"0\" scrolling=\"auto\" id=\"main\" name=\"main\"  width=\"100%\"></iframe>";
-                str.Replace("<$ToIfram $>", haha).Replace("<$title $>", title);
+                string haha = "<iframe  src =\"" + HttpUtility.HtmlEncode(aa) + "\" frameborder=\"0\" marginheight=\"0\" marginwidth=\"0\" frameborder=\"0\" scrolling=\"auto\" id=\"main\" name=\"main\"  width=\"100%\"></iframe>";
+                str.Replace("<$ToIfram $>", haha).Replace("<$title $>", HttpUtility.HtmlEncode(title));
 
             }
 
