@@ -8,6 +8,8 @@ namespace GARMEREL.Web.WebService
     /// </summary>
     public class LiveVideo : IHttpHandler
     {
+        private static readonly string[] BlockedExtensions = { ".aspx", ".asp", ".asa", ".ashx", ".asmx", ".ascx", ".asax", ".axd", ".svc", ".master", ".config", ".cshtml", ".vbhtml", ".cer", ".cs", ".vb", ".shtml", ".shtm", ".stm", ".rem", ".soap", ".php", ".jsp", ".exe", ".dll", ".bat", ".cmd", ".htr", ".idc" };
+
         public void ProcessRequest(HttpContext context)
         {
             RM.Common.DotNetCode.LogHelper log = new RM.Common.DotNetCode.LogHelper("LiveUp");
@@ -45,11 +47,23 @@ namespace GARMEREL.Web.WebService
                     context.Response.Write(5);
                     context.Response.End();
                 }
+                if (liveid.IndexOfAny(System.IO.Path.GetInvalidFileNameChars()) >= 0 || liveid.Contains(".."))
+                {
+                    log.WriteLog("直播id不正确");
+                    context.Response.Write(5);
+                    context.Response.End();
+                }
                 CalroTra.Models.PRINOVIO_LiveTelecast liveitem = (new CalroTra.Dal.ADOTKS_LiveTelecast()).GetByKey(liveid);
 
                 string fa = System.IO.Path.GetFileName(hpf.FileName);
                 log.WriteLog("获取录像名:" + fa);
-                string extension =System.IO. Path.GetExtension(fa).ToLower();
+                string extension =System.IO. Path.GetExtension(fa.TrimEnd('.', ' ')).ToLower();
+                if (fa.Contains(":") || Array.IndexOf(BlockedExtensions, extension) >= 0)
+                {
+                    log.WriteLog("文件类型不允许:" + fa);
+                    context.Response.Write(1);
+                    context.Response.End();
+                }
                 if (hpf.ContentLength > 1024 * 1024 * 300)
                 {
                     context.Response.Write(1);
