@@ -104,7 +104,7 @@ namespace GARMEREL.Web.Training.ExamCompet
                     Bind();
                     if (Request["key"] != null && Request["key"] != "")
                     {
-                        strhtml.Append(@"<input type=""hidden"" name=""ExamCompet_Id"" id=""ExamCompet_Id"" value=""" + Request["key"] + @"""/>");
+                        strhtml.Append(@"<input type=""hidden"" name=""ExamCompet_Id"" id=""ExamCompet_Id"" value=""" + HttpUtility.HtmlAttributeEncode(Request["key"]) + @"""/>");
                     }
                     strHtml.Replace("<$RegTable $>", strhtml.ToString());
                     Response.Write(dal_Templates.TemplateOver(strHtml.ToString()));
