@@ -97,7 +97,7 @@ namespace GARMEREL.Web.Mall
                 ADOTKS_Courseware csDal = new ADOTKS_Courseware();
                 int topNum = 12;
 
-                cs = " and Courseware_CtId in(select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_CtId='" + typeid + "'  and deletemark=1 )  or Courseware_CtId in ( select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_ParentId  in( select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_CtId in (select CoursewareType_CtId from PRINOVIO_CoursewareType  where CoursewareType_CtId='" + typeid + "' or CoursewareType_ParentId='" + typeid + "' and deletemark=1)))";
+                cs = " and (Courseware_CtId in(select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_CtId='" + typeid + "'  and deletemark=1 )  or Courseware_CtId in ( select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_ParentId  in( select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_CtId in (select CoursewareType_CtId from PRINOVIO_CoursewareType  where CoursewareType_CtId='" + typeid + "' or CoursewareType_ParentId='" + typeid + "' and deletemark=1))))";
                 IList dt20 = csDal.GetAllNewId(topNum, cs);
                 html.Add("cs", dt20);
                 htmls = htmls.Replace("<$CssCw>", "");

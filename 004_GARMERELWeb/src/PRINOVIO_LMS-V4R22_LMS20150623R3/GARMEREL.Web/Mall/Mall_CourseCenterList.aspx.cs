@@ -98,7 +98,7 @@ namespace GARMEREL.Web.Mall
             {
                 CalroTra.Dal.ADOTKS_Courseware name = new CalroTra.Dal.ADOTKS_Courseware();
                 int nums = 12;
-                var ls = name.GetAllNewId(nums, " and Courseware_CtId in(select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_CtId='" + type + "'  and deletemark=1 )  or Courseware_CtId in ( select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_ParentId  in( select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_CtId in (select CoursewareType_CtId from PRINOVIO_CoursewareType  where CoursewareType_CtId='" + type + "' or CoursewareType_ParentId='" + type + "' and deletemark=1)))");
+                var ls = name.GetAllNewId(nums, " and (Courseware_CtId in(select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_CtId='" + SqlText(type) + "'  and deletemark=1 )  or Courseware_CtId in ( select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_ParentId  in( select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_CtId in (select CoursewareType_CtId from PRINOVIO_CoursewareType  where CoursewareType_CtId='" + SqlText(type) + "' or CoursewareType_ParentId='" + SqlText(type) + "' and deletemark=1))))");
                 templates.Add("cs", ls);
                 sBuilder.Replace("<$CssCw>", "");
             }
@@ -234,18 +234,18 @@ namespace GARMEREL.Web.Mall
                 IList<PRINOVIO_Courseware> csList = null;
                 if (keyWord != null && keyWord != "")//关键字
                 {
-                    sqlWhere = " and Courseware_CsName like '%" + keyWord + "%' or CoursewareType_CtName like '%" + keyName + "%'";
+                    sqlWhere = " and (Courseware_CsName like '%" + SqlText(keyWord) + "%' or CoursewareType_CtName like '%" + SqlText(keyName) + "%')";
 
                 }
                 else if (brand != null && brand != "")//品牌
                 {
-                    sqlWhere = " and courseware_price " + PriceBetween + " and Courseware_ClassTypeTwo='" + brand + "' ";
+                    sqlWhere = " and courseware_price " + PriceBetween + " and Courseware_ClassTypeTwo='" + SqlText(brand) + "' ";
 
                 }
                 else if (type != "" && type != null)//当前类型及子类
                 {
 
-                    sqlWhere = " and courseware_price " + PriceBetween + " and Courseware_CtId in  (select CoursewareType_CtId from PRINOVIO_CoursewareType  where CoursewareType_Parentid in (select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_CtId='" + type + "') or CoursewareType_CtId='" + type + "' or CoursewareType_CtId in (select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_Parentid in( select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_Parentid='" + type + "') ) )";
+                    sqlWhere = " and courseware_price " + PriceBetween + " and Courseware_CtId in  (select CoursewareType_CtId from PRINOVIO_CoursewareType  where CoursewareType_Parentid in (select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_CtId='" + SqlText(type) + "') or CoursewareType_CtId='" + SqlText(type) + "' or CoursewareType_CtId in (select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_Parentid in( select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_Parentid='" + SqlText(type) + "') ) )";
 
                     CalroTra.Dal.ADOTKS_CoursewareType Cwt_typename = new CalroTra.Dal.ADOTKS_CoursewareType();
                     IList<PRINOVIO_CoursewareType> cc1 = Cwt_typename.GetByKey(type);
@@ -262,7 +262,7 @@ namespace GARMEREL.Web.Mall
 
                     if (typechild != null && typechild != "")//类型下的子类型
                     {
-                        sqlWhere = " and courseware_price " + PriceBetween + " and Courseware_CtId in (select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_CtId='" + typechild + "'or CoursewareType_Parentid='" + typechild + "')";
+                        sqlWhere = " and courseware_price " + PriceBetween + " and Courseware_CtId in (select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_CtId='" + SqlText(typechild) + "'or CoursewareType_Parentid='" + SqlText(typechild) + "')";
                     }
                 }
 
@@ -460,9 +460,8 @@ namespace GARMEREL.Web.Mall
                         {
                             foreach (PRINOVIO_CoursewareType twtc in coursewaretypechild)
                             {
-                                if (typechild != null)
                                 {
-                                    if (typechild.Contains(twtc.CoursewareType_CtId))
+                                    if (typechild != null && typechild.Contains(twtc.CoursewareType_CtId))
                                     {
                                         childTypehtml = childTypehtml + "<a href=\"#\"> <strong> " + twtc.CoursewareType_CtName + " </strong></a> ";
                                     }
@@ -586,6 +585,11 @@ namespace GARMEREL.Web.Mall
             string strOut = templates.TemplateOver(sBuilder.ToString());
             Response.Write(strOut);
             Response.End();
+        }
+
+        private static string SqlText(string s)
+        {
+            return s == null ? null : s.Replace("'", "''");
         }
     }
 }

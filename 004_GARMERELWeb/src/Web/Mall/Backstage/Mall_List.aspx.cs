@@ -98,7 +98,7 @@ namespace GARMEREL.Web.Mall.Backstage
             {
                 ADOTKS_Courseware cw = new ADOTKS_Courseware();
                 int attendid = 12;
-                IList lists = cw.GetAllNewId(attendid, " and Courseware_CtId in(select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_CtId='" + type + "'  and deletemark=1 )  or Courseware_CtId in ( select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_ParentId  in( select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_CtId in (select CoursewareType_CtId from PRINOVIO_CoursewareType  where CoursewareType_CtId='" + type + "' or CoursewareType_ParentId='" + type + "' and deletemark=1)))");
+                IList lists = cw.GetAllNewId(attendid, " and (Courseware_CtId in(select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_CtId='" + type + "'  and deletemark=1 )  or Courseware_CtId in ( select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_ParentId  in( select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_CtId in (select CoursewareType_CtId from PRINOVIO_CoursewareType  where CoursewareType_CtId='" + type + "' or CoursewareType_ParentId='" + type + "' and deletemark=1))))");
                 templates.Add("cs", lists);
                 html.Replace("<$CssCw>", "");
             }
@@ -479,9 +479,8 @@ namespace GARMEREL.Web.Mall.Backstage
                             foreach (var item in Type)
                             {
                                 PRINOVIO_CoursewareType cslist = item;
-                                if (typechild != null)
                                 {
-                                    if (typechild.Contains(cslist.CoursewareType_CtId))
+                                    if (typechild != null && typechild.Contains(cslist.CoursewareType_CtId))
                                     {
                                         oneTypelist += "<a href=\"#\"> <strong> " + cslist.CoursewareType_CtName + " </strong></a> ";
                                     }
