@@ -131,7 +131,7 @@ namespace GARMEREL.Web.Training.ExamImportWord
                             {
                                 if (bll.Add(mes1) < 1)
                                 {
-                                    Erroy(j, mes1.Questions_FID, errorNums, AllQList);
+                                    Erroy(j, "", errorNums, AllQList);
                                     continue;
                                 }
                             }

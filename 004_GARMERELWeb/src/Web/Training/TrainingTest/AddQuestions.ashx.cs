@@ -160,7 +160,7 @@ namespace GARMEREL.Web.Training.TrainingTest
                             {
                                 if (quedao.Add(que1) < 1)
                                 {
-                                    Erroy(count, que1.Questions_FID, errorNums, queList);
+                                    Erroy(count, "", errorNums, queList);
                                     continue;
                                 }
 
@@ -399,11 +399,14 @@ namespace GARMEREL.Web.Training.TrainingTest
                             string[] list2 = errorNums.ToString().Split(',');
                             for (int k = 0; k < list2.Length; k++)
                             {
-                                if (list2[k] == j.ToString() && flag)
+                                if (list2[k] == (j + 1).ToString() && flag)
                                 {
                                     flag = false;
-                                    errorNums.AppendFormat("{0},", j + 1);
                                 }
+                            }
+                            if (flag)
+                            {
+                                errorNums.AppendFormat("{0},", j + 1);
                             }
 
                         }

@@ -351,7 +351,7 @@ namespace GARMEREL.Web.Training.Exam
                                         sq2.Questions_SourceToDate = DateTime.Now;
                                         sq2.Questions_SourceToMember = RequestSession.GetSessionUser().UserName+"";
 
-                                        sq2.Questions_DefaultScore = Convert.ToInt32(dr2[LanguageHelper.GetKey("Courseware_Fraction")].ToString());
+                                        sq2.Questions_DefaultScore = Convert.ToInt32(!string.IsNullOrEmpty(dr2[LanguageHelper.GetKey("Courseware_Fraction")].ToString()) ? dr2[LanguageHelper.GetKey("Courseware_Fraction")].ToString() : "0");
 
                                         //问答题无选项
                                         try
@@ -386,7 +386,7 @@ namespace GARMEREL.Web.Training.Exam
                                         sq2.Questions_status = 1;
                                         if (queServer.Add(sq2) < 1)
                                         {
-                                            Erroy(sortIndex, sq2.Questions_FID, errorNums, list);
+                                            Erroy(sortIndex, "", errorNums, list);
                                             continue;
                                         }
                                         else
@@ -449,6 +449,10 @@ namespace GARMEREL.Web.Training.Exam
         private string GetTableTreeNode(IList<PRINOVIO_CoursewareType> list, string[] str, string ctid, int index)
         {
             string id = "";
+            if (index >= str.Length)
+            {
+                return id;
+            }
             var list2 = list.Where(p => p.CoursewareType_ParentId == ctid && p.CoursewareType_CtName == str[index]).ToList();
             if (list2 != null && list2.Count > 0)
             {
@@ -456,7 +460,7 @@ namespace GARMEREL.Web.Training.Exam
                 string d = GetTableTreeNode(list, str, list2[0].CoursewareType_CtId, index);
                 if (d != "")
                 {
-
+                    id = d;
                 }
                 else
                 {
@@ -491,14 +495,17 @@ namespace GARMEREL.Web.Training.Exam
                             string[] erry = errorNums.ToString().Split(',');
                             for (int k = 0; k < erry.Length; k++)
                             {
-                                if (erry[k] == j.ToString())
+                                if (erry[k] == (j + 1).ToString())
                                 {
                                     if (isErroy)
                                     {
                                         isErroy = false;
-                                        errorNums.AppendFormat("{0},", (j + 1));
                                     }
                                 }
+                            }
+                            if (isErroy)
+                            {
+                                errorNums.AppendFormat("{0},", (j + 1));
                             }
                         }
                         else
