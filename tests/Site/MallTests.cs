@@ -146,6 +146,9 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("Flute Course", orders);
             Assert.DoesNotContain("Gobuy.aspx?oid=" + oid, orders);
             Assert.Contains("已付款", orders);
+            // 支付宝把买家带回 return_url (GET, 参数与签名同通知): 订单仍为已付
+            Assert.Contains("付款成功", admin.Get("/Mall/Alipay/return_url.aspx?" + new FormUrlEncodedContent(notify).ReadAsStringAsync().Result));
+            Assert.Matches("<strong>Flute Course</strong></td>  <td >[^<]*</td>  <td>已付款</td>", admin.Get("/Mall/Order/Mall_Finarlce_OrderIList.aspx"));
         }
 
         [Fact]

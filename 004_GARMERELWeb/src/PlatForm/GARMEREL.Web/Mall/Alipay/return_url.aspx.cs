@@ -41,15 +41,15 @@ namespace GARMEREL.Web.Mall.Alipay
                   
                    if (Request.QueryString["trade_status"] == "TRADE_FINISHED" || Request.QueryString["trade_status"] == "TRADE_SUCCESS")
                    {
-                       string total_fee = Request.Form["total_fee"];
-                       string price = Request.Form["price"];
+                       string total_fee = Request.QueryString["total_fee"];
+                       string price = Request.QueryString["price"];
                        Pay.SaveTradeOrder(out_trade_no, total_fee, price, "1");
+                       Response.Write("<center>付款成功！付款金额：" + Convert.ToDouble(Request.QueryString["total_fee"]) + "元<br /><a href=\"/Member/MemberCenter.aspx\">返回用户中心</a><center>");
                    }
                    else
                    {
                        Response.Write("trade_status=" + Request.QueryString["trade_status"]);
                    }
-                   Response.Write("<center>付款成功！付款金额：" + Convert.ToDouble(Request.QueryString["total_fee"]) + "元<br /><a href=\"/Member/MemberCenter.aspx\">返回用户中心</a><center>");
                }
                else
                {
