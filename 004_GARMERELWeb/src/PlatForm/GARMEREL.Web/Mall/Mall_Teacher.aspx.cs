@@ -286,7 +286,10 @@ namespace GARMEREL.Web.Mall
                 html.Add("DistributedUrl", DistributedUrl);
                 html.Add("type_id", type_id);
                 string HTM = html.TemplateOver(htmls.ToString());
-                Mall_Index.CreateHtml(HTM, "Tea", "TeacherList" + page);
+                if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null)
+                {
+                    Mall_Index.CreateHtml(HTM, "Tea", "TeacherList" + typeid + order + page);
+                }
                 Response.Write(HTM);
                 Response.End();
             }
