@@ -159,7 +159,7 @@ namespace GARMEREL.Web.Mall
                     }
                     else
                     {
-                        tid = Convert.ToInt32(Request.QueryString["id"].ToString());
+                        tid = Convert.ToInt32(Request.QueryString["id"]);
                     }
                     if (DataTableHelper.IsExistRows(dataType))
                     {
