@@ -7,11 +7,16 @@ using System.Web.UI.WebControls.WebParts;
 
 namespace GARMEREL.Web.Training.CreditRanking
 {
-public class DeleteRanking: System.Web.IHttpHandler
+public class DeleteRanking: System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState
 {
 
     public void ProcessRequest(HttpContext context)
     {
+        if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null)
+        {
+            context.Response.StatusCode = 401;
+            return;
+        }
         string sKey = context.Request["key"];
         CalroTra.Dal.ADOTKS_Param s_bll = new CalroTra.Dal.ADOTKS_Param();
 
