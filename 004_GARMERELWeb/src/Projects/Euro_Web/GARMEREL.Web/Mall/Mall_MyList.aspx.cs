@@ -79,7 +79,7 @@ namespace GARMEREL.Web.Mall
                     string sql = "";
                     if (!string.IsNullOrEmpty(typeId))
                     {
-                        sql = sql + " and Courseware_CtId in (select * from PRINOVIO_CoursewareType where CoursewareType_ParentId='" + typeId.Replace("'", "''") + "' or CoursewareType_CtId = '" + typeId.Replace("'", "''") + "')";
+                        sql = sql + " and Courseware_CtId in (select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_ParentId='" + typeId.Replace("'", "''") + "' or CoursewareType_CtId = '" + typeId.Replace("'", "''") + "')";
                     }
                     DataTable dtnow = new ADOTKS_Courseware().GetUserCSProcess(userid, System.DateTime.Now, pageIndex, Convert.ToInt32(fanye), sql, ref countsum);
 
