@@ -51,11 +51,11 @@ namespace GARMEREL.Web.Mall
             string wareHref5 = "";//得到501以上的
             if (htmlbuilder.ToString().IndexOf("<$money $>") > 0)//得到所有点击的超链接
             {
-                wareHref = "<a href='Mall_AppendShopList.aspx?typeid=" + typeid + "&&ErCsType=" + ErCsType + "&&typechildId=" + typechildId + "&&order=" + order + "'>" + LanguageHelper.GetKey("ExamHistory_List_All") + "</a> ";
-                wareHref2 = "<a href='Mall_AppendShopList.aspx?money=0&&typeid=" + typeid + "&&ErCsType=" + ErCsType + "&&typechildId=" + typechildId + "&&order=" + order + "'>" + LanguageHelper.GetKey("Mall_AppendShopList_ShopMianF") + "</a> ";
-                wareHref3 = "<a href='Mall_AppendShopList.aspx?money=1&&typeid=" + typeid + "&&ErCsType=" + ErCsType + "&&typechildId=" + typechildId + "&&order=" + order + "'>1~100</a> ";
-                wareHref4 = "<a href='Mall_AppendShopList.aspx?money=2&&typeid=" + typeid + "&&ErCsType=" + ErCsType + "&&typechildId=" + typechildId + "&&order=" + order + "' >101~500</a> ";
-                wareHref5 = "<a href='Mall_AppendShopList.aspx?money=3&&typeid=" + typeid + "&&ErCsType=" + ErCsType + "&&typechildId=" + typechildId + "&&order=" + order + "'>500以上</a> ";
+                wareHref = "<a href='Mall_AppendShopList.aspx?typeid=" + HttpUtility.UrlEncode(typeid) + "&&ErCsType=" + HttpUtility.UrlEncode(ErCsType) + "&&typechildId=" + HttpUtility.UrlEncode(typechildId) + "&&order=" + HttpUtility.UrlEncode(order) + "'>" + LanguageHelper.GetKey("ExamHistory_List_All") + "</a> ";
+                wareHref2 = "<a href='Mall_AppendShopList.aspx?money=0&&typeid=" + HttpUtility.UrlEncode(typeid) + "&&ErCsType=" + HttpUtility.UrlEncode(ErCsType) + "&&typechildId=" + HttpUtility.UrlEncode(typechildId) + "&&order=" + HttpUtility.UrlEncode(order) + "'>" + LanguageHelper.GetKey("Mall_AppendShopList_ShopMianF") + "</a> ";
+                wareHref3 = "<a href='Mall_AppendShopList.aspx?money=1&&typeid=" + HttpUtility.UrlEncode(typeid) + "&&ErCsType=" + HttpUtility.UrlEncode(ErCsType) + "&&typechildId=" + HttpUtility.UrlEncode(typechildId) + "&&order=" + HttpUtility.UrlEncode(order) + "'>1~100</a> ";
+                wareHref4 = "<a href='Mall_AppendShopList.aspx?money=2&&typeid=" + HttpUtility.UrlEncode(typeid) + "&&ErCsType=" + HttpUtility.UrlEncode(ErCsType) + "&&typechildId=" + HttpUtility.UrlEncode(typechildId) + "&&order=" + HttpUtility.UrlEncode(order) + "' >101~500</a> ";
+                wareHref5 = "<a href='Mall_AppendShopList.aspx?money=3&&typeid=" + HttpUtility.UrlEncode(typeid) + "&&ErCsType=" + HttpUtility.UrlEncode(ErCsType) + "&&typechildId=" + HttpUtility.UrlEncode(typechildId) + "&&order=" + HttpUtility.UrlEncode(order) + "'>500以上</a> ";
             }
             int wareId = htmlbuilder.ToString().IndexOf("<$cslist");
             string wareHtml = "";
@@ -187,7 +187,7 @@ namespace GARMEREL.Web.Mall
                     }
                     else
                     {
-                        b = b + "<a href=\"/Mall/Mall_AppendShopList.aspx?order=" + i + "&&typeid=" + typeid + "&&typechildId=" + typechildId + "&&money=" + money + "&&ErCsType=" + ErCsType + "\">" + orderBy[i] + "</a>  ";
+                        b = b + "<a href=\"/Mall/Mall_AppendShopList.aspx?order=" + i + "&&typeid=" + HttpUtility.UrlEncode(typeid) + "&&typechildId=" + HttpUtility.UrlEncode(typechildId) + "&&money=" + HttpUtility.UrlEncode(money) + "&&ErCsType=" + HttpUtility.UrlEncode(ErCsType) + "\">" + orderBy[i] + "</a>  ";
                     }
                 }
                 htmlbuilder = htmlbuilder.Replace("<$orderBy $>", b);
