@@ -99,6 +99,7 @@ namespace GARMEREL.Web.T1
 
                 else
                 {
+                    cs = Request["kemu"].ToString();
                     if (!cs.Contains("'"))
                     {
                         cs = "'" + cs + "'";
