@@ -138,8 +138,8 @@ namespace GARMEREL.Web.T1
             try
             {
                 DataTable dtxueyuan, dtzhuanye;
-                dtxueyuan = dtnew.Select("typename='" + model.Rows[0]["self_c2"] + "' or typename='" + model.Rows[0]["per_job"] + "'").CopyToDataTable();
-                dtzhuanye = dtz.Select("typename='" + model.Rows[0]["self_c1"] + "' or typename='" + model.Rows[0]["per_phone"] + "'").CopyToDataTable();
+                dtxueyuan = dtnew.Select("typename='" + (model.Rows[0]["self_c2"] + "").Replace("'", "''") + "' or typename='" + (model.Rows[0]["per_job"] + "").Replace("'", "''") + "'").CopyToDataTable();
+                dtzhuanye = dtz.Select("typename='" + (model.Rows[0]["self_c1"] + "").Replace("'", "''") + "' or typename='" + (model.Rows[0]["per_phone"] + "").Replace("'", "''") + "'").CopyToDataTable();
                 if (dtxueyuan != null && dtxueyuan.Rows.Count > 0)
                 {
                     foreach (DataRow drXy in dtxueyuan.Rows)
