@@ -38,7 +38,7 @@ namespace GARMEREL.Web.Mall
             Response.End();
         }
 
-        private static string SafeUrl(string url)
+        internal static string SafeUrl(string url)
         {
             if (string.IsNullOrEmpty(url)) return url;
             string u = url.Trim();

@@ -27,9 +27,7 @@ namespace GARMEREL.Web.Training.TeacherOperate
             string title = Request["title"];
             if (str.ToString().IndexOf("ToIfram") > 0)
             {
-                Uri su;
-                if (surl != null && Uri.TryCreate(surl.Trim(), UriKind.Absolute, out su) && su.Scheme != Uri.UriSchemeHttp && su.Scheme != Uri.UriSchemeHttps && su.Scheme != Uri.UriSchemeFile) surl = "";
-                string ifram = "<iframe  src =\"" + HttpUtility.HtmlAttributeEncode(surl) + "\" frameborder=\"0\" marginheight=\"0\" marginwidth=\"0\" frameborder=\"0\" scrolling=\"auto\" id=\"main\" name=\"main\" width=\"100%\"></iframe>";
+                string ifram = "<iframe  src =\"" + GARMEREL.Web.Mall.Mall_Ifram.SafeUrl(surl) + "\" frameborder=\"0\" marginheight=\"0\" marginwidth=\"0\" frameborder=\"0\" scrolling=\"auto\" id=\"main\" name=\"main\" width=\"100%\"></iframe>";
                 str.Replace("<$ToIfram $>", ifram).Replace("<$title $>", HttpUtility.HtmlEncode(title));
             }
             if (RequestSession.GetSessionUser() != null)
