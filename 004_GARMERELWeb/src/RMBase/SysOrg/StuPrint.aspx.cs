@@ -100,18 +100,23 @@ namespace GARMEREL.Web.RMBase.SysOrg
                     if (proId.Equals("stupicpath"))
                     {
                         string stupic_html = proValue.ToString().Trim();
-                        stu_stupicpath = stupic_html.Substring(stupic_html.IndexOf("href=") + 6, stupic_html.IndexOf(">") - (stupic_html.IndexOf("href=")) - 7);
+                        int hrefIdx = stupic_html.IndexOf("href=");
+                        int gtIdx = stupic_html.IndexOf(">");
+                        if (hrefIdx >= 0 && gtIdx - hrefIdx - 7 >= 0)
+                        {
+                            stu_stupicpath = stupic_html.Substring(hrefIdx + 6, gtIdx - hrefIdx - 7);
+                        }
                     }
                 }
             }
             TableHtml.Append(
-                    "<tr class='a'><td width='17%' class='b'><p>姓名</p></td><td width='13%' class='c'><p>" + stu_name + "</p></td>" +
+                    "<tr class='a'><td width='17%' class='b'><p>姓名</p></td><td width='13%' class='c'><p>" + HttpUtility.HtmlEncode(stu_name) + "</p></td>" +
                     "                                                                                              <td width='12%' class='b'><p>性别</p></td><td width='16%' class='c'><p>" + stu_sex + "</p></td>" +
-                    "                                                                                                   <td width='14%' class='b'><p>民族</p></td><td width='18%' class='c'><p>" + stu_minzu + "</p></td>" +
-                    "                                                                                  <td width='10%' rowspan='3'><img width='100%' src='" + stu_stupicpath + "' id='stuimg'/></td></tr>" +
-                    "                                                                       <tr class='a'><td class='b'><p>出生年月</p></td><td class='c'><p>" + stu_bornTime + "</p></td><td class='b'><p>文化程度</p></td><td class='c'>" + stu_whcd + "</td><td class='b'><p>现职称级别</p></td><td class='c'>" + stu_xzcjb + "</td></tr>" +
-                    "                            <tr class='a'><td class='b'><p>参加工作时间</p></td><td colspan='2' class='c'><p>" + stu_zcgzTime + "</p></td><td class='b'><p>从事专业时间</p></td><td colspan='2' class='c'><p>" + stu_csyzTime + "</p></td></tr>" +
-                    "                       <tr class='a'><td class='b'><p>单位</p></td><td colspan='3' class='c'><p>" + stu_dw + "</p></td><td class='b'><p>专业名称</p></td><td colspan='2' class='c'><p>" + stu_zyName + "</p></td></tr>"
+                    "                                                                                                   <td width='14%' class='b'><p>民族</p></td><td width='18%' class='c'><p>" + HttpUtility.HtmlEncode(stu_minzu) + "</p></td>" +
+                    "                                                                                  <td width='10%' rowspan='3'><img width='100%' src='" + HttpUtility.HtmlEncode(stu_stupicpath) + "' id='stuimg'/></td></tr>" +
+                    "                                                                       <tr class='a'><td class='b'><p>出生年月</p></td><td class='c'><p>" + HttpUtility.HtmlEncode(stu_bornTime) + "</p></td><td class='b'><p>文化程度</p></td><td class='c'>" + HttpUtility.HtmlEncode(stu_whcd) + "</td><td class='b'><p>现职称级别</p></td><td class='c'>" + HttpUtility.HtmlEncode(stu_xzcjb) + "</td></tr>" +
+                    "                            <tr class='a'><td class='b'><p>参加工作时间</p></td><td colspan='2' class='c'><p>" + HttpUtility.HtmlEncode(stu_zcgzTime) + "</p></td><td class='b'><p>从事专业时间</p></td><td colspan='2' class='c'><p>" + HttpUtility.HtmlEncode(stu_csyzTime) + "</p></td></tr>" +
+                    "                       <tr class='a'><td class='b'><p>单位</p></td><td colspan='3' class='c'><p>" + HttpUtility.HtmlEncode(stu_dw) + "</p></td><td class='b'><p>专业名称</p></td><td colspan='2' class='c'><p>" + HttpUtility.HtmlEncode(stu_zyName) + "</p></td></tr>"
                     );
         }
     }
