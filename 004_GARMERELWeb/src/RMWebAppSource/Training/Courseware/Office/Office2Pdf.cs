@@ -459,6 +459,8 @@ namespace GARMEREL.Web.Training.Courseware.Office
 
             requestStream.Write(foot_data, 0, foot_data.Length);
 
+            fileStream.Close();
+
             requestStream.Close();
 
             System.Net.WebResponse responce = webrequest.GetResponse();
