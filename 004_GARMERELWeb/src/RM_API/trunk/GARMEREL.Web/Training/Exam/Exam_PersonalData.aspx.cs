@@ -115,7 +115,7 @@ namespace GARMEREL.Web.Training.Exam
                             {
                                 if (item2.Attributes["queKey"].Value == item.Questions_Id)
                                 {
-                                    score = Convert.ToInt32(item2.Attributes["randomScore"].Value);
+                                    score = Convert.ToInt32(float.Parse(item2.Attributes["randomScore"].Value));
                                 }
                             }
                             examDetailList.Add(new PRINOVIO_ExamDetail
@@ -147,7 +147,7 @@ namespace GARMEREL.Web.Training.Exam
                     {
                         QueCount = examDetailList.Count;
                         examDetailList =
-                              examDetailList.Where(p => p.ExamDetail_ExamType != "bb393b43-9162-5e6b-8ae7-33c8z12" || p.ExamDetail_ExamType != "67aczp53-a774-40fa-8cfa-d21e9cczpa43").ToList();
+                              examDetailList.Where(p => p.ExamDetail_ExamType != "bb393b43-9162-5e6b-8ae7-33c8z12" && p.ExamDetail_ExamType != "67aczp53-a774-40fa-8cfa-d21e9cczpa43").ToList();
                         foreach (PRINOVIO_ExamDetail item in examDetailList)
                         {
                             ExamType examtype = new ExamType();
@@ -214,9 +214,9 @@ namespace GARMEREL.Web.Training.Exam
                                         }
                                     }
                                     if (flag2)
-                                        drNew[LanguageHelper.GetKey("answer")] = "<span style='color:#008000'>" + xns[m].InnerText + "</span>" + allscroe;
+                                        drNew[LanguageHelper.GetKey("answer")] = "<span style='color:#008000'>" + HttpUtility.HtmlEncode(xns[m].InnerText) + "</span>" + allscroe;
                                     else
-                                        drNew[LanguageHelper.GetKey("answer")] = "<span style='color:#a31515'>" + xns[m].InnerText + "</span>" + allscroe;
+                                        drNew[LanguageHelper.GetKey("answer")] = "<span style='color:#a31515'>" + HttpUtility.HtmlEncode(xns[m].InnerText) + "</span>" + allscroe;
                                 }
                             }
 
