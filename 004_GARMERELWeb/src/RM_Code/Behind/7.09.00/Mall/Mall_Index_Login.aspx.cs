@@ -35,7 +35,12 @@ namespace GARMEREL.Web.Mall
         }
         public string GetHTML(string url, string moban)
         {
-            if (CacheHelper.GetCache(url) == null)
+            string cacheKey = url + "|";
+            if (RequestSession.GetSessionUser() != null)
+            {
+                cacheKey += RequestSession.GetSessionUser().UserId + "|" + RequestSession.GetSessionUser().Open.ToString();
+            }
+            if (CacheHelper.GetCache(cacheKey) == null)
             {
                 Templates t1 = new Templates();
                 string Moban = ConfigHelper.GetAppSettings("Template");
@@ -325,6 +330,10 @@ namespace GARMEREL.Web.Mall
                     foreach (DataRow row in dt.Rows)
                     {
                         ArrayList list = GetLinks(row["text"].ToString());
+                        if (list.Count == 0)
+                        {
+                            continue;
+                        }
                         strr.Append(" <a href=\"/Mall/Ninfo.aspx?nid=" + row["id"] + "\" target=\"_blank\"><img src=\"" + list[0].ToString() + "\" width=\"360\" height=\"270\" alt=\"" + row["title"] + "\" /></a>");
                     }
                 }
@@ -343,12 +352,12 @@ namespace GARMEREL.Web.Mall
                 t1.Add("userid", RequestSession.GetSessionUser().UserId);
             }
             string sstr = t1.TemplateOver(HTML.ToString());
-            CacheHelper.Insert(url, sstr);
+            CacheHelper.Insert(cacheKey, sstr);
             return sstr;
             }
             else
             {
-                return CacheHelper.GetCache(url).ToString();
+                return CacheHelper.GetCache(cacheKey).ToString();
             }
         }
 
