@@ -34,7 +34,7 @@ namespace GARMEREL.Web.Mall
             string keyWork = Request.QueryString["search"];
             string url1 = Request["data"];
             string LiHtmlA = "";
-            string title = LanguageHelper.GetKey("Mall_guanyu", "") + keyWork + LanguageHelper.GetKey("Mall_xgkc","");
+            string title = LanguageHelper.GetKey("Mall_guanyu", "") + HttpUtility.HtmlEncode(keyWork) + LanguageHelper.GetKey("Mall_xgkc","");
             
             HTML.Replace("<$title() $>", title.ToString());
 
@@ -56,7 +56,7 @@ namespace GARMEREL.Web.Mall
                                 reStr.Append("<br/><h2>" + LanguageHelper.GetKey("Mall_xgkc", "") + "</h2><br/>");
                                 bIsKC = true;
                             }
-                            reStr.Append("<li><a href='/Mall/Mall_List.aspx?keywork=" + keyWork + "&&keyName=" + dr["Name"] + "'>" + dr["Name"] + "(" + dr["Count"] + ")</a></li>");
+                            reStr.Append("<li><a href='/Mall/Mall_List.aspx?keywork=" + HttpUtility.HtmlEncode(HttpUtility.UrlEncode(keyWork)) + "&&keyName=" + dr["Name"] + "'>" + dr["Name"] + "(" + dr["Count"] + ")</a></li>");
                         }
                         else if (Convert.ToString(dr["Type"]) == "教师" && dr["Count"] != null)
                         {
@@ -65,7 +65,7 @@ namespace GARMEREL.Web.Mall
                                 reStr.Append("<br/><h2>" + LanguageHelper.GetKey("Mall_xgjs", "") + "</h2><br/>");
                                 bIsJS = true;
                             }
-                            reStr.Append("<li><a href='/Mall/Mall_Teacher.aspx?keywork=" + keyWork + "'>" + dr["Name"] + "(" + dr["Count"] + ")</a></li>");
+                            reStr.Append("<li><a href='/Mall/Mall_Teacher.aspx?keywork=" + HttpUtility.HtmlEncode(HttpUtility.UrlEncode(keyWork)) + "'>" + dr["Name"] + "(" + dr["Count"] + ")</a></li>");
                         }
                     }
                 }
