@@ -27,6 +27,10 @@ namespace GARMEREL.Web.Mall.AppendShop
         /// 图片和视频稍等
         /// </summary>
         List<string> appendlist = new List<string>();
+        /// <summary>
+        /// 本次请求内图片编号序号
+        /// </summary>
+        int photoSeq = 0;
         public void ProcessRequest(HttpContext context)
         {         
             //文件上传同时上传其他值
@@ -52,6 +56,8 @@ namespace GARMEREL.Web.Mall.AppendShop
                 context.Response.Write("2");
                 context.Response.End();
             }
+            int iShopWare_Price = int.Parse(ShopWare_Price);
+            int iShopWare_Dispatching = int.Parse(ShopWare_Dispatching);
             //先删除原有图片
             ADOBase_AppendPhoto tdao1 = new ADOBase_AppendPhoto();
             int status = tdao1.DeleteShopPhoto(Key);
@@ -72,8 +78,8 @@ namespace GARMEREL.Web.Mall.AppendShop
             }
             context.Session["picture"] = null;
             Base_AppendShopWare bas = new Base_AppendShopWare() {  ShopWare_Name=ShopWare_Name,Deletemark=1,
-                ShopWare_CreateDate=DateTime.Now,ShopWare_Discription=ShopWare_Discription,ShopWare_ID=Key,ShopWare_Photo= imgpath,ShopWare_Price=int.Parse(ShopWare_Price) ,
-            ShopWare_Type=ShopWare_Type,ShopWare_Unit=ShopWare_Unit,ShopWare_City=ShopWare_City,ShopWare_Dispatching=int.Parse(ShopWare_Dispatching) };
+                ShopWare_CreateDate=DateTime.Now,ShopWare_Discription=ShopWare_Discription,ShopWare_ID=Key,ShopWare_Photo= imgpath,ShopWare_Price=iShopWare_Price ,
+            ShopWare_Type=ShopWare_Type,ShopWare_Unit=ShopWare_Unit,ShopWare_City=ShopWare_City,ShopWare_Dispatching=iShopWare_Dispatching };
             ADOBase_AppendShopWare tdao4 = new ADOBase_AppendShopWare();
             if (tdao4.Add(bas)>0)
             {
@@ -142,7 +148,7 @@ namespace GARMEREL.Web.Mall.AppendShop
                             {
                                 string file_id = "";
                                 file_id = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() +
-                                     DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString();//编号与上传图片顺序对应,植入多上传
+                                     DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString() + "_" + (++photoSeq).ToString();//编号与上传图片顺序对应,植入多上传
                                 Base_AppendPhoto api = new Base_AppendPhoto()
                                 {
                                     AppendPhoto_ID = file_id,
@@ -193,7 +199,7 @@ namespace GARMEREL.Web.Mall.AppendShop
                                         int ilasindex = filename.LastIndexOf(".");
                                         hzm1 = filename.Substring(ilasindex).ToString();
                                         file_id = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() +
-                                             DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString();//编号与上传图片顺序对应,植入多上传
+                                             DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString() + "_" + (++photoSeq).ToString();//编号与上传图片顺序对应,植入多上传
 
                                         //检查上传文件目录,没有则创建
 
@@ -319,11 +325,11 @@ namespace GARMEREL.Web.Mall.AppendShop
                         {
                             if ((i + 1) == shvalue.Count())
                             {
-                                shtml = shtml + "'" + shvalue[i] + "'";
+                                shtml = shtml + "'" + shvalue[i].Replace("'", "''") + "'";
                             }
                             else
                             {
-                                shtml = shtml + "'" + shvalue[i] + "',";
+                                shtml = shtml + "'" + shvalue[i].Replace("'", "''") + "',";
                             }
                         }
                         ADOBase_AppendPhoto photo = new ADOBase_AppendPhoto();
