@@ -102,6 +102,19 @@ public class Pay
 
 
                         PRINOVIO_Member_Main memmain = new ADOTKS_Member_Main().GetByKey(account.Member_ID);
+                        if (memmain == null)
+                        {
+                            memmain = new PRINOVIO_Member_Main()
+                            {
+                                FIN_AvailableMoney = 0,
+                                FIN_BillCount = 0,
+                                FIN_ConsumedMoney = 0,
+                                FIN_Discount = 0,
+                                FIN_DiscountMoney = 0,
+                                Member_ID = account.Member_ID,
+                            };
+                            new ADOTKS_Member_Main().Add(memmain);
+                        }
                         memmain.Member_ID = memmain.Member_ID;
                         memmain.FIN_BillCount = memmain.FIN_BillCount + 1;
                         memmain.FIN_ConsumedMoney = memmain.FIN_ConsumedMoney + order.Order_Net;
