@@ -158,10 +158,10 @@ namespace GARMEREL.Web.LiveTelecast
 
             #region 请求参数
             string typeid = Request["typeid"];
-            htmls.Replace("$typeid", typeid);
+            htmls.Replace("$typeid", Server.HtmlEncode(typeid));
 
             string zt = Request["zt"];
-            htmls.Replace("$zt", zt);
+            htmls.Replace("$zt", Server.HtmlEncode(zt));
 
             string time = Request["data"];
             #endregion
@@ -191,7 +191,7 @@ namespace GARMEREL.Web.LiveTelecast
             string keywork = Server.HtmlEncode(Request["keywork"]);
             if (keywork != null && keywork != "")
             {
-                controlTerms = " and LiveTelecast_Name like '%" + keywork + "%'";
+                controlTerms += " and LiveTelecast_Name like '%" + keywork + "%'";
             }
             if (!string.IsNullOrEmpty(zt))
             {
@@ -231,7 +231,7 @@ namespace GARMEREL.Web.LiveTelecast
                     + "<span class=\"zhiboriqi-time fsize18\">{4}</span><br />{1}</a></li>",
                     item.ToString(LanguageHelper.GetKey("Date")),
                     GetWeekDay_(item), item.ToString(LanguageHelper.GetKey("live_datayue")), now.Date==item.Date?"dateActive":string.Empty,
-                    item.ToString(LanguageHelper.GetKey("live_datari")), typeid, zt);
+                    item.ToString(LanguageHelper.GetKey("live_datari")), Server.UrlEncode(typeid), Server.UrlEncode(zt));
                 dateHtml.AppendLine();
             }
             htmls.Replace("<$datestr $>", dateHtml.ToString());
