@@ -84,8 +84,12 @@ namespace GARMEREL.Web.Mall.AD
             }
             string Size = AD_Size.Value;//获取页面宽高度
             int index = Size.IndexOf("*");
-            int width = int.Parse(Size.Substring(0, index));
-            int heigh = int.Parse(Size.Substring(index + 1));
+            int width, heigh;
+            if (index < 0 || !int.TryParse(Size.Substring(0, index), out width) || !int.TryParse(Size.Substring(index + 1), out heigh))
+            {
+                ShowMsgHelper.AlertMsg(LanguageHelper.GetKey("SB"));
+                return;
+            }
             adoredis.Remove("PRINOVIO_MALL_AD_AD_ID", ADid);//移除缓存
             if (FileUpload1.PostedFile.FileName != "")
             {
