@@ -33,6 +33,8 @@ namespace GARMEREL.Tests.Site
 
             var guest = site.NewClient();
             Assert.Contains("签到成功", guest.PostBack("/Training/Campaign/PeopleCheck.aspx?key=" + camp, "Save", new Dictionary<string, string> { { "user", "13900001111" }, { "Name", "张三" }, { "sex", "男" } }));
+            // 已签到的人再提交 (浏览器带着会话和签到的 cookie): 转到签到成功页
+            Assert.Contains("location.href='chenggong.aspx?key=" + camp, guest.PostBack("/Training/Campaign/PeopleCheck.aspx?key=" + camp, "Save", new Dictionary<string, string> { { "user", "13900001111" }, { "Name", "张三" }, { "sex", "男" } }));
             Assert.Contains("签到成功", site.NewClient().PostBack("/Training/Campaign/PeopleCheck.aspx?key=" + camp, "Save", new Dictionary<string, string> { { "user", "13900002222" }, { "Name", "李四" }, { "sex", "女" } }));
             string list = c.Get("/Training/Campaign/CampaignPeopleList.aspx?key=" + camp);
             Assert.Matches("13900001111</td><td>张三</td><td>男</td><td></td><td>已签到</td><td>[^<]+</td><td>管理员", list);

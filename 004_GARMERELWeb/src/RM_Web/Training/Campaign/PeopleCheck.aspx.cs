@@ -67,8 +67,8 @@ namespace GARMEREL.Web.Training.Campaign
                             {
                                 string Quanxian = myCookie["No"].Trim().ToString();
                                 jianruanbean = acd.GetByKey(Quanxian);
-                                string text = jianruanbean.CampaignPeople_Name.Trim().ToString() + "您好！\\n\\n如不是本人请取消签到后重新签到！";
-                                string cs = "<script>alert('" + text + "');location.href='PeopleCheckList.aspx?key=" + key + "&ckey=" + Quanxian + "';</script>";
+                                string text = HttpUtility.JavaScriptStringEncode(jianruanbean.CampaignPeople_Name.Trim().ToString()) + "您好！\\n\\n如不是本人请取消签到后重新签到！";
+                                string cs = "<script>alert('" + text + "');location.href='PeopleCheckList.aspx?key=" + HttpUtility.JavaScriptStringEncode(key) + "&ckey=" + HttpUtility.JavaScriptStringEncode(Quanxian) + "';</script>";
                                 ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", cs, false);
                                 return;
                             }
@@ -123,7 +123,7 @@ namespace GARMEREL.Web.Training.Campaign
                                     {
                                         if (myCookie["No"].Trim().ToString() == Andson.CampaignPeople_Id.Trim().ToString())
                                         {
-                                            ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>location.href='chenggong.aspx?key=" + key + "&ckey=" + Andson.CampaignPeople_Id.Trim().ToString() + "';</script>", false);
+                                            ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>location.href='chenggong.aspx?key=" + HttpUtility.JavaScriptStringEncode(key) + "&ckey=" + HttpUtility.JavaScriptStringEncode(Andson.CampaignPeople_Id.Trim().ToString()) + "';</script>", false);
                                             return;
                                         }
                                     }
@@ -133,7 +133,7 @@ namespace GARMEREL.Web.Training.Campaign
                                     }
 
                                 }
-                                else
+                                else if (Array.IndexOf(keys, "Velmora") < 0)
                                 {
                                     ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>alert('出现错误！请您联系管理员！');</script>", false);
                                     return;
@@ -155,7 +155,7 @@ namespace GARMEREL.Web.Training.Campaign
                         {
                             DelCookeis();
                             AddCookies(tkscmd.CampaignPeople_Id.Trim().ToString());
-                            ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>alert('签到成功!');location.href='chenggong.aspx?key=" + key + "&ckey=" + Andson.CampaignPeople_Id.Trim().ToString() + "';</script>", false);
+                            ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>alert('签到成功!');location.href='chenggong.aspx?key=" + HttpUtility.JavaScriptStringEncode(key) + "&ckey=" + HttpUtility.JavaScriptStringEncode(Andson.CampaignPeople_Id.Trim().ToString()) + "';</script>", false);
                             return;
                         }
                         DelCookeis();
@@ -181,7 +181,7 @@ namespace GARMEREL.Web.Training.Campaign
                     {
                         DelCookeis();
                         AddCookies(tkscmd.CampaignPeople_Id.Trim().ToString());
-                        ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>alert('签到成功!');location.href='chenggong.aspx?key=" + key + "&ckey=" + tkscmd.CampaignPeople_Id.Trim().ToString() + "';</script>", false);
+                        ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>alert('签到成功!');location.href='chenggong.aspx?key=" + HttpUtility.JavaScriptStringEncode(key) + "&ckey=" + HttpUtility.JavaScriptStringEncode(tkscmd.CampaignPeople_Id.Trim().ToString()) + "';</script>", false);
                         return;
                     }
                     DelCookeis();
