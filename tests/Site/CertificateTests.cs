@@ -56,6 +56,11 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("操作成功", c.PostBack("/Training/Certificate/UnderlineUser_Form.aspx", "Save", new Dictionary<string, string> {
                 { "C_loginname", "offline1" }, { "C_name", "线下甲" }, { "C_password", "123456" }, { "C_cid", cid }, { "C_sex", man } }));
             Assert.Contains("<td>offline1</td><td>线下甲</td><td></td><td></td><td>电工证</td><td></td><td></td><td>男士</td>", c.Get("/Training/Certificate/UnderlineUser_List.aspx"));
+            // 查询 (登录名): 在线人员也按查询条件找, 不把全部在线人员附在后面
+            string found = c.PostBack("/Training/Certificate/UnderlineUser_List.aspx", "LinkButton1", new Dictionary<string, string> { { "Searchwhere", "C_loginname" }, { "txt_Search", "offline1" } });
+            Assert.Contains("<td>offline1</td>", found);
+            Assert.DoesNotContain("<td>admin</td>", found);
+            Assert.Contains("<td>admin</td><td>系统管理员</td>", c.PostBack("/Training/Certificate/UnderlineUser_List.aspx", "LinkButton1", new Dictionary<string, string> { { "Searchwhere", "C_loginname" }, { "txt_Search", "admin" } }));
             // 证书查询 (持证人本人) 链到证书详情
             string holder = Regex.Match(c.Get("/Mall/Query.aspx"), "href='/Training/Certificate/Detail.aspx\\?key=([^']+)' class='detailLink' target='_blank'>电工证<").Groups[1].Value;
             string detail = c.Get("/Training/Certificate/Detail.aspx?key=" + holder);

@@ -131,7 +131,7 @@ public class ADOTKS_CertificateUsers2
         strSql.Append("select User_ID as id, User_Code AS 编号, User_Account as 登录名, User_Name as 姓名, null as 英文名, "
         + " User_Remark as 说明, null as 身份证, User_Sex as 性别, null as 生日, Phone as 手机, Phone as 固定电话, Email "
         + " as 邮箱, null as 邮编, null as 入职时间, null  as 学历, null as 政治面貌, deletemark,CreateDate as 添加时间 "
-        + " from base_userinfo WHERE DeleteMark=1 ");
+        + " from base_userinfo WHERE DeleteMark=1 " + sqlwhere);
         return idb.GetPageList(strSql.ToString(), parm, "添加时间", "DESC", pageindex, pagesize, ref count, "ADOTKS_CertificateUsers2GetAll",
           sqlwhere + pageindex + pagesize);
     } 

@@ -73,7 +73,7 @@ namespace GARMEREL.Web.Training.Certificate
             }
             int t1 = 0;
             var list1 = new System.Data.DataTable();
-            list1 = new ADOTKS_CertificateUsers2().GetAllOnlinePer("", null, PageControl1.PageIndex, PageControl1.PageSize, ref t1);
+            list1 = new ADOTKS_CertificateUsers2().GetAllOnlinePer((sql ?? "").Replace(" and C_name like", " and User_Name like").Replace(" and C_loginname like", " and User_Account like").Replace(" and C_identitycard like", " and null like"), null, PageControl1.PageIndex, PageControl1.PageSize, ref t1);
             foreach (DataRow dr in list1.Rows)
             {
                 htmlStr1 = htmlStr1 + "<tr><td style=\"width: 20px; text-align: left;\"><input type=\"checkbox\" value=" + dr["id"] + " keyname=" + dr["姓名"] + " name=\"checkbox\"></td>";
