@@ -25,7 +25,7 @@ namespace GARMEREL.Web.Ajax
                         string alertStr = "";
                         for (int i = 0; i < dt.Columns.Count; i++)
                         {
-                            alertStr += "$(\"#i_" + dt.Columns[i].ColumnName + "\").val(\"" + dt.Rows[0][i].ToString() + "\");";
+                            alertStr += "$(\"#i_" + dt.Columns[i].ColumnName + "\").val(\"" + HttpUtility.JavaScriptStringEncode(dt.Rows[0][i].ToString()) + "\");";
                         }
                         context.Response.Write(alertStr);
                     }
