@@ -44,7 +44,7 @@ namespace GARMEREL.Web.jiabi
                     if (dt[0] != null && dt[0].Length > 0)
                         lblcarno.InnerText = dt[0].Split('|')[1];
                     if (dt[1] != null && dt[1].Length > 0)
-                        lbldwmc.InnerHtml = dt[1].Split('|')[1];
+                        lbldwmc.InnerText = dt[1].Split('|')[1];
                 }
                 lbluname.InnerText = adoinfo.GetByKey(operationid).User_Name;
 
