@@ -94,12 +94,12 @@ namespace GARMEREL.Web.Training.Chapter
                     if (dr["Examination_TypeName"].ToString() == "练习" || dr["Examination_ExamTypeId"].ToString() == "bafd1a75-5143-4210-acb5-2072002820e2")
                     {
                         //练习
-                        parentStrs = parentStrs + "<li><a href=\"javascript:void(0);\" onclick=\"javascript:Golianxi('" + dr["Examination_EpId"].ToString() + "')\" >" + dr["Examination_Name"].ToString() + "</a></li>";
+                        parentStrs = parentStrs + "<li><a href=\"javascript:void(0);\" onclick=\"javascript:Golianxi('" + dr["Examination_EpId"].ToString() + "')\" >" + HttpUtility.HtmlEncode(dr["Examination_Name"].ToString()) + "</a></li>";
                     }
                     else
                     {
                         //考试
-                        parentStrs = parentStrs + "<li><a href=\"javascript:void(0);\" onclick=\"javascript:getExamList('" + dr["Examination_EpId"].ToString() + "','" + dr["CustomName"].ToString() + "')\" >" + dr["Examination_Name"].ToString() + "</a></li>";
+                        parentStrs = parentStrs + "<li><a href=\"javascript:void(0);\" onclick=\"javascript:getExamList('" + dr["Examination_EpId"].ToString() + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(dr["CustomName"].ToString())) + "')\" >" + HttpUtility.HtmlEncode(dr["Examination_Name"].ToString()) + "</a></li>";
                     }
 
                 }
@@ -127,7 +127,7 @@ namespace GARMEREL.Web.Training.Chapter
                     {
                         thisIco = dr["CustomIco"].ToString();
                     }
-                    CustomExam += "<li><a href=\"javascript:void(0);\"><img src=\"" + thisIco + "\" width=\"32\" height=\"32\" />" + dr["CustomName"] + "<br /><span>" + dr["Customdes"] + "</span></a><ul id=\"zdy_" + dr["CustomExam_ID"] + "\"><script>$(\"#zdy_" + dr["CustomExam_ID"] + "\").load(\"/Training/Chapter/Index.aspx?action=zdyks&key=" + dr["CustomExam_ID"] + "&ctKey=\"); </script></ul></li>";
+                    CustomExam += "<li><a href=\"javascript:void(0);\"><img src=\"" + HttpUtility.HtmlAttributeEncode(thisIco) + "\" width=\"32\" height=\"32\" />" + HttpUtility.HtmlEncode(dr["CustomName"].ToString()) + "<br /><span>" + HttpUtility.HtmlEncode(dr["Customdes"].ToString()) + "</span></a><ul id=\"zdy_" + dr["CustomExam_ID"] + "\"><script>$(\"#zdy_" + dr["CustomExam_ID"] + "\").load(\"/Training/Chapter/Index.aspx?action=zdyks&key=" + dr["CustomExam_ID"] + "&ctKey=\"); </script></ul></li>";
                 }
             }
         }
