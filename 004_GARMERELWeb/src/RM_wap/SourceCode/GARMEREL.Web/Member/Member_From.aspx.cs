@@ -27,7 +27,7 @@ public class Member_From : GARMEREL.Web.App_Code.PageBase
 
             if (Request.QueryString["Member_ID"] != null)
             {
-                myform += "<input type=\"hidden\" id=\"aud\" name=\"aud\" value=\"U\" /><input type=\"hidden\" id=\"Member_ID\" name=\"Member_ID\" value=\"" + Request.QueryString["Member_ID"].ToString() + "\" />";
+                myform += "<input type=\"hidden\" id=\"aud\" name=\"aud\" value=\"U\" /><input type=\"hidden\" id=\"Member_ID\" name=\"Member_ID\" value=\"" + Server.HtmlEncode(Request.QueryString["Member_ID"].ToString()) + "\" />";
             }
             else
             {
@@ -101,7 +101,7 @@ public class Member_From : GARMEREL.Web.App_Code.PageBase
                         {
                             BamForm itemdetail = item;
 
-                            fie = fie + itemdetail.BF_Name + ",";
+                            fie = fie + "[" + itemdetail.BF_Name.Replace("]", "]]") + "],";
                             val = val + "'" + itemdetail.BF_Value.Replace("'", "''") + "',";
 
                             if (itemdetail.BF_Name == "Member_Name")
@@ -125,7 +125,7 @@ public class Member_From : GARMEREL.Web.App_Code.PageBase
                         }
                         else
                         {
-                            Response.Write("<script>alert('增加失败！" + sql + "');window.location = 'Member_List.aspx';</script>");
+                            Response.Write("<script>alert('增加失败！');window.location = 'Member_List.aspx';</script>");
                         }
 
                         #endregion
@@ -140,7 +140,7 @@ public class Member_From : GARMEREL.Web.App_Code.PageBase
                         {
                             BamForm itemdetail = item;
 
-                            sqlstr = sqlstr + itemdetail.BF_Name + "='" + itemdetail.BF_Value.Replace("'", "''") + "',";
+                            sqlstr = sqlstr + "[" + itemdetail.BF_Name.Replace("]", "]]") + "]='" + itemdetail.BF_Value.Replace("'", "''") + "',";
 
                             if (itemdetail.BF_Name == "Member_Name")
                             {
@@ -167,7 +167,7 @@ public class Member_From : GARMEREL.Web.App_Code.PageBase
                             }
                             else
                             {
-                                Response.Write("<script>alert('编辑失败！" + sql + "');window.location = 'Member_List.aspx';</script>");
+                                Response.Write("<script>alert('编辑失败！');window.location = 'Member_List.aspx';</script>");
                             }
                         }
                         else
