@@ -326,7 +326,7 @@ namespace GARMEREL.Web.Member
                         }
                         else
                         {
-                            bfb = (Convert.ToDouble(chafen) / Convert.ToDouble(fen) * 100).ToString("0.0") + "%";
+                            bfb = (Convert.ToDouble(credit) / Convert.ToDouble(fen) * 100).ToString("0.0") + "%";
                         }
                     }
                     break;

@@ -73,7 +73,7 @@ public class stuInfo_mobile : System.Web.UI.Page
                         }
                         else
                         {
-                            bfb = (Convert.ToDouble(chafen) / (Convert.ToDouble(point1)) * 100).ToString("0.0") + "%";
+                            bfb = (Convert.ToDouble(credit) / (Convert.ToDouble(point1)) * 100).ToString("0.0") + "%";
                         }
                     }
                     break;
