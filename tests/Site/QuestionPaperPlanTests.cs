@@ -139,6 +139,13 @@ namespace GARMEREL.Tests.Site
             Assert.DoesNotContain(randomPaper, typed);
             Assert.Contains(randomPaper, admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx?eT=" + Uri.EscapeDataString("'null'")));
             Assert.Equal(2, Regex.Matches(exam, "\\[单选题\\]&nbsp;（50分）").Count);
+            // 两条规则的分数都除不尽 (51 分 2 题, 49 分 2 题): 各条的余分只加一次, 全卷仍是 100 分
+            random["array"] = "[{\"ExamRandom_TypeId\":\"" + point + "\",\"ExamRandom_QueCount\":2,\"ExamRandom_Proportion\":51,\"ExamRandom_Lv\":0,\"ExamRandom_QtId\":1},"
+                + "{\"ExamRandom_TypeId\":\"" + point + "\",\"ExamRandom_QueCount\":2,\"ExamRandom_Proportion\":49,\"ExamRandom_Lv\":0,\"ExamRandom_QtId\":4}]";
+            random["sC"] = "4";
+            string split = Regex.Match(admin.Post("/Training/TrainingTest/CreateRandomExam.ashx", random), "\"examID\":\"([0-9a-f-]{36})\"").Groups[1].Value;
+            string exam2 = admin.Get("/Training/Exam/Examination.aspx?HashKey=" + admin.Get("/Training/Exam/CreateExam.ashx?ExamKey=" + split).Trim());
+            Assert.Equal(100, Regex.Matches(exam2, "（(\\d+)分）").Cast<Match>().Sum(m => int.Parse(m.Groups[1].Value)));
             random["sC"] = "0";
             Assert.Contains("随机组卷规则有误", admin.Post("/Training/TrainingTest/CreateRandomExam.ashx", random));
 

@@ -29,10 +29,11 @@ public static class suijishiti {
                 IList<PRINOVIO_Questions> silist =new ADOTKS_Questions().GetByFid(questionse.Questions_Id);
                 int remainder1 = 0;
                 int defaultScore1 = 0;
+                if (silist.Count != 0)
+                    defaultScore1 = defaultScore / silist.Count;
                 if (silist.Count != 0 && defaultScore % silist.Count != 0)
                 {
                     remainder1 += defaultScore % silist.Count;
-                    defaultScore1 = defaultScore / silist.Count;
                 }
                 if (silist != null && silist.Count > 0)
                 {
@@ -251,6 +252,7 @@ namespace GARMEREL.Web.Training.Exam
                                     }
                                     int scoredd = 0;
                                     string id = "";
+                                    string qtid = "";
                                     int randss = 0;
 
                                     foreach (var questions in listss)
@@ -258,6 +260,7 @@ namespace GARMEREL.Web.Training.Exam
                                         scoredd = System.Convert.ToInt32(questions.Questions_DefaultScore.ToString());
                                         
                                         id = questions.Questions_Id.ToString();
+                                        qtid = Convert.ToString(questions.Questions_QtId);
                                     }
                                     zhrewrite = true;
                                     if (scoredd == 0)
@@ -269,8 +272,8 @@ namespace GARMEREL.Web.Training.Exam
                                         randss = scoredd;
                                     }
 
-                                    if (id != "ae393b43-9163-4c1a-8ae7-33c8c3b19271" && id != "9fa3b2b4-c5e5-400a-99a4-2033c00ac776" && id != "33404960-f317-4fdc-8d4b-ede53436afe3" && id != "50367a53-a774-40fa-8cfa-d21e9ca43b9e" && id != "bb393b43-9162-5e6b-8ae7-33c8z3b19221"
-                                        && id != "ae393b43-9163-4c1a-8ae7-33c8c3b12"
+                                    if (qtid != "ae393b43-9163-4c1a-8ae7-33c8c3b19271" && qtid != "9fa3b2b4-c5e5-400a-99a4-2033c00ac776" && qtid != "33404960-f317-4fdc-8d4b-ede53436afe3" && qtid != "50367a53-a774-40fa-8cfa-d21e9ca43b9e" && qtid != "bb393b43-9162-5e6b-8ae7-33c8z3b19221"
+                                        && qtid != "ae393b43-9163-4c1a-8ae7-33c8c3b12"
                                         )
                                     {
                                         zhrewrite = false;
@@ -284,6 +287,7 @@ namespace GARMEREL.Web.Training.Exam
 
                                   
                                     queList.AddRange(suijishiti.Createsjst(zhrewrite, listss, randss, qa));
+                                    qa = 0;
                                 }
                             }
 
@@ -299,7 +303,7 @@ namespace GARMEREL.Web.Training.Exam
                             {
                                 if (fixation.Contains(','))
                                 {
-                                    string[] fixationarr = isAppear.Split(',');
+                                    string[] fixationarr = fixation.Split(',');
                                     for (int i = 0; i < fixationarr.Length; i++)
                                     {
                                         tsparameter += " and Questions_Tags like '%" + fixationarr[i] + "%'";
@@ -344,7 +348,7 @@ namespace GARMEREL.Web.Training.Exam
                                         zhrewrite = false;
                                     }
                                     rewriteD += temp_sum3;
-                                    queList.AddRange(suijishiti.Createsjst(zhrewrite, temp_list3, temp_sum3, temp_sum3));
+                                    queList.AddRange(suijishiti.Createsjst(zhrewrite, new List<PRINOVIO_Questions> { tkss3 }, temp_sum3, temp_sum3));
                                 }
                                 rewriteNU += temp_list3.Count;
                                 temp_number3 = sumnumber - rewriteNU;
@@ -385,7 +389,7 @@ namespace GARMEREL.Web.Training.Exam
                                     }
                                 }
                                 //去掉已经定下来有重复的知识点
-                                if ((temp_exanran.ExamRandom_Proportion - temp_socre2) % (temp_exanran.ExamRandom_QueCount - temp_number2) != 0)
+                                if ((temp_exanran.ExamRandom_QueCount - temp_number2) != 0 && (temp_exanran.ExamRandom_Proportion - temp_socre2) % (temp_exanran.ExamRandom_QueCount - temp_number2) != 0)
                                     qb += (temp_exanran.ExamRandom_Proportion - temp_socre2) % (temp_exanran.ExamRandom_QueCount - temp_number2);
                                 int sorr = (temp_exanran.ExamRandom_Proportion - temp_socre2) / temp_exanran.ExamRandom_QueCount;
 
@@ -552,10 +556,12 @@ namespace GARMEREL.Web.Training.Exam
                 if (qlist == null || qlist.Count < 1)
                 {
                     context.Response.Write(-3);
+                    context.Response.End();
                     return;
                 }
 
                 queList.AddRange(suijishiti.Createsjst(zhrewrite, qlist, bjscore, qa));
+                qa = 0;
             }
             int QueIndex = 0;
             foreach (PRINOVIO_Questions questions in queList)
