@@ -188,7 +188,7 @@ namespace GARMEREL.Web.jiabi
                                                 {
                                                     if (!string.IsNullOrEmpty(temp_queObj.Option[i]))
                                                     {
-                                                        DataRow[] datarows = optTable.Select(" option_ID='" + temp_queObj.Qid[i] + "' and questions_answer='" + temp_queObj.Option[i] + "'");
+                                                        DataRow[] datarows = (temp_queObj.Qid == null || i >= temp_queObj.Qid.Length) ? null : optTable.Select(" option_ID='" + ("" + temp_queObj.Qid[i]).Replace("'", "''") + "' and questions_answer='" + temp_queObj.Option[i].Replace("'", "''") + "'");
                                                         if (datarows != null)
                                                         {
                                                             if (datarows.Length > 0)
@@ -216,12 +216,12 @@ namespace GARMEREL.Web.jiabi
                                                             string temp_bznum = dr["questions_answer"].ToString();
                                                             if (!string.IsNullOrEmpty(temp_bznum))
                                                             {
-                                                                foreach (var item3 in temp_queObj.Option)
+                                                                foreach (var item3 in temp_queObj.Option.Distinct())
                                                                 {
                                                                     string temp_num2 = item3;
                                                                     if (!string.IsNullOrEmpty(temp_num2) && !string.IsNullOrEmpty(temp_bznum))
                                                                     {
-                                                                        if (temp_bznum.Contains(temp_num2))
+                                                                        if (temp_bznum.Split(',').Contains(temp_num2))
                                                                         {
                                                                             temp_score = temp_score + 4;
                                                                         }
@@ -246,7 +246,7 @@ namespace GARMEREL.Web.jiabi
                                                 {
                                                     if (!string.IsNullOrEmpty(temp_queObj.Option[i]))
                                                     {
-                                                        DataRow[] datarows = optTable.Select(" option_ID='" + temp_queObj.Qid[i] + "' and questions_answer='" + temp_queObj.Option[i] + "'");
+                                                        DataRow[] datarows = (temp_queObj.Qid == null || i >= temp_queObj.Qid.Length) ? null : optTable.Select(" option_ID='" + ("" + temp_queObj.Qid[i]).Replace("'", "''") + "' and questions_answer='" + temp_queObj.Option[i].Replace("'", "''") + "'");
                                                         if (datarows != null)
                                                         {
                                                             if (datarows.Length > 0)
@@ -320,7 +320,7 @@ namespace GARMEREL.Web.jiabi
                     {
                         if (s[1].Length > 0)
                         {
-                            lbldwmc.InnerHtml = s[1].Split('|')[1];
+                            lbldwmc.InnerText = s[1].Split('|')[1];
                         }
                     }
 
