@@ -36,6 +36,10 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("安全教育</a></td><td>2</td>", report);
             Assert.Contains("/Training/plan/GetPlan_UserList.ashx?key=", list);
             Assert.Contains("\"User_Account\":\"admin\"", c.Get("/Training/plan/GetPlan_UserList.ashx?key=" + key));
+            // 学员档案 (查询表单的开始, 结束): 结束不填时查到现在; 期间没有学习记录时汇总照样列出考试次数
+            string archive = "/Training/UserArchives.aspx?id=" + fields["users"].Split('|')[0];
+            Assert.Contains("<h2 id=\"username\">系统管理员</h2>", c.Get(archive + "&start=&end="));
+            Assert.Contains("共参加考试 <b>0</b> 次", c.Get(archive + "&start=2000-01-01&end=2000-01-31"));
         }
     }
 }

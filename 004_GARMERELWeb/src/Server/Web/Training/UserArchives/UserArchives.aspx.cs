@@ -44,10 +44,10 @@ namespace GARMEREL.Web.Training
                 else
                 {
                     id = Request["id"].ToString();
-                    userimg = "<img src=\"/Mall/User_Image.ashx?id=" + id + "\" width=\"200\" alt=\"" + LanguageHelper.GetKey("User_Photo") + "\" />";
+                    userimg = "<img src=\"/Mall/User_Image.ashx?id=" + Server.UrlEncode(id) + "\" width=\"200\" alt=\"" + LanguageHelper.GetKey("User_Photo") + "\" />";
                     string qq = "";
                     string qq1 = "";
-                    if (Request["end"] == null)
+                    if (Request["end"] == null || Request["end"] == "")
                     {
                         end = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     }
@@ -113,7 +113,8 @@ select Courseware_CsName as '" + LanguageHelper.GetKey("Plan_learncour") + @"',S
                             jilu += forms.DataTableToHTML(ds.Tables[4], "", "PRINOVIO_Schedule", false, "").Replace("table1", "PRINOVIO_Schedule").Replace("未找到任何信息", LanguageHelper.GetKey("Nodata"));
                             huizong = LanguageHelper.GetKey("student_index20") + " <b>" + ds.Tables[4].Rows.Count + "</b> " + LanguageHelper.GetKey("archive_mengkecheng");
 
-                            int totalMinute = Convert.ToInt32(ds.Tables[4].Compute("sum(" + LanguageHelper.GetKey("Plan_xueshi") + ")", "TRUE"));
+                            object sumMinute = ds.Tables[4].Compute("sum(" + LanguageHelper.GetKey("Plan_xueshi") + ")", "TRUE");
+                            int totalMinute = sumMinute == DBNull.Value ? 0 : Convert.ToInt32(sumMinute);
                             if (totalMinute > 60)
                             {
                                 huizong += "，" + LanguageHelper.GetKey("archive_zxxsc") + " <b>" + totalMinute + LanguageHelper.GetKey("Courseware_Minute") + "</b>";
