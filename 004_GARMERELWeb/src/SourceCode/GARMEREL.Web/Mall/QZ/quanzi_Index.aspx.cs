@@ -63,7 +63,7 @@ public class quanzi_Index : System.Web.UI.Page
     {
         //获取公告数据
         list_af = new ADOTKS_Affichet().GetAll(5,"");
-        if (!Page.IsPostBack)
+        if (!Page.IsPostBack && RM.Common.DotNetBean.RequestSession.GetSessionUser() != null)
         {
             string Userid = RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString();//获取当前登录用户ID
             userinfo = new CalroTra.Dal.ADOBase_UserInfo().GetByKey(Userid);
