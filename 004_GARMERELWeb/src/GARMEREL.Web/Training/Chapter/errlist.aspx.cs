@@ -41,7 +41,11 @@ namespace GARMEREL.Web.Training.Chapter
         {
             if (string.IsNullOrEmpty(userid))
             {
-                userid = RequestSession.GetSessionUser().UserId.ToString();
+                var sessionUser = RequestSession.GetSessionUser();
+                if (sessionUser != null)
+                {
+                    userid = Convert.ToString(sessionUser.UserId);
+                }
             }
 
             Hashtable hss = new Hashtable();

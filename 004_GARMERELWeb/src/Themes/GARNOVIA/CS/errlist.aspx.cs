@@ -35,7 +35,11 @@ namespace GARMEREL.Web.T1
         { 
             if (string.IsNullOrEmpty(userid))
             {
-                userid = RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId.ToString();
+                var sessionUser = RM.Common.DotNetBean.RequestSession.GetSessionUser();
+                if (sessionUser != null)
+                {
+                    userid = Convert.ToString(sessionUser.UserId);
+                }
             }
 
             Hashtable ht = new Hashtable();
