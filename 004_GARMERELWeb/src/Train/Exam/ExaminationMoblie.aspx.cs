@@ -61,17 +61,19 @@ namespace GARMEREL.Web.Training.Exam
             if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null)
             {
                 string hashKey = Request["HashKey"];
+                PRINOVIO_Result clearObj = string.IsNullOrEmpty(hashKey) ? null : adoResult.GetByKey(hashKey);
+                string xmlPath = clearObj == null ? null : Server.MapPath(string.Format("~/Resources/ExamXml/{0}", clearObj.Result_FilePath));
                 XmlDocument xmlDoc = new XmlDocument();
-                if (DirFileHelper.IsExistFile(Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", hashKey))))
+                if (xmlPath != null && DirFileHelper.IsExistFile(xmlPath))
                 {
-                    xmlDoc.Load(Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", hashKey)));
+                    xmlDoc.Load(xmlPath);
                     XmlNode root = xmlDoc.SelectSingleNode("Exam");
                     XmlNodeList list = root.ChildNodes;
                     foreach (XmlNode xn in list.Cast<XmlNode>().ToList())//遍历 
                     {
                         root.RemoveChild(xn);
                     }
-                    xmlDoc.Save(Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", hashKey)));
+                    xmlDoc.Save(xmlPath);
                 }
             }
             PageDataBind(Request["HashKey"]);
