@@ -53,13 +53,13 @@ namespace GARMEREL.Web.Training.Courseware
 
 
                 var filePath = model.Shares_FilePath;
-                if (System.IO.File.Exists(HttpContext.Current.Request.PhysicalApplicationPath + filePath))
+                if (!string.IsNullOrEmpty(filePath) && !filePath.Contains("..") && System.IO.File.Exists(HttpContext.Current.Request.PhysicalApplicationPath + filePath))
                 {
                     if (WordsIScn(filePath))
                     {
                         PinyinHelper ph = new PinyinHelper();
                         File.Move(System.Web.HttpContext.Current.Request.PhysicalApplicationPath + filePath, System.Web.HttpContext.Current.Request.PhysicalApplicationPath + ph.Pinyin(filePath).Replace(" ", ""));
-                        filePath = ph.Pinyin(filePath.Replace(" ", ""));
+                        filePath = ph.Pinyin(filePath).Replace(" ", "");
 
                         model.Shares_FilePath = filePath;
                     }
