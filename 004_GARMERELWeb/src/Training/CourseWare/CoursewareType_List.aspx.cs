@@ -47,7 +47,7 @@ namespace GARMEREL.Web.Training.Courseware
                 string parentTRID = "node-" + num.ToString();
 
                 TableTree_CoursewareType.Append("<tr id='" + parentTRID + "'>");
-                TableTree_CoursewareType.Append("<td style='padding-left:20px;'><span class=\"folder\">" + drvMenu["CoursewareType_CtName"].ToString() + "</span></td>");
+                TableTree_CoursewareType.Append("<td style='padding-left:20px;'><span class=\"folder\">" + HttpUtility.HtmlEncode(drvMenu["CoursewareType_CtName"].ToString()) + "</span></td>");
                 TableTree_CoursewareType.Append("<td style='display:none'>" + drvMenu["CoursewareType_CtId"].ToString() + "</td>");
                 TableTree_CoursewareType.AppendFormat("<td style=\"padding-left:20px;\">{0}</td>", bll.GetCourCount(drvMenu["CoursewareType_CtId"].ToString()));
                 TableTree_CoursewareType.Append("<td style=\"padding-left:20px;\">" + drvMenu["CoursewareType_QuestionsCount"].ToString() + "</td>");
@@ -87,7 +87,7 @@ namespace GARMEREL.Web.Training.Courseware
 
 
                 sbNode.Append("<tr id='" + childTRID + "' class='child-of-" + parentTRID + "'>");
-                sbNode.Append("<td style='padding-left:20px;'><span class=\"folder\">" + drvMenu["CoursewareType_CtName"].ToString() + "</span></td>");
+                sbNode.Append("<td style='padding-left:20px;'><span class=\"folder\">" + HttpUtility.HtmlEncode(drvMenu["CoursewareType_CtName"].ToString()) + "</span></td>");
                 sbNode.Append("<td style='display:none'>" + drvMenu["CoursewareType_CtId"].ToString() + "</td>");
                 sbNode.AppendFormat("<td  style=\"padding-left:20px;\">{0}</td>", bll.GetCourCount(drvMenu["CoursewareType_CtId"].ToString()));
                 sbNode.Append("<td style=\"padding-left:20px;\">" + drvMenu["CoursewareType_QuestionsCount"].ToString() + "</td>");
