@@ -55,7 +55,7 @@ namespace GARMEREL.Web.Training.Courseware
                 {
                      trid = "node-" +i.ToString();
                      strHtml.Append("<tr id='" + trid + "'>");   
-                     strHtml.Append("<td style='width: 120px;padding-left:20px;'>["+drv["Script_Type"].ToString()+"]<span class=\"folder\">" + drv["Script_title"].ToString() + " <font color='#999'>["+drv["Script_Time"]+"秒]</font></span></td>");
+                     strHtml.Append("<td style='width: 120px;padding-left:20px;'>["+drv["Script_Type"].ToString()+"]<span class=\"folder\">" + HttpUtility.HtmlEncode(drv["Script_title"].ToString()) + " <font color='#999'>["+drv["Script_Time"]+"秒]</font></span></td>");
                      strHtml.Append("<td style='display:none'>" + drv["Script_ID"].ToString() + "</td>");
                     strHtml.Append("</tr>");
                     strHtml.Append(GetTreeNode(drv["Script_ID"].ToString(), dtNode, trid));
@@ -97,7 +97,7 @@ namespace GARMEREL.Web.Training.Courseware
 
                     string trid = parentTRID + "-" + i.ToString();
                     strHtml.Append("<tr id='" + trid + "' class='child-of-" + parentTRID + "'>");
-                    strHtml.Append("<td style='width: 120px;padding-left:20px;'>[" + drv["Script_Type"].ToString()  + "]<span class=\"folder\">" + drv["Script_title"].ToString() + " <font color='#999'>["+drv["Script_Time"]+"秒]</font></span></td>");
+                    strHtml.Append("<td style='width: 120px;padding-left:20px;'>[" + drv["Script_Type"].ToString()  + "]<span class=\"folder\">" + HttpUtility.HtmlEncode(drv["Script_title"].ToString()) + " <font color='#999'>["+drv["Script_Time"]+"秒]</font></span></td>");
                     strHtml.Append("<td style='display:none'>" + drv["Script_ID"].ToString() + "</td>");
                    
                     strHtml.Append(GetTreeNode(drv["Script_ID"].ToString(), dtNode, trid));
