@@ -17,7 +17,7 @@ namespace GARMEREL.Web.Training.Credit
         {
             creditid = Request.QueryString["Credit_ID"];
 
-            if (!string.IsNullOrEmpty(creditid))
+            if (!IsPostBack && !string.IsNullOrEmpty(creditid))
             {
                 Hashtable dd = GARMEREL.Busines.DataFactory.SqlDataBase().GetHashtableById("PRINOVIO_Credit", "Credit_ID", creditid);
                 if (dd != null)
