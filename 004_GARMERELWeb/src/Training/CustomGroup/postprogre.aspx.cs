@@ -54,6 +54,7 @@ namespace GARMEREL.Web.Training.CustomGroup
                     if (RM.Common.DotNetBean.RequestSession.GetSessionUser().RoleType.ToString() != "1")
                     {
                         DataTable dt = new DataTable();
+                        int rowStart = pptable.Length;
 
                         StringBuilder strSql = new StringBuilder();
                         strSql.Append("select UserGroup_ID from Base_UserInfoUserGroup where user_id =@UserID\r\nunion\r\nselect Roles_ID from Base_UserRole where user_id =@UserID\r\nunion\r\nselect Organization_ID from Base_StaffOrganize where user_id =@UserID\r\nunion select @UserID ");
@@ -75,15 +76,19 @@ namespace GARMEREL.Web.Training.CustomGroup
                                         if (Convert.ToString(ddd["remark1"]) == "职位")
                                         {
 
-                                            pptable.Append("<tr><td>" + ddd["cgname"] + "</td><td>" + ddd["num_bb"] + "</td><td><a href=\"javascript:getppinfo('" + ddd["cgid"] + "')\">查看详细</a></td></tr>");
+                                            pptable.Append("<tr><td>" + HttpUtility.HtmlEncode(Convert.ToString(ddd["cgname"])) + "</td><td>" + ddd["num_bb"] + "</td><td><a href=\"javascript:getppinfo('" + ddd["cgid"] + "')\">查看详细</a></td></tr>");
                                         }
                                         GetTableTreeNode(ddd["cgid"].ToString(), dtCusGro);
                                     }
-                                    pptable.Append("</tbody></table>");
                                 }
                                 
                             }
                         }
+                        if (pptable.Length == rowStart)
+                        {
+                            pptable.Append("<tr><td colspan='3' style='color:red;text-align:center'>" + LanguageHelper.GetKey("Null") + "</td></tr>");
+                        }
+                        pptable.Append("</tbody></table>");
                     }
                     else
                     {
@@ -94,7 +99,7 @@ namespace GARMEREL.Web.Training.CustomGroup
                             foreach (DataRow drtype in drTYPE)
                             {
                                 DataRow ddd = drtype;
-                                pptable.Append("<tr><td>" + ddd["cgname"] + "</td><td>" + ddd["num_bb"] + "</td><td><a href=\"javascript:getppinfo('" + ddd["cgid"] + "')\">查看详细</a></td></tr>");
+                                pptable.Append("<tr><td>" + HttpUtility.HtmlEncode(Convert.ToString(ddd["cgname"])) + "</td><td>" + ddd["num_bb"] + "</td><td><a href=\"javascript:getppinfo('" + ddd["cgid"] + "')\">查看详细</a></td></tr>");
                                 
                             }
                             pptable.Append("</tbody></table>");
@@ -124,7 +129,7 @@ namespace GARMEREL.Web.Training.CustomGroup
             {
                 //添加分类信息
 
-                 pptable.Append("<tr><td>" + drvMenu["cgname"] + "</td><td>" + drvMenu["num_bb"] + "</td><td><a href=\"javascript:getppinfo('" + drvMenu["cgid"] + "')\">查看详细</a></td></tr>");
+                 pptable.Append("<tr><td>" + HttpUtility.HtmlEncode(Convert.ToString(drvMenu["cgname"])) + "</td><td>" + drvMenu["num_bb"] + "</td><td><a href=\"javascript:getppinfo('" + drvMenu["cgid"] + "')\">查看详细</a></td></tr>");
 
 
                 sbNode.Append(GetTableTreeNode(drvMenu["cgid"].ToString(), dtMenu));
