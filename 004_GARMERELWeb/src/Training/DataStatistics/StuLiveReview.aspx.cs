@@ -33,12 +33,12 @@ namespace GARMEREL.Web.Training.DataStatistics
                     {
                         foreach (DataRow dr in dt.Rows)
                         {
-                            TableHtml += "<tr><td>"+dr["LiveTelecast_Name"]+"</td>"
-                                +"<td>"+dr["User_Name"]+"</td>"
-                                +"<td>"+dr["User_Code"]+"</td>"
-                                +"<td>"+dr["score"]+"</td>"
-                                +"<td>"+dr["review"]+"</td>"
-                                +"<td>"+dr["CreateDate"]+"</td></tr>";
+                            TableHtml += "<tr><td>"+HttpUtility.HtmlEncode(dr["LiveTelecast_Name"].ToString())+"</td>"
+                                +"<td>"+HttpUtility.HtmlEncode(dr["User_Name"].ToString())+"</td>"
+                                +"<td>"+HttpUtility.HtmlEncode(dr["User_Code"].ToString())+"</td>"
+                                +"<td>"+HttpUtility.HtmlEncode(dr["score"].ToString())+"</td>"
+                                +"<td>"+HttpUtility.HtmlEncode(dr["review"].ToString())+"</td>"
+                                +"<td>"+HttpUtility.HtmlEncode(dr["CreateDate"].ToString())+"</td></tr>";
                             
                         }
                     }
