@@ -35,7 +35,7 @@ namespace GARMEREL.Web.Training.Exam
                 {
                     foreach (PRINOVIO_ExaminationPaper model in Tlist)
                     {
-                        fileShares += @"<p class='Shareslist'><a href='/Frame/MainPet.aspx?url=/Training/Exam/Practise.aspx?EKey=" + model.Examination_EpId + "' target=\"_blank\" title='"+LanguageHelper.GetKey("CoursewareExam_List_Click","")+"' >" + model.Examination_Name + "</a><br /><span>" + model.Examination_CreateDate.ToString(LanguageHelper.GetKey("DateTime","")) + "</span></p>";
+                        fileShares += @"<p class='Shareslist'><a href='/Frame/MainPet.aspx?url=/Training/Exam/Practise.aspx?EKey=" + model.Examination_EpId + "' target=\"_blank\" title='"+LanguageHelper.GetKey("CoursewareExam_List_Click","")+"' >" + HttpUtility.HtmlEncode(model.Examination_Name) + "</a><br /><span>" + model.Examination_CreateDate.ToString(LanguageHelper.GetKey("DateTime","")) + "</span></p>";
                     }
                 }
                 else
