@@ -88,17 +88,17 @@ namespace GARMEREL.Web.Training.Learn
                         {
                             if (Model.CoursewareDetail_FileResource.IndexOf("http:") < 0)
                             {
-                                varstring += "flvurl.push('" + pinyin.Pinyin(Model.CoursewareDetail_FileResource) + "');";
+                                varstring += "flvurl.push('" + HttpUtility.JavaScriptStringEncode(pinyin.Pinyin(Model.CoursewareDetail_FileResource)) + "');";
                             }
                             else
                             {
-                                varstring += "flvurl.push('" + pinyin.Pinyin(Model.CoursewareDetail_FileResource) + "');";
+                                varstring += "flvurl.push('" + HttpUtility.JavaScriptStringEncode(pinyin.Pinyin(Model.CoursewareDetail_FileResource)) + "');";
 
                             }
 
 
 
-                            ziyuan += "<li id='list_" + i.ToString() + "'><a id='" + Model.CoursewareDetail_CdId + "' href='#' onclick='playload(this," + i.ToString() + ")'>" + houzhui(Model.CoursewareDetail_Name) + "</a></li>";
+                            ziyuan += "<li id='list_" + i.ToString() + "'><a id='" + Model.CoursewareDetail_CdId + "' href='#' onclick='playload(this," + i.ToString() + ")'>" + HttpUtility.HtmlEncode(houzhui(Model.CoursewareDetail_Name)) + "</a></li>";
                             i++;
 
                         }
@@ -107,7 +107,7 @@ namespace GARMEREL.Web.Training.Learn
                             if (i == 0) varstring += "$(\"#video\").hide();$(\"#scormHtml\").show();";
                             ziyuan = ziyuan ?? "";
                             var furl = Model.CoursewareDetail_FileResource.IndexOf("http:") < 0 ? "http://" + Request.Url.Authority + Model.CoursewareDetail_FileResource : Model.CoursewareDetail_FileResource;
-                            ziyuan += "<li id='list_" + i.ToString() + "' ><a id='" + Model.CoursewareDetail_CdId + "' href='javascript:void(0)' data='" + furl + "' onclick=\"showHtml(this,'" + furl + "')\">" + houzhui(Model.CoursewareDetail_Name) + "</a></li>";
+                            ziyuan += "<li id='list_" + i.ToString() + "' ><a id='" + Model.CoursewareDetail_CdId + "' href='javascript:void(0)' data='" + HttpUtility.HtmlAttributeEncode(furl) + "' onclick=\"showHtml(this,'" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(furl)) + "')\">" + HttpUtility.HtmlEncode(houzhui(Model.CoursewareDetail_Name)) + "</a></li>";
                         }
                     }
                 }
