@@ -29,7 +29,7 @@ namespace GARMEREL.Web.Training.QuesNaire
             StringBuilder builder = new StringBuilder();
             foreach (DataRow dataRow in dataTable.Rows)
             {
-                builder.AppendFormat("<li><a>{0}:</a>{1}</li>", dataRow["PRINOVIO_QueNaiDetail_UserName"], dataRow["Questions_As"]);
+                builder.AppendFormat("<li><a>{0}:</a>{1}</li>", dataRow["PRINOVIO_QueNaiDetail_UserName"], HttpUtility.HtmlEncode(Convert.ToString(dataRow["Questions_As"])));
             }
             context.Response.Write(builder);
             context.Response.End();
