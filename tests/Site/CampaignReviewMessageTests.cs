@@ -145,6 +145,8 @@ namespace GARMEREL.Tests.Site
                 Assert.Contains("status=2&&planid=" + planId + "\" class=\"a1\">0</a>", view);
                 Assert.Contains("status=3&&planid=" + planId + "\" class=\"a1\">" + count + "</a>", view);
             }
+            // 未开始 (status=3) 列出还没学计划课程的学员, 与链接上的人数一致
+            Assert.Contains("共 " + count + " 条记录", c.Get("/Training/TeacherOperate/Teacher_UserList.aspx?status=3&planid=" + planId));
             Assert.Contains("系统管理员", c.Get("/Training/TeachingMent/GetTeaching.ashx?status=3&orgid=" + Org));
             // 教学概况的部门报表: 脚本把机构和起止日期交给 GetOrgDataMap.ashx, 答每天 (开始日期起, 结束日期前) 的学分和登录人数 (图的脚本);
             // 管理员今天的登录记在今天下面
