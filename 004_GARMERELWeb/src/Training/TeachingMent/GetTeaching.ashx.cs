@@ -79,6 +79,7 @@ namespace GARMEREL.Web.Training.TeachingMent
 
         private static void setstr(StringBuilder strhtml, int index, string name, string credit)
         {
+            name = HttpUtility.HtmlEncode(name);
             switch (index)
             {
                 case 1:
