@@ -72,7 +72,7 @@ namespace GARMEREL.Web.Training.ResourceLibrary
 
                 string[] FileName6 = Resource_IsShow.Split(',');
 
-                string[] FileName7 = Resource_Dis.Split(',');
+                string[] FileName7 = Request.Params.GetValues("Resource_Dis") ?? new string[0];
 
                 for (int it = 0; it < FileName1.Count(); it++)
                 {
@@ -84,7 +84,7 @@ namespace GARMEREL.Web.Training.ResourceLibrary
                         //资源名称
                         dr.Resource_Name = FileName1[it];
                         //资源描述
-                        dr.Resource_Dis = FileName7[it];
+                        dr.Resource_Dis = it < FileName7.Length ? FileName7[it] : "";
                         //资源地址
                         dr.Resource_Url = FileName2[it];
                         //资源类型ID
