@@ -40,6 +40,16 @@ namespace GARMEREL.Tests.Site
             string archive = "/Training/UserArchives.aspx?id=" + fields["users"].Split('|')[0];
             Assert.Contains("<h2 id=\"username\">系统管理员</h2>", c.Get(archive + "&start=&end="));
             Assert.Contains("共参加考试 <b>0</b> 次", c.Get(archive + "&start=2000-01-01&end=2000-01-31"));
+
+            // 培养计划: 取消勾选全部课程再保存, 再打开时课程已去掉
+            var raise = new Dictionary<string, string> { { "RaisePlanName", "仓管培养" }, { "RaiseUserNum", "5" }, { "RaisePlanType", "1" }, { "celue", "noplay" },
+                { "checkbox_cs", "1|cs-safety" }, { "checkbox_name_1", "安全教育" }, { "checkbox_score_1", "2" }, { "checkbox_select_1", "1" }, { "checkbox_date_1", "30" }, { "checkbox_Lear_1", "0" } };
+            MultipartPostBack.Send(c, "/Training/plan/RaisePlan_Form.aspx", null, raise, "FileUpload1");
+            string edit = "/Training/plan/RaisePlan_Form.aspx?key=" + Regex.Match(c.Get("/Training/plan/RaisePlan_List.aspx"), "仓管培养</td>.*?RaisePlan_Form.aspx\\?key=([^\"]+)\"").Groups[1].Value;
+            Assert.Contains("addNew('cs-safety','安全教育'", c.Get(edit));
+            raise.Remove("checkbox_cs"); // 取消勾选: 该行其余字段照样提交
+            MultipartPostBack.Send(c, edit, null, raise, "FileUpload1");
+            Assert.DoesNotContain("addNew('cs-safety'", c.Get(edit));
         }
     }
 }

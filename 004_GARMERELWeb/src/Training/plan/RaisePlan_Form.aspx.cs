@@ -113,13 +113,13 @@ namespace GARMEREL.Web.Training.plan
             {
                 getuserlist += "$(\"#cslist\").show();";
             }
-            foreach (PRINOVIO_RaisePlanCS model1 in cslist)
+            foreach (PRINOVIO_RaisePlanCS model1 in cslist ?? new ArrayList())
             {
                 if (string.IsNullOrEmpty(model1.PCLearning + ""))
                 {
                     model1.PCLearning = 0;
                 }
-                getuserlist += "addNew('" + model1.Courseware_CsID + "','" + model1.Courseware_CsName + "','" + model1.PCScredit + "','" + model1.PCStype + "','" + model1.PCSperiod + "','1','" + model1.PCLearning + "');";
+                getuserlist += "addNew('" + HttpUtility.JavaScriptStringEncode(model1.Courseware_CsID + "") + "','" + HttpUtility.JavaScriptStringEncode(model1.Courseware_CsName + "") + "','" + model1.PCScredit + "','" + model1.PCStype + "','" + model1.PCSperiod + "','1','" + model1.PCLearning + "');";
             }
         }
 
@@ -232,6 +232,7 @@ namespace GARMEREL.Web.Training.plan
 
         private void TPCSFunction(string ID)
         {
+            csdal.Delete(ID);
             if (string.IsNullOrEmpty(Request.Form["checkbox_cs"]))
             {
 
@@ -240,7 +241,6 @@ namespace GARMEREL.Web.Training.plan
             {
                 string cs = Request.Form["checkbox_cs"].ToString();
                 string[] arrCS = cs.Split(',');//课件GID
-                csdal.Delete(ID);
 
                 for (int i = 0; i < arrCS.Length; i++)
                 {
