@@ -56,7 +56,7 @@ namespace GARMEREL.Web.Training.ExamCompet
                         }
                         else
                         {
-                            result = "<a href=\"javascript:biaoming('" + id + "');\" >报名</a>";
+                            result = "<a href=\"javascript:biaoming('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(id ?? "").Replace("%", "\\u0025")) + "');\" >报名</a>";
                         }
                        
                     }
@@ -174,7 +174,7 @@ namespace GARMEREL.Web.Training.ExamCompet
                     {
                         if (dt.Columns[j].ColumnName != "KEY")
                         {
-                            strb.Append("<td>" + dt.Rows[i][j].ToString() + "</td>");
+                            strb.Append("<td>" + HttpUtility.HtmlEncode(dt.Rows[i][j].ToString()) + "</td>");
                             if (i == 0)
                             {
                                 int outa;
