@@ -72,11 +72,14 @@ namespace GARMEREL.Web.Training.ExamImportWord
             {
                 int startquestionssingle = questionindexsingle + SmartQuestion_danxuankey.Length + 1;
                 int endquestionssingle = htmls.ToString().IndexOf(SmartQuestion_danxuankeys);
+                if (endquestionssingle < 0)
+                    return;
+                int removeLengthsingle = Math.Min(endquestionssingle + SmartQuestion_danxuankeys.Length + 1, htmls.Length) - questionindexsingle;
                 //得到SmartQuestions
                 string questionss_single = htmls.ToString().Substring(startquestionssingle, endquestionssingle - startquestionssingle);
-                string groupquestions_single = htmls.ToString().Substring(questionindexsingle, endquestionssingle + SmartQuestion_danxuankeys.Length + 1 - questionindexsingle);
-                htmls.Remove(questionindexsingle, endquestionssingle + SmartQuestion_danxuankeys.Length + 1 - questionindexsingle);//每次取出一个元素
-                tableHtml.Append("<textarea runat='server' name='danxuan' id='Singlehtml" + id_count + "'  value='" + questionss_single + " '>" + questionss_single + "</textarea>");
+                string groupquestions_single = htmls.ToString().Substring(questionindexsingle, removeLengthsingle);
+                htmls.Remove(questionindexsingle, removeLengthsingle);//每次取出一个元素
+                tableHtml.Append("<textarea runat='server' name='danxuan' id='Singlehtml" + id_count + "'  value='" + HttpUtility.HtmlEncode(questionss_single) + " '>" + HttpUtility.HtmlEncode(questionss_single) + "</textarea>");
                 id_count++;
             }
         }
@@ -90,11 +93,14 @@ namespace GARMEREL.Web.Training.ExamImportWord
             {
                 int startquestionssingle = questionindexsingle_Multiple + SmartQuestion_duoxuankey.Length + 1;
                 int endquestionssingle = htmls.ToString().IndexOf(SmartQuestion_duoxuankeys);
+                if (endquestionssingle < 0)
+                    return;
+                int removeLengthMultiple = Math.Min(endquestionssingle + SmartQuestion_duoxuankeys.Length + 1, htmls.Length) - questionindexsingle_Multiple;
                 //得到SmartQuestions
                 string questionss_Multiple = htmls.ToString().Substring(startquestionssingle, endquestionssingle - startquestionssingle);
-                string groupquestions_single = htmls.ToString().Substring(questionindexsingle_Multiple, endquestionssingle + SmartQuestion_duoxuankeys.Length + 1 - questionindexsingle_Multiple);
-                htmls.Remove(questionindexsingle_Multiple, endquestionssingle + SmartQuestion_duoxuankeys.Length + 1 - questionindexsingle_Multiple);//每次取出一个元素
-                tableHtml.Append("<textarea name='duoxuan' runat='server' id='Multiplehtml" + id_count + "'  value='" + questionss_Multiple + " '>" + questionss_Multiple + "</textarea>");
+                string groupquestions_single = htmls.ToString().Substring(questionindexsingle_Multiple, removeLengthMultiple);
+                htmls.Remove(questionindexsingle_Multiple, removeLengthMultiple);//每次取出一个元素
+                tableHtml.Append("<textarea name='duoxuan' runat='server' id='Multiplehtml" + id_count + "'  value='" + HttpUtility.HtmlEncode(questionss_Multiple) + " '>" + HttpUtility.HtmlEncode(questionss_Multiple) + "</textarea>");
                 id_count++;
             }
         }
@@ -108,10 +114,12 @@ namespace GARMEREL.Web.Training.ExamImportWord
             {
                 int startquestionss_wenda = questionindexSmartQuestion_wenda + SmartQuestion_wendakey.Length + 1;
                 int endquestionss_wenda = htmls.ToString().IndexOf(SmartQuestion_wendas);
+                if (endquestionss_wenda < 0)
+                    return;
                 //得到SmartQuestions
                 string questionss_wenda = htmls.ToString().Substring(startquestionss_wenda, endquestionss_wenda - startquestionss_wenda);
-                htmls.Remove(questionindexSmartQuestion_wenda, endquestionss_wenda + SmartQuestion_wendas.Length + 1 - questionindexSmartQuestion_wenda);//每次取出一个元素
-                tableHtml.Append("<textarea name='wenda' runat='server' id='questionshtml" + id_count + "'  value='" + questionss_wenda + " '>" + questionss_wenda + "</textarea>");
+                htmls.Remove(questionindexSmartQuestion_wenda, Math.Min(endquestionss_wenda + SmartQuestion_wendas.Length + 1, htmls.Length) - questionindexSmartQuestion_wenda);//每次取出一个元素
+                tableHtml.Append("<textarea name='wenda' runat='server' id='questionshtml" + id_count + "'  value='" + HttpUtility.HtmlEncode(questionss_wenda) + " '>" + HttpUtility.HtmlEncode(questionss_wenda) + "</textarea>");
                 id_count++;
             }
         }
@@ -125,10 +133,12 @@ namespace GARMEREL.Web.Training.ExamImportWord
             {
                 int startquestionss_panduan = questionindexSmartQuestion_panduan + SmartQuestion_panduankey.Length + 1;
                 int endquestionss_panduan = htmls.ToString().IndexOf(SmartQuestion_panduans);
+                if (endquestionss_panduan < 0)
+                    return;
                 //得到SmartQuestions
                 string questionss_panduan = htmls.ToString().Substring(startquestionss_panduan, endquestionss_panduan - startquestionss_panduan);
-                htmls.Remove(questionindexSmartQuestion_panduan, endquestionss_panduan + SmartQuestion_panduans.Length + 1 - questionindexSmartQuestion_panduan);//每次取出一个元素
-                tableHtml.Append("<textarea name='panduan' runat='server' id='questionshtml" + id_count + "'  value='" + questionss_panduan + " '>" + questionss_panduan + "</textarea>");
+                htmls.Remove(questionindexSmartQuestion_panduan, Math.Min(endquestionss_panduan + SmartQuestion_panduans.Length + 1, htmls.Length) - questionindexSmartQuestion_panduan);//每次取出一个元素
+                tableHtml.Append("<textarea name='panduan' runat='server' id='questionshtml" + id_count + "'  value='" + HttpUtility.HtmlEncode(questionss_panduan) + " '>" + HttpUtility.HtmlEncode(questionss_panduan) + "</textarea>");
                 id_count++;
             }
         }
@@ -142,10 +152,12 @@ namespace GARMEREL.Web.Training.ExamImportWord
             {
                 int startquestionss_tiankong = questionindexSmartQuestion_tiankong + SmartQuestion_tiankongkey.Length + 1;
                 int endquestionss_tiankong = htmls.ToString().IndexOf(SmartQuestion_tiankongs);
+                if (endquestionss_tiankong < 0)
+                    return;
                 //得到SmartQuestions
                 string questionss_tiankong = htmls.ToString().Substring(startquestionss_tiankong, endquestionss_tiankong - startquestionss_tiankong);
-                htmls.Remove(questionindexSmartQuestion_tiankong, endquestionss_tiankong + SmartQuestion_tiankongs.Length + 1 - questionindexSmartQuestion_tiankong);//每次取出一个元素
-                tableHtml.Append("<textarea name='tiankong' runat='server' id='questionshtml" + id_count + "'  value='" + questionss_tiankong + " '>" + questionss_tiankong + "</textarea>");
+                htmls.Remove(questionindexSmartQuestion_tiankong, Math.Min(endquestionss_tiankong + SmartQuestion_tiankongs.Length + 1, htmls.Length) - questionindexSmartQuestion_tiankong);//每次取出一个元素
+                tableHtml.Append("<textarea name='tiankong' runat='server' id='questionshtml" + id_count + "'  value='" + HttpUtility.HtmlEncode(questionss_tiankong) + " '>" + HttpUtility.HtmlEncode(questionss_tiankong) + "</textarea>");
                 id_count++;
             }
         }
@@ -161,11 +173,13 @@ namespace GARMEREL.Web.Training.ExamImportWord
             {
                 int startquestionss_paixuh = questionindexSmartQuestion_paixuh + SmartQuestion_paixuhkey.Length + 1;
                 int endquestionss_paixuh = htmls.ToString().IndexOf(SmartQuestion_paixuhs);
+                if (endquestionss_paixuh < 0)
+                    return;
                 //得到SmartQuestions
                 string questionss_paixuh = htmls.ToString().Substring(startquestionss_paixuh, endquestionss_paixuh - startquestionss_paixuh);
                 Sorthtmls.Append(htmls.ToString().Substring(startquestionss_paixuh, endquestionss_paixuh - startquestionss_paixuh));
-                htmls.Remove(questionindexSmartQuestion_paixuh, endquestionss_paixuh + SmartQuestion_paixuhs.Length + 1 - questionindexSmartQuestion_paixuh);//每次取出一个元素
-                tableHtml.Append("<textarea name='paixu' runat='server' id='questionshtml" + id_count + "'  value='" + questionss_paixuh + " '>" + questionss_paixuh + "</textarea>");
+                htmls.Remove(questionindexSmartQuestion_paixuh, Math.Min(endquestionss_paixuh + SmartQuestion_paixuhs.Length + 1, htmls.Length) - questionindexSmartQuestion_paixuh);//每次取出一个元素
+                tableHtml.Append("<textarea name='paixu' runat='server' id='questionshtml" + id_count + "'  value='" + HttpUtility.HtmlEncode(questionss_paixuh) + " '>" + HttpUtility.HtmlEncode(questionss_paixuh) + "</textarea>");
                 id_count++;
             }
         }
