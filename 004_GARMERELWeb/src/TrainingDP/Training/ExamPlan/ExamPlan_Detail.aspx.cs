@@ -57,15 +57,16 @@ namespace GARMEREL.Web.Training.ExamPlan
                 if (panmodel.ExamPlan_PlanEnd != DateTime.MinValue)
                     timeContent.AppendFormat(LanguageHelper.GetKey("ExamPlan_Detail_jzrqz") + "{0}", panmodel.ExamPlan_PlanEnd.ToString(LanguageHelper.GetKey("Date")));
             }
-            panbase = "<h1>" + panmodel.ExamPlan_Name + "</h1>" + LanguageHelper.GetKey("ChapterPlan_Form_qzsj") + "：" +
-                             timeContent + "<br />" + LanguageHelper.GetKey("ChapterPlan_Form_jhms") + "：" + panmodel.ExamPlan_Description + "<br />";
+            panbase = "<h1>" + HttpUtility.HtmlEncode(panmodel.ExamPlan_Name) + "</h1>" + LanguageHelper.GetKey("ChapterPlan_Form_qzsj") + "：" +
+                             timeContent + "<br />" + LanguageHelper.GetKey("ChapterPlan_Form_jhms") + "：" + HttpUtility.HtmlEncode(panmodel.ExamPlan_Description) + "<br />";
             IList listuser = userdal.GetAll(" and ExamPlanUsers_PlanId='" + _key.Replace("'", "''") + "'");
             foreach (PRINOVIO_ExamPlanUsers item in listuser)
             {
                 getuserlist = getuserlist + "<tr><td>" + item.ExamPlanUsers_UserClass + "</td><td>" + item.ExamPlanUsers_ClassName + "</td></tr>";
             }
             var examModel = examDal.GetByKey(Enpk);
-            gecslist = gecslist + "<tr><td>" + examModel.Examination_Name + "</td><td>" + examModel.Examination_TypeName + "</td><td>" + examModel.Examination_QuestionDate + "</td><td>" + examModel.Examination_SumScore + "</td><td>" + examModel.Examination_PassScore + "</td></tr>";
+            if (examModel == null) return;
+            gecslist = gecslist + "<tr><td>" + HttpUtility.HtmlEncode(examModel.Examination_Name) + "</td><td>" + examModel.Examination_TypeName + "</td><td>" + examModel.Examination_QuestionDate + "</td><td>" + examModel.Examination_SumScore + "</td><td>" + examModel.Examination_PassScore + "</td></tr>";
         }
     }
 }
