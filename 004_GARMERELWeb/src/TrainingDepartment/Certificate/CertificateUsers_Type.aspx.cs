@@ -33,7 +33,7 @@ namespace GARMEREL.Web.Training.Certificate
                 foreach (DataRowView row in newdv1)
                 {
                     strHtml.Append("<li>");
-                    strHtml.Append("<div>" + row["CertificateType_Name"].ToString());
+                    strHtml.Append("<div>" + System.Web.HttpUtility.HtmlEncode(row["CertificateType_Name"].ToString()));
                     strHtml.Append("<span style='display:none'>" + row["CertificateType_Id"].ToString() + "</span></div>");
                     strHtml.Append(this.GetTreeNode(row["CertificateType_Id"].ToString(), dt));
                     strHtml.Append("</li>");
@@ -65,7 +65,7 @@ namespace GARMEREL.Web.Training.Certificate
                 foreach (DataRowView row in newdv)
                 {
                     strHtml.Append("<li>");
-                    strHtml.Append("<div>" + row["CertificateType_Name"]);
+                    strHtml.Append("<div>" + System.Web.HttpUtility.HtmlEncode(row["CertificateType_Name"].ToString()));
                     strHtml.Append("<span style='display:none'>" + row["CertificateType_Id"].ToString() + "</span></div>");
                     strHtml.Append(this.GetTreeNode(row["CertificateType_Id"].ToString(), dtNode));
                     strHtml.Append("</li>");
