@@ -43,7 +43,8 @@ namespace GARMEREL.Web.Training.Courseware
 
                 string filePath = info.CoursewareDetail_FileResource;
                 //首先检查获取的路径是否存在，为文件移动做准备
-                if (System.IO.File.Exists(HttpContext.Current.Request.PhysicalApplicationPath + filePath))
+                if (System.IO.File.Exists(HttpContext.Current.Request.PhysicalApplicationPath + filePath)
+                    && Path.GetFullPath(HttpContext.Current.Request.PhysicalApplicationPath + filePath).StartsWith(Path.GetFullPath(HttpContext.Current.Request.PhysicalApplicationPath), StringComparison.OrdinalIgnoreCase))
                 {
                     //判断文件名称时候含有中文
                     if (WordsIScn(filePath))
