@@ -119,10 +119,10 @@ namespace GARMEREL.Web.Training.DataStatistics
                 foreach (DataRow sdr in dt.Rows)
                 {
                     TableHtml.Append("<tr>");
-                    TableHtml.Append("<td>" + sdr["User_Code"] + "</td>");
-                    TableHtml.Append("<td>" + sdr["User_Name"] + "</td>");
-                    TableHtml.Append("<td>" + sdr["Email"] + "</td>");
-                    TableHtml.Append("<td>" + sdr["Phone"] + "</td>");
+                    TableHtml.Append("<td>" + HttpUtility.HtmlEncode(sdr["User_Code"] + "") + "</td>");
+                    TableHtml.Append("<td>" + HttpUtility.HtmlEncode(sdr["User_Name"] + "") + "</td>");
+                    TableHtml.Append("<td>" + HttpUtility.HtmlEncode(sdr["Email"] + "") + "</td>");
+                    TableHtml.Append("<td>" + HttpUtility.HtmlEncode(sdr["Phone"] + "") + "</td>");
                     GetRole(dal, sdr);
                     GetOrg(dal, sdr);
                     if (string.IsNullOrEmpty(sdr["CreateDate"] + ""))
@@ -136,7 +136,7 @@ namespace GARMEREL.Web.Training.DataStatistics
                     if (string.IsNullOrEmpty(sdr["Student_lastlogindata"] + ""))
                     {
                         TableHtml.Append("<td>" + RM.Common.DotNetConfig.LanguageHelper.GetKey("StuLongTermUn") + "</td>");
-                        TableHtml.Append("<td>" + (DateTime.Now - Convert.ToDateTime(sdr["CreateDate"])).Days + "</td>");
+                        TableHtml.Append("<td>" + (string.IsNullOrEmpty(sdr["CreateDate"] + "") ? "" : (DateTime.Now - Convert.ToDateTime(sdr["CreateDate"])).Days + "") + "</td>");
                     }
                     else
                     {
