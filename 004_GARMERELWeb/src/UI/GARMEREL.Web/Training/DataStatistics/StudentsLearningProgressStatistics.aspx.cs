@@ -142,7 +142,7 @@ namespace GARMEREL.Web.Training.DataStatistics
                 {
                     foreach (PRINOVIO_TrainingPlan plan in iplanList)
                     {
-                        TitHtml.Append("<th>" + plan.PlanAddData.Year + "-" + plan.PlanName + "</th>");
+                        TitHtml.Append("<th>" + plan.PlanAddData.Year + "-" + HttpUtility.HtmlEncode(plan.PlanName) + "</th>");
                         plansqlin += "'" + plan.PlanID + "',";
                     }
                 }
@@ -161,13 +161,13 @@ namespace GARMEREL.Web.Training.DataStatistics
                 #endregion
                 foreach (Base_UserInfo item in list)
                 {
-                    TableHtml.Append("<tr><td>" + item.User_Code + "</td>");
-                    TableHtml.Append("<td>" + item.User_Name + "</td>");
-                    TableHtml.Append("<td>" + item.Email + "</td>");
-                    TableHtml.Append("<td>" + item.Phone + "</td>");
-                    TableHtml.Append("<td>" + item.province + "</td>");
-                    TableHtml.Append("<td>" + item.city + "</td>");
-                    TableHtml.Append("<td>" + item.area + "</td>");
+                    TableHtml.Append("<tr><td>" + HttpUtility.HtmlEncode(item.User_Code) + "</td>");
+                    TableHtml.Append("<td>" + HttpUtility.HtmlEncode(item.User_Name) + "</td>");
+                    TableHtml.Append("<td>" + HttpUtility.HtmlEncode(item.Email) + "</td>");
+                    TableHtml.Append("<td>" + HttpUtility.HtmlEncode(item.Phone) + "</td>");
+                    TableHtml.Append("<td>" + HttpUtility.HtmlEncode(item.province) + "</td>");
+                    TableHtml.Append("<td>" + HttpUtility.HtmlEncode(item.city) + "</td>");
+                    TableHtml.Append("<td>" + HttpUtility.HtmlEncode(item.area) + "</td>");
                     foreach (PRINOVIO_TrainingPlan plan in iplanList)
                     {
                         int sumsch = 0;
