@@ -86,9 +86,9 @@ namespace GARMEREL.Web.APPH5.API
         {
             IList<PRINOVIO_Courseware> cslist = new List<PRINOVIO_Courseware>();
             string html = "";
-            if (string.IsNullOrEmpty(adoredis.Get("AppHomeListJson")))
+            string Page = context.Request["Page"];
+            if (string.IsNullOrEmpty(adoredis.Get("AppHomeListJson" + Page)))
             {
-                string Page = context.Request["Page"];
                 if (string.IsNullOrEmpty(Page))
                 {
                     cslist = adocs.GetAll(" and Courseware_recommended!='0' order by newid()");
@@ -101,12 +101,12 @@ namespace GARMEREL.Web.APPH5.API
                 if (cslist != null && cslist.Count > 0)
                 {
                     html = jss.Serialize(cslist);
-                    adoredis.Set("AppHomeListJson", html, 300);
+                    adoredis.Set("AppHomeListJson" + Page, html, 300);
                 }
             }
             else
             {
-                html = adoredis.Get("AppHomeListJson");
+                html = adoredis.Get("AppHomeListJson" + Page);
             }
             return html;
         }
