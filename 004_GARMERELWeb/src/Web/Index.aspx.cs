@@ -53,7 +53,7 @@ namespace GARMEREL.Web.Training.Learn
                             item.Courseware_CsDiscription = item.Courseware_CsDiscription.Substring(0, 200) + "...";
                         }
                     }
-                    cstable.Append("<li><div class='mcantent'><strong>" + item.Courseware_CsName + "</strong><br /><span>" + item.CoursewareType_CtName + " / " + varstr + "<br />简介：" + item.Courseware_CsDiscription + "<br /><a href='/Training/Learn/LearnMoblie.aspx?Key=" + item.Courseware_CsID + "' class='moblie_btn'>开始学习</a></div></li>");
+                    cstable.Append("<li><div class='mcantent'><strong>" + HttpUtility.HtmlEncode(item.Courseware_CsName) + "</strong><br /><span>" + HttpUtility.HtmlEncode(item.CoursewareType_CtName) + " / " + varstr + "<br />简介：" + HttpUtility.HtmlEncode(item.Courseware_CsDiscription) + "<br /><a href='/Training/Learn/LearnMoblie.aspx?Key=" + HttpUtility.UrlEncode(Convert.ToString(item.Courseware_CsID)) + "' class='moblie_btn'>开始学习</a></div></li>");
                 }
             }
             else
