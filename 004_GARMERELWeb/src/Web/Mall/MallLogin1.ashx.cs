@@ -45,7 +45,7 @@ namespace GARMEREL.Web.Mall
                 case "login":
                     if (code != null)
                     {
-                        if (code.ToLower() != context.Session["dt_session_code"].ToString().ToLower())
+                        if (context.Session["dt_session_code"] == null || code.ToLower() != context.Session["dt_session_code"].ToString().ToLower())
                         {
                             context.Response.Write("1");
                             context.Response.End();
