@@ -64,11 +64,11 @@ namespace GARMEREL.Web.Training.tiku
                         img1 = item["CP_ico"].ToString();
                     }
 
-                    result.Append("<a class=\"white\" title=\"" + item["CP_Describe"] +
-                                  "\" onclick=\"tikutype(5,'" + item["CP_id"] + "')\" href=\"#\">" +
+                    result.Append("<a class=\"white\" title=\"" + HttpUtility.HtmlEncode(item["CP_Describe"].ToString()) +
+                                  "\" onclick=\"tikutype(5,'" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(item["CP_id"].ToString())) + "')\" href=\"#\">" +
                                   "<li class=\"background2\">" +
                                   "<img src=\"" + distributedurl + img1 +
-                                  "\" height=\"26\" width=\"26\" class=\"mt20\"  /><br /><span>" + item["CP_name"] + "</span></li></a>");
+                                  "\" height=\"26\" width=\"26\" class=\"mt20\"  /><br /><span>" + HttpUtility.HtmlEncode(item["CP_name"].ToString()) + "</span></li></a>");
                 }
             }
             return result.ToString();
