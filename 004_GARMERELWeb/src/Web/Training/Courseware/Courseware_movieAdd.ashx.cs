@@ -20,9 +20,9 @@ namespace GARMEREL.Web.Training.Courseware
             if (file2 != null)
             {
                 
-                string fileName = file2.FileName;
+                string fileName = System.IO.Path.GetFileName(file2.FileName).TrimEnd('.', ' ');
                 string post_file_name = System.IO.Path.GetExtension(fileName).ToLower();
-                if (post_file_name.IndexOf("asp") > 0)
+                if (post_file_name.IndexOf("asp") > 0 || IsBlockedExtension(post_file_name))
                 {
                     context.Response.Write("4");
                     context.Response.End();
@@ -54,6 +54,12 @@ namespace GARMEREL.Web.Training.Courseware
                 context.Response.Write("4");
                 context.Response.End();
             }
+        }
+
+        private static bool IsBlockedExtension(string ext)
+        {
+            string[] blocked = { ".ashx", ".asmx", ".axd", ".asa", ".cer", ".config", ".cshtml", ".vbhtml", ".svc", ".soap", ".rem", ".xamlx", ".shtm", ".shtml", ".stm" };
+            return Array.IndexOf(blocked, ext) >= 0;
         }
 
         public bool IsReusable
