@@ -16,7 +16,7 @@ namespace GARMEREL.Web.Training.Exam
             String HashKey = context.Request["HashKey"];
             String quesionKey = context.Request["quesionKey"];
             String score = context.Request["score"];
-            if (string.IsNullOrEmpty(HashKey) || string.IsNullOrEmpty(quesionKey) || string.IsNullOrEmpty(score))
+            if (string.IsNullOrEmpty(HashKey) || string.IsNullOrEmpty(quesionKey) || string.IsNullOrEmpty(score) || HashKey.IndexOfAny(new char[] { '/', '\\', ':' }) >= 0 || HashKey != System.IO.Path.GetFileName(HashKey))
             {
                 context.Response.Write(-1);
                 context.Response.End();
