@@ -46,6 +46,11 @@ namespace GARMEREL.Web.Training.Exam
                         string filename = myfile.FileName;//获取文件名称
                         int extIndex = filename.LastIndexOf(".");
                         fileExt = filename.Substring(extIndex).ToString();//获取文件的后缀名xls
+                        if (!fileExt.Equals(".xls", StringComparison.OrdinalIgnoreCase) && !fileExt.Equals(".xlsx", StringComparison.OrdinalIgnoreCase))
+                        {
+                            ShowMsgHelper.Alert_Error(LanguageHelper.GetKey("ExamImport_wjjxczyc"));
+                            return;
+                        }
                         currentdatetime = DateTime.Now.ToString("yyyyMMddHHmmss");//获取当前系统时间
 
 
@@ -121,7 +126,7 @@ namespace GARMEREL.Web.Training.Exam
                                 }
                                 string accuracy = (Convert.ToDouble(score)/  Convert.ToDouble(sumscore)).ToString("0.00");
                                 //根据及格分数判断是否及格
-                                int isthrough = ((Convert.ToInt32(score) < Convert.ToInt32(passmark)) ? 0 : 1);
+                                int isthrough = ((Convert.ToDouble(score) < Convert.ToDouble(passmark)) ? 0 : 1);
                                 
                                 string result_id = CommonHelper.GetGuid;
                                 sbarry[i] = new StringBuilder("INSERT INTO PRINOVIO_Result (Result_Accuracy,Result_Id,Result_ToUserName,Result_ExamPlanId,Result_State,Result_ExamId,Result_SumScore,Result_CreateDate,Result_ResultToMember,Result_Discription,DeleteMark,Result_IsThrough) " +
