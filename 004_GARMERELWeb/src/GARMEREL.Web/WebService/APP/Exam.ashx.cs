@@ -1065,7 +1065,7 @@ namespace GARMEREL.Web.WebService.APP
                             }
                             else
                             {
-                                num3 += (float)Convert.ToInt32(xmlNode.Attributes["randomScore"].Value);
+                                num3 += float.Parse(xmlNode.Attributes["randomScore"].Value);
                             }
                             num2++;
                         }

@@ -345,7 +345,7 @@ namespace GARMEREL.Web.Training.Exam
                         if (questionNode != null && !string.IsNullOrEmpty(questionNode.InnerText))
                         {
                             dataListtimeCache_Alt2[i].Reply = questionNode.InnerText;
-                            newQuestion[i].Reply = questionNode.InnerText;
+                            foreach (var q in newQuestion.Where(p => p.PRINOVIO_Questions != null && p.PRINOVIO_Questions.Questions_Id == dataListtimeCache_Alt2[i].PRINOVIO_Questions.Questions_Id)) q.Reply = questionNode.InnerText;
                         }
 
                         QuestionHtml.Append(QuesionHtml3.GetQuesionHtml(dataListtimeCache_Alt2[i], (i + 1) + "",
@@ -415,7 +415,7 @@ namespace GARMEREL.Web.Training.Exam
                         if (!string.IsNullOrEmpty(questionNode.InnerText))
                             detailObj.Reply = questionNode.InnerText;
                         detailObj.PRINOVIO_Questions.Questions_DefaultScore = float.Parse(questionNode.Attributes["randomScore"].Value);
-                        detailObj.ExamDetail_Fen = Convert.ToInt32(questionNode.Attributes["randomScore"].Value);
+                        detailObj.ExamDetail_Fen = Convert.ToInt32(detailObj.PRINOVIO_Questions.Questions_DefaultScore);
                     }
                     QuestionHtml.Append(QuesionHtml3.GetQuesionHtml(detailObj, (i + 1) + "",
                         detailList, nodeRoot, null, ref normalQuestionIndex, iscensor, NewExam));

@@ -175,7 +175,7 @@ namespace GARMEREL.Web.Training.Exam
                     if (Exam.Examination_IsRandom != 1)
                         gs += detail.ExamDetail_Fen;
                     else
-                        gs += Convert.ToInt32(xn.Attributes["randomScore"].Value);
+                        gs += float.Parse(xn.Attributes["randomScore"].Value);
                     fs++;
                     if (tongjiSum)
                     {
