@@ -212,6 +212,13 @@ namespace GARMEREL.Web.Training.Exam
                     {
                         fileName = fileName.Substring(fileName.LastIndexOf("\\") + 1);
                     }
+                    fileName = fileName.Substring(fileName.LastIndexOf("/") + 1);
+                    string fileExt = System.IO.Path.GetExtension(fileName).ToLowerInvariant();
+                    if (fileExt != ".xls" && fileExt != ".xlsx")
+                    {
+                        ShowMsgHelper.Alert_Error(LanguageHelper.GetKey("SB", "ImportCardReader.aspx.cs"));
+                        return;
+                    }
                     string Path = HttpContext.Current.Server.MapPath("/Resources/CardReader/");
                     Path += fileName;
                     PostedFile.SaveAs(Path);
@@ -289,11 +296,14 @@ namespace GARMEREL.Web.Training.Exam
                                 //不存在学员化， 记录日志
                                 Logger.WriteLog("不存在学员:" + es.ToString());
                                 ShowMsgHelper.Alert_Error(LanguageHelper.GetKey("SB", "ImportCardReader.aspx.cs"));
+                                continue;
                             }
                         }
                         else
                         {
                             Logger.WriteLog("EXCEL考号不存在");
+                            ShowMsgHelper.Alert_Error(LanguageHelper.GetKey("SB", "ImportCardReader.aspx.cs"));
+                            return;
                         }
                         #endregion
                         #region xml--  1 ≥ Result_ExamId 里面插入分数数据
@@ -541,6 +551,7 @@ namespace GARMEREL.Web.Training.Exam
             {
                 string s = ex.ToString();
                 Logger.WriteLog("系统异常：" + s);
+                ShowMsgHelper.Alert_Error(LanguageHelper.GetKey("SB", "ImportCardReader.aspx.cs"));
             }
         }
 
