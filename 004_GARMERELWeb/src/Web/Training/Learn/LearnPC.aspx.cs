@@ -106,7 +106,7 @@ namespace GARMEREL.Web.Training.Learn
                             Response.Write("alert('您的学习次数已使用完毕！');");
                             Response.Write("window.close();");
                             Response.Write("</script>");
-                            return;
+                            Response.End();
                         }
                     }
                 }
@@ -254,12 +254,12 @@ namespace GARMEREL.Web.Training.Learn
                     if (string.IsNullOrEmpty(varstr))
                         foreach (PRINOVIO_Shares item in rfs)
                         {
-                            html = html + "<p class=\"Shareslist\" style=\"padding-top:10px; height:50px;width:100%;\"><a title=\"点击下载\" target=\"_blank\" href=\"" + item.Shares_FilePath.ToString() + "\"><img width=\"32\" height=\"32\" src=\"/Themes/Images/32/doc.png\" />" + item.Shares_FileName.ToString() + "</a><span style=\" text-align: right;display:block;\"><a title=\"点击下载\" target=\"_blank\" href=\"" + item.Shares_FilePath.ToString() + "\">点击下载</a></span></p>";
+                            html = html + "<p class=\"Shareslist\" style=\"padding-top:10px; height:50px;width:100%;\"><a title=\"点击下载\" target=\"_blank\" href=\"" + item.Shares_FilePath.ToString() + "\"><img width=\"32\" height=\"32\" src=\"/Themes/Images/32/doc.png\" />" + HttpUtility.HtmlEncode(item.Shares_FileName.ToString()) + "</a><span style=\" text-align: right;display:block;\"><a title=\"点击下载\" target=\"_blank\" href=\"" + item.Shares_FilePath.ToString() + "\">点击下载</a></span></p>";
                         }
                     else
                         foreach (PRINOVIO_Shares item in rfs)
                         {
-                            html = html + "<p class=\"Shareslist\" style=\"padding-top:10px; height:50px;width:100%;\"><a title=\"点击下载\" target=\"_blank\"  href=\"" + item.Shares_FilePath.ToString() + "\" ><img width=\"32\" height=\"32\" src=\"/Themes/Images/32/doc.png\" />" + item.Shares_FileName.ToString() + "</a><span style=\" text-align: right;display:block;\"><a title=\"点击下载\" href=\"javascript:void(0)\" onclick=\"DownFile('" + item.Shares_SaId + "','" + item.Shares_FileName + "');\">点击下载</a></span></p>";
+                            html = html + "<p class=\"Shareslist\" style=\"padding-top:10px; height:50px;width:100%;\"><a title=\"点击下载\" target=\"_blank\"  href=\"" + item.Shares_FilePath.ToString() + "\" ><img width=\"32\" height=\"32\" src=\"/Themes/Images/32/doc.png\" />" + HttpUtility.HtmlEncode(item.Shares_FileName.ToString()) + "</a><span style=\" text-align: right;display:block;\"><a title=\"点击下载\" href=\"javascript:void(0)\" onclick=\"DownFile('" + item.Shares_SaId + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(item.Shares_FileName.ToString())) + "');\">点击下载</a></span></p>";
                         }
 
                 }
