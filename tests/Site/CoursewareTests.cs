@@ -146,6 +146,10 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("\"code\":0", c.Get("/Training/Learn/Learn_FilesInteracts.ashx?action=0&key=" + id + "&ct=" + Uri.EscapeDataString("讲义很好")));
             Assert.Contains("讲义很好", c.Get("/Training/Learn/Learn_FilesInteracts.ashx?action=1&key=" + id));
             Assert.Equal("{\"code\":4}", c.Get("/Training/Learn/Learn_FilesInteracts.ashx?action=0&key=" + id + "&ct=").Trim());
+
+            // 非公开课的学习页 (Learn_Custom): 没登录只见提示, 没有出错信息
+            string closed = LearnPagesTests.NewCourse(c, "Members Course", Video, "", "1");
+            Assert.Equal("<center>您还没有登录或登录已超时<br /><a href='/'>返回首页</a></center>", site.NewClient().Get("/Training/Learn/Learn_Custom.aspx?key=" + closed).Trim());
         }
 
         [Fact]

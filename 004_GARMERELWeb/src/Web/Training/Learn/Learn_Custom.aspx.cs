@@ -76,10 +76,14 @@ namespace GARMEREL.Web.Training.Learn
 
                 SeeNumber();
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch (Exception ex)
             {
 
-                Response.Write("<center>".ToString() + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_courerr").ToString() + ex.ToString() + "<br /><" + "a" + " href='/'>".ToString() + LanguageHelper.GetKey("Learn_huisy").ToString() + "</" + "a" + "></center>");
+                Response.Write("<center>".ToString() + RM.Common.DotNetConfig.LanguageHelper.GetKey("Learn_courerr").ToString() + "<br /><" + "a" + " href='/'>".ToString() + LanguageHelper.GetKey("Learn_huisy").ToString() + "</" + "a" + "></center>");
                 Response.End();
             }
 
