@@ -18,7 +18,7 @@ namespace GARMEREL.Web.Training.TeachingMent
             string title = Request["title"];
             if (HTml.ToString().IndexOf("ToIfram") > 0)
             {
-                string result = "<iframe  src =\"" + System.Web.HttpUtility.HtmlAttributeEncode(url) + "\" frameborder=\"0\" marginheight=\"0\" marginwidth=\"0\" frameborder=\"0\" scrolling=\"auto\" id=\"main\" name=\"main\" width=\"100%\"></iframe>";
+                string result = "<iframe  src =\"" + GARMEREL.Web.Mall.Mall_Ifram.SafeUrl(url) + "\" frameborder=\"0\" marginheight=\"0\" marginwidth=\"0\" frameborder=\"0\" scrolling=\"auto\" id=\"main\" name=\"main\" width=\"100%\"></iframe>";
                 HTml.Replace("<$ToIfram $>", result).Replace("<$title $>", System.Web.HttpUtility.HtmlEncode(title));
             }
             string result2 = bll.TemplateOver(HTml.ToString());
