@@ -120,6 +120,8 @@ namespace GARMEREL.Web.Training.Tool
             SqlServerHelper sqlServerHelper = new SqlServerHelper(string.Empty);
             sqlServerHelper.CreateConnTransaction();
             DataRow newRow;
+            try
+            {
             foreach (DataTable item in fileData.Tables)
             {
                 #region 语文
@@ -205,9 +207,18 @@ namespace GARMEREL.Web.Training.Tool
 
                 if (!ImportResultData(item, sqlServerHelper))
                 {
+                    sqlServerHelper.RollBackTransaction();
+                    excelHelper.Dispose();
                     ShowMsgHelper.Alert_Error("导入学员成绩数据异常，请检查对应的Excel，或稍后重新尝试本操作。");
                     return;
                 }
+            }
+            }
+            catch (Exception)
+            {
+                sqlServerHelper.RollBackTransaction();
+                excelHelper.Dispose();
+                throw;
             }
 
             if (!sqlServerHelper.SqlBulkCopyImportByTransaction(statisticsModels))
