@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
@@ -122,16 +123,21 @@ namespace GARMEREL.Web.Training.Review
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     this.strhtml.Append(" <tr><td style=\"width: 35px; text-align: right;\">" + (i + 1).ToString() +
-                        "</td><td>" + dt.Rows[i]["PRINOVIO_Review_UploadUser"] + "</td><td>" + dt.Rows[i]["Title"] +
-                        "</td><td>" + dt.Rows[i]["kemu"] + "</td><td>" + dt.Rows[i]["User_Code"] +
-                        "</td><td>" + dt.Rows[i]["Phone"] + "</td><td>" +
-                        dt.Rows[i]["Email"] + "</td><td>" + dt.Rows[i]["PRINOVIO_Review_UploadNmae"] +
-                        "</td><td><a href='#' onclick=\"mingxi('" + dt.Rows[i]["PRINOVIO_Review_UploadID"] + "')\">" +
-                        dt.Rows[i]["PRINOVIO_Review_UEVote"] + "</a></td></tr>");
+                        "</td><td>" + Enc(dt.Rows[i]["PRINOVIO_Review_UploadUser"]) + "</td><td>" + Enc(dt.Rows[i]["Title"]) +
+                        "</td><td>" + Enc(dt.Rows[i]["kemu"]) + "</td><td>" + Enc(dt.Rows[i]["User_Code"]) +
+                        "</td><td>" + Enc(dt.Rows[i]["Phone"]) + "</td><td>" +
+                        Enc(dt.Rows[i]["Email"]) + "</td><td>" + Enc(dt.Rows[i]["PRINOVIO_Review_UploadNmae"]) +
+                        "</td><td><a href='#' onclick=\"mingxi('" + Enc(HttpUtility.JavaScriptStringEncode(Convert.ToString(dt.Rows[i]["PRINOVIO_Review_UploadID"]))) + "')\">" +
+                        Enc(dt.Rows[i]["PRINOVIO_Review_UEVote"]) + "</a></td></tr>");
                 }
                 strhtml.Append("</tbody></table>");
             }
             PageControl1.RecordCount = Convert.ToInt32(RecordCount);
+        }
+
+        private string Enc(object value)
+        {
+            return HttpUtility.HtmlEncode(Convert.ToString(value));
         }
         #endregion
 
