@@ -43,7 +43,11 @@ namespace GARMEREL.Web.Training.Review
                 if (Request["action"] == "jrjs")
                 {
                     string pkey = Request["pkey"];
-                    int re = this.dal.UpdateFin(pkey);
+                    int re = 0;
+                    if (RequestSession.GetSessionUser().RoleType.ToString() != "3")
+                    {
+                        re = this.dal.UpdateFin(pkey);
+                    }
                     Response.Write(re);
                     Response.End();
                 }
@@ -88,11 +92,11 @@ namespace GARMEREL.Web.Training.Review
                     {
                         isFinalsStr = "是";
                     }
-                    this.strhtml.Append(" <tr><td style=\"width: 35px; text-align: right;\">" + (j + 1).ToString() + "<input type=\"checkbox\" value=\"" + dr.PRINOVIO_Review_UploadID + "\" name=\"checkbox\" /></td><td>" + dr.PRINOVIO_Review_Name + "</td><td><a href='#' onclick=\"top.openDialog('/Training/Review/StuReview_UpForm.aspx?id=" +
+                    this.strhtml.Append(" <tr><td style=\"width: 35px; text-align: right;\">" + (j + 1).ToString() + "<input type=\"checkbox\" value=\"" + dr.PRINOVIO_Review_UploadID + "\" name=\"checkbox\" /></td><td>" + HttpUtility.HtmlEncode(dr.PRINOVIO_Review_Name) + "</td><td><a href='#' onclick=\"top.openDialog('/Training/Review/StuReview_UpForm.aspx?id=" +
                                         dr.PRINOVIO_Review_UploadID + "&key=" + dr.PRINOVIO_Review_ID + "&cid=" +
                                         dr.RWorksAttribute_id + "&u=" +
-                                        dr.PRINOVIO_Review_UploadID + "&e=0','stu_Form','" + dr.PRINOVIO_Review_UploadUser + "','90%', '90%', 50, 50)\">" + dr.PRINOVIO_Review_UploadUser + "</a></td><td>" +
-                                        dr.PRINOVIO_Review_UploadNmae + "</td><td><a href='" + dr.PRINOVIO_Review_UploadURL + "'>" + LanguageHelper.GetKey("StuReview_down") + "</a></td><td>" +
+                                        dr.PRINOVIO_Review_UploadID + "&e=0','stu_Form','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(dr.PRINOVIO_Review_UploadUser)) + "','90%', '90%', 50, 50)\">" + HttpUtility.HtmlEncode(dr.PRINOVIO_Review_UploadUser) + "</a></td><td>" +
+                                        HttpUtility.HtmlEncode(dr.PRINOVIO_Review_UploadNmae) + "</td><td><a href='" + HttpUtility.HtmlAttributeEncode(dr.PRINOVIO_Review_UploadURL) + "'>" + LanguageHelper.GetKey("StuReview_down") + "</a></td><td>" +
                                         dr.PRINOVIO_Review_UploadDate.ToString("yyyy-MM-dd") + "</td><td>" + isFinalsStr + "</td></tr>");
                     j++;
 
