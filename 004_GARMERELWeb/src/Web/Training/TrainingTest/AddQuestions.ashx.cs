@@ -156,7 +156,7 @@ namespace GARMEREL.Web.Training.TrainingTest
                                 que1.Questions_OptionTen = cild.Option[9] == null ? "" : cild.Option[9];
                             }
                             catch { }
-                            if (isadd == false)
+                            if (!(cild.Id != null && cild.Id != "" && cild.Id != "0"))
                             {
                                 if (quedao.Add(que1) < 1)
                                 {
@@ -183,7 +183,7 @@ namespace GARMEREL.Web.Training.TrainingTest
                                 LogHelper logs = new LogHelper("log");
                                 logs.WriteLog("id" + que.Questions_FID);
                                 logs.WriteLog("title" + que.Questions_Title);
-                                Erroy(count, que.Questions_FID, errorNums, queList);
+                                Erroy(count, "", errorNums, queList);
                                 continue;
                             }
 
@@ -251,7 +251,7 @@ namespace GARMEREL.Web.Training.TrainingTest
                         fen = (exam.Examination_SumScore - totals) / ((queList.Count - fenLeng));
                         //不能整除时计算余数
                         if ((exam.Examination_SumScore - totals) % (queList.Count - fenLeng) != 0)
-                            fen2 = 100 % queList.Count;
+                            fen2 = (exam.Examination_SumScore - totals) % (queList.Count - fenLeng);
                     }
                 }
 
