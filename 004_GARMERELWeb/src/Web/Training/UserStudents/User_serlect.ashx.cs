@@ -112,8 +112,8 @@ namespace GARMEREL.Web.Training.UserStudents
                         //激活布尔值为真，开始执行附加属性的查询
                         isIn = true;
                         //拼接条件
-                        sqlwhere1 = sqlwhere1 + " and Property_Control_ID='" + SqlEscape(ab) + "' and PropertyInstance_Value like N'%" + SqlEscape(bc) + "%'";
-                        selectwhere = selectwhere + " ," + "(select PropertyInstance_Value from Base_AppendPropertyInstance where Property_Control_ID in(Select Mr_Code FROM Member_Register where DeleteMark=1 and Mr_System=0) and Property_Control_ID='" + SqlEscape(ab) + "' and PropertyInstance_Value like N'%" + SqlEscape(bc) + "%' and PropertyInstance_Key =User_ID) as [" + ab.Replace("]", "]]") + "] ";
+                        sqlwhere1 = sqlwhere1 + " and PropertyInstance_Key in(select PropertyInstance_Key from Base_AppendPropertyInstance where Property_Control_ID in(Select Mr_Code FROM Member_Register where DeleteMark=1 and Mr_System=1) and Property_Control_ID='" + SqlEscape(ab) + "' and PropertyInstance_Value like N'%" + SqlEscape(bc) + "%')";
+                        selectwhere = selectwhere + " ," + "(select PropertyInstance_Value from Base_AppendPropertyInstance where Property_Control_ID in(Select Mr_Code FROM Member_Register where DeleteMark=1 and Mr_System=1) and Property_Control_ID='" + SqlEscape(ab) + "' and PropertyInstance_Value like N'%" + SqlEscape(bc) + "%' and PropertyInstance_Key =User_ID) as [" + ab.Replace("]", "]]") + "] ";
                         minelist.Add(ab);
                     }
                 }
