@@ -244,7 +244,7 @@ namespace GARMEREL.Web.Training.tiku
                         {
                             foreach (DataRow dr in dt.Rows)
                             {
-                                retStr += "<tr><td colspan=\"3\"><label for=\"suiji\" class=\"plan_type\"><input name=\"plan_type\"  type=\"RADIO\" value=\"" + dr["CP_id"] + "\" checked=\"checked\" id=\"suiji\">" + dr["CP_name"] + "</label></td></tr>";
+                                retStr += "<tr><td colspan=\"3\"><label for=\"plan_" + dr["CP_id"] + "\" class=\"plan_type\"><input name=\"plan_type\"  type=\"RADIO\" value=\"" + dr["CP_id"] + "\" id=\"plan_" + dr["CP_id"] + "\">" + dr["CP_name"] + "</label></td></tr>";
                             }
                         }
                         retStr += "<tr><td colspan=\"3\"><b>" + LanguageHelper.GetKey("Ques_tixing") + "：</b></td></tr>";
