@@ -46,9 +46,9 @@ namespace GARMEREL.Web.Mall
                 string wz = "";
                 if (user != null && user.Rows.Count > 0)
                 {
-                    string tips = user.Rows[0]["User_Remark"]+ "";
+                    string tips = HttpUtility.HtmlEncode(user.Rows[0]["User_Remark"]+ "");
                     string img = user.Rows[0]["USER_PHOTO"] + "";
-                    string tit = user.Rows[0]["User_Name"] + "";
+                    string tit = HttpUtility.HtmlEncode(user.Rows[0]["User_Name"] + "");
                     wz += " <img src='/Mall/User_Image.ashx?id=" + user.Rows[0]["user_id"] + "''" + " width='200' height='200' alt='" + tit + "'class='csinfo_img fl' />";
                     wz += "<div class='csinfo_txtli'><h1>" + LanguageHelper.GetKey("Mall_zsjs", "") + ":<strong>" + tit + "</strong></h1>";
                     if (tips != null && tips != "")
