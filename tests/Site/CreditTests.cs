@@ -33,6 +33,10 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("<td>金牌学员</td><td>500</td>", c.Get("/Training/CreditRanking/Ranking_List.aspx"));
             Assert.Equal("1", c.Get("/Training/CreditRanking/DeleteRanking.ashx?key=" + Uri.EscapeDataString("金牌学员")));
             Assert.Contains("<center>暂无数据</center>", c.Get("/Training/CreditRanking/Ranking_List.aspx"));
+
+            // 积分设置: 开始日期留空不保存, 设置页照常打开
+            Assert.Contains("操作失败", c.PostBack("/Training/Credit/Integra_Set.aspx", "Save", new Dictionary<string, string> { { "Credit_Startdate", "" }, { "Credit_Enddate", "2099-12-31" } }));
+            Assert.Contains("value=\"2000-01-01\"", c.Get("/Training/Credit/Integra_Set.aspx"));
         }
     }
 }

@@ -77,6 +77,8 @@ namespace GARMEREL.Web.Training.Credit
             }
             try
             {
+                Convert.ToDateTime(Credit_Startdate.Value);
+                Convert.ToDateTime(Credit_Enddate.Value);
                 dal.Update("Credit_Startdate", Credit_Startdate.Value);
                 dal.Update("Credit_Enddate", Credit_Enddate.Value);
                 dal.Update("Credit_AddType", type, jsgongshi.Value.Trim());

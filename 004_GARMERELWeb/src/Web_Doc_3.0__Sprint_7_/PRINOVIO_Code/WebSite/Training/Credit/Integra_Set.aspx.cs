@@ -50,6 +50,8 @@ namespace GARMEREL.Web.Training.Credit
             }
             try
             {
+                Convert.ToDateTime(Credit_Startdate.Value);
+                Convert.ToDateTime(Credit_Enddate.Value);
                 dal.Update(@"Integra_Startdate", Credit_Startdate.Value);
                 dal.Update(@"Integra_Enddate", Credit_Enddate.Value);
                 dal.Update(@"Integra_AddType",slt_value); 
