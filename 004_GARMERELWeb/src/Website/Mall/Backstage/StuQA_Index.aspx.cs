@@ -47,7 +47,7 @@ namespace GARMEREL.Web.Mall.Backstage
             string Order = Request["Order"];
             string orderType = "desc";
             int total = 0;
-            if (string.IsNullOrEmpty(Order))
+            if (string.IsNullOrEmpty(Order) || !Order.All(c => char.IsLetterOrDigit(c) || c == '_'))
             {
                 Order = "QA_CreateDate";
             }
@@ -57,7 +57,7 @@ namespace GARMEREL.Web.Mall.Backstage
             {
                 IList<PRINOVIO_QAType> tids = tid.GetAll(" AND QAType_Id='" + SqlEscape(typeid) + "' OR QAType_PrantId='" + SqlEscape(typeid) + "' OR QAType_PrantId IN(SELECT QAType_Id FROM PRINOVIO_QAType WHERE deletemark=1 AND QAType_PrantId='" + SqlEscape(typeid) + "')  order by QAType_Order asc");
                 html.Add("typelist", tids);
-                where = " and QA_TypeId in(select QA_TypeId from PRINOVIO_QAType where deletemark=1 AND QA_TypeId='" + SqlEscape(typeid) + "' OR QAType_PrantId='" + SqlEscape(typeid) + "')";
+                where = " and QA_TypeId in(select QAType_Id from PRINOVIO_QAType where deletemark=1 AND (QAType_Id='" + SqlEscape(typeid) + "' OR QAType_PrantId='" + SqlEscape(typeid) + "'))";
             }
             else
             {
