@@ -46,7 +46,7 @@ namespace GARMEREL.Web.WeiXin
                 return;
             }
             if (string.IsNullOrEmpty(model.WeiXinPage_FileName))
-                model.WeiXinPage_FileName = DateTime.Now.ToString("yyyyMMddHHmmss.html");
+                model.WeiXinPage_FileName = DateTime.Now.ToString("yyyyMMddHHmmss") + ".html";
             string Dir = context.Server.MapPath("~/WeiXin/WeiXinFile/WeiXinPage/");
             if (!Directory.Exists(Dir))
             {
