@@ -107,7 +107,7 @@ namespace GARMEREL.Web.T1
                 var ex = adoexam.GetAll(" and Examination_EpId in (" + str + ")") as IList<PRINOVIO_ExaminationPaper>;
                 if (ex != null)
                 {
-                    yuKaoNum = ex.Count;
+                    yuKaoNum += ex.Count;
                 }
 
                 string Exexams = "";
@@ -115,7 +115,7 @@ namespace GARMEREL.Web.T1
                 {
                     Exexams = Exexams + "'" + item2.Examination_EpId + "',";
                 }
-                jiUganNum = new ADOTKS_Result().GetUserResultExamCount(Exexams, userid);
+                jiUganNum += new ADOTKS_Result().GetUserResultExamCount(Exexams, userid);
             }
 
             if (RM.Common.DotNetFile.DirFileHelper.IsExistFile(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", userid))))
