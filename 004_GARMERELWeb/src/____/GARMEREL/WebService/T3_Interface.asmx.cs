@@ -144,7 +144,7 @@ namespace GARMEREL.Web.WebService
             fieldData["Organization_Name"] = Organization_Name;
             fieldData["SortCode"] = SortCode;
             fieldData["Organization_Remark"] = Organization_Remark;
-            fieldData["ParentId"] = "0";
+            fieldData["ParentId"] = string.IsNullOrEmpty(ParentId) ? "0" : ParentId;
             fieldData["deletemark"] = "1";
      
             bool b = false;
