@@ -123,7 +123,7 @@ namespace GARMEREL.Web.Mall
                     }
                     else if (Type != "" && Type != null)
                     {
-                        SearchTerm += " and (AppendProduct_Price " + SearchMoneyEnd + " and AppendProduct_Type in  (select CoursewareType_CtId from PRINOVIO_CoursewareType  where CoursewareType_Parentid ='" + SqlSafe(Type) + "') or AppendProduct_Type='" + SqlSafe(Type) + "'  or AppendProduct_Type in (select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_Parentid in( select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_Parentid='" + SqlSafe(Type) + "') )) ";
+                        SearchTerm += " and AppendProduct_Price " + SearchMoneyEnd + " and (AppendProduct_Type in  (select CoursewareType_CtId from PRINOVIO_CoursewareType  where CoursewareType_Parentid ='" + SqlSafe(Type) + "') or AppendProduct_Type='" + SqlSafe(Type) + "'  or AppendProduct_Type in (select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_Parentid in( select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_Parentid='" + SqlSafe(Type) + "') )) ";
                         IList<PRINOVIO_CoursewareType> lstType = new ADOTKS_CoursewareType().GetByKey(Type);
 
 
@@ -171,7 +171,7 @@ namespace GARMEREL.Web.Mall
                         SearchTerm += " and AppendProduct_Name like '%" + SqlSafe(keyName) + "%' ";
                     }
                     if (!string.IsNullOrEmpty(Courseteacher)) { 
-                        SearchTerm +="  or AppendProduct_TeacherName like '%"+ SqlSafe(Courseteacher)+"%'";
+                        SearchTerm +="  and AppendProduct_TeacherName like '%"+ SqlSafe(Courseteacher)+"%'";
                     }
                     tte = new CalroTra.Dal.ADOBase_AppendProduct().GetAppendPageList(Page_Index, int.Parse(pagesize), SearchTerm, ref count, sortField, sort);
 
