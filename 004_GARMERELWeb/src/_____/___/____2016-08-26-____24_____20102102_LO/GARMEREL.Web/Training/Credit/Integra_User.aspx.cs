@@ -52,9 +52,9 @@ namespace GARMEREL.Web.Training.Credit
                 DateTime paramEnd = Convert.ToDateTime(param.GetByKey("Integra_Enddate").ParamValue + " 23:59:59");
                 DateTime nowh = DateTime.Now;
 
-                if (Request["end"] == null)
+                if (Request["end"] == null || Request["end"] == "")
                 {
-                    end = System.DateTime.Now.ToShortDateString();
+                    end = System.DateTime.Now.ToString("yyyy-MM-dd") + " 23:59:59";
                 }
                 else
                 {
