@@ -44,7 +44,7 @@ namespace GARMEREL.Web.Training.CustomGroup
             {
                 foreach (DataRow dr in dt.Rows)
                 {
-                    pptable.Append("<tr><td>" + dr["USER_Name"] + "</td><td>" +
+                    pptable.Append("<tr><td>" + HttpUtility.HtmlEncode(Convert.ToString(dr["USER_Name"])) + "</td><td>" +
                         "<div class=\"pb-wrapper\"><div class=\"pb-container\"><div class=\"pb-text\">" + dr["xnum"] + "/" + dr["knum"] + "</div>" +
                         "<div style=\"width: " + Convert.ToDouble(Convert.ToDouble(dr["xnum"]) / Convert.ToDouble(dr["knum"]) * 100).ToString("0") + "%;\" class=\"pb-value\"></div></div></div>" +
                         "</td></tr>");
