@@ -260,6 +260,7 @@ namespace GARMEREL.Tests.Site
             string code = Regex.Match(last, "(\\d{6})\\s*$").Groups[1].Value;
             Assert.Equal("1", phone.Get("/WebService/SendMessage.ashx?action=GetCheck&account=smsuser&phonepwd=000000x").Trim());
             Assert.Equal("0", phone.Get("/WebService/SendMessage.ashx?action=GetCheck&account=smsuser&phonepwd=" + code).Trim());
+            Assert.Equal("2", phone.Get("/WebService/SendMessage.ashx?action=GetCheck&account=smsuser&phonepwd=" + code).Trim()); // 用过的验证码作废
         }
     }
 }

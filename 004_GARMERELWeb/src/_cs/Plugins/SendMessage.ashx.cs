@@ -54,6 +54,7 @@ namespace GARMEREL.Web.WebService
                     {
                         rng.GetBytes(randomBytes);
                     }
+                    context.Session.Remove(Account + "_wrong");
                     context.Session[Account] = 100000 + (int)(BitConverter.ToUInt32(randomBytes, 0) % 899999);//生成6位验证码
                     string content = string.Format(ConfigHelper.GetAppSettings("yzm"), context.Session[Account]);//短信提示
 
@@ -81,8 +82,16 @@ namespace GARMEREL.Web.WebService
             {
                 if (context.Session[Account] + "" != pwd)
                 {
+                    //输错次数, 输错5次验证码作废
+                    int wrong = Convert.ToInt32(context.Session[Account + "_wrong"]) + 1;
+                    context.Session[Account + "_wrong"] = wrong;
+                    if (wrong >= 5)
+                    {
+                        context.Session.Remove(Account);
+                    }
                     return 1;
                 }
+                context.Session.Remove(Account);
             }
             else
             {
