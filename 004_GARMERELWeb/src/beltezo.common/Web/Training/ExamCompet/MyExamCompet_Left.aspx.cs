@@ -50,7 +50,7 @@ namespace GARMEREL.Web.Training.ExamCompet
             if (list != null && list.Count > 0)
             {
                 foreach (CalroTra.Models.PRINOVIO_ExamCompet model in list)
-                    strHtml.AppendFormat("<li><div>{0}<span style='display:none'>{1}</span></div></li>", model.ExamCompet_Name,model.ExamCompet_Id);
+                    strHtml.AppendFormat("<li><div>{0}<span style='display:none'>{1}</span></div></li>", HttpUtility.HtmlEncode(model.ExamCompet_Name), HttpUtility.HtmlEncode(Convert.ToString(model.ExamCompet_Id)));
             }
             else
             {
