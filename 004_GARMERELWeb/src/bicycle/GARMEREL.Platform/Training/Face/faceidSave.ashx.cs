@@ -16,7 +16,12 @@ namespace GARMEREL.Web.Training.Face
                 {
                     string facefiles = context.Server.MapPath("~/Resources/Face/");
                     string filename = context.Request["filename"];
-                    string FilePath = facefiles + filename;
+                    string FilePath = System.IO.Path.GetFullPath(facefiles + filename);
+                    if (!FilePath.StartsWith(facefiles, StringComparison.OrdinalIgnoreCase))
+                    {
+                        context.Response.Write("-1");
+                        return;
+                    }
                     DetectResult dr = fs.Detection_DetectImg(FilePath, "", "", "");
                     if (dr.face.Count > 0)
                     {
