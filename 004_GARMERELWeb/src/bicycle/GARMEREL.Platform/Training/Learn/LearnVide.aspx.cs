@@ -24,7 +24,7 @@ namespace GARMEREL.Web.Training.Learn
         protected void Page_Load(object sender, EventArgs e)
         {
             bind();
-            key = Request.QueryString["Key"].ToString();
+            key = Request.QueryString["Key"] ?? "";
         }
         private void bind()
         {
