@@ -54,12 +54,12 @@ namespace GARMEREL.Web.Training.Exam
                     {
                         foreach (CalroTra.Models.PRINOVIO_ExaminationPaper ep in list)
                         {
-                            fileShares += "<p class='Shareslist'><a href='/Frame/MainPet.aspx?url=/Training/Exam/ExamSchoolAssignment.aspx?EKey=" + ep.Examination_EpId + "' target=\"_blank\" title='" + LanguageHelper.GetKey("Practise_List_onclick", "") + "' >" + ep.Examination_Name + "</a><br /><span>" + ep.Examination_CreateDate.ToString(LanguageHelper.GetKey("Date", "")) + "</span></p>";
+                            fileShares += "<p class='Shareslist'><a href='/Frame/MainPet.aspx?url=/Training/Exam/ExamSchoolAssignment.aspx?EKey=" + ep.Examination_EpId + "' target=\"_blank\" title='" + LanguageHelper.GetKey("Practise_List_onclick", "") + "' >" + HttpUtility.HtmlEncode(ep.Examination_Name) + "</a><br /><span>" + ep.Examination_CreateDate.ToString(LanguageHelper.GetKey("Date", "")) + "</span></p>";
                         }
                     }else
                     foreach (CalroTra.Models.PRINOVIO_ExaminationPaper ep in list)
                     {
-                        fileShares += "<p class='Shareslist'><a href='/Frame/MainPet.aspx?url=/Training/Exam/Practise.aspx?EKey=" + ep.Examination_EpId + "' target=\"_blank\" title='" + LanguageHelper.GetKey("Practise_List_onclick", "") + "' >" + ep.Examination_Name + "</a><br /><span>" + ep.Examination_CreateDate.ToString(LanguageHelper.GetKey("Date", "")) + "</span></p>";
+                        fileShares += "<p class='Shareslist'><a href='/Frame/MainPet.aspx?url=/Training/Exam/Practise.aspx?EKey=" + ep.Examination_EpId + "' target=\"_blank\" title='" + LanguageHelper.GetKey("Practise_List_onclick", "") + "' >" + HttpUtility.HtmlEncode(ep.Examination_Name) + "</a><br /><span>" + ep.Examination_CreateDate.ToString(LanguageHelper.GetKey("Date", "")) + "</span></p>";
                     }
                 }
                 else
