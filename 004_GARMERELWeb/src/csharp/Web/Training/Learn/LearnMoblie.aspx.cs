@@ -270,7 +270,7 @@ namespace GARMEREL.Web.Training.Learn
 
         private string houzhui(string name)
         {
-            return name;
+            return HttpUtility.HtmlEncode(name);
         }
 
 
