@@ -216,6 +216,7 @@ namespace GARMEREL.Web.Training.Exam
             if (string.IsNullOrEmpty(resultKey) || string.IsNullOrEmpty(XMLHelper.GetXmlByRedis(Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", resultKey))))) return;
 
             PRINOVIO_Result result = adoResult.GetByKey(resultKey);
+            if (result == null || (result.Result_ResultToMember != user.UserId.ToString() && action != "correct")) return;
 
             PRINOVIO_ExaminationPaper exam = new ADOTKS_ExaminationPaper().GetByKey(result.Result_ExamId);
 
@@ -318,7 +319,7 @@ namespace GARMEREL.Web.Training.Exam
                         if (exam.Examination_IsRandom != 1)
                             rightSum += detail.ExamDetail_Fen;
                         else
-                            rightSum += Convert.ToInt32(answerNode.Attributes["randomScore"].Value);
+                            rightSum += float.Parse(answerNode.Attributes["randomScore"].Value);
                         rightCount++;
                     }
                     else
@@ -421,9 +422,9 @@ namespace GARMEREL.Web.Training.Exam
                         {
                             getAnswerTime = (Convert.ToInt32(getAnswerTime) - 1).ToString() + ":" + 60;
                             var endTimes = getAnswerTime.Split(':');
-                            h = ((Convert.ToInt32(endTimes[0]) - 1 - Convert.ToInt32(startTimes[0])) / 60).ToString("00");
-                            m = ((Convert.ToInt32(endTimes[0]) - 1 - Convert.ToInt32(startTimes[0])) % 60).ToString("00");
-                            s = (Convert.ToInt32(endTimes[1]) + 60 - Convert.ToInt32(startTimes[1])).ToString("00");
+                            h = ((Convert.ToInt32(endTimes[0]) - Convert.ToInt32(startTimes[0])) / 60).ToString("00");
+                            m = ((Convert.ToInt32(endTimes[0]) - Convert.ToInt32(startTimes[0])) % 60).ToString("00");
+                            s = (Convert.ToInt32(endTimes[1]) - Convert.ToInt32(startTimes[1])).ToString("00");
                             answerTime = h + ":" + m + ":" + s;
                         }
                     }
