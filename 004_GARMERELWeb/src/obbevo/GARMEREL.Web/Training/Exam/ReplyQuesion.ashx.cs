@@ -109,7 +109,7 @@ namespace GARMEREL.Web.Training.Exam
                                 Hashtable updatechatt = new Hashtable();
                                 updatechatt.Add("queKey", chapteid);
                                 updatechatt.Add("answerData", System.DateTime.Now.ToString());
-                                updatechatt.Add("errNum", Convert.ToInt32(examErrStateChUpdateInfo["errNum"]) + 1);
+                                updatechatt.Add("errNum", Convert.ToInt32(examErrStateChUpdateInfo.Attributes["errNum"] != null ? examErrStateChUpdateInfo.Attributes["errNum"].Value : null) + 1);
                                 examErrAttChTable.Add("corNum", 0);
                                 updatechatt.Add("AnsNum", ansNum);
                                 context.Response.Write(
@@ -139,15 +139,7 @@ namespace GARMEREL.Web.Training.Exam
                         }
                         else
                         {
-                            Hashtable examChDocAttTable = new Hashtable();
-                            examChDocAttTable.Add("owner", QuesionID);
-                            examChDocAttTable.Add("createDate", System.DateTime.Now.ToString());
-                            examChDocAttTable.Add("startDate", DateTime.Now);
-                            examChDocAttTable.Add("endDate", "");
-                            examChDocAttTable.Add("overplusDate", "");
-                            examChDocAttTable.Add("examKey", QuesionID);
-                            if (!XMLHelper.CreateExamlXml(string.Format(context.Server.MapPath("~/Resources/ExamXml/{0}.xml"), QuesionID), "Exam", examChDocAttTable))
-                            { context.Response.Write("-1"); }
+                            CreateExamXml(context, QuesionID);
                             Hashtable examErrAttChTable = new Hashtable();
                             examErrAttChTable.Add("queKey", tk.Questions_Id);
                             examErrAttChTable.Add("answerData", string.Empty);
@@ -177,7 +169,8 @@ namespace GARMEREL.Web.Training.Exam
                     ADOTKS_QuestionsErr adocc = new ADOTKS_QuestionsErr();
                     bool cc = adocc.AddUpdateCount(queKey, sessionInfo.UserId + "", true, tk.Questions_ReferencePoint);
                     //修改章节状态
-
+                    if (string.IsNullOrEmpty(XMLHelper.GetXmlByRedis(context.Server.MapPath(String.Format("~/Resources/ExamXml/{0}.xml", QuesionID)))))
+                        CreateExamXml(context, QuesionID);
                     XmlDocument examErrChUpdateDocumentInfo = XMLHelper.ReadXml(context.Server.MapPath(String.Format("~/Resources/ExamXml/{0}.xml", QuesionID)));
                     XmlNode examErrChUpdateInfo = examErrChUpdateDocumentInfo.DocumentElement;
                     XmlNode examErrStateChUpdateInfo = examErrChUpdateInfo.SelectSingleNode(string.Format("/Exam/Chapte[@queKey='{0}']", chapteid));
@@ -186,7 +179,7 @@ namespace GARMEREL.Web.Training.Exam
                         Hashtable updatechatt = new Hashtable();
                         updatechatt.Add("queKey", chapteid);
                         updatechatt.Add("answerData", DateTime.Now.ToString());
-                        updatechatt.Add("corNum", Convert.ToInt32(examErrStateChUpdateInfo["corNum"]) + 1);
+                        updatechatt.Add("corNum", Convert.ToInt32(examErrStateChUpdateInfo.Attributes["corNum"] != null ? examErrStateChUpdateInfo.Attributes["corNum"].Value : null) + 1);
                         updatechatt.Add("AnsNum", ansNum);
                         int iio = XMLHelper.SetXmlNode(context.Server.MapPath(String.Format("~/Resources/ExamXml/{0}.xml", QuesionID)),
                              "Chapte", updatechatt, ""
@@ -236,6 +229,22 @@ namespace GARMEREL.Web.Training.Exam
             }
             #endregion
             context.Response.End();
+        }
+
+        /// <summary>
+        /// 创建用户的答题记录xml
+        /// </summary>
+        private void CreateExamXml(HttpContext context, string QuesionID)
+        {
+            Hashtable examChDocAttTable = new Hashtable();
+            examChDocAttTable.Add("owner", QuesionID);
+            examChDocAttTable.Add("createDate", System.DateTime.Now.ToString());
+            examChDocAttTable.Add("startDate", DateTime.Now);
+            examChDocAttTable.Add("endDate", "");
+            examChDocAttTable.Add("overplusDate", "");
+            examChDocAttTable.Add("examKey", QuesionID);
+            if (!XMLHelper.CreateExamlXml(string.Format(context.Server.MapPath("~/Resources/ExamXml/{0}.xml"), QuesionID), "Exam", examChDocAttTable))
+            { context.Response.Write("-1"); }
         }
 
         public bool IsReusable
