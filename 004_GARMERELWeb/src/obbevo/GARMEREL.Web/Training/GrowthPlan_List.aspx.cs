@@ -66,17 +66,17 @@ namespace GARMEREL.Web.Training
             string seriesArray = "";
             int num = 1;
             //岗位名称
-            fname = dt.Rows[0]["Fname"].ToString();
+            fname = dt.Rows.Count > 0 ? dt.Rows[0]["Fname"].ToString() : "";
             foreach (DataRow dr in dt.Rows)
             {
-                serlil += "'" + dr["Roles_Name"] + "',";//序列岗位
+                serlil += "'" + HttpUtility.JavaScriptStringEncode(dr["Roles_Name"].ToString()) + "',";//序列岗位
                 seriesArrayPlan += "{ y:" + num + ",  },";//计划数量
                 seriesArray += dr["ManCont"] + ",";//实际数量
                 num = num + 1;
             }
             //头文件
             Graph += "  <div id='Graph'  style=\"width:100%;height:250px;\"></div>";
-            Graph += "<script type=\"text/javascript\"> $(function () {$('#Graph').highcharts({ chart: { type: 'column'}, title: { text: '" + fname + LanguageHelper.GetKey("GrowthPlan_czMap", "") + "' }, xAxis: { categories: [" + serlil + "] },";
+            Graph += "<script type=\"text/javascript\"> $(function () {$('#Graph').highcharts({ chart: { type: 'column'}, title: { text: '" + HttpUtility.JavaScriptStringEncode(fname) + LanguageHelper.GetKey("GrowthPlan_czMap", "") + "' }, xAxis: { categories: [" + serlil + "] },";
             Graph += " yAxis: {min: 0,title: {text: '" + LanguageHelper.GetKey("GrowthPlan_czzhiwei", "") + "' }},";
             Graph += " series: [{name: '" + LanguageHelper.GetKey("GrowthPlan_zhiweijinji", "") + "',data: [" + seriesArrayPlan + "] }";
             Graph += " ,{name: '" + LanguageHelper.GetKey("GrowthPlan_dqrNum", "") + "',color: '#89A54E',type: 'spline',data: [" + seriesArray + "]}";
@@ -106,7 +106,7 @@ namespace GARMEREL.Web.Training
             {
                 foreach (DataRow row1 in dt_user.Rows)
                 {
-                    cstable.Append("<tr><td>" + row1["user_name"] + "</td><td>" + row1["Roles_Name"] + "</td><td id='JD_" + row1["User_id"] + "'>" + LanguageHelper.GetKey("Loading", "") + "<script  type=\"text/javascript\">Getjindu('" + row1["User_id"] + "','" + row1["Roles_ID"] + "')</script></td></tr>");
+                    cstable.Append("<tr><td>" + HttpUtility.HtmlEncode(row1["user_name"].ToString()) + "</td><td>" + HttpUtility.HtmlEncode(row1["Roles_Name"].ToString()) + "</td><td id='JD_" + row1["User_id"] + "'>" + LanguageHelper.GetKey("Loading", "") + "<script  type=\"text/javascript\">Getjindu('" + row1["User_id"] + "','" + row1["Roles_ID"] + "')</script></td></tr>");
                 }
                 count = dt_user.Rows.Count;
             }
