@@ -49,7 +49,7 @@ namespace GARMEREL.Web.Training.plan
                 if (mode.PlanEndData > DateTime.MinValue)
                     parpod.AppendFormat(LanguageHelper.GetKey("Plan_jzrqz", "") + "{0}", mode.PlanEndData.ToString("yyyy-MM-dd"));
             }
-            panbase = "<h1>" + mode.PlanName + "</h1>" + LanguageHelper.GetKey("ChapterPlan_Form_qzsj", "") + "："+parpod+"<br />" + LanguageHelper.GetKey("ChapterPlan_Form_jhms", "") + "：" + mode.PlanDescribe + "<br />"; 
+            panbase = "<h1>" + Server.HtmlEncode(mode.PlanName) + "</h1>" + LanguageHelper.GetKey("ChapterPlan_Form_qzsj", "") + "："+parpod+"<br />" + LanguageHelper.GetKey("ChapterPlan_Form_jhms", "") + "：" + Server.HtmlEncode(mode.PlanDescribe) + "<br />"; 
            var list= userdal.GetAll(" and PlanID='"+_key.Replace("'", "''")+"'"); 
             foreach (var item in list)
             {
