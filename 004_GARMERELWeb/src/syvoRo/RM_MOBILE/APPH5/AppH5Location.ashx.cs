@@ -13,7 +13,7 @@ namespace GARMEREL.Web.APPH5
 
         public void GetUrl(HttpContext context)
         {
-            string url = "http://" + context.Request.ServerVariables["HTTP_HOST"];
+            string url = "http://localhost:" + context.Request.ServerVariables["SERVER_PORT"];
             string tabName = context.Request["tabname"];
             switch (tabName)
             {
