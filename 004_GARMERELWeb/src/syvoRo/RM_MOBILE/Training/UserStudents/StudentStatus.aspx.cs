@@ -81,7 +81,7 @@ namespace GARMEREL.Web.Training.UserStudents
 
             if (string.IsNullOrEmpty(Request["StudentStatus_End"]))
             {
-                end = DateTime.Now.ToShortDateString();
+                end = DateTime.Now.ToString("yyyy-MM-dd") + " 23:59:59";
             }
             else
             {
