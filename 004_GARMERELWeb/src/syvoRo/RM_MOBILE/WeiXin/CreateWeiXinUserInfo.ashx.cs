@@ -110,7 +110,7 @@ namespace GARMEREL.Web.WeiXin
                             }
                             catch (Exception ex)
                             {
-
+                                opernidlist.Add(userList[i]);
                             }
                         }
 
