@@ -17,7 +17,7 @@ namespace GARMEREL.Tests.Site
         {
             var c = site.NewClient();
             c.LoginAdmin();
-            var fields = new Dictionary<string, string> { { "Card_BatchNum", "901" }, { "SumCount", "2" }, { "Card_MarkCount", "1" }, { "Card_EndTime", "365" }, { "Card_Money", "66" } };
+            var fields = new Dictionary<string, string> { { "Card_BatchNum", "901" }, { "SumCount", "3" }, { "Card_MarkCount", "1" }, { "Card_EndTime", "365" }, { "Card_Money", "66" } };
             c.PostBack("/Finance/Card/Funance_CardForm.aspx", null, fields);
             var sheet = new HSSFWorkbook(new MemoryStream(c.Last.Content.ReadAsByteArrayAsync().Result)).GetSheetAt(0);
             string cardId = sheet.GetRow(1).GetCell(0).StringCellValue.TrimStart('\'');
@@ -35,6 +35,10 @@ namespace GARMEREL.Tests.Site
             var card2 = new Dictionary<string, string> { { "Card_ID", sheet.GetRow(2).GetCell(0).StringCellValue.TrimStart('\'') }, { "Card_Pwd", sheet.GetRow(2).GetCell(1).StringCellValue.TrimStart('\'') } };
             Assert.Contains("操作成功", member.PostBack("/Finance/Finance_RechargeCard.aspx", "Save", card2));
             Assert.Contains("余额: 66 |", member.Get("/Member/stuInfo_mobile.aspx"));
+            // 用第三张卡的卡号密码登录: 建用户和会员, 卡上余额记入会员
+            var cardUser = site.NewClient();
+            Assert.Equal("3", cardUser.Post("/Mall/MallLogin.ashx", new Dictionary<string, string> { { "action", "login" }, { "user_Account", sheet.GetRow(3).GetCell(0).StringCellValue.TrimStart('\'') }, { "userPwd", sheet.GetRow(3).GetCell(1).StringCellValue.TrimStart('\'') } }).Trim());
+            Assert.Contains("余额: 66 |", cardUser.Get("/Member/stuInfo_mobile.aspx"));
             // 学员财务 (学员订单明细): 该学员的订单, 会员列显示他的姓名
             string oid = MallTests.Order(member, MallTests.AddProduct(c, "Finance Book", "20", "G-book|用户工作组|Book group"), "20");
             string uid = System.Text.RegularExpressions.Regex.Match(member.Get("/Mall/Backstage/BackstageGet.ashx?action=Guser"), "\"User_ID\":\"([^\"]+)\"").Groups[1].Value;

@@ -51,7 +51,7 @@ namespace GARMEREL.Web.Mall
                         //验证验证码
                         if (context.Request["code"] != null)
                         {
-                            if (context.Request["code"].ToLower() != context.Session["dt_session_code"].ToString().ToLower())
+                            if (context.Session["dt_session_code"] == null || context.Request["code"].ToLower() != context.Session["dt_session_code"].ToString().ToLower())
                             {
                                 context.Response.Write("1");
                                 context.Response.End();
@@ -130,8 +130,9 @@ namespace GARMEREL.Web.Mall
                                     ///获取 学习卡  游戏卡卡密  如已开通 则插入后台用户表  并增加绑定关系和学习卡余额
                                     if (gamecardid != null && gamecardid.Rows.Count > 0)
                                     {
+                                        string newUserId = CommonHelper.GetGuid.ToString();
                                         SessionUser sessionuser = new SessionUser();
-                                        sessionuser.UserId = gamecardid.Rows[0]["Card_ID"].ToString();
+                                        sessionuser.UserId = newUserId;
                                         sessionuser.UserAccount = gamecardid.Rows[0]["Card_ID"].ToString();
                                         sessionuser.UserName = gamecardid.Rows[0]["Card_ID"].ToString();
                                         sessionuser.RoleType = "学生";
@@ -141,7 +142,7 @@ namespace GARMEREL.Web.Mall
                                       
                                         Hashtable ht = new Hashtable();
 
-                                        ht["User_ID"]  = CommonHelper.GetGuid;
+                                        ht["User_ID"]  = newUserId;
                                         ht["User_Account"]  =  user_Account.Trim();
                                         ht["User_Pwd"]  = Md5Helper.MD5(userPwd, 32);
                                         ht["User_Remark"] = "学习卡注册";
