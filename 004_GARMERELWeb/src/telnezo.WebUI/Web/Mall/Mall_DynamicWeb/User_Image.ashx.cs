@@ -46,7 +46,7 @@ namespace GARMEREL.Web.Mall
             if (context.Request.QueryString["id"] != null)
             {
                 string id = context.Request.QueryString["id"].ToString();
-                if (id != "")
+                if (id != "" && !id.Contains("..") && id.IndexOfAny(new char[] { '/', '\\' }) < 0)
                 {
                     string Distributed = ConfigHelper.GetAppSettings("DistributedUrl");
                     JsonPicPath = "/Resources/" + id + "/Img/";
@@ -69,7 +69,6 @@ namespace GARMEREL.Web.Mall
                         }
                         else
                         {
-                            GetImage(Distributed + JsonPicPath + "fengmian.jpg", context);
                             string[] ImgUrl = DirFileHelper.GetFileNames(PicPath);//获取文件夹下文件名  
                      
                             for (int i = 0; i < ImgUrl.Length; i++)
