@@ -72,7 +72,7 @@ namespace GARMEREL.Web.Training.Courseware
             else
             {
                 //导入课件目录下的视频
-                if (Directory.Exists(path))
+                if (Directory.Exists(path) && Path.GetFullPath(path).StartsWith(Path.GetFullPath(shareDir).TrimEnd('\\', '/') + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
                 {
                     string[] files = Directory.GetFiles(path);
                     AddCW(path, typename, typeid, context);
@@ -210,6 +210,7 @@ namespace GARMEREL.Web.Training.Courseware
                             }
                         }
                         ht["Courseware_Url"] = "/Resources/htm/courseware/" + ht["Courseware_CsID"] + ".html";
+                        DataFactory.SqlDataBase().Submit_AddOrEdit("PRINOVIO_Courseware", "Courseware_CsID", csid, ht);
                     }
                     catch (Exception)
                     {
