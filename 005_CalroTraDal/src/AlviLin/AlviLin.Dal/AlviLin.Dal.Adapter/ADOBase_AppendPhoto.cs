@@ -31,7 +31,7 @@ namespace CalroTra.Dal
         public int Update(Base_AppendPhoto base_AppendPhoto)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("UPDATE Base_AppendPhoto SET AppendPhoto_ID=@AppendPhoto_ID,AppendPhoto_Key=@AppendPhoto_Key,AppendPhoto_Path=@AppendPhoto_Path WHERE 1=1 ");
+            strSql.Append("UPDATE Base_AppendPhoto SET AppendPhoto_ID=@AppendPhoto_ID,AppendPhoto_Key=@AppendPhoto_Key,AppendPhoto_Path=@AppendPhoto_Path WHERE AppendPhoto_ID=@AppendPhoto_ID ");
             SqlParam[] parameters ={
                     new SqlParam("@AppendPhoto_ID", base_AppendPhoto.AppendPhoto_ID),
 					new SqlParam("@AppendPhoto_Key", base_AppendPhoto.AppendPhoto_Key),
@@ -76,7 +76,7 @@ namespace CalroTra.Dal
                 parameters.Add(new SqlParam(name, item));
             }
             strSql.Append("DELETE Base_AppendPhoto WHERE  " +
-                                    " AppendPhoto_Key=@AppendPhoto_Key  and AppendPhoto_ObjID not in (" + string.Join(",", names.ToArray()) + ") and AppendPhoto_ObjID<>'' ");
+                                    " AppendPhoto_Key=@AppendPhoto_Key " + (names.Count > 0 ? " and AppendPhoto_ObjID not in (" + string.Join(",", names.ToArray()) + ")" : "") + " and AppendPhoto_ObjID<>'' ");
             return idb.ExecuteBySql(strSql, parameters.ToArray());
         }
         private static string UnquoteListItem(string item)
