@@ -29,7 +29,7 @@ namespace CalroTra.Dal
         public int Update(PRINOVIO_ReviewUser prinoVio_ReviewUser)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("UPDATE PRINOVIO_ReviewUser SET PRINOVIO_ReviewUser_ID=@PRINOVIO_ReviewUser_ID,PRINOVIO_Review_ID=@PRINOVIO_Review_ID,UserClass=@UserClass,UserClassID=@UserClassID,UserClassName=@UserClassName WHERE 1=1 ");
+            strSql.Append("UPDATE PRINOVIO_ReviewUser SET PRINOVIO_ReviewUser_ID=@PRINOVIO_ReviewUser_ID,PRINOVIO_Review_ID=@PRINOVIO_Review_ID,UserClass=@UserClass,UserClassID=@UserClassID,UserClassName=@UserClassName WHERE 1=1 AND PRINOVIO_ReviewUser_ID=@PRINOVIO_ReviewUser_ID ");
             SqlParam[] listParam = { 
 									  new SqlParam("@PRINOVIO_ReviewUser_ID",prinoVio_ReviewUser.PRINOVIO_ReviewUser_ID),
 									  new SqlParam("@PRINOVIO_Review_ID",prinoVio_ReviewUser.PRINOVIO_Review_ID),
