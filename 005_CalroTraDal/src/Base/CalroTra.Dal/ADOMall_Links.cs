@@ -36,13 +36,14 @@ namespace CalroTra.Dal
             StringBuilder strSql = new StringBuilder();
             strSql.Append("UPDATE Mall_Links SET ");
             strSql.Append("title=@title,link=@link,Sort=@Sort,Deletemark=@Deletemark");
-            strSql.Append(" WHERE 1=1 ");
+            strSql.Append(" WHERE id=@id ");
 
             RM.Common.DotNetCode.SqlParam[] parameters = {
 					new RM.Common.DotNetCode.SqlParam("@title", mall_Links.Title),
 					new RM.Common.DotNetCode.SqlParam("@link", mall_Links.Link),
 					new RM.Common.DotNetCode.SqlParam("@Deletemark", mall_Links.DeleteMark),
-                    new RM.Common.DotNetCode.SqlParam("@Sort", mall_Links.Sort)};
+                    new RM.Common.DotNetCode.SqlParam("@Sort", mall_Links.Sort),
+                    new RM.Common.DotNetCode.SqlParam("@id", mall_Links.id)};
             return idb.ExecuteBySql(strSql, parameters);
         }
         /// <summary>
