@@ -42,9 +42,10 @@ namespace CalroTra.Dal
             StringBuilder strSql = new StringBuilder();
             strSql.Append("UPDATE Mall_News SET ");
             strSql.Append("N_title=@N_title,N_cantent=@N_cantent,N_date=@N_date,N_Author=@N_Author,N_Source=@N_Source,N_Number=@N_Number,N_type=@N_type,N_p=@N_p,N_pman=@N_pman,N_fj=@N_fj,DeleteMark=@DeleteMark");
-            strSql.Append(" WHERE 1=1 ");
+            strSql.Append(" WHERE 1=1  AND N_ID=@N_ID ");
 
             RM.Common.DotNetCode.SqlParam[] parameters = {
+					new RM.Common.DotNetCode.SqlParam("@N_ID", mall_News.N_ID),
 					new RM.Common.DotNetCode.SqlParam("@N_title", mall_News.N_title),
 					new RM.Common.DotNetCode.SqlParam("@N_cantent", mall_News.N_cantent),
 					new RM.Common.DotNetCode.SqlParam("@N_date", mall_News.N_date),
