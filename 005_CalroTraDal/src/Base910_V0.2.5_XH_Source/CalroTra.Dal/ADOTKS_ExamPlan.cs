@@ -162,6 +162,7 @@ namespace CalroTra.Dal
 		                            ORDER BY TEMP.RESULT_SUMSCORE DESC
 	                            )
                             ) as PRINOVIO_RESULT ON Base_UserInfo.User_ID=PRINOVIO_Result.Result_ResultToMember	
+                                AND (PRINOVIO_RESULT.DELETEMARK=1 OR PRINOVIO_RESULT.DELETEMARK IS NULL) AND PRINOVIO_RESULT.Result_ExamId=@examID
                             WHERE Base_UserInfo.User_ID IN(
                                 SELECT aa.User_ID FROM dbo.Base_UserInfo aa
                                 LEFT JOIN dbo.Base_UserInfoUserGroup bb on aa.User_ID = bb.User_ID
@@ -233,6 +234,7 @@ namespace CalroTra.Dal
 		                            ORDER BY TEMP.RESULT_SUMSCORE DESC
 	                            )
                             ) as PRINOVIO_RESULT ON Base_UserInfo.User_ID=PRINOVIO_Result.Result_ResultToMember	
+                                AND (PRINOVIO_RESULT.DELETEMARK=1 OR PRINOVIO_RESULT.DELETEMARK IS NULL) AND PRINOVIO_RESULT.Result_ExamId=@examID
                             WHERE Base_UserInfo.User_ID IN(
                                  " + sqlWhere + @"
                             )
