@@ -80,6 +80,7 @@ namespace CalroTra.Dal
         {
             StringBuilder strSql = new StringBuilder();
              strSql.Append(" select * from PRINOVIO_Download_recording where deletemark=1");
+             strSql.Append(sqlwhere);
             return idb.GetDataListBySQL<PRINOVIO_Download_recording>(strSql, "", "", 300);
         }
 	}
