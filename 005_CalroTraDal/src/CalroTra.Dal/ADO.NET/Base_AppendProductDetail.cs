@@ -142,8 +142,16 @@ namespace CalroTra.Dal
         public DataTable GetAllByKey(string key)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("SELECT  AppendProductDetail_ID,AppendProduct_ID,AppendProductDetail_OtherID,AppendProductDetail_OtherName,AppendProductDetail_Type,Deletemark FROM Base_AppendProductDetail WHERE  AppendProduct_ID in  (" + key + ") and DeleteMark=1");
-            return idb.GetDataTableBySQL(strSql);
+            List<string> names = new List<string>();
+            List<SqlParam> paramList = new List<SqlParam>();
+            string[] keys = key.Split(',');
+            for (int i = 0; i < keys.Length; i++)
+            {
+                names.Add("@key" + i);
+                paramList.Add(new SqlParam("@key" + i, keys[i].Trim().Trim('\'').Trim()));
+            }
+            strSql.Append("SELECT  AppendProductDetail_ID,AppendProduct_ID,AppendProductDetail_OtherID,AppendProductDetail_OtherName,AppendProductDetail_Type,Deletemark FROM Base_AppendProductDetail WHERE  AppendProduct_ID in  (" + string.Join(",", names.ToArray()) + ") and DeleteMark=1");
+            return idb.GetDataTableBySQL(strSql, paramList.ToArray());
         }
 
         /// <summary>
