@@ -125,7 +125,7 @@ namespace CalroTra.Dal
         public IList GetAll()
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("SELECT 	option_ID,	feat_id,	option1,	option2,	option3,	option4,	option5,	option6,	option7,	option8,	option9,	option10,	option11,	option12, DeleteMark FROM jb_Options ");
+            strSql.Append("SELECT 	option_ID,	feat_id,	option1,	option2,	option3,	option4,	option5,	option6,	option7,	option8,	option9,	option10,	option11,	option12,	option13,	option14,	option15,	option16, DeleteMark FROM jb_Options ");
             strSql.Append(" WHERE DeleteMark=1");
             return idb.GetDataListBySQL<Jb_Options>(strSql);
         }
@@ -136,7 +136,7 @@ namespace CalroTra.Dal
         public Jb_Options GetByFeatKey(string FeatKey)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("SELECT 	option_ID,	feat_id,	option1,	option2,	option3,	option4,	option5,	option6,	option7,	option8,	option9,	option10,	option11,	option12, DeleteMark FROM jb_Options ");
+            strSql.Append("SELECT 	option_ID,	feat_id,	option1,	option2,	option3,	option4,	option5,	option6,	option7,	option8,	option9,	option10,	option11,	option12,	option13,	option14,	option15,	option16, DeleteMark FROM jb_Options ");
             strSql.Append(" WHERE DeleteMark=1 ");
             strSql.Append(" AND feat_id=@feat_id ");
             SqlParam[] parameters = {
