@@ -46,11 +46,12 @@ namespace CalroTra.Dal
         public int Update(Mall_NewType mall_NewType)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("UPDATE Mall_NewType SET T_FID=@T_FID,T_TypeName=@T_TypeName WHERE 1=1 ");
+            strSql.Append("UPDATE Mall_NewType SET T_FID=@T_FID,T_TypeName=@T_TypeName WHERE 1=1  AND T_ID=@T_ID ");
 
             SqlParam[] parameters = {
 					new SqlParam("@T_FID", mall_NewType.T_FID),
-					new SqlParam("@T_TypeName", mall_NewType.T_TypeName)
+					new SqlParam("@T_TypeName", mall_NewType.T_TypeName),
+					new SqlParam("@T_ID", mall_NewType.T_ID)
             };
 
             return idb.ExecuteBySql(strSql, parameters);
