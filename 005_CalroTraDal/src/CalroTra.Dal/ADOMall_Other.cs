@@ -46,8 +46,10 @@ public class ADOMall_Other
         strSql.Append(" mate=@mate,");
         strSql.Append(" url=@url");
         strSql.Append(" WHERE 1=1 ");
+        strSql.Append(" AND O_id=@O_id ");
         SqlParam[] parameters =
             {	
+					new SqlParam("@O_id", mall_Other.O_id),
 					new SqlParam("@O_type", mall_Other.O_type),
 					new SqlParam("@O_content", mall_Other.O_content),
 					new SqlParam("@DeleteMark", mall_Other.DeleteMark),
