@@ -105,7 +105,7 @@ namespace CalroTra.Dal
             StringBuilder sql = new StringBuilder();
             List<PRINOVIO_CoursewareDetail> zList = new List<PRINOVIO_CoursewareDetail>();
 
-            sql.Append("SELECT  CoursewareDetail_CdId,CoursewareDetail_Name,CoursewareDetail_FileResource,CoursewareDetail_Context,CoursewareDetail_CreateDate,CoursewareDetail_CdDate,CoursewareDetail_Discription,CoursewareDetail_FileSize,CoursewareDetail_FilePostfix,CoursewareDetail_WatchCount,CoursewareDetail_LastMemberName,DeleteMark,CoursewareDetail_CsId,CoursewareDetail_Sort FROM PRINOVIO_CoursewareDetail ");
+            sql.Append("SELECT  CoursewareDetail_CdId,CoursewareDetail_Name,CoursewareDetail_FileResource,CoursewareDetail_Context,CoursewareDetail_CreateDate,CoursewareDetail_CdDate,CoursewareDetail_Discription,CoursewareDetail_FileSize,CoursewareDetail_FilePostfix,CoursewareDetail_WatchCount,CoursewareDetail_LastMemberName,DeleteMark,CoursewareDetail_CsId,CoursewareDetail_Sort,CoursewareDetail_TrySess,CoursewareDetail_Chapters FROM PRINOVIO_CoursewareDetail ");
             sql.AppendFormat(" WHERE 1=1  " + " AND CoursewareDetail_CdId=@CoursewareDetail_CdId ");
             SqlParam[] sp1 = new SqlParam[]{
 					new SqlParam("@CoursewareDetail_CdId",coursewareDetail_CdId)			};
@@ -126,6 +126,9 @@ namespace CalroTra.Dal
                 if (dr["CoursewareDetail_LastMemberName"] != DBNull.Value) model.CoursewareDetail_LastMemberName = Convert.ToString(dr["CoursewareDetail_LastMemberName"]);
                 if (dr["DeleteMark"] != DBNull.Value) model.DeleteMark = Convert.ToString(dr["DeleteMark"]);
                 if (dr["CoursewareDetail_CsId"] != DBNull.Value) model.CoursewareDetail_CsId = Convert.ToString(dr["CoursewareDetail_CsId"]);
+                if (dr["CoursewareDetail_Sort"] != DBNull.Value) model.CoursewareDetail_Sort = Convert.ToInt32(dr["CoursewareDetail_Sort"]);
+                if (dr["CoursewareDetail_TrySess"] != DBNull.Value) model.CoursewareDetail_TrySess = Convert.ToString(dr["CoursewareDetail_TrySess"]);
+                if (dr["CoursewareDetail_Chapters"] != DBNull.Value) model.CoursewareDetail_Chapters = Convert.ToString(dr["CoursewareDetail_Chapters"]);
                 zList.Add(model);
             }
             return zList;
