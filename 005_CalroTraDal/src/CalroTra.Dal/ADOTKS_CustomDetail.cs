@@ -31,12 +31,13 @@ namespace CalroTra.Dal
         public int Update(PRINOVIO_CustomDetail prinoVio_CustomDetail)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("UPDATE PRINOVIO_CustomDetail SET userid=@userid,CGID=@CGID,CSID=@CSID WHERE 1=1 ");
+            strSql.Append("UPDATE PRINOVIO_CustomDetail SET userid=@userid,CGID=@CGID,CSID=@CSID WHERE 1=1  AND cdid=@cdid ");
             SqlParam[] parameters =
             {
 				new SqlParam("@userid", prinoVio_CustomDetail.Userid),
 				new SqlParam("@CGID", prinoVio_CustomDetail.CGID),
-				new SqlParam("@CSID", prinoVio_CustomDetail.CSID)};
+				new SqlParam("@CSID", prinoVio_CustomDetail.CSID),
+				new SqlParam("@cdid", prinoVio_CustomDetail.Cdid)};
             return idb.ExecuteBySql(strSql, parameters);
         }
         public int Delete(Int32 cdid)
