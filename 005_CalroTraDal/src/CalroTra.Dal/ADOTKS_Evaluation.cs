@@ -163,7 +163,7 @@ namespace CalroTra.Dal
         public int GetAvgCountByTcid(string tcid)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append(" select avg(Evaluation_Star) from PRINOVIO_Evaluation where deletemark=1 and Evaluation_TCID =@Evaluation_ID");
+            strSql.Append(" select isnull(avg(Evaluation_Star),0) from PRINOVIO_Evaluation where deletemark=1 and Evaluation_TCID =@Evaluation_ID");
             SqlParam[] parameters = { 
                                     new SqlParam("@Evaluation_ID",tcid),
                                             };
