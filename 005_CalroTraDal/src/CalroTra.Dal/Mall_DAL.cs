@@ -95,8 +95,8 @@ namespace CalroTra.Dal
             {
                 DataRow dr = dt.Rows[i];
                 string id = dr["N_ID"].ToString();
-                string title = dr["N_title"].ToString();
-                string link = string.IsNullOrEmpty(dr["url"].ToString()) ? "/Mall/Ninfo.aspx?nid=" + id : dr["url"].ToString();
+                string title = System.Net.WebUtility.HtmlEncode(dr["N_title"].ToString());
+                string link = System.Net.WebUtility.HtmlEncode(string.IsNullOrEmpty(dr["url"].ToString()) ? "/Mall/Ninfo.aspx?nid=" + id : dr["url"].ToString());
                 string date = dr["N_date"] == DBNull.Value ? "" : Convert.ToDateTime(dr["N_date"]).ToString("yyyy-MM-dd");
                 if (string.IsNullOrEmpty(format))
                 {
