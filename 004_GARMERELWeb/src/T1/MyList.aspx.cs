@@ -84,7 +84,7 @@ namespace GARMEREL.Web.T1
 
                         }
 
-                        string strwhere = " and Courseware_CtId in (" + usercstype + ")";
+                        string strwhere = usercstype == "" ? " and 1=0" : " and Courseware_CtId in (" + usercstype + ")";
                         if (!string.IsNullOrEmpty(typeid))
                         {
                             strwhere = " and Courseware_CtId='" + typeid.Replace("'", "''") + "'";

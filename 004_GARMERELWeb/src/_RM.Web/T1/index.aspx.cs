@@ -127,9 +127,9 @@ namespace GARMEREL.Web.T1
                             degreeName = datastr.Split(',')[0];
                             commonName = datastr.Substring(datastr.IndexOf(",") + 1);
                         }
-                            string wherestr = " and CoursewareType_CtName in('" + item["per_feptletelanleee"]
-                            + "-" + item["per_recordcode"] + "-" + item["self_c1"] + "','" + item["per_feptletelanleee"]
-                            + "-" + item["self_c4"] + "-" + item["per_phone"] + "')";
+                            string wherestr = " and CoursewareType_CtName in('" + (item["per_feptletelanleee"]
+                            + "-" + item["per_recordcode"] + "-" + item["self_c1"]).Replace("'", "''") + "','" + (item["per_feptletelanleee"]
+                            + "-" + item["self_c4"] + "-" + item["per_phone"]).Replace("'", "''") + "')";
                             int model = 0;
                             DataTable dtlist = coust.GetUserCsProcessT1(wherestr, stuid, 1, Convert.ToInt32(degreeName), out model);
                             if (dtlist != null)
