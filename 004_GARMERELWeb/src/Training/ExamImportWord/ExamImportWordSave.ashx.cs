@@ -147,7 +147,7 @@ namespace GARMEREL.Web.Training.ExamImportWord
                         {
                             if (bll.Add(mes) < 1)
                             {
-                                Erroy(j, mes.Questions_FID, errorNums, AllQList);
+                                Erroy(j, "", errorNums, AllQList);
                                 continue;
                             }
                         }

@@ -401,7 +401,7 @@ namespace GARMEREL.Web.Training.Exam
                                     sq.Questions_status = 1;
                                     if (queServer.Add(sq) < 1)
                                     {
-                                        Erroy(sortIndex, sq.Questions_FID, errorNums, list);
+                                        Erroy(sortIndex, "", errorNums, list);
                                         continue;
                                     }
                                     sortIndex++;
