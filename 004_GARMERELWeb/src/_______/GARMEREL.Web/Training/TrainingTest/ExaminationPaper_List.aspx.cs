@@ -68,7 +68,7 @@ namespace GARMEREL.Web.Training.TrainingTest
                     strWhere.Append(" AND (PRINOVIO_ExaminationPaper.Examination_UserID IN ( select user_id from Base_StaffOrganize where Organization_ID in( select Organization_ID from Base_StaffOrganize where User_ID='" + RequestSession.GetSessionUser().UserId + "' )) or Examination_EpId IN( select CEId from PRINOVIO_UserRightCE where  User_ID='" + RequestSession.GetSessionUser().UserId + "' and status=1))");
                 }
             }
-            if (!string.IsNullOrEmpty(examType) && Regex.IsMatch(examType, @"^[0-9A-Za-z_,'\s-]+$")) strWhere.AppendFormat(" AND PRINOVIO_ExaminationPaper.EXAMINATION_EXAMTYPE IN ({0}) ", examType);
+            if (!string.IsNullOrEmpty(examType) && Regex.IsMatch(examType, @"^\s*('[0-9A-Za-z_-]*'|-?[0-9]+)\s*(,\s*('[0-9A-Za-z_-]*'|-?[0-9]+)\s*)*$")) strWhere.AppendFormat(" AND PRINOVIO_ExaminationPaper.EXAMINATION_EXAMTYPE IN ({0}) ", examType);
             int total = 0;
             string TableTitles = string.Empty;
             string _strtable = string.Empty;
