@@ -212,6 +212,11 @@ namespace GARMEREL.Tests.Site
                 { "ExamCompet_Name", "Spring Contest" }, { "ExamCompet_State", "1" }, { "ExamCompet_type", "0" }, { "ExamCompet_MaxUserCount", "10" },
                 { "SortIndex", "0" }, { "users", "48f3889c-af8d-401f-ada2-c383031af92d|用户|admin" }, { "checkbox_cs", "0|" + paper }, { "checkbox_name_0", "新建试卷" } });
             Assert.Contains("操作成功", saved);
+            // 未选参赛人员 / 未选试卷: 页面的提示, 不出错
+            Assert.Contains("用户数量超出限制", admin.PostBack("/Training/ExamPlan/ExamCompet_Form.aspx", null, new Dictionary<string, string> {
+                { "ExamCompet_Name", "Empty Contest" }, { "ExamCompet_State", "1" }, { "ExamCompet_type", "0" }, { "SortIndex", "0" }, { "users", "" }, { "checkbox_cs", "0|" + paper }, { "checkbox_name_0", "新建试卷" } }));
+            Assert.Contains("请选择试卷", admin.PostBack("/Training/ExamPlan/ExamCompet_Form.aspx", null, new Dictionary<string, string> {
+                { "ExamCompet_Name", "Empty Contest" }, { "ExamCompet_State", "1" }, { "ExamCompet_type", "0" }, { "SortIndex", "0" }, { "users", "48f3889c-af8d-401f-ada2-c383031af92d|用户|admin" } }));
             string compet = Regex.Match(admin.Get("/Training/ExamPlan/ExamCompet_List.aspx"), "value=\"([0-9a-f-]{36})\" name=\"checkbox\" /></td><td>Spring Contest</td>").Groups[1].Value;
             Assert.NotEqual("", compet);
 

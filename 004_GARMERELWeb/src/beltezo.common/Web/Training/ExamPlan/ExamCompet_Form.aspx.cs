@@ -164,7 +164,7 @@ namespace GARMEREL.Web.Training.ExamPlan
                 {
                     foreach (PRINOVIO_ExaminationPaper model2 in GetWorkByIds)
                     {
-                        getuserlist += "addNew('" + model2.Examination_EpId + "', '" + model2.Examination_Name + "', '" + model2.Kemu + "');";
+                        getuserlist += "addNew('" + HttpUtility.JavaScriptStringEncode(model2.Examination_EpId + "") + "', '" + HttpUtility.JavaScriptStringEncode(model2.Examination_Name + "") + "', '" + HttpUtility.JavaScriptStringEncode(model2.Kemu + "") + "');";
                     }
                     getuserlist += "$(\"#cslist\").show();";
                 }
@@ -188,7 +188,7 @@ namespace GARMEREL.Web.Training.ExamPlan
             }
 
             string ginUser = Request.Form["users"].ToString();//传递以逗号分隔的用户组ID串
-            if (ginUser.Split(',').Length > 0)
+            if (!string.IsNullOrEmpty(ginUser))
             {
                 #region 计算总的用户数量
                 int PersonCount = 0;
@@ -220,9 +220,9 @@ namespace GARMEREL.Web.Training.ExamPlan
                 //所选课程的数量
                 string checkboxCousre = "", checkboxCousreName = "";
                 int coucount = 0;
-                if (Request.Form["checkbox_cs"].ToString().Split(',').Length > 0)
+                if ((Request.Form["checkbox_cs"] + "").Split(',').Length > 0)
                 {
-                    string[] checkboxcsarr = Request.Form["checkbox_cs"].ToString().Split(',');
+                    string[] checkboxcsarr = (Request.Form["checkbox_cs"] + "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     coucount = checkboxcsarr.Length;
                     for (int i = 0; i < checkboxcsarr.Length; i++)
                     {
