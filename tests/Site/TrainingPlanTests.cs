@@ -26,6 +26,9 @@ namespace GARMEREL.Tests.Site
             string found = c.Post("/Training/UserStudents/User_serlect.ashx", new Dictionary<string, string> { { "json", "{\"userlist\":[\"User_Account|admin\"]}" } });
             fields["users"] = Regex.Match(found, @"\\""User_ID\\"":\\""([0-9a-f-]{36})\\""").Groups[1].Value + "|用户|系统管理员";
             Assert.Contains("操作成功", c.PostBack("/Training/plan/Plan_Form.aspx", null, fields));
+            // 只选参训人员, 不选课程: 照样保存
+            Assert.Contains("操作成功", c.PostBack("/Training/plan/Plan_Form.aspx", null, new Dictionary<string, string> {
+                { "PlanName", "无课程计划" }, { "PlanStarData", "2024-01-01" }, { "PlanEndData", "2024-12-31" }, { "SortIndex", "1" }, { "hege", "buxian" }, { "users", fields["users"] } }));
 
             string list = c.Get("/Training/plan/Plan_List.aspx");
             Assert.Contains("新员工入职培训", list);

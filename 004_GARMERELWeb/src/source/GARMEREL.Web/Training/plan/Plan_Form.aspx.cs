@@ -134,7 +134,7 @@ namespace GARMEREL.Web.Training.plan
                 {
                     m.PCLearning = 0;
                 }
-                getuserlist += "addNew('" + m.Courseware_CsID + "','" + m.Courseware_CsName + "','" +
+                getuserlist += "addNew('" + System.Web.HttpUtility.JavaScriptStringEncode(m.Courseware_CsID) + "','" + System.Web.HttpUtility.JavaScriptStringEncode(m.Courseware_CsName) + "','" +
                                m.PCScredit + "','" + m.PCStype + "','" + m.PCSperiod + "','1','" + m.PCLearning + "');";
             }
             var cstypelist = adocstype.GetAll(" and PlanID='" + _key.Replace("'", "''") + "'");
@@ -144,7 +144,7 @@ namespace GARMEREL.Web.Training.plan
             }
             foreach (var m in cstypelist)
             {
-                getuserlist += "addChapList('" + m.CSTypeID + "','" + m.CSTypeName + "');";
+                getuserlist += "addChapList('" + System.Web.HttpUtility.JavaScriptStringEncode(m.CSTypeID) + "','" + System.Web.HttpUtility.JavaScriptStringEncode(m.CSTypeName) + "');";
             }
         }
 
@@ -310,8 +310,7 @@ namespace GARMEREL.Web.Training.plan
         /// <param name="ID"></param>
         private void TPCSFunction(string ID)
         {
-            string str = Request.Form["checkbox_cs"].ToString();
-            string[] arr = str.Split(',');
+            string[] arr = (Request.Form["checkbox_cs"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             csdal.Delete(ID);
             ADOTKS_Courseware adocs = new ADOTKS_Courseware();
             for (int i = 0; i < arr.Length; i++)
