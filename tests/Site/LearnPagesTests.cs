@@ -51,6 +51,9 @@ namespace GARMEREL.Tests.Site
                 new Dictionary<string, string> { { "Script_Title", "Key point" }, { "Script_Time", "12" }, { "Script_Content", "remember this" }, { "Script_PranterID", "0" } }));
             Assert.Contains("Key point <font color='#999'>[12秒]</font>", c.Get("/Training/Courseware/Courseware_GetScript.ashx?id=" + part));
             Assert.Contains("var fv0= {f: '" + video + "',c: 0,p:1,k: '12',n: 'Key point',b: 0};", c.Get("/Training/Courseware/Courseware_Script.aspx?CoursewareKey=" + id));
+            // 一节的地址也可以是带参数的流地址 (问号后有点)
+            string stream = NewCourse(c, "Stream Course", "http://media.example/play?file=intro.mp4", "");
+            Assert.Contains(">intro<", c.Get("/Training/Courseware/Courseware_Script.aspx?CoursewareKey=" + stream));
         }
 
         [Fact]

@@ -246,11 +246,11 @@ namespace GARMEREL.Web.Training.Courseware
                             select2 = "selected=\"selected\"";
                         }
                         ziyuan += "<li id='list_" + i.ToString() + "'>" +
-                                    "<input type=\"text\" name=\"fileChapters\" value=\"" + item.CoursewareDetail_Chapters + "\" />" +
-                                    "<input type=\"text\" name=\"filename\" value=\"" + houzhui(item.CoursewareDetail_Name) + "\" />" +
+                                    "<input type=\"text\" name=\"fileChapters\" value=\"" + HttpUtility.HtmlAttributeEncode(item.CoursewareDetail_Chapters) + "\" />" +
+                                    "<input type=\"text\" name=\"filename\" value=\"" + HttpUtility.HtmlAttributeEncode(houzhui(item.CoursewareDetail_Name)) + "\" />" +
                                     "<input type=\"text\" name=\"fileSort\" value=\"" + item.CoursewareDetail_Sort + "\" />" +
                                     "<input type=\"hidden\" name=\"filenid\" value=\"" + item.CoursewareDetai_LibId + "\" />"
-                                    + "<input type=\"text\" name=\"filepath\" value=\"" + item.CoursewareDetail_FileResource +
+                                    + "<input type=\"text\" name=\"filepath\" value=\"" + HttpUtility.HtmlAttributeEncode(item.CoursewareDetail_FileResource) +
                                           "\"  style=\"width: 300px\" /><select name=\"fileTrySess\" value=\"" + item.CoursewareDetail_TrySess + "\"><option " + select1 + " value=\"" + LanguageHelper.GetKey("Courseware_yunx") + "\">" + LanguageHelper.GetKey("Courseware_shikan") + "</option><option " + select2 + " value=\"" + LanguageHelper.GetKey("Courseware_buyunx") + "\">" + LanguageHelper.GetKey("Courseware_baom") + "</option></select><input type='button' value='×' onclick='moviedelete(this)'/></li>";
                         i++;
                     }
@@ -269,9 +269,9 @@ namespace GARMEREL.Web.Training.Courseware
             {
                 foreach (PRINOVIO_Shares item in list)
                 {
-                    fujian += "<li ><input type=\"text\" name=\"Sharename\" value=\"" + item.Shares_FileName + "\"  style=\"width:300px;\"/>"
+                    fujian += "<li ><input type=\"text\" name=\"Sharename\" value=\"" + HttpUtility.HtmlAttributeEncode(item.Shares_FileName) + "\"  style=\"width:300px;\"/>"
                            + "<input type=\"hidden\" name=\"Sharerid\" value=\"" + item.Shares_LibId + "\"  style=\"width: 300px\" /><input type=\"text\" name=\"ShareSort\" value=\"" + item.Shares_Sort + "\"  style=\"width: 80px\" />"
-                             + "<input type=\"text\" name=\"Sharepath\" value=\"" + item.Shares_FilePath + "\"  style=\"width: 300px\" /><input type='button' value='×' onclick='moviedelete(this)' title='" + LanguageHelper.GetKey("Delete") + "' /></li>";
+                             + "<input type=\"text\" name=\"Sharepath\" value=\"" + HttpUtility.HtmlAttributeEncode(item.Shares_FilePath) + "\"  style=\"width: 300px\" /><input type='button' value='×' onclick='moviedelete(this)' title='" + LanguageHelper.GetKey("Delete") + "' /></li>";
                 }
             }
             else
@@ -360,7 +360,7 @@ namespace GARMEREL.Web.Training.Courseware
                     htCourseware["Courseware_CsTeacher"] = RM.Common.DotNetBean.RequestSession.GetSessionUser().UserName;
                 }
                 //上传缩略图
-                if (FileUpload1.PostedFile.FileName != "")
+                if (FileUpload1.PostedFile.FileName != "" && !string.Concat(htCourseware["Courseware_CsID"]).Contains(".."))
                 {
                     try
                     {
@@ -443,7 +443,7 @@ namespace GARMEREL.Web.Training.Courseware
                     PRINOVIO_LearnToSet modelset = new ADOTKS_LearnToSet().GetByKey("fsdff5577-b7a4-e2cb-e06e-fb49779e25fe");
                     if (modelset != null)
                     {
-                        if (modelset.Set_IsOpen == 0)
+                        if (modelset.Set_IsOpen == 0 && string.IsNullOrEmpty(Request["CoursewareKey"]))
                         {
                                 //你的培训计划设置
                                 IList listCSType = new ADOTKS_TrainingPlanCSType().GetAll(" and CSTypeID='" + (Courseware_CtId.Value ?? "").Replace("'", "''") + "'");
@@ -739,11 +739,11 @@ namespace GARMEREL.Web.Training.Courseware
             string houzhui = "";
             if (url.IndexOf("?") > 0)
             {
-                houzhui = url.Substring(url.LastIndexOf("."), url.IndexOf("?") - url.LastIndexOf("."));
+                houzhui = url.LastIndexOf(".", url.IndexOf("?")) >= 0 ? url.Substring(url.LastIndexOf(".", url.IndexOf("?")), url.IndexOf("?") - url.LastIndexOf(".", url.IndexOf("?"))) : "";
             }
             else
             {
-                houzhui = url.Substring(url.LastIndexOf("."));
+                houzhui = url.LastIndexOf(".") >= 0 ? url.Substring(url.LastIndexOf(".")) : "";
             }
             return houzhui;
         }
