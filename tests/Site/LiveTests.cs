@@ -71,6 +71,8 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("$(\"#msgedu\").show()", refused);
             Assert.Contains("<div id=\"msgedu\" style=\"display:none;", refused);
             Assert.Equal(NoLive, c.Get("/LiveTelecast/LoadTelecastData.ashx?curIndex=1&keywords=化学").Trim());
+            // 只给授权用户看的直播 (没选用户组) 也照样交给直播服务
+            Assert.Contains("$(\"#msgedu\").show()", c.PostBack("/Training/LiveTelecast/LiveTelecastFrom.aspx", "Save", new Dictionary<string, string>(fields) { ["LiveTelecast_IsOpen"] = "0" }));
             // 买下服务得到的账号: 测试自己写进代码读的 Redis 键
             var redis = new RM.Common.DotNetRedis.HashOperator();
             redis.Set("zhuce_EdupassLiveUserName", "garmerel-test", 0);

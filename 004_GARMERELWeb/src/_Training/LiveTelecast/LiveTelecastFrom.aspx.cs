@@ -149,7 +149,7 @@ namespace GARMEREL.Web.Training.LiveTelecast
             {
                 rid = "";
             }
-            if ((rid.Split(',').Length > 0) && (this.LiveTelecast_IsOpen.Value != "1"))
+            if (!string.IsNullOrEmpty(rid) && (this.LiveTelecast_IsOpen.Value != "1"))
             {
                 //增加用户组信息
                 {
