@@ -334,7 +334,7 @@ namespace GARMEREL.Web.Mall.Backstage
                             url = "/Training/Learn/Learn_Custom.aspx?key=" + item.Courseware_CsID;
                         }
 
-                        if (item.Courseware_CsDiscription.Length > 130)
+                        if (item.Courseware_CsDiscription != null && item.Courseware_CsDiscription.Length > 130)
                         {
                             item.Courseware_CsDiscription = item.Courseware_CsDiscription.Substring(0, 130) + "...";
                         }
@@ -607,7 +607,8 @@ namespace GARMEREL.Web.Mall.Backstage
 
 
             string href = templates.TemplateOver(html.ToString());
-            Mall_Index.CreateHtml(href.ToString(), "BackstageCS", "List" + type + typechild + mon + CsType + orderStyle + strWhere1 + strWhere + es_strWhere + pageIndex);
+            if (RequestSession.GetSessionUser() == null)
+                Mall_Index.CreateHtml(href.ToString(), "BackstageCS", "List" + type + typechild + mon + CsType + orderStyle + strWhere1 + strWhere + es_strWhere + pageIndex);
             Response.Write(href);
             Response.End();
         }
