@@ -156,7 +156,7 @@ namespace GARMEREL.Web.Mall
                 int indexDetail = html.ToString().IndexOf("<$CoursewareDetail");
                 if (indexDetail > 0)
                 {
-                    string classtype = html.ToString().Substring(indexDetail + 19, html.ToString().IndexOf(") $>") - indexDetail - 19);
+                    string classtype = html.ToString().Substring(indexDetail + 19, html.ToString().IndexOf(") $>", indexDetail) - indexDetail - 19);
                     IList<PRINOVIO_CoursewareDetail> data = new ADOTKS_CoursewareDetail().GetCSDetail(id, int.Parse(classtype));
                     if (data != null && data.Count != 0)
                     {
@@ -235,7 +235,7 @@ namespace GARMEREL.Web.Mall
                 int cindex = html.ToString().IndexOf("$TeacherCourseware");
                 if (cindex > 0)
                 {
-                    string classtype = html.ToString().Substring(cindex + 19, html.ToString().IndexOf(") $>") - cindex - 19);
+                    string classtype = html.ToString().Substring(cindex + 19, html.ToString().IndexOf(") $>", cindex) - cindex - 19);
                     string teacherCS = "";
                     if (cs != null)
                     {
