@@ -346,12 +346,12 @@ namespace GARMEREL.Web.Mall.AppendShop
             {
                 _keyValue["AppendProduct_ID"] = code;
                 _keyValue["AppendProduct_CreateDate"] = DateTime.Now;
+                _keyValue["AppendProduct_GlanceCount"] = 0;
+                _keyValue["AppendProduct_GoodCount"] = 0;
+                _keyValue["AppendProduct_BuyCount"] = 0;
             }
 
             _keyValue["AppendProduct_Discription"] = "" + _keyValue["AppendProduct_Discription"];
-            _keyValue["AppendProduct_GlanceCount"] = 0;
-            _keyValue["AppendProduct_GoodCount"] = 0;
-            _keyValue["AppendProduct_BuyCount"] = 0;
             _keyValue["AppendProduct_UPDate"] = DateTime.Now;
             _keyValue["Deletemark"] = 1;
             _keyValue["TypeName"] = AppendProduct_Type.Items[AppendProduct_Type.SelectedIndex].Text;
