@@ -84,7 +84,7 @@ namespace GARMEREL.Web.WeiXin
                     pageHtml.AppendFormat("<li class='if_Left'><div class='if_Name' title='" + LanguageHelper.GetKey("HistoryData_yonghu") + "'><img src='{2}' alt='' onerror='nofind(this)' /><p>{3}</p></div><div class='if_Context'><div>{0}</div><div class='contextDate'>{1}</div></div></li>"
                     , ContextParseHtml(item.WeiXinInfo_Context, item.WeiXinInfo_Type),
                     item.WeiXinInfo_Date.ToString(LanguageHelper.GetKey("DateTime")),
-                    (item.PRINOVIO_WeiXinUser == null ? "/WeiXin/Images/defualtUserImg.gif" : item.PRINOVIO_WeiXinUser.WeiXinUser_UserImg),
+                    HttpUtility.HtmlAttributeEncode(item.PRINOVIO_WeiXinUser == null ? "/WeiXin/Images/defualtUserImg.gif" : item.PRINOVIO_WeiXinUser.WeiXinUser_UserImg),
                     HttpUtility.HtmlEncode(item.PRINOVIO_WeiXinUser == null ? LanguageHelper.GetKey("HistoryData_yonghu") : item.PRINOVIO_WeiXinUser.WeiXinUser_Name));
                 }
             }
