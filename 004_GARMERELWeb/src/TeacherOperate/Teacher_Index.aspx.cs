@@ -28,7 +28,7 @@ namespace GARMEREL.Web.Training.TeacherOperate
                     GotoUrl = "/Training/TeacherOperate/TeacherRight.aspx";
                 }
                 //首页Ifram
-                string bodyerar = "<iframe  src =\"" + HttpUtility.HtmlAttributeEncode(GotoUrl) + "\" frameborder=\"0\" marginheight=\"0\" marginwidth=\"0\" frameborder=\"0\" scrolling=\"auto\" id=\"main\" name=\"main\"  width=\"100%\"></iframe>";
+                string bodyerar = "<iframe  src =\"" + GARMEREL.Web.Mall.Mall_Ifram.SafeUrl(GotoUrl) + "\" frameborder=\"0\" marginheight=\"0\" marginwidth=\"0\" frameborder=\"0\" scrolling=\"auto\" id=\"main\" name=\"main\"  width=\"100%\"></iframe>";
                 strHtml.Replace("<$ToIfram $>", bodyerar).Replace("<$title $>", HttpUtility.HtmlEncode(Title));
             }
 
