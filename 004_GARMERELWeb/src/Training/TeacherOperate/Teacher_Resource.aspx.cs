@@ -44,7 +44,7 @@ namespace GARMEREL.Web.Training.TeacherOperate
             {
                   string temp;
 
-                temp = "<iframe  src =\"" + HttpUtility.HtmlAttributeEncode(url) + "\" frameborder=\"0\" marginheight=\"0\" marginwidth=\"0\" frameborder=\"0\" scrolling=\"auto\" id=\"main\" name=\"main\" width=\"100%\"></iframe>";
+                temp = "<iframe  src =\"" + GARMEREL.Web.Mall.Mall_Ifram.SafeUrl(url) + "\" frameborder=\"0\" marginheight=\"0\" marginwidth=\"0\" frameborder=\"0\" scrolling=\"auto\" id=\"main\" name=\"main\" width=\"100%\"></iframe>";
 
                 sw.Replace("<$ToIfram $>", temp).Replace("<$title $>", HttpUtility.HtmlEncode(title));
              }
