@@ -24,7 +24,7 @@ namespace GARMEREL.Web.Training.TeachingMent
             string titleName = Request["title"];
             if (strbuilder.ToString().IndexOf("ToIfram") > 0)
             {
-                string iframUrl = "<iframe  src =\"" + HttpUtility.HtmlAttributeEncode(urlPath) + "\" frameborder=\"0\" marginheight=\"0\" marginwidth=\"0\" frameborder=\"0\" scrolling=\"auto\" " +
+                string iframUrl = "<iframe  src =\"" + GARMEREL.Web.Mall.Mall_Ifram.SafeUrl(urlPath) + "\" frameborder=\"0\" marginheight=\"0\" marginwidth=\"0\" frameborder=\"0\" scrolling=\"auto\" " +
                                "id=\"main\" name=\"main\" width=\"100%\"></iframe>";
 
                 strbuilder.Replace("<$ToIfram $>", iframUrl).Replace("<$title $>", HttpUtility.HtmlEncode(titleName));
