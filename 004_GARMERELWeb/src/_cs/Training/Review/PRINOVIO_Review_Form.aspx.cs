@@ -102,7 +102,7 @@ namespace GARMEREL.Web.Training.Review
             {
 
                 //作业人
-                string[] users = Request.Form["users"].ToString().Split(',');
+                string[] users = (Request.Form["users"] ?? string.Empty).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 userdal.Delete(retKeyvalue);
                 for (int i = 0; i < users.Length; i++)
                 {
