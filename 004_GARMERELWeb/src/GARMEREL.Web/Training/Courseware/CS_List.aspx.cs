@@ -96,7 +96,7 @@ namespace GARMEREL.Web.Training.Courseware
         /// <summary>
         /// 将逗号分隔的编号转为带引号的SQL列表
         /// </summary>
-        private static string QuoteIdList(string ids)
+        internal static string QuoteIdList(string ids)
         {
             string[] parts = ids.Split(',');
             for (int i = 0; i < parts.Length; i++)

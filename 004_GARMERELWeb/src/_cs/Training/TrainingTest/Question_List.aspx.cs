@@ -93,7 +93,7 @@ namespace GARMEREL.Web.Training.TrainingTest
             if (!string.IsNullOrEmpty(referencePoint))
             {
                 TableTitle = "Question_List";
-                strWhere.AppendFormat(" AND [PRINOVIO_Questions].Questions_ReferencePoint IN ({0})  ", QuoteList(referencePoint));
+                strWhere.AppendFormat(" AND [PRINOVIO_Questions].Questions_ReferencePoint IN ({0})  ", GARMEREL.Web.Training.Courseware.CS_List.QuoteIdList(referencePoint));
             }
             int RecordCount = 0;
             string Keys = string.Empty;
@@ -101,16 +101,6 @@ namespace GARMEREL.Web.Training.TrainingTest
             WinForms winform = new WinForms();
             TableHtml = winform.GetListHTML(TableTitle, strWhere.ToString(), PageControl1.PageIndex, PageControl1.PageSize, out Keys, out newSqlOrder, out RecordCount, false);
             PageControl1.RecordCount = Convert.ToInt32(RecordCount);
-        }
-
-        private static string QuoteList(string list)
-        {
-            string[] parts = list.Split(',');
-            for (int i = 0; i < parts.Length; i++)
-            {
-                parts[i] = "'" + parts[i].Trim().Trim('\'').Replace("'", "''") + "'";
-            }
-            return string.Join(",", parts);
         }
         #endregion
     }

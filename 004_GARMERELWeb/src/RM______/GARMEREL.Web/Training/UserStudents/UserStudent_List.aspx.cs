@@ -96,7 +96,7 @@ namespace GARMEREL.Web.Training.UserStudents
             }
             if (!string.IsNullOrEmpty(_Organization_ID))
             {
-                sb.Append("and user_id in (select User_ID from Base_StaffOrganize where  Organization_ID in(" + ToSqlInList(_Organization_ID) + "))");
+                sb.Append("and user_id in (select User_ID from Base_StaffOrganize where  Organization_ID in(" + GARMEREL.Web.Training.Courseware.CS_List.QuoteIdList(_Organization_ID) + "))");
             }
             Mall_DAL temp = new Mall_DAL();
             DataTable dt1 = new ADOTKS_Courseware().GetStuList(sb, PageControl1.PageSize, PageControl1.PageIndex, ref total);
@@ -174,16 +174,6 @@ namespace GARMEREL.Web.Training.UserStudents
         protected void lbtSearch_Click(object sender, EventArgs e)
         {
             DataBindGrid();
-        }
-        //将逗号分隔的值转换为带引号的SQL列表
-        private static string ToSqlInList(string value)
-        {
-            string[] parts = value.Split(',');
-            for (int i = 0; i < parts.Length; i++)
-            {
-                parts[i] = "'" + parts[i].Trim().Trim('\'').Replace("'", "''") + "'";
-            }
-            return string.Join(",", parts);
         }
         //根据userid获取组织机构
         private string GetOrg(Mall_DAL dal, string userid)
