@@ -8,8 +8,6 @@ namespace GARMEREL.Web.WebService
     /// </summary>
     public class LiveVideo : IHttpHandler
     {
-        private static readonly string[] BlockedExtensions = { ".aspx", ".asp", ".asa", ".ashx", ".asmx", ".ascx", ".asax", ".axd", ".svc", ".master", ".config", ".cshtml", ".vbhtml", ".cer", ".cs", ".vb", ".shtml", ".shtm", ".stm", ".rem", ".soap", ".php", ".jsp", ".exe", ".dll", ".bat", ".cmd", ".htr", ".idc" };
-
         public void ProcessRequest(HttpContext context)
         {
             RM.Common.DotNetCode.LogHelper log = new RM.Common.DotNetCode.LogHelper("LiveUp");
@@ -58,7 +56,7 @@ namespace GARMEREL.Web.WebService
                 string fa = System.IO.Path.GetFileName(hpf.FileName);
                 log.WriteLog("获取录像名:" + fa);
                 string extension =System.IO. Path.GetExtension(fa.TrimEnd('.', ' ')).ToLower();
-                if (fa.Contains(":") || Array.IndexOf(BlockedExtensions, extension) >= 0)
+                if (fa.Contains(":") || GARMEREL.Web.Live.FileHandler.IsBlockedExtension(extension))
                 {
                     log.WriteLog("文件类型不允许:" + fa);
                     context.Response.Write(1);

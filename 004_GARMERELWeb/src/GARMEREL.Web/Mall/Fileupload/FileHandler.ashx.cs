@@ -76,9 +76,9 @@ namespace GARMEREL.Web.Live
             context.Response.Write(outurl);
         }
 
-        private static readonly string[] blockedExtensions = { ".aspx", ".asp", ".asa", ".ashx", ".asmx", ".ascx", ".asax", ".axd", ".svc", ".master", ".config", ".cshtml", ".vbhtml", ".cs", ".vb", ".dll", ".exe", ".bat", ".cmd", ".php", ".jsp", ".cer", ".cdx", ".shtml", ".shtm", ".stm", ".soap", ".rem", ".xamlx" };
+        private static readonly string[] blockedExtensions = { ".aspx", ".asp", ".asa", ".ashx", ".asmx", ".ascx", ".asax", ".axd", ".svc", ".master", ".config", ".cshtml", ".vbhtml", ".cs", ".vb", ".dll", ".exe", ".bat", ".cmd", ".php", ".jsp", ".cer", ".cdx", ".shtml", ".shtm", ".stm", ".soap", ".rem", ".xamlx", ".htr", ".idc" };
 
-        private static bool IsBlockedExtension(string extension)
+        internal static bool IsBlockedExtension(string extension)
         {
             string ext = (extension ?? "").Trim().TrimEnd('.').ToLowerInvariant();
             return Array.IndexOf(blockedExtensions, ext) >= 0;

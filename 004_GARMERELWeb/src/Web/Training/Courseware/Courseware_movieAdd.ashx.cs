@@ -22,7 +22,7 @@ namespace GARMEREL.Web.Training.Courseware
                 
                 string fileName = System.IO.Path.GetFileName(file2.FileName).TrimEnd('.', ' ');
                 string post_file_name = System.IO.Path.GetExtension(fileName).ToLower();
-                if (post_file_name.IndexOf("asp") > 0 || IsBlockedExtension(post_file_name))
+                if (post_file_name.IndexOf("asp") > 0 || GARMEREL.Web.Live.FileHandler.IsBlockedExtension(post_file_name))
                 {
                     context.Response.Write("4");
                     context.Response.End();
@@ -54,12 +54,6 @@ namespace GARMEREL.Web.Training.Courseware
                 context.Response.Write("4");
                 context.Response.End();
             }
-        }
-
-        private static bool IsBlockedExtension(string ext)
-        {
-            string[] blocked = { ".ashx", ".asmx", ".axd", ".asa", ".cer", ".config", ".cshtml", ".vbhtml", ".svc", ".soap", ".rem", ".xamlx", ".shtm", ".shtml", ".stm" };
-            return Array.IndexOf(blocked, ext) >= 0;
         }
 
         public bool IsReusable
