@@ -739,11 +739,13 @@ namespace GARMEREL.Web.Training.Courseware
             string houzhui = "";
             if (url.IndexOf("?") > 0)
             {
-                houzhui = url.LastIndexOf(".", url.IndexOf("?")) >= 0 ? url.Substring(url.LastIndexOf(".", url.IndexOf("?")), url.IndexOf("?") - url.LastIndexOf(".", url.IndexOf("?"))) : "";
+                int dot = url.LastIndexOf(".", url.IndexOf("?"));
+                houzhui = dot >= 0 ? url.Substring(dot, url.IndexOf("?") - dot) : "";
             }
             else
             {
-                houzhui = url.LastIndexOf(".") >= 0 ? url.Substring(url.LastIndexOf(".")) : "";
+                int dot = url.LastIndexOf(".");
+                houzhui = dot >= 0 ? url.Substring(dot) : "";
             }
             return houzhui;
         }
