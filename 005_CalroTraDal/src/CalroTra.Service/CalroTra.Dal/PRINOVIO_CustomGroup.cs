@@ -148,6 +148,7 @@ namespace CalroTra.Dal
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append(@" select a.cgid,a.cgfid,a.cgname,a.CustomGroup_Organize,a.remark1,bb.num_bb from PRINOVIO_CustomGroup a left join (select cgid,sum(num) num_bb from  PRINOVIO_CustomDetail b left join (select courseware_csid,count(1) num  from PRINOVIO_Schedule group by  courseware_csid) c on b.csid=c.courseware_csid group by cgid) bb on a.cgid=bb.cgid  ");
+            strSql.Append(" WHERE 1=1 " + sqlwhere);
             return idb.GetDataTableBySQL(strSql);
         }
         /// <summary>
