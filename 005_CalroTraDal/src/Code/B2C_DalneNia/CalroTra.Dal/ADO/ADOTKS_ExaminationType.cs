@@ -153,7 +153,7 @@ namespace CalroTra.Dal
             if (!getType)
                 strSql.Append("SELECT  TOP 1 * FROM [PRINOVIO_ExaminationType] WHERE [DeleteMark]=1");
             else
-                strSql.Append(@"SELECT TOP 1 * FROM [PRINOVIO_ExaminationType] WHERE [ExaminationType_Name]='问卷' or ExaminationType_EtId='72f6cd82-430c-493b-baf2-b3fab2ab4d62' AND  [DeleteMark]=1");
+                strSql.Append(@"SELECT TOP 1 * FROM [PRINOVIO_ExaminationType] WHERE ([ExaminationType_Name]='问卷' or ExaminationType_EtId='72f6cd82-430c-493b-baf2-b3fab2ab4d62') AND  [DeleteMark]=1");
 
             var list = idb.GetDataTableBySQL(strSql, "", "", 300);
             List<PRINOVIO_ExaminationType> examType = new List<PRINOVIO_ExaminationType>();
