@@ -99,8 +99,9 @@ namespace CalroTra.Dal
         /// <returns>数量</returns>
         public object GetShopCartCount(string Product_ID,string orderid,string where)
         {
-            StringBuilder strSql = new StringBuilder("select isnull(count(*),0) from Finance_OrderInfo where Product_ID='" + Product_ID + "' and Order_ID='" + orderid + "'" + where);
-            return idb.GetObjectValue(strSql);
+            StringBuilder strSql = new StringBuilder("select isnull(count(*),0) from Finance_OrderInfo where Product_ID=@Product_ID and Order_ID=@Order_ID" + where);
+            SqlParam[] parameters = { new SqlParam("@Product_ID", Product_ID), new SqlParam("@Order_ID", orderid) };
+            return idb.GetObjectValue(strSql, parameters);
         }
 
         /// <summary>
@@ -133,8 +134,9 @@ namespace CalroTra.Dal
         public DataTable GetOrderInfoSelectCowe(string userid)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("SELECT  Account_ID,Account_POS,Account_Cash,UserName,Account_Date,OrderInfo_ID,Order_ID,Product_ID,Product_Name,Product_Type,Product_Unit,Product_Price,Product_Number,Product_ZPrice,Product_Remarks,Finance_OrderInfo.DeleteMark,Order_Postage,Order_EndTime,append_productid,appendproduct_name FROM Finance_OrderInfo left join base_appendproduct on append_productid = appendproduct_id left join Finance_Account on Account_OrderID=Order_ID  where Member_ID='" + userid + "' and Finance_OrderInfo.deletemark= 1");
-            return idb.GetDataTableBySQL(strSql);
+            strSql.Append("SELECT  Account_ID,Account_POS,Account_Cash,UserName,Account_Date,OrderInfo_ID,Order_ID,Product_ID,Product_Name,Product_Type,Product_Unit,Product_Price,Product_Number,Product_ZPrice,Product_Remarks,Finance_OrderInfo.DeleteMark,Order_Postage,Order_EndTime,append_productid,appendproduct_name FROM Finance_OrderInfo left join base_appendproduct on append_productid = appendproduct_id left join Finance_Account on Account_OrderID=Order_ID  where Member_ID=@Member_ID and Finance_OrderInfo.deletemark= 1");
+            SqlParam[] parameters = { new SqlParam("@Member_ID", userid) };
+            return idb.GetDataTableBySQL(strSql, parameters);
         }
         /// <summary>
         /// 查询用户订单详情
@@ -166,8 +168,8 @@ namespace CalroTra.Dal
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("UPDATE Finance_OrderInfo SET ");
-            strSql.Append(" Order_EndTime=Order_EndTime@,Order_ID=@Order_ID,Product_ID=@Product_ID,Product_Name=@Product_Name,Product_Type=@Product_Type,Product_Unit=@Product_Unit,Product_Price=@Product_Price,Product_Number=@Product_Number,Product_ZPrice=@Product_ZPrice,Product_Remarks=@Product_Remarks,DeleteMark=@DeleteMark,Order_Postage=@Order_Postage");
-            strSql.Append(" WHERE 1=1 ");
+            strSql.Append(" Order_EndTime=@Order_EndTime,Order_ID=@Order_ID,Product_ID=@Product_ID,Product_Name=@Product_Name,Product_Type=@Product_Type,Product_Unit=@Product_Unit,Product_Price=@Product_Price,Product_Number=@Product_Number,Product_ZPrice=@Product_ZPrice,Product_Remarks=@Product_Remarks,DeleteMark=@DeleteMark,Order_Postage=@Order_Postage");
+            strSql.Append(" WHERE OrderInfo_ID=@OrderInfo_ID ");
             SqlParam[] parameters = { 
 			   new SqlParam("@Order_ID", finance_OrderInfo.Order_ID),
                     new SqlParam("@Product_ID", finance_OrderInfo.Product_ID),
@@ -180,7 +182,8 @@ namespace CalroTra.Dal
                     new SqlParam("@Product_Remarks", finance_OrderInfo.Product_Remarks),
                     new SqlParam("@DeleteMark", finance_OrderInfo.DeleteMark),
                     new SqlParam("@Order_Postage", finance_OrderInfo.Order_Postage),
-                    new SqlParam("@Order_EndTime", finance_OrderInfo.Order_EndTime)};
+                    new SqlParam("@Order_EndTime", finance_OrderInfo.Order_EndTime),
+                    new SqlParam("@OrderInfo_ID", finance_OrderInfo.OrderInfo_ID)};
             return idb.ExecuteBySql(strSql, parameters);
         }
 
@@ -314,14 +317,15 @@ namespace CalroTra.Dal
         public int GetByCartCount(string userid)
         {
             StringBuilder strSql = new StringBuilder("select SUM(cc) from (select count(*) as cc from " +
-                "(select count(*) as aa from Finance_OrderInfo where Order_ID in (select Order_ID from Finance_Order where Order_Complete='3' and  Order_UserID='" + userid + "') and Append_ProductID <>''" +
+                "(select count(*) as aa from Finance_OrderInfo where Order_ID in (select Order_ID from Finance_Order where Order_Complete='3' and  Order_UserID=@Order_UserID) and Append_ProductID <>''" +
                 "group by Append_ProductID) as bb union all (select count(*) as cc from Finance_OrderInfo where Order_ID in (select Order_ID from Finance_Order where Order_Complete='3'" +
-                " and  Order_UserID='" + userid + "')and Append_ProductID ='')) as bb");
-            if (idb.GetObjectValue(strSql) == null)
+                " and  Order_UserID=@Order_UserID)and Append_ProductID ='')) as bb");
+            SqlParam[] parameters = { new SqlParam("@Order_UserID", userid) };
+            if (idb.GetObjectValue(strSql, parameters) == null)
             {
                 return 0;
             }
-            return (int)idb.GetObjectValue(strSql);
+            return (int)idb.GetObjectValue(strSql, parameters);
         }
         /// <summary>
         /// 查询购物车
@@ -331,23 +335,40 @@ namespace CalroTra.Dal
         {
             StringBuilder strSql = new StringBuilder("select orderinfo_id,product_id,product_name,Product_Price,Append_ProductID,Product_Type from Finance_OrderInfo " +
                                                      "where deletemark=1 and Order_ID=" +
-                                                     "(select Order_ID from Finance_Order where Order_Complete='3' and Order_UserID='" + userid + "')");
-            return idb.GetDataTableBySQL(strSql);
+                                                     "(select Order_ID from Finance_Order where Order_Complete='3' and Order_UserID=@Order_UserID)");
+            SqlParam[] parameters = { new SqlParam("@Order_UserID", userid) };
+            return idb.GetDataTableBySQL(strSql, parameters);
         }
         public DataTable GetByCartAppend(string userid)
         {
             StringBuilder strSql = new StringBuilder("select AppendProduct_ID,AppendProduct_Name,AppendProduct_Type,AppendProduct_Photo," +
                                                      "AppendProduct_Price from Base_AppendProduct" +
-                                                     " where AppendProduct_ID in(select DISTINCT Append_ProductID from Finance_OrderInfo where Order_ID=(select Order_ID from Finance_Order where Order_Complete='3' and Order_UserID='" + userid + "'))");
-            return idb.GetDataTableBySQL(strSql);
+                                                     " where AppendProduct_ID in(select DISTINCT Append_ProductID from Finance_OrderInfo where Order_ID=(select Order_ID from Finance_Order where Order_Complete='3' and Order_UserID=@Order_UserID))");
+            SqlParam[] parameters = { new SqlParam("@Order_UserID", userid) };
+            return idb.GetDataTableBySQL(strSql, parameters);
         }
         public int DelByCart(string shop, string append, string userid)
         {
+            ArrayList param = new ArrayList();
+            param.Add(new SqlParam("@Order_UserID", userid));
             StringBuilder strSql = new StringBuilder("delete Finance_OrderInfo " +
                 "  where Order_ID=(select top 1 Order_ID from Finance_Order " +
-                "where Order_UserID=@Order_UserID and Order_Complete='3') and (Product_ID in(" + shop + ") or Append_ProductID in(" + append + "))");
-            SqlParam[] parameters = { new SqlParam("@Order_UserID", userid) };
+                "where Order_UserID=@Order_UserID and Order_Complete='3') and (Product_ID in(" + BuildInList(shop, "@Shop_ID", param) + ") or Append_ProductID in(" + BuildInList(append, "@Append_ID", param) + "))");
+            SqlParam[] parameters = (SqlParam[])param.ToArray(typeof(SqlParam));
             return idb.ExecuteBySql(strSql, parameters);
+        }
+
+        private static string BuildInList(string list, string prefix, ArrayList param)
+        {
+            StringBuilder names = new StringBuilder();
+            string[] items = list.Split(',');
+            for (int i = 0; i < items.Length; i++)
+            {
+                if (i > 0) names.Append(",");
+                names.Append(prefix + i);
+                param.Add(new SqlParam(prefix + i, items[i].Trim().Trim('\'')));
+            }
+            return names.ToString();
         }
 
         /// <summary>
@@ -373,8 +394,11 @@ namespace CalroTra.Dal
         public int deleteShopCart(string id, string userid)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("delete Finance_OrderInfo where Order_ID in (select Order_ID from Finance_Order where Order_MemberID=@Order_MemberID and Order_Complete=3) and (Product_ID in(" + id + ") or Append_ProductID in(" + id + ")) ");
-            SqlParam[] parameters = { new SqlParam("@Order_MemberID", userid) };
+            ArrayList param = new ArrayList();
+            param.Add(new SqlParam("@Order_MemberID", userid));
+            string idList = BuildInList(id, "@Cart_ID", param);
+            strSql.Append("delete Finance_OrderInfo where Order_ID in (select Order_ID from Finance_Order where Order_MemberID=@Order_MemberID and Order_Complete=3) and (Product_ID in(" + idList + ") or Append_ProductID in(" + idList + ")) ");
+            SqlParam[] parameters = (SqlParam[])param.ToArray(typeof(SqlParam));
             return idb.ExecuteBySql(strSql, parameters);
         }
 

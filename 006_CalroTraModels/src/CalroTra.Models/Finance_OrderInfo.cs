@@ -8,6 +8,7 @@ namespace CalroTra.Models
     [Serializable]
     public class Finance_OrderInfo
     {
+        public int OrderInfo_ID { get; set; }
         public string Order_ID { get; set; }
         public string Product_ID { get; set; }
         public string Product_Name { get; set; }
