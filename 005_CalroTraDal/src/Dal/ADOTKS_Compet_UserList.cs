@@ -51,7 +51,7 @@ SqlParam[] parameters = {
     public int Update(PRINOVIO_Compet_UserList prinoVio_Compet_UserList)
     {
         StringBuilder strSql = new StringBuilder();
-strSql.Append("UPDATE PRINOVIO_Compet_UserList SET CUID=@CUID,ExamCompet_Id=@ExamCompet_Id,User_ID=@User_ID,cu_datetime=@cu_datetime WHERE 1=1 ");
+strSql.Append("UPDATE PRINOVIO_Compet_UserList SET CUID=@CUID,ExamCompet_Id=@ExamCompet_Id,User_ID=@User_ID,cu_datetime=@cu_datetime WHERE 1=1  AND CUID=@CUID ");
 SqlParam[] parameters = {
          new SqlParam("@CUID", prinoVio_Compet_UserList.CUID),
          new SqlParam("@ExamCompet_Id", prinoVio_Compet_UserList.ExamCompet_Id),
