@@ -54,7 +54,7 @@ SqlParam[] parameters = {
     public int Update(PRINOVIO_DownloadDermission prinoVio_DownloadDermission)
     {
         StringBuilder strSql = new StringBuilder();
-strSql.Append("UPDATE PRINOVIO_DownloadDermission SET DD_ID=@DD_ID,DD_CSID=@DD_CSID,DD_AttachmentID=@DD_AttachmentID,DD_ClassID=@DD_ClassID,deletemark=@deletemark,DD_Type=@DD_Type,DD_ClassName=@DD_ClassName,DD_Class=@DD_Class WHERE 1=1 ");
+strSql.Append("UPDATE PRINOVIO_DownloadDermission SET DD_ID=@DD_ID,DD_CSID=@DD_CSID,DD_AttachmentID=@DD_AttachmentID,DD_ClassID=@DD_ClassID,deletemark=@deletemark,DD_Type=@DD_Type,DD_ClassName=@DD_ClassName,DD_Class=@DD_Class WHERE 1=1  AND DD_ID=@DD_ID ");
 SqlParam[] parameters = {
          new SqlParam("@DD_ID", prinoVio_DownloadDermission.DD_ID),
          new SqlParam("@DD_CSID", prinoVio_DownloadDermission.DD_CSID),
