@@ -112,7 +112,7 @@ namespace CalroTra.Dal
              
              SqlParam[] parm={ 
 				new SqlParam("@Questions_Id",id)}; 
-             int result = idb.ExecuteBySql(strSql, parm); 
+             int result = idb.GetDataListBySQL<CalroTra.Models.PRINOVIO_QuestionsCollect>(strSql, parm, "", "", 300).Count; 
              if (result>0)
              {
                  return true;
