@@ -25,9 +25,11 @@ namespace CalroTra.Dal
 		public static int Add(PRINOVIO_ToolResuSou prinoVio_ToolResuSou)
 		{
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("INSERT INTO PRINOVIO_ToolResuSou (ToolResuSou_Id,ToolResuSou_ExamId,ToolResuSou_Name,ToolResuSou_Chinese,ToolResuSou_Math,ToolResuSou_English,ToolResuSou_Physics,ToolResuSou_Chem,ToolResuSou_Politics,ToolResuSou_History,ToolResuSou_Class,ToolResuSou_ClassTeacher,ToolResuSou_SumResult,ToolResuSou_ExamCode_Id,ToolResuSou_ClassRanking,ToolResuSou_SchoolRanking,ToolResuSou_Former,ToolResuSou_Compare) VALUES (@ToolResuSou_Id,@ToolResuSou_ExamId,@ToolResuSou_Name,@ToolResuSou_Chinese,@ToolResuSou_Math,@ToolResuSou_English,@ToolResuSou_Physics,@ToolResuSou_Chem,@ToolResuSou_Politics,@ToolResuSou_History,@ToolResuSou_Class,@ToolResuSou_ClassTeacher,@ToolResuSou_SumResult,@ToolResuSou_ExamCode_Id,@ToolResuSou_ClassRanking,@ToolResuSou_SchoolRanking,@ToolResuSou_Former,@ToolResuSou_Compare)");
+            strSql.Append("INSERT INTO PRINOVIO_ToolResuSou (ToolResuSou_Id,ToolResuSou_ExamId,ToolResuSou_Name,ToolResuSou_Chinese,ToolResuSou_Math,ToolResuSou_English,ToolResuSou_Physics,ToolResuSou_Chem,ToolResuSou_Politics,ToolResuSou_History,ToolResuSou_Organism,ToolResuSou_Geography,ToolResuSou_Class,ToolResuSou_ClassTeacher,ToolResuSou_SumResult,ToolResuSou_ExamCode_Id,ToolResuSou_ClassRanking,ToolResuSou_SchoolRanking,ToolResuSou_Former,ToolResuSou_Compare) VALUES (@ToolResuSou_Id,@ToolResuSou_ExamId,@ToolResuSou_Name,@ToolResuSou_Chinese,@ToolResuSou_Math,@ToolResuSou_English,@ToolResuSou_Physics,@ToolResuSou_Chem,@ToolResuSou_Politics,@ToolResuSou_History,@ToolResuSou_Organism,@ToolResuSou_Geography,@ToolResuSou_Class,@ToolResuSou_ClassTeacher,@ToolResuSou_SumResult,@ToolResuSou_ExamCode_Id,@ToolResuSou_ClassRanking,@ToolResuSou_SchoolRanking,@ToolResuSou_Former,@ToolResuSou_Compare)");
 
             SqlParam[] parameters = {
+                        new SqlParam("@ToolResuSou_Organism",prinoVio_ToolResuSou.ToolResuSou_Organism),
+                        new SqlParam("@ToolResuSou_Geography",prinoVio_ToolResuSou.ToolResuSou_Geography),
 			            new SqlParam("@ToolResuSou_Id",prinoVio_ToolResuSou.ToolResuSou_Id),            
                         new SqlParam("@ToolResuSou_ExamId",prinoVio_ToolResuSou.ToolResuSou_ExamId),            
                         new SqlParam("@ToolResuSou_Name",prinoVio_ToolResuSou.ToolResuSou_Name),            
@@ -59,9 +61,11 @@ namespace CalroTra.Dal
 		{
             StringBuilder strSql = new StringBuilder();
 
-            strSql.Append("UPDATE PRINOVIO_ToolResuSou SET ToolResuSou_ExamId=@ToolResuSou_ExamId,ToolResuSou_Name=@ToolResuSou_Name,ToolResuSou_Chinese=@ToolResuSou_Chinese,ToolResuSou_Math=@ToolResuSou_Math,ToolResuSou_English=@ToolResuSou_English,ToolResuSou_Physics=@ToolResuSou_Physics,ToolResuSou_Chem=@ToolResuSou_Chem,ToolResuSou_Politics=@ToolResuSou_Politics,ToolResuSou_History=@ToolResuSou_History,ToolResuSou_Class=@ToolResuSou_Class,ToolResuSou_ClassTeacher=@ToolResuSou_ClassTeacher,ToolResuSou_SumResult=@ToolResuSou_SumResult,ToolResuSou_ExamCode_Id=@ToolResuSou_ExamCode_Id,ToolResuSou_ClassRanking=@ToolResuSou_ClassRanking,ToolResuSou_SchoolRanking=@ToolResuSou_SchoolRanking,ToolResuSou_Former=@ToolResuSou_Former,ToolResuSou_Compare=@ToolResuSou_Compare WHERE ToolResuSou_Id=@ToolResuSou_Id ");
+            strSql.Append("UPDATE PRINOVIO_ToolResuSou SET ToolResuSou_ExamId=@ToolResuSou_ExamId,ToolResuSou_Name=@ToolResuSou_Name,ToolResuSou_Chinese=@ToolResuSou_Chinese,ToolResuSou_Math=@ToolResuSou_Math,ToolResuSou_English=@ToolResuSou_English,ToolResuSou_Physics=@ToolResuSou_Physics,ToolResuSou_Chem=@ToolResuSou_Chem,ToolResuSou_Politics=@ToolResuSou_Politics,ToolResuSou_History=@ToolResuSou_History,ToolResuSou_Organism=@ToolResuSou_Organism,ToolResuSou_Geography=@ToolResuSou_Geography,ToolResuSou_Class=@ToolResuSou_Class,ToolResuSou_ClassTeacher=@ToolResuSou_ClassTeacher,ToolResuSou_SumResult=@ToolResuSou_SumResult,ToolResuSou_ExamCode_Id=@ToolResuSou_ExamCode_Id,ToolResuSou_ClassRanking=@ToolResuSou_ClassRanking,ToolResuSou_SchoolRanking=@ToolResuSou_SchoolRanking,ToolResuSou_Former=@ToolResuSou_Former,ToolResuSou_Compare=@ToolResuSou_Compare WHERE ToolResuSou_Id=@ToolResuSou_Id ");
 
             SqlParam[] parameters = {
+                        new SqlParam("@ToolResuSou_Organism",prinoVio_ToolResuSou.ToolResuSou_Organism),
+                        new SqlParam("@ToolResuSou_Geography",prinoVio_ToolResuSou.ToolResuSou_Geography),
 			            new SqlParam("@ToolResuSou_Id",prinoVio_ToolResuSou.ToolResuSou_Id),            
                         new SqlParam("@ToolResuSou_ExamId",prinoVio_ToolResuSou.ToolResuSou_ExamId),            
                         new SqlParam("@ToolResuSou_Name",prinoVio_ToolResuSou.ToolResuSou_Name),            
@@ -142,7 +146,7 @@ namespace CalroTra.Dal
         {
             StringBuilder strSql = new StringBuilder("SELECT  ToolResuSou_Id,ToolResuSou_ExamId,ToolResuSou_Name,ToolResuSou_Chinese,ToolResuSou_Math,ToolResuSou_English,ToolResuSou_Physics,ToolResuSou_Chem,ToolResuSou_Politics,ToolResuSou_History,ToolResuSou_Class,ToolResuSou_ClassTeacher,ToolResuSou_SumResult,ToolResuSou_ExamCode_Id,ToolResuSou_ClassRanking,ToolResuSou_SchoolRanking,ToolResuSou_Former,ToolResuSou_Compare FROM PRINOVIO_ToolResuSou  WHERE 1=1 ");
             if (!string.IsNullOrEmpty(whereSql)) strSql.AppendFormat(whereSql);
-            return idb.GetPageList<PRINOVIO_ToolStaResu>(strSql.ToString(), null, "ToolResuSou_Name", string.Empty, pageIndex, pageSize, ref dataCount);
+            return idb.GetPageList<PRINOVIO_ToolResuSou>(strSql.ToString(), null, "ToolResuSou_Name", string.Empty, pageIndex, pageSize, ref dataCount);
         }
         /// <summary>
         /// 获取class集
