@@ -78,7 +78,7 @@ namespace CalroTra.Dal
 			  "Account_Date=@Account_Date," +
 			  "Account_Explain=@Account_Explain," +
 			  "Account_State=@Account_State"+
-	          " WHERE 1=1 ");
+	          " WHERE 1=1 AND Account_ID=@Account_ID ");
 
 	   SqlParam[] parameters =
 				{
