@@ -39,7 +39,7 @@ public class ADOBase_pwdRetriev
 		"useraccount=@useraccount," +
 		"retriveDate=@retriveDate," +
 		"effectime=@effectime" +
-        " WHERE 1=1 ");
+        " WHERE 1=1 AND namemd=@namemd ");
 
    SqlParam[] parameters =
 			{
