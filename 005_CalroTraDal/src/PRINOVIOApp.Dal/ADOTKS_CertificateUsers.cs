@@ -124,7 +124,7 @@ namespace CalroTra.Dal
 
         public static IList GetCertByUser_id(string userId)
         {
-            StringBuilder strSql = new StringBuilder(@" select * from dbo.PRINOVIO_CertificateUsers where CertificateUsers_userid = @userId and
+            StringBuilder strSql = new StringBuilder(@" select * from dbo.PRINOVIO_CertificateUsers where DeleteMark=1 and CertificateUsers_userid = @userId and
 (CertificateUsers_Date IS NULL OR DATEDIFF(minute,GETDATE(),CertificateUsers_Date)<=0 ) AND (CertificateUsers_EndDate IS NULL OR DATEDIFF(minute,GETDATE(),CertificateUsers_EndDate)>=0)");
             SqlParam[] parametersto =
 			{
