@@ -94,7 +94,7 @@ namespace CalroTra.Dal
 		/// </summary>
         public DataTable GetAllPage(string sqlwhere, string orderstr, string ordertype, int PageIndex, int PageSize, ref int Count)
 		{
-           string sql = "select top "+ PageSize + " ShopWare_ID as [KEY],ShopWare_Name ,ShopWare_Price,ShopWare_Unit , substring(ShopWare_Discription,0,20)  as ShopWare_Discription,(select CoursewareType_CtName from  PRINOVIO_CoursewareType where CoursewareType_CtId=ShopWare_Type) as ShopWare_Type,ShopWare_CreateDate  from Base_AppendShopWare where ShopWare_ID not in (select top(("+ PageIndex + "-1)*"+ PageSize + ") ShopWare_ID from Base_AppendShopWare where deletemark=1 "+ sqlwhere + ") and deletemark=1 "+ sqlwhere + " ";
+           string sql = "select ShopWare_ID as [KEY],ShopWare_Name ,ShopWare_Price,ShopWare_Unit , substring(ShopWare_Discription,0,20)  as ShopWare_Discription,(select CoursewareType_CtName from  PRINOVIO_CoursewareType where CoursewareType_CtId=ShopWare_Type) as ShopWare_Type,ShopWare_CreateDate  from Base_AppendShopWare where deletemark=1 "+ sqlwhere + " ";
            
 			return idb.GetPageList(sql, null, orderstr, ordertype, PageIndex, PageSize, ref Count, "", "", 300);
 		}
