@@ -86,7 +86,7 @@ namespace CalroTra.Dal
         public static IList GetAll()
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("SELECT  ExamRandom_Id,ExamRandom_ExamId,ExamRandom_TypeId,ExamRandom_QueCount,ExamRandom_Proportion,DeleteMark FROM PRINOVIO_ExamRandom WHERE DeleteMark=1 ");
+            strSql.Append("SELECT  ExamRandom_Id,ExamRandom_ExamId,ExamRandom_TypeId,ExamRandom_QueCount,ExamRandom_Proportion,ExamRandom_QtId,ExamRandom_Lv,DeleteMark FROM PRINOVIO_ExamRandom WHERE DeleteMark=1 ");
             return idb.GetDataListBySQL<PRINOVIO_ExamRandom>(strSql, "", "", 300);
         }
         /// <summary>
