@@ -310,7 +310,7 @@ namespace CalroTra.Dal
                                                     WHERE Examination_TypeName<>'问卷' and Examination_ExamTypeId<>'72f6cd82-430c-493b-baf2-b3fab2ab4d62'  
                                                     AND [PRINOVIO_Questions].[DeleteMark]=1 AND [PRINOVIO_ExamDetail].[DeleteMark]=1
  AND ([PRINOVIO_Questions].Questions_FID is null or [PRINOVIO_Questions].Questions_FID='' or [PRINOVIO_Questions].Questions_FID='0') 
-                                                    AND Questions_ReferencePoint in(select Courseware_CtId from PRINOVIO_CoursewareType where CoursewareType_ParentId=@Courseware_CtId or Courseware_CtId=@Courseware_CtId)
+                                                    AND Questions_ReferencePoint in(select CoursewareType_CtId from PRINOVIO_CoursewareType where CoursewareType_ParentId=@Courseware_CtId or CoursewareType_CtId=@Courseware_CtId)
                                                     AND ExamDetail_Id=(
 			                                                    SELECT MIN(ExamDetail_Id) 
 			                                                    FROM PRINOVIO_ExamDetail AS TEMP  
@@ -349,8 +349,16 @@ namespace CalroTra.Dal
         public int DeleteCt(string ctid)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("delete PRINOVIO_CoursewareType where CoursewareType_CtId in(" + ctid + ")");
-            return idb.ExecuteBySql(strSql);
+            string[] ids = ctid.Split(',');
+            SqlParam[] parameters = new SqlParam[ids.Length];
+            strSql.Append("delete PRINOVIO_CoursewareType where CoursewareType_CtId in(");
+            for (int i = 0; i < ids.Length; i++)
+            {
+                strSql.Append(i == 0 ? "" : ",").Append("@CtId" + i);
+                parameters[i] = new SqlParam("@CtId" + i, ids[i].Trim().Trim('\'').Trim());
+            }
+            strSql.Append(")");
+            return idb.ExecuteBySql(strSql, parameters);
         }
 
       
