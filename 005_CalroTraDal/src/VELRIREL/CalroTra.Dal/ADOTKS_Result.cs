@@ -34,7 +34,7 @@ namespace CalroTra.Dal
                             new SqlParam("@Result_ExamPlanId", prinoVio_Result.Result_ExamPlanId),
                             new SqlParam("@Result_State", prinoVio_Result.Result_State),
                             new SqlParam("@Result_ToUserName", prinoVio_Result.Result_ToUserName),
-                            new SqlParam("@Result_IsCorrect", prinoVio_Result.Result_IsThrough),
+                            new SqlParam("@Result_IsCorrect", prinoVio_Result.Result_IsCorrect),
                             new SqlParam("@Result_ExamId", prinoVio_Result.Result_ExamId),
                             new SqlParam("@Result_Accuracy", prinoVio_Result.Result_Accuracy),
                             new SqlParam("@Result_WrongQuestion", prinoVio_Result.Result_WrongQuestion),
@@ -79,7 +79,7 @@ namespace CalroTra.Dal
                             new SqlParam("@Result_Id", prinoVio_Result.Result_Id),
                             new SqlParam("@Result_ExamPlanId", prinoVio_Result.Result_ExamPlanId),
                             new SqlParam("@Result_ToUserName", prinoVio_Result.Result_ToUserName),
-                            new SqlParam("@Result_IsCorrect", prinoVio_Result.Result_IsThrough),
+                            new SqlParam("@Result_IsCorrect", prinoVio_Result.Result_IsCorrect),
                             new SqlParam("@Result_State", prinoVio_Result.Result_State),
                             new SqlParam("@Result_ExamId", prinoVio_Result.Result_ExamId),
                             new SqlParam("@Result_Accuracy", prinoVio_Result.Result_Accuracy),
@@ -357,9 +357,10 @@ IList list= idb.GetDataListBySQL<PRINOVIO_Result>(strSql, parameters, "ADOTKS_Re
     public  int GetUserResultExamCount(string examid,string userid)
     { 
          StringBuilder strSqlcount = new StringBuilder();
-         strSqlcount.Append("select count(distinct(Result_ExamId)) from PRINOVIO_Result where Result_ResultToMember=@Result_ResultToMember and Result_ExamId in('')");
+         strSqlcount.Append("select count(distinct(Result_ExamId)) from PRINOVIO_Result where Result_ResultToMember=@Result_ResultToMember and CHARINDEX('''' + Result_ExamId + '''', @Result_ExamId)>0");
          SqlParam[] parameters = {
-                                        new SqlParam("@Result_ResultToMember", userid)
+                                        new SqlParam("@Result_ResultToMember", userid),
+                                        new SqlParam("@Result_ExamId", examid)
                                     };
          return Convert.ToInt32(idb.GetObjectValue(strSqlcount, parameters));
     }
