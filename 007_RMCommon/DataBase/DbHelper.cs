@@ -359,6 +359,7 @@ namespace RM.DataBase.DataBase
             if (field.Length == 0) return "(SELECT 0)";
             Match m = Regex.Match(field, @"^[\w\[\]]+\.([\w\[\]]+)$");
             if (m.Success) field = m.Groups[1].Value;
+            if (!Regex.IsMatch(field, @"^[\w\[\]]+$")) throw new ArgumentException("不合法的排序列: " + field);
             string type = (orderType ?? "").Trim();
             if (!Regex.IsMatch(type, @"^(?i:asc|desc)?$")) type = "";
             return (field + " " + type).Trim();
