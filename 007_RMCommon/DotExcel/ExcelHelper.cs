@@ -118,8 +118,10 @@ namespace RM.Common.DotExcel
             {
                 if (table.Columns.Contains(names[k])) continue;
                 bool numeric = true;
+                double d;
                 foreach (object[] v in rows)
-                    if (v[k] != null && !(v[k] is double)) { numeric = false; break; }
+                    if (v[k] != null && !(v[k] is double)
+                        && !(v[k] is string && double.TryParse((string)v[k], NumberStyles.Float, CultureInfo.InvariantCulture, out d))) { numeric = false; break; }
                 table.Columns.Add(names[k], numeric ? typeof(double) : typeof(string));
             }
             foreach (object[] v in rows)
@@ -161,8 +163,6 @@ namespace RM.Common.DotExcel
                 case CellType.String:
                     string s = cell.StringCellValue == null ? "" : cell.StringCellValue.Trim();
                     if (s.Length == 0) return null;
-                    double d;
-                    if (double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d)) return d;
                     return s;
                 default:
                     return null;
