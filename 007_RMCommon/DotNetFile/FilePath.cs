@@ -53,7 +53,8 @@ namespace RM.Common.DotNetFile
             string local = Local(path);
             if (string.IsNullOrEmpty(local)) return local;
             if (local.StartsWith("~")) return Site(local);
-            if (Path.IsPathRooted(local) && Directory.Exists(Path.GetDirectoryName(local.TrimEnd('/', '\\')) ?? local)) return local;
+            string parent = Path.GetDirectoryName(local.TrimEnd('/', '\\'));
+            if (Path.IsPathRooted(local) && (Directory.Exists(local) || (parent != null && parent != Path.GetPathRoot(local) && Directory.Exists(parent)))) return local;
             return Site(local);
         }
     }
