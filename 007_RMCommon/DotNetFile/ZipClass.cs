@@ -85,7 +85,7 @@ namespace RM.Common.DotNetFile
                     string name = entry.FullName.Replace('\\', '/');
                     string dest = Path.GetFullPath(Path.Combine(fullTarget, name));
                     // 不许解到目标目录之外
-                    if (!dest.StartsWith(fullTarget.TrimEnd('/', '\\'), StringComparison.Ordinal)) continue;
+                    if (!(dest + Path.DirectorySeparatorChar).StartsWith(fullTarget.TrimEnd('/', '\\') + Path.DirectorySeparatorChar, StringComparison.Ordinal)) continue;
                     if (name.EndsWith("/"))
                     {
                         Directory.CreateDirectory(dest);
