@@ -32,12 +32,11 @@ namespace RM.Common.DotNetRedis
             get
             {
                 ConnectionMultiplexer conn = connection;
-                if (conn != null && conn.IsConnected) return conn;
+                if (conn != null) return conn;
                 lock (SyncRoot)
                 {
-                    if (connection == null || !connection.IsConnected)
+                    if (connection == null)
                     {
-                        if (connection != null) connection.Dispose();
                         string server = RM.Common.DotNetConfig.ConfigHelper.GetAppSettings("RedisServer");
                         if (string.IsNullOrEmpty(server)) server = "127.0.0.1:6379";
                         ConfigurationOptions options = ConfigurationOptions.Parse(server);
