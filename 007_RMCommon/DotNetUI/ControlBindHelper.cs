@@ -121,6 +121,15 @@ namespace RM.Common.DotNetUI
                     }
                     continue;
                 }
+                if (control is RadioButton)
+                {
+                    RadioButton radio = (RadioButton)control;
+                    if (values.TryGetValue(string.IsNullOrEmpty(radio.GroupName) ? radio.ID : radio.GroupName, out raw))
+                    {
+                        radio.Checked = ToText(raw) == radio.ID;
+                    }
+                    continue;
+                }
                 if (!values.TryGetValue(control.ID, out raw))
                 {
                     continue;
