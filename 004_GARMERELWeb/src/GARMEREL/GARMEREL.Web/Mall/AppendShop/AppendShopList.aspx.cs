@@ -35,7 +35,7 @@ namespace GARMEREL.Web.Mall.AppendShop
             string srtwhere = "";
             if (key != null && key != "")
             {
-                srtwhere = "and ShopWare_Type in (" + QuoteList(key) + ")";
+                srtwhere = "and ShopWare_Type in (" + GARMEREL.Web.Training.Courseware.CS_List.QuoteIdList(key) + ")";
             }
             bindList("ShopWare_CreateDate", "desc", srtwhere);
         }
@@ -94,18 +94,6 @@ namespace GARMEREL.Web.Mall.AppendShop
         private static string SqlSafe(string value)
         {
             return value == null ? null : value.Replace("'", "''");
-        }
-
-        private static string QuoteList(string value)
-        {
-            string[] parts = value.Split(',');
-            for (int i = 0; i < parts.Length; i++)
-            {
-                string p = parts[i].Trim();
-                if (p.Length >= 2 && p.StartsWith("'") && p.EndsWith("'")) p = p.Substring(1, p.Length - 2);
-                parts[i] = "'" + SqlSafe(p) + "'";
-            }
-            return string.Join(",", parts);
         }
 
         private static bool IsSafeColumn(string value)
