@@ -1,4 +1,4 @@
--- 外部 "T1" 学校数据库的表 (替身: stubs/EnterpriseLibrary 的存储过程和 002_AppCode 的 T1Dal 在这些表上执行)
+-- 外部 "T1" 学校数据库的表 (替身: stubs/EnterpriseLibrary 的存储过程和 GARMEREL.Busines 的 T1Dal 在这些表上执行)
 CREATE TABLE STU_MemberInfo (
     Per_Id nvarchar(50) NOT NULL PRIMARY KEY,
     Per_Name nvarchar(50) NULL,

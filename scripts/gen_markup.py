@@ -1,11 +1,11 @@
 #!/usr/bin/env python3
-"""生成网站标记: 为 ../shared/entrypoints.tsv 中的每个入口, 在 004_GARMERELWeb/site/<url> 写出最简的
+"""生成网站标记: 为 ../shared/entrypoints.tsv 中的每个入口, 在 GARMEREL.Web/site/<url> 写出最简的
 .aspx/.ashx/.asmx/.ascx, 声明代码中的每个控件 (与 designer 字段同 ID 同类型), 并连上代码定义的事件方法。
 只覆盖 .ashx/.asmx 和带 GENERATED 标记的 .aspx/.ascx (去掉标记的手写标记优先)。用法: python3 scripts/gen_markup.py [entrypoints.tsv]"""
 import os, re, sys, glob, collections
 
 ROOT = os.path.dirname(os.path.dirname(os.path.abspath(__file__)))
-SITE = os.path.join(ROOT, '004_GARMERELWeb', 'site')
+SITE = os.path.join(ROOT, 'GARMEREL.Web', 'site')
 TSV = sys.argv[1] if len(sys.argv) > 1 else os.path.join(ROOT, '..', 'shared', 'entrypoints.tsv')
 
 FIELD = re.compile(r'(?:protected|public)\s+(?:global::)?((?:System\.Web\.UI\.[\w.]+)|(?:GARMEREL\.Web\.[\w.]+)|Html\w+|PageControl|'
@@ -30,7 +30,9 @@ USERCONTROLS = {}
 def partial_files():
     """(命名空间, 类名) -> 文件列表"""
     m = collections.defaultdict(list)
-    for path in glob.glob(os.path.join(ROOT, '004_GARMERELWeb', 'src', '**', '*.cs'), recursive=True):
+    for path in glob.glob(os.path.join(ROOT, 'GARMEREL.Web', '**', '*.cs'), recursive=True):
+        if path.startswith(SITE + os.sep):
+            continue
         text = open(path, encoding='utf-8-sig', errors='replace').read()
         ns = re.search(r'namespace\s+([\w.]+)', text)
         for c in re.finditer(r'\bclass\s+(\w+)', text):

@@ -8,14 +8,14 @@ ROOT=$(pwd)
 PORT=${1:-${PORT:-8080}}
 FCGI_PORT=$((PORT + 1000))
 REDIS_PORT=${REDIS_PORT:-6379}
-SITE=$ROOT/004_GARMERELWeb/site
+SITE=$ROOT/GARMEREL.Web/site
 RUN=$ROOT/run
 mkdir -p "$RUN" "$SITE/App_Data"
 # 网站上传和生成文件的目录 (代码直接往里写)
 for d in AD Campaign CardReader ExamImportWord ExamXml ExcelTemp Face Img/ranking Live LiveTelecast Moive News/Img/fengmian \
          RaisePlanImg Review SharesFiles htm math movie zhengshu/Images; do mkdir -p "$SITE/Resources/$d"; done
 
-[ -n "$SKIP_BUILD" ] || dotnet build 004_GARMERELWeb/GARMEREL.Web.csproj -nologo -v q
+[ -n "$SKIP_BUILD" ] || dotnet build GARMEREL.Web/GARMEREL.Web.csproj -nologo -v q
 
 DB=$SITE/App_Data/garmerel.db
 [ -z "$FRESH_DB" ] || rm -rf "$DB" "$DB-wal" "$DB-shm" "$SITE/Resources/htm"

@@ -30,7 +30,7 @@ namespace GARMEREL.Tests.Site
             Root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(Root, "GARMEREL.sln")))
                 Root = Path.GetDirectoryName(Root.TrimEnd('/'));
-            SiteRoot = Path.Combine(Root, "004_GARMERELWeb", "site");
+            SiteRoot = Path.Combine(Root, "GARMEREL.Web", "site");
             weixinConfig = Path.Combine(SiteRoot, "WeiXin", "WeiXinConfig.xml");
             weixinConfigText = File.ReadAllText(weixinConfig);
             var psi = new ProcessStartInfo("bash", "scripts/start.sh " + Port)
