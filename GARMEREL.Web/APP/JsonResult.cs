@@ -5,9 +5,9 @@ namespace GARMEREL.Web.APP
     /// <summary>
     /// APP 接口返回的 JSON 外壳: 数据 + 状态 (由 JavaScriptSerializer 序列化)
     /// </summary>
-    public class x<TData, TState>
+    public class DataState<TData, TState>
     {
-        public x(TData data, TState state)
+        public DataState(TData data, TState state)
         {
             this.data = data;
             this.state = state;
@@ -19,9 +19,9 @@ namespace GARMEREL.Web.APP
     /// <summary>
     /// 分页数据: 列表 + 总记录数
     /// </summary>
-    public class y<TList, TCount>
+    public class ListCount<TList, TCount>
     {
-        public y(TList list, TCount count)
+        public ListCount(TList list, TCount count)
         {
             this.list = list;
             this.count = count;
@@ -33,9 +33,9 @@ namespace GARMEREL.Web.APP
     /// <summary>
     /// 不分页数据: 列表
     /// </summary>
-    public class z<TList>
+    public class ListData<TList>
     {
-        public z(TList list)
+        public ListData(TList list)
         {
             this.list = list;
         }

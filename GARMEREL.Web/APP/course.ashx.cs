@@ -59,12 +59,12 @@ namespace GARMEREL.Web.APP
                             templs.Add(temp);
                         }
 
-                        x<List<CoursewareType>, int> ret = new x<List<CoursewareType>, int>(templs, 1);
+                        DataState<List<CoursewareType>, int> ret = new DataState<List<CoursewareType>, int>(templs, 1);
                         context.Response.Write(json.Serialize(ret));
                     }
                     else
                     {
-                        x<string, int> ret = new x<string, int>("", 1);
+                        DataState<string, int> ret = new DataState<string, int>("", 1);
                         context.Response.Write(json.Serialize(ret));
                     }
                     #endregion
@@ -159,12 +159,12 @@ namespace GARMEREL.Web.APP
 
                     if (templs != null && templs.Count > 0)
                     {
-                        x<y<List<Courseware>, int>, int> ret = new x<y<List<Courseware>, int>, int>(new y<List<Courseware>, int>(temps, recordCount), 1);
+                        DataState<ListCount<List<Courseware>, int>, int> ret = new DataState<ListCount<List<Courseware>, int>, int>(new ListCount<List<Courseware>, int>(temps, recordCount), 1);
                         context.Response.Write(json.Serialize(ret));
                     }
                     else
                     {
-                        x<string, int> ret = new x<string, int>("", 1);
+                        DataState<string, int> ret = new DataState<string, int>("", 1);
                         context.Response.Write(json.Serialize(ret));
                     }
                     #endregion
@@ -201,12 +201,12 @@ namespace GARMEREL.Web.APP
                                 temp.IsSel = 1;
                             }
                         }
-                        x<Courseware, int> ret = new x<Courseware, int>(temp, 1);
+                        DataState<Courseware, int> ret = new DataState<Courseware, int>(temp, 1);
                         context.Response.Write(json.Serialize(ret));
                     }
                     else
                     {
-                        x<string, int> ret = new x<string, int>("", 1);
+                        DataState<string, int> ret = new DataState<string, int>("", 1);
                         context.Response.Write(json.Serialize(ret));
                     }
                     #endregion
@@ -283,12 +283,12 @@ namespace GARMEREL.Web.APP
 
                     if (results.Count > 0)
                     {
-                        x<z<List<CoursewareDetail>>, int> ret = new x<z<List<CoursewareDetail>>, int>(new z<List<CoursewareDetail>>(results), 1);
+                        DataState<ListData<List<CoursewareDetail>>, int> ret = new DataState<ListData<List<CoursewareDetail>>, int>(new ListData<List<CoursewareDetail>>(results), 1);
                         context.Response.Write(json.Serialize(ret));
                     }
                     else
                     {
-                        x<string, int> ret = new x<string, int>("", 1);
+                        DataState<string, int> ret = new DataState<string, int>("", 1);
                         context.Response.Write(json.Serialize(ret));
                     }
                     #endregion
@@ -323,13 +323,13 @@ namespace GARMEREL.Web.APP
                             TeamConnotes.Add(TeamConnote);
                         }
 
-                        x<z<List<Evaluation>>, int> ret = new x<z<List<Evaluation>>, int>(new z<List<Evaluation>>(TeamConnotes), 1);
+                        DataState<ListData<List<Evaluation>>, int> ret = new DataState<ListData<List<Evaluation>>, int>(new ListData<List<Evaluation>>(TeamConnotes), 1);
                         context.Response.Write(json.Serialize(ret));
 
                     }
                     else
                     {
-                        x<string, int> ret = new x<string, int>("", 1);
+                        DataState<string, int> ret = new DataState<string, int>("", 1);
                         context.Response.Write(json.Serialize(ret));
                     }
                     #endregion
@@ -354,12 +354,12 @@ namespace GARMEREL.Web.APP
                             cal.Plstatistical = dr["plstatistical"].ToString().Trim();
                             Cals.Add(cal);
                         }
-                        x<z<List<Cal>>, int> ret = new x<z<List<Cal>>, int>(new z<List<Cal>>(Cals), 1);
+                        DataState<ListData<List<Cal>>, int> ret = new DataState<ListData<List<Cal>>, int>(new ListData<List<Cal>>(Cals), 1);
                         context.Response.Write(json.Serialize(ret));
                     }
                     else
                     {
-                        x<string, int> ret = new x<string, int>("", 1);
+                        DataState<string, int> ret = new DataState<string, int>("", 1);
                         context.Response.Write(json.Serialize(ret));
                     }
                     #endregion
@@ -428,12 +428,12 @@ namespace GARMEREL.Web.APP
                             results.Add(result);
                         }
 
-                        x<z<List<Shares>>, int> ret = new x<z<List<Shares>>, int>(new z<List<Shares>>(results), 1);
+                        DataState<ListData<List<Shares>>, int> ret = new DataState<ListData<List<Shares>>, int>(new ListData<List<Shares>>(results), 1);
                         context.Response.Write(json.Serialize(ret));
                     }
                     else
                     {
-                        x<string, int> ret = new x<string, int>("", 1);
+                        DataState<string, int> ret = new DataState<string, int>("", 1);
                         context.Response.Write(json.Serialize(ret));
                     }
                     #endregion
@@ -445,7 +445,7 @@ namespace GARMEREL.Web.APP
                     string user_id = context.Request["userid"];
                     ADOTKS_DownloadDermission addd = new ADOTKS_DownloadDermission();
                     int _count = addd.GetUserDown(id, user_id, " and ( DD_Type=0 or DD_Type=2 )");
-                    x<int, int> ret = new x<int, int>(_count, 1);
+                    DataState<int, int> ret = new DataState<int, int>(_count, 1);
                     context.Response.Write(json.Serialize(ret));
                     #endregion
                 }
@@ -494,12 +494,12 @@ namespace GARMEREL.Web.APP
                             result.CoursewareType_CtName = dr["CoursewareType_CtName"].ToString();
                             results.Add(result);
                         }
-                        x<y<List<MyCourseware>, int>, int> ret = new x<y<List<MyCourseware>, int>, int>(new y<List<MyCourseware>, int>(results, _RecordCount), 1);
+                        DataState<ListCount<List<MyCourseware>, int>, int> ret = new DataState<ListCount<List<MyCourseware>, int>, int>(new ListCount<List<MyCourseware>, int>(results, _RecordCount), 1);
                         context.Response.Write(json.Serialize(ret));
                     }
                     else
                     {
-                        x<string, int> ret = new x<string, int>("", 1);
+                        DataState<string, int> ret = new DataState<string, int>("", 1);
                         context.Response.Write(json.Serialize(ret));
                     }
                     #endregion
@@ -526,12 +526,12 @@ namespace GARMEREL.Web.APP
                     if (ret > 0)
                     {
                         new ADOTKS_Courseware().UpSeeNumber(Csid, "Courseware_CsInteractCount");
-                        x<string, int> retData = new x<string, int>("ok", 1);
+                        DataState<string, int> retData = new DataState<string, int>("ok", 1);
                         context.Response.Write(json.Serialize(retData));
                     }
                     else
                     {
-                        x<string, int> retData = new x<string, int>("no", 1);
+                        DataState<string, int> retData = new DataState<string, int>("no", 1);
                         context.Response.Write(json.Serialize(retData));
                     }
                     #endregion
@@ -569,25 +569,25 @@ namespace GARMEREL.Web.APP
                         Order_EndTime = DateTime.Now.AddYears(100)
                     };
 
-                    x<string, int> retData = new x<string, int>("no", 1);
+                    DataState<string, int> retData = new DataState<string, int>("no", 1);
                     if (Convert.ToInt32(new ADOFinance_OrderInfo().GetShopCartCount(IfModel.Product_ID.ToString(), IfModel.Order_ID.ToString(), sql)) > 0)
                     {
-                        retData = new x<string, int>("3", 1);
+                        retData = new DataState<string, int>("3", 1);
                     }
                     else
                     {
                         int retinfo = new ADOFinance_OrderInfo().AddByOrderXuanke(IfModel);
                         if (retdata > 0 && retinfo > 0)
                         {
-                            retData = new x<string, int>("ok", 1);
+                            retData = new DataState<string, int>("ok", 1);
                         }
                         else if (!(retdata > 0))
                         {
-                            retData = new x<string, int>("1", 1);
+                            retData = new DataState<string, int>("1", 1);
                         }
                         else if (!(retinfo > 0))
                         {
-                            retData = new x<string, int>("2", 1);
+                            retData = new DataState<string, int>("2", 1);
                         }
                     }
                     context.Response.Write(json.Serialize(retData));
@@ -614,18 +614,18 @@ namespace GARMEREL.Web.APP
                         Evaluation_UserID = dtit.Rows[0]["User_ID"].ToString(),
                         Evaluation_UserName = dtit.Rows[0]["User_Name"].ToString()
                     };
-                    x<string, int> retdata = new x<string, int>("no", 1);
+                    DataState<string, int> retdata = new DataState<string, int>("no", 1);
                     int ret = m.Add(model);
                     if (ret > 0)
                     {
-                        retdata = new x<string, int>("ok", 1);
+                        retdata = new DataState<string, int>("ok", 1);
                     }
                     context.Response.Write(json.Serialize(retdata));
                     #endregion
                 }
                 else
                 {
-                    x<string, int> ret = new x<string, int>("-1", 0);
+                    DataState<string, int> ret = new DataState<string, int>("-1", 0);
                     context.Response.Write(json.Serialize(ret));
                 }
             }
@@ -633,7 +633,7 @@ namespace GARMEREL.Web.APP
             {
                 lg.WriteLog("-----------课程相关信息数据异常-----------\r\n" + ex.ToString() + "\r\n");
 
-                x<string, int> ret = new x<string, int>("error", 0);
+                DataState<string, int> ret = new DataState<string, int>("error", 0);
                 context.Response.Write(json.Serialize(ret));
             }
 

@@ -5,9 +5,9 @@ namespace GARMEREL.Web.WeiXin
     /// <summary>
     /// 微信菜单接口返回: 提示信息
     /// </summary>
-    public class bo<TMsg>
+    public class MsgResult<TMsg>
     {
-        public bo(TMsg msg)
+        public MsgResult(TMsg msg)
         {
             this.msg = msg;
         }
@@ -17,9 +17,9 @@ namespace GARMEREL.Web.WeiXin
     /// <summary>
     /// 微信菜单接口返回: 是否成功 + 提示信息
     /// </summary>
-    public class bp<TState, TMsg>
+    public class StateMsg<TState, TMsg>
     {
-        public bp(TState state, TMsg msg)
+        public StateMsg(TState state, TMsg msg)
         {
             this.state = state;
             this.msg = msg;
@@ -31,9 +31,9 @@ namespace GARMEREL.Web.WeiXin
     /// <summary>
     /// 快速答复返回: 成功条数 + 失败条数
     /// </summary>
-    public class bn<TSuccess, TFailed>
+    public class SuccessFailed<TSuccess, TFailed>
     {
-        public bn(TSuccess success, TFailed failed)
+        public SuccessFailed(TSuccess success, TFailed failed)
         {
             this.success = success;
             this.failed = failed;

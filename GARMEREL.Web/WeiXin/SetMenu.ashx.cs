@@ -63,7 +63,7 @@ namespace GARMEREL.Web.WeiXin
                     context.Response.ContentType = "json";
                     if (list == null)
                     {
-                        context.Response.Write(js.Serialize(new bo<string>(RM.Common.DotNetConfig.LanguageHelper.GetKey("HistoryData_meunnull","") ?? "")));
+                        context.Response.Write(js.Serialize(new MsgResult<string>(RM.Common.DotNetConfig.LanguageHelper.GetKey("HistoryData_meunnull","") ?? "")));
                         return;
                     }
                     context.Response.Write(js.Serialize(list));
@@ -74,14 +74,14 @@ namespace GARMEREL.Web.WeiXin
                     {
                         string access_token = context.Request.Form["token"].ToString();
                         Senparc.Weixin.MP.Entities.WxJsonResult result = CommonApi.DeleteMenu(access_token);
-                        bp<bool, string> s = new bp<bool, string>(result.errmsg == "ok", result.errmsg);
+                        StateMsg<bool, string> s = new StateMsg<bool, string>(result.errmsg == "ok", result.errmsg);
                         JavaScriptSerializer js = new JavaScriptSerializer();
                         context.Response.ContentType = "json";
                         context.Response.Write(js.Serialize(s));
                     }
                     catch (Exception ex)
                     {
-                        bp<bool, string> s = new bp<bool, string>(false, ex.Message);
+                        StateMsg<bool, string> s = new StateMsg<bool, string>(false, ex.Message);
                         JavaScriptSerializer js = new JavaScriptSerializer();
                         context.Response.ContentType = "json";
                         context.Response.Write(js.Serialize(s));
@@ -125,14 +125,14 @@ namespace GARMEREL.Web.WeiXin
                         result.menu = menu;
                         Senparc.Weixin.MP.Entities.Menu.ButtonGroup gn = CommonApi.GetMenuFromJsonResult(result).menu;
                         Senparc.Weixin.MP.Entities.WxJsonResult result2 = CommonApi.CreateMenu(access_token, gn);
-                        bp<bool, string> s = new bp<bool, string>(result2.errmsg == "ok", result2.errmsg);
+                        StateMsg<bool, string> s = new StateMsg<bool, string>(result2.errmsg == "ok", result2.errmsg);
                         JavaScriptSerializer js = new JavaScriptSerializer();
                         context.Response.ContentType = "json";
                         context.Response.Write(js.Serialize(s));
                     }
                     catch (Exception ex)
                     {
-                        bp<bool, string> s = new bp<bool, string>(false, ex.Message);
+                        StateMsg<bool, string> s = new StateMsg<bool, string>(false, ex.Message);
                         JavaScriptSerializer js = new JavaScriptSerializer();
                         context.Response.ContentType = "json";
                         context.Response.Write(js.Serialize(s));

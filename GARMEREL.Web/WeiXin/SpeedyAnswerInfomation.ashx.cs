@@ -88,7 +88,7 @@ namespace GARMEREL.Web.WeiXin
                 else
                     sucNum++;
             }
-            context.Response.Write(js.Serialize(new bn<int, int>(sucNum, failedNum)));
+            context.Response.Write(js.Serialize(new SuccessFailed<int, int>(sucNum, failedNum)));
             context.Response.End();
         }
 

@@ -473,7 +473,7 @@ namespace GARMEREL.Web.APPH5.API
                 {
                     boolIsin = 1;
                 }
-                API.dd<string, int> dd = new API.dd<string, int>(resultid, boolIsin);
+                API.ResultIdIsIn<string, int> dd = new API.ResultIdIsIn<string, int>(resultid, boolIsin);
                 html = jss.Serialize(dd);
             }
             catch (Exception)

@@ -184,7 +184,7 @@ namespace GARMEREL.Web.Training.TrainingTest
                     IList<PRINOVIO_Questions> questionList = ADOTKS_Questions.GetQuestionListByPage(iD, 10, ref flag, fontId, kW, whereStr);
                     
                     flag = flag % 10 == 0 ? flag / 10 : flag / 10 + 1;
-                    context.Response.Write(serializer.Serialize(new cl<int, IList<PRINOVIO_Questions>>(flag, questionList)));
+                    context.Response.Write(serializer.Serialize(new PageCountList<int, IList<PRINOVIO_Questions>>(flag, questionList)));
                     #endregion
 
                     break;

@@ -5,9 +5,9 @@ namespace GARMEREL.Web.Training.TrainingTest
     /// <summary>
     /// 题目分页查询返回的 JSON: 总页数 + 本页题目 (GetQuestionList.ashx)
     /// </summary>
-    public class cl<TPageCount, TList>
+    public class PageCountList<TPageCount, TList>
     {
-        public cl(TPageCount pageCount, TList list)
+        public PageCountList(TPageCount pageCount, TList list)
         {
             this.pageCount = pageCount;
             this.list = list;

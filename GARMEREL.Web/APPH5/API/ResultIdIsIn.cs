@@ -5,9 +5,9 @@ namespace GARMEREL.Web.APPH5.API
     /// <summary>
     /// 考试介绍返回: 最近一次成绩编号 + 是否已用完考试次数(1 是 0 否)
     /// </summary>
-    public class dd<TResultId, TIsIn>
+    public class ResultIdIsIn<TResultId, TIsIn>
     {
-        public dd(TResultId resultid, TIsIn isin)
+        public ResultIdIsIn(TResultId resultid, TIsIn isin)
         {
             this.resultid = resultid;
             this.isin = isin;
