@@ -45,7 +45,7 @@ namespace GARMEREL.Web.Ajax
                 for (int i = 0; i < list1.Count; i++)
                 {
                     people = (PRINOVIO_CampaignPeople)list1[i];
-                    count = count + people.CampaignPeople_Id.Trim().ToString() + ",";
+                    count = count + people.CampaignPeople_Id.Trim() + ",";
                 }
 
                 ret = idal.DeleteData_Base("PRINOVIO_CampaignPeople", "CampaignPeople_Id", count.Trim().Split(','));

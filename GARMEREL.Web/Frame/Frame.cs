@@ -19,16 +19,16 @@ namespace GARMEREL.Web.Frame
             RM_UserInfo_Dal dal = new RM_UserInfo_Dal();
             DataTable dt = dal.UserLogin(account, pwd);
             if (dt == null) return "5";
-            string local = RequestHelper.GetIP();
+            string ip = RequestHelper.GetIP();
             if (dt.Rows.Count > 0)
             {
                 DataRow dr = dt.Rows[0];
                 if (dr["DeleteMark"].ToString() != "1")
                 {
-                    dal.SysLoginLog(account, "2", local);
+                    dal.SysLoginLog(account, "2", ip);
                     return "2";
                 }
-                dal.SysLoginLog(account, "1", local);
+                dal.SysLoginLog(account, "1", ip);
                 SessionUser user = new SessionUser();
                 user.UserId = dr["User_ID"].ToString();
                 user.UserAccount = dr["User_Account"].ToString();
@@ -53,7 +53,7 @@ namespace GARMEREL.Web.Frame
                 RequestSession.AddSessionUser(user);
                 return "3";
             }
-            dal.SysLoginLog(account, "0", local);
+            dal.SysLoginLog(account, "0", ip);
             return "4";
         }
     }

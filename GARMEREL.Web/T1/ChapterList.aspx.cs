@@ -37,13 +37,13 @@ namespace GARMEREL.Web.T1
             }
             else
             {
-                if ((string)Request["action"] == "chapter")
+                if (Request["action"] == "chapter")
                 {
                     _key = Request["id"];
                     PageDataBind(_key);
                 }
                 //按照答题数量返回
-                else if ((string)Request["action"] == "anslv")
+                else if (Request["action"] == "anslv")
                 {
                     resultKey = Request["resultKey"];
                     userid = RequestSession.GetSessionUser().UserId.ToString();
@@ -69,7 +69,7 @@ namespace GARMEREL.Web.T1
                     }
                     Response.End();
                 }
-                else if ((string)Request["action"] == "clear")
+                else if (Request["action"] == "clear")
                 {
                     resultKey = Request["resultKey"];
                     userid = RequestSession.GetSessionUser().UserId.ToString();
@@ -93,7 +93,7 @@ namespace GARMEREL.Web.T1
                     }
                     Response.End();
                 }
-                else if ((string)Request["action"] == "cishu")
+                else if (Request["action"] == "cishu")
                 {
                     IList<PRINOVIO_Questions> list = null;
                     userid = RequestSession.GetSessionUser().UserId.ToString();
@@ -206,12 +206,12 @@ namespace GARMEREL.Web.T1
                         }
                     }
                 }
-                else if ((string)Request["action"] == "nandu")
+                else if (Request["action"] == "nandu")
                 {
                     _key = Request["id"];
                     PageDataBind(_key);
                 }
-                else if ((string)Request["action"] == "znct")
+                else if (Request["action"] == "znct")
                 {
                     string ids = GetCtids();
                     string queNum = Request["queNum"];

@@ -25,8 +25,7 @@ namespace NVelocity.Runtime
         public List<Node> ParseAll()
         {
             string stop;
-            List<Node> nodes = ParseBlock(false, out stop);
-            return nodes;
+            return ParseBlock(false, out stop);
         }
 
         #region 模板文字

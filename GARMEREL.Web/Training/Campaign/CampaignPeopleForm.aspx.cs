@@ -140,7 +140,7 @@ namespace GARMEREL.Web.Training.Campaign
                 for (int i = 0; i < listCamp.Count; i++)
                 {
                     camp = (PRINOVIO_CampaignPeople)listCamp[i];
-                    if (camp.CampaignPeople_No.Trim().Equals(CampaignPeople_No.Value.Trim().ToString()))
+                    if (camp.CampaignPeople_No.Trim().Equals(CampaignPeople_No.Value.Trim()))
                     {
                         return true;
                     }

@@ -65,9 +65,9 @@ namespace GARMEREL.Web.Training.Campaign
                             HttpCookie myCookie = Request.Cookies["Velmora"];
                             if (myCookie != null)
                             {
-                                string Quanxian = myCookie["No"].Trim().ToString();
+                                string Quanxian = myCookie["No"].Trim();
                                 jianruanbean = acd.GetByKey(Quanxian);
-                                string text = HttpUtility.JavaScriptStringEncode(jianruanbean.CampaignPeople_Name.Trim().ToString()) + "您好！\\n\\n如不是本人请取消签到后重新签到！";
+                                string text = HttpUtility.JavaScriptStringEncode(jianruanbean.CampaignPeople_Name.Trim()) + "您好！\\n\\n如不是本人请取消签到后重新签到！";
                                 string cs = "<script>alert('" + text + "');location.href='PeopleCheckList.aspx?key=" + HttpUtility.JavaScriptStringEncode(key) + "&ckey=" + HttpUtility.JavaScriptStringEncode(Quanxian) + "';</script>";
                                 ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", cs, false);
                                 return;
@@ -109,7 +109,7 @@ namespace GARMEREL.Web.Training.Campaign
                 {
                     Andson = (PRINOVIO_CampaignPeople)list[i];
 
-                    if (user.Value.Trim() == Andson.CampaignPeople_No.Trim().ToString() && Andson.DeleteMark == 1)
+                    if (user.Value.Trim() == Andson.CampaignPeople_No.Trim() && Andson.DeleteMark == 1)
                     {
                         if (Andson.CampaignPeople_Flag == 1)
                         {
@@ -121,9 +121,9 @@ namespace GARMEREL.Web.Training.Campaign
                                     HttpCookie myCookie = Request.Cookies["Velmora"];
                                     if (myCookie != null)
                                     {
-                                        if (myCookie["No"].Trim().ToString() == Andson.CampaignPeople_Id.Trim().ToString())
+                                        if (myCookie["No"].Trim() == Andson.CampaignPeople_Id.Trim())
                                         {
-                                            ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>location.href='chenggong.aspx?key=" + HttpUtility.JavaScriptStringEncode(key) + "&ckey=" + HttpUtility.JavaScriptStringEncode(Andson.CampaignPeople_Id.Trim().ToString()) + "';</script>", false);
+                                            ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>location.href='chenggong.aspx?key=" + HttpUtility.JavaScriptStringEncode(key) + "&ckey=" + HttpUtility.JavaScriptStringEncode(Andson.CampaignPeople_Id.Trim()) + "';</script>", false);
                                             return;
                                         }
                                     }
@@ -147,15 +147,15 @@ namespace GARMEREL.Web.Training.Campaign
                         tkscmd.CampaignPeople_Flag = 1;
                         tkscmd.DeleteMark = Andson.DeleteMark;
                         tkscmd.CampaignPeople_No = Andson.CampaignPeople_No.Trim();
-                        tkscmd.CampaignPeople_Name = Name.Value.Trim().ToString();
-                        tkscmd.CampaignPeople_sex = sex.Value.Trim().ToString();
+                        tkscmd.CampaignPeople_Name = Name.Value.Trim();
+                        tkscmd.CampaignPeople_sex = sex.Value.Trim();
                         tkscmd.CampaignPeople_remark = Andson.CampaignPeople_remark;
                         tkscmd.CampaignPeople_CheckTime = DateTime.Now;
                         if (acd.Update1(tkscmd) > 0)
                         {
                             DelCookeis();
-                            AddCookies(tkscmd.CampaignPeople_Id.Trim().ToString());
-                            ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>alert('签到成功!');location.href='chenggong.aspx?key=" + HttpUtility.JavaScriptStringEncode(key) + "&ckey=" + HttpUtility.JavaScriptStringEncode(Andson.CampaignPeople_Id.Trim().ToString()) + "';</script>", false);
+                            AddCookies(tkscmd.CampaignPeople_Id.Trim());
+                            ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>alert('签到成功!');location.href='chenggong.aspx?key=" + HttpUtility.JavaScriptStringEncode(key) + "&ckey=" + HttpUtility.JavaScriptStringEncode(Andson.CampaignPeople_Id.Trim()) + "';</script>", false);
                             return;
                         }
                         DelCookeis();
@@ -172,16 +172,16 @@ namespace GARMEREL.Web.Training.Campaign
                     tkscmd.Campaign_Id = key;
                     tkscmd.CampaignPeople_Flag = 1;
                     tkscmd.CampaignPeople_CheckTime = DateTime.Now;
-                    tkscmd.CampaignPeople_Name = Name.Value.Trim().ToString();
-                    tkscmd.CampaignPeople_sex = sex.Value.Trim().ToString();
+                    tkscmd.CampaignPeople_Name = Name.Value.Trim();
+                    tkscmd.CampaignPeople_sex = sex.Value.Trim();
                     tkscmd.CampaignPeople_remark = "游客";
-                    tkscmd.CampaignPeople_No = user.Value.Trim().ToString();
+                    tkscmd.CampaignPeople_No = user.Value.Trim();
                     tkscmd.DeleteMark = 1;
                     if (acd.Add(tkscmd) > 0)
                     {
                         DelCookeis();
-                        AddCookies(tkscmd.CampaignPeople_Id.Trim().ToString());
-                        ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>alert('签到成功!');location.href='chenggong.aspx?key=" + HttpUtility.JavaScriptStringEncode(key) + "&ckey=" + HttpUtility.JavaScriptStringEncode(tkscmd.CampaignPeople_Id.Trim().ToString()) + "';</script>", false);
+                        AddCookies(tkscmd.CampaignPeople_Id.Trim());
+                        ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "", "<script>alert('签到成功!');location.href='chenggong.aspx?key=" + HttpUtility.JavaScriptStringEncode(key) + "&ckey=" + HttpUtility.JavaScriptStringEncode(tkscmd.CampaignPeople_Id.Trim()) + "';</script>", false);
                         return;
                     }
                     DelCookeis();
@@ -212,7 +212,7 @@ namespace GARMEREL.Web.Training.Campaign
         public string getCookie(string cookName) //获取cookie的值
         {
             HttpCookie cookie = Request.Cookies["Velmora"];
-            return cookie[cookName].Trim().ToString();
+            return cookie[cookName].Trim();
         }
         public void AddCookies(string No)
         {
