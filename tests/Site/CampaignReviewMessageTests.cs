@@ -10,7 +10,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J25 活动, J26 作业评审, J27 教师/教学管理视图, J28 班级成绩工具, J29 课程考试权限, J30 留言与短信</summary>
+    /// <summary>活动, 作业评审, 教师/教学管理视图, 班级成绩工具, 课程考试权限, 留言与短信</summary>
     [Collection("Site")]
     public class CampaignReviewMessageTests
     {

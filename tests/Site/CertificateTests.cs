@@ -6,7 +6,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J22 证书: 证书类型, 证书, 证书列表, 从 Excel 导入持证人 (只导入系统里有的用户), 线下人员</summary>
+    /// <summary>证书: 证书类型, 证书, 证书列表, 从 Excel 导入持证人 (只导入系统里有的用户), 线下人员</summary>
     [Collection("Site")]
     public class CertificateTests
     {

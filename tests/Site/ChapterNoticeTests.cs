@@ -4,7 +4,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J11 章节练习与错题本, J32 通知公告: 都通过站点的页面和 handler</summary>
+    /// <summary>章节练习与错题本, 通知公告: 都通过站点的页面和 handler</summary>
     [Collection("Site")]
     public class ChapterNoticeTests
     {
@@ -12,7 +12,7 @@ namespace GARMEREL.Tests.Site
         public ChapterNoticeTests(SiteFixture site) { this.site = site; }
 
         [Fact]
-        public void J11_ChapterPractice_WrongAnswerGoesToTheWrongAnswerBook_SmartQuestionsFilterByType()
+        public void ChapterPractice_WrongAnswerGoesToTheWrongAnswerBook_SmartQuestionsFilterByType()
         {
             var admin = site.NewClient(); admin.LoginAdmin();
             // 章节 = 勾选"章节""试听"的课程分类; 题库的题经试卷归到该章节
@@ -66,22 +66,22 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J32_Notice_ToAUser_ShowsInThatUsersLists_NotToOthers_ToAllUsersInEveryList()
+        public void Notice_ToAUser_ShowsInThatUsersLists_NotToOthers_ToAllUsersInEveryList()
         {
             var u = site.NewMember("noticereader", "noticereader");
             var admin = site.NewClient(); admin.LoginAdmin();
             string uid = Regex.Match(u.Get("/Mall/Backstage/BackstageGet.ashx?action=Guser"), "\"User_ID\":\"([^\"]+)\"").Groups[1].Value;
             Assert.NotEqual("", uid);
             // 没有发布公告的页面 (ADOTKS_Affichet.Add 无调用): 公告和接收范围的行由测试写入; 一条发给这个用户, 一条发给全体用户 (编号为空)
-            site.WriteRows("DELETE FROM PRINOVIO_Affichet WHERE Affichet_Id IN ('aff-j32-1', 'aff-j32-2'); DELETE FROM PRINOVIO_AffichetUserGroup WHERE AffichetUserGroup_AffichetId IN ('aff-j32-1', 'aff-j32-2');"
-                + "INSERT INTO PRINOVIO_Affichet (Affichet_Id, Affichet_Name, Affichet_Content, Affichet_UserName, DeleteMark) VALUES ('aff-j32-1', 'Exam week notice', 'Exams start Monday', '系统管理员', 1);"
-                + "INSERT INTO PRINOVIO_AffichetUserGroup (AffichetUserGroup_Id, AffichetUserGroup_AffichetId, AffichetUserGroup_UserClass, AffichetUserGroup_ClassId, AffichetUserGroup_ClassName, DeleteMark) VALUES ('affg-j32-1', 'aff-j32-1', '用户', '" + uid + "', 'noticereader', 1);"
-                + "INSERT INTO PRINOVIO_Affichet (Affichet_Id, Affichet_Name, Affichet_Content, Affichet_UserName, DeleteMark) VALUES ('aff-j32-2', 'Holiday notice', 'Closed Friday', '系统管理员', 1);"
-                + "INSERT INTO PRINOVIO_AffichetUserGroup (AffichetUserGroup_Id, AffichetUserGroup_AffichetId, AffichetUserGroup_UserClass, AffichetUserGroup_ClassId, AffichetUserGroup_ClassName, DeleteMark) VALUES ('affg-j32-2', 'aff-j32-2', '全体', '', '全体用户', 1)");
+            site.WriteRows("DELETE FROM PRINOVIO_Affichet WHERE Affichet_Id IN ('aff-notice-1', 'aff-notice-2'); DELETE FROM PRINOVIO_AffichetUserGroup WHERE AffichetUserGroup_AffichetId IN ('aff-notice-1', 'aff-notice-2');"
+                + "INSERT INTO PRINOVIO_Affichet (Affichet_Id, Affichet_Name, Affichet_Content, Affichet_UserName, DeleteMark) VALUES ('aff-notice-1', 'Exam week notice', 'Exams start Monday', '系统管理员', 1);"
+                + "INSERT INTO PRINOVIO_AffichetUserGroup (AffichetUserGroup_Id, AffichetUserGroup_AffichetId, AffichetUserGroup_UserClass, AffichetUserGroup_ClassId, AffichetUserGroup_ClassName, DeleteMark) VALUES ('affg-notice-1', 'aff-notice-1', '用户', '" + uid + "', 'noticereader', 1);"
+                + "INSERT INTO PRINOVIO_Affichet (Affichet_Id, Affichet_Name, Affichet_Content, Affichet_UserName, DeleteMark) VALUES ('aff-notice-2', 'Holiday notice', 'Closed Friday', '系统管理员', 1);"
+                + "INSERT INTO PRINOVIO_AffichetUserGroup (AffichetUserGroup_Id, AffichetUserGroup_AffichetId, AffichetUserGroup_UserClass, AffichetUserGroup_ClassId, AffichetUserGroup_ClassName, DeleteMark) VALUES ('affg-notice-2', 'aff-notice-2', '全体', '', '全体用户', 1)");
 
             string list = u.Get("/Mall/Affichet/Affichet_List.aspx");
-            Assert.Contains("M_Affichet_Info.aspx?affid=aff-j32-1\">Exam week notice</a>", list);
-            Assert.Contains("Exams start Monday", u.Get("/Mall/Affichet/M_Affichet_Info.aspx?affid=aff-j32-1"));
+            Assert.Contains("M_Affichet_Info.aspx?affid=aff-notice-1\">Exam week notice</a>", list);
+            Assert.Contains("Exams start Monday", u.Get("/Mall/Affichet/M_Affichet_Info.aspx?affid=aff-notice-1"));
             Assert.Contains("Exam week notice", u.Get("/Training/Affichet/Affichet_List.aspx"));
             string adminList = admin.Get("/Mall/Affichet/Affichet_List.aspx");
             Assert.DoesNotContain("Exam week notice", adminList);
@@ -92,8 +92,8 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("Holiday notice", u.Get("/Training/Affichet/Affichet_List.aspx"));
             // 手机: 个人页链到通知公告, 公告行打开详情; 列表的查询框按名称查 (M_Affichet_List.aspx?keyword=)
             string mobile = u.Get("/Mall/Affichet/AffichetList_Mobile.aspx");
-            Assert.Contains("AffichetInfo_Mobile.aspx?affid=aff-j32-2\" ><dl", mobile);
-            Assert.Contains("Closed Friday", u.Get("/Mall/Affichet/AffichetInfo_Mobile.aspx?affid=aff-j32-2"));
+            Assert.Contains("AffichetInfo_Mobile.aspx?affid=aff-notice-2\" ><dl", mobile);
+            Assert.Contains("Closed Friday", u.Get("/Mall/Affichet/AffichetInfo_Mobile.aspx?affid=aff-notice-2"));
             Assert.Contains("/Mall/Affichet/M_Affichet_List.aspx?keyword=", mobile);
             string found = u.Get("/Mall/Affichet/M_Affichet_List.aspx?keyword=Holiday");
             Assert.Contains(">Holiday notice</a>", found);

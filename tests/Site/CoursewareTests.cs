@@ -7,7 +7,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J6-J10, J31: 课件、附件共享、Office 预览、学习、学习设置、资源库, 都通过站点的页面和 handler</summary>
+    /// <summary>课件、附件共享、Office 预览、学习、学习设置、资源库, 都通过站点的页面和 handler</summary>
     [Collection("Site")]
     public class CoursewareTests
     {
@@ -44,7 +44,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J6_Courseware_AddedThroughTheForm_IsListed_EditRenames_EmptyNameRefused()
+        public void Courseware_AddedThroughTheForm_IsListed_EditRenames_EmptyNameRefused()
         {
             var c = site.NewClient(); c.LoginAdmin();
             string id = LearnPagesTests.NewCourse(c, "Safety Basics", Video, "");
@@ -76,7 +76,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J7_SharedFile_UploadedToACourse_IsListedAndGrouped_BadExtensionRefused()
+        public void SharedFile_UploadedToACourse_IsListedAndGrouped_BadExtensionRefused()
         {
             var c = site.NewClient(); c.LoginAdmin();
             string id = LearnPagesTests.NewCourse(c, "Shared Course", Video, "");
@@ -99,7 +99,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J8_OfficeDocument_OpenedFromTheCourseFiles_IsConvertedAndShownAsPdf_MissingFileReported()
+        public void OfficeDocument_OpenedFromTheCourseFiles_IsConvertedAndShownAsPdf_MissingFileReported()
         {
             var c = site.NewClient(); c.LoginAdmin();
             string id = LearnPagesTests.NewCourse(c, "Office Course", Video, "");
@@ -116,7 +116,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J9_Learning_RecordsTimeProgressInteractionsAndNotes()
+        public void Learning_RecordsTimeProgressInteractionsAndNotes()
         {
             var c = site.NewClient(); c.LoginAdmin();
             string id = LearnPagesTests.NewCourse(c, "Learn Course", Video, "");
@@ -153,7 +153,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J10_LearnSetting_SwitchedOnTheForm_ShowsInTheList_AndHoldsInteractionsForReview()
+        public void LearnSetting_SwitchedOnTheForm_ShowsInTheList_AndHoldsInteractionsForReview()
         {
             var c = site.NewClient(); c.LoginAdmin();
             const string review = "2D3A59D3-DA7C-65F2-2AFA-59E020238CC5"; // 学习互动需审核
@@ -183,7 +183,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J10_HeldCourseSelectionAndEvaluation_ShowOnceApprovedInTheirLists()
+        public void HeldCourseSelectionAndEvaluation_ShowOnceApprovedInTheirLists()
         {
             var c = site.NewClient(); c.LoginAdmin();
             const string order = "1b9a5577-b7a4-e2cb-e06e-fb49779e25fe", eval = "8208995D-D079-CF9E-C1D7-A5E5C3165240"; // 下单设置, 课程评价需审核
@@ -222,7 +222,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J31_Resource_AddedOnTheForm_IsListedAndServedByType_EditKeepsTheTypeName()
+        public void Resource_AddedOnTheForm_IsListedAndServedByType_EditKeepsTheTypeName()
         {
             var c = site.NewClient(); c.LoginAdmin();
             string manuals = LearnPagesTests.NewType(c, "Manuals"), forms = LearnPagesTests.NewType(c, "Forms");

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J23 学分/积分/星级: 给学员加学分和积分, 用户列表的期间合计, 积分明细; 星级的新增和删除</summary>
+    /// <summary>学分/积分/星级: 给学员加学分和积分, 用户列表的期间合计, 积分明细; 星级的新增和删除</summary>
     [Collection("Site")]
     public class CreditTests
     {

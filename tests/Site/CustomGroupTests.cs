@@ -4,7 +4,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J24 自定义组: 新增组 (图标, 课程, 可见部门), 组列表的课程数, 按名称找职位, 组信息, 分配课程; 名称含特殊字符不保存</summary>
+    /// <summary>自定义组: 新增组 (图标, 课程, 可见部门), 组列表的课程数, 按名称找职位, 组信息, 分配课程; 名称含特殊字符不保存</summary>
     [Collection("Site")]
     public class CustomGroupTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>考试的其他入口 (J16-J19): 读卡机与成绩导入、Word 导入试题、登录日志统计、竞赛报名</summary>
+    /// <summary>考试的其他入口: 读卡机与成绩导入、Word 导入试题、登录日志统计、竞赛报名</summary>
     [Collection("Site")]
     public class ExamMoreTests
     {
@@ -24,7 +24,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J16_CardReaderGradesAnswerSheetsAndScoreImportRecordsOfflineScores()
+        public void CardReaderGradesAnswerSheetsAndScoreImportRecordsOfflineScores()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
@@ -66,7 +66,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J17_WordImport_ConvertsTheDocumentAndStagesItsQuestions()
+        public void WordImport_ConvertsTheDocumentAndStagesItsQuestions()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
@@ -96,7 +96,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J18_StudentLoginLog_ListsTodaysSignIns()
+        public void StudentLoginLog_ListsTodaysSignIns()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
@@ -109,7 +109,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J19_CompetitionSignUp_ShownInSignUpListAndRegistrants()
+        public void CompetitionSignUp_ShownInSignUpListAndRegistrants()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>考试 (J15-J19): 参加考试与交卷、批改、导入导出与打印、考试统计、考试竞赛</summary>
+    /// <summary>考试: 参加考试与交卷、批改、导入导出与打印、考试统计、考试竞赛</summary>
     [Collection("Site")]
     public class ExamTakingTests
     {
@@ -39,7 +39,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J15_TakeExam_ReportScoresAnswersAndHistoryListsIt()
+        public void TakeExam_ReportScoresAnswersAndHistoryListsIt()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
@@ -95,7 +95,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J16_CorrectExam_ManualScoreRecomputesResultAndListsItAsCorrected()
+        public void CorrectExam_ManualScoreRecomputesResultAndListsItAsCorrected()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
@@ -116,7 +116,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J17_ImportQuestionsFromExcel_ThenExportAndPrintAnAnsweredPaper()
+        public void ImportQuestionsFromExcel_ThenExportAndPrintAnAnsweredPaper()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
@@ -159,12 +159,12 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J18_ExamStatistics_ByPaperByDepartmentAndPlanExport()
+        public void ExamStatistics_ByPaperByDepartmentAndPlanExport()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
             string paper = NewPaper(admin);
-            // 考试计划 (J14 的表单) 指派给管理员所在部门 (种子数据的 "总部")
+            // 考试计划 (表单) 指派给管理员所在部门 (种子数据的 "总部")
             admin.PostBack("/Training/ExamPlan/ExamPlan_Form.aspx", null, new Dictionary<string, string> {
                 { "ExamPlan_Name", "Stats plan" }, { "ExamPlan_State", "1" }, { "users", "00000000-0000-0000-0000-0000000000a1|所属部门|总部" },
                 { "checkbox_cs", "0|" + paper }, { "checkbox_name_0", "新建试卷" } });
@@ -201,7 +201,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J19_ExamCompetition_CreateListTakeAndRank()
+        public void ExamCompetition_CreateListTakeAndRank()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();

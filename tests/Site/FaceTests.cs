@@ -8,7 +8,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J33 人脸: 拍照采集 (GetFaceID → faceidSave → SaveUserFace), 验证 (FaceCompare → 人脸记录), 人脸设置</summary>
+    /// <summary>人脸: 拍照采集 (GetFaceID → faceidSave → SaveUserFace), 验证 (FaceCompare → 人脸记录), 人脸设置</summary>
     [Collection("Site")]
     public class FaceTests
     {

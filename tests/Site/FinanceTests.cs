@@ -5,7 +5,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J37 财务: 生成充值卡 (导出卡号密码的 Excel), 用卡充值 (一张卡只能用一次), 财务流水</summary>
+    /// <summary>财务: 生成充值卡 (导出卡号密码的 Excel), 用卡充值 (一张卡只能用一次), 财务流水</summary>
     [Collection("Site")]
     public class FinanceTests
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J35 假币鉴别考试: 特征选项, 欢迎页进入考试 (列出特征选项), 交卷计分 (伪造币特征, 变造币的准备状态; 张数与设置不符为 0 分), 成绩列表, 答卷详情, 删除成绩</summary>
+    /// <summary>假币鉴别考试: 特征选项, 欢迎页进入考试 (列出特征选项), 交卷计分 (伪造币特征, 变造币的准备状态; 张数与设置不符为 0 分), 成绩列表, 答卷详情, 删除成绩</summary>
     [Collection("Site")]
     public class JiabiTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J6 课件的视频上传和脚本, J9 学员从培训计划打开课程学习 (PC 和手机页面)</summary>
+    /// <summary>课件的视频上传和脚本, 学员从培训计划打开课程学习 (PC 和手机页面)</summary>
     [Collection("Site")]
     public class LearnPagesTests
     {
@@ -34,7 +34,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J6_UploadedVideo_IsACoursePart_WithAScriptAtItsTime()
+        public void UploadedVideo_IsACoursePart_WithAScriptAtItsTime()
         {
             var c = site.NewClient(); c.LoginAdmin();
             var up = new MultipartFormDataContent();
@@ -57,7 +57,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J9_Student_OpensACourseFromTheirPlan_AndDownloadsItsFile()
+        public void Student_OpensACourseFromTheirPlan_AndDownloadsItsFile()
         {
             var c = site.NewClient(); c.LoginAdmin();
             const string hq = "00000000-0000-0000-0000-0000000000a1|所属部门|总部";
@@ -96,7 +96,7 @@ namespace GARMEREL.Tests.Site
             Assert.Contains(">intro</a></li>", c.Get("/Training/Learn/LearnMoblie.aspx?key=" + id));
         }
         [Fact]
-        public void J9_LearningModel_SavedOnItsForm_IsOfferedOnTheCourseForm_DuplicateNameReported()
+        public void LearningModel_SavedOnItsForm_IsOfferedOnTheCourseForm_DuplicateNameReported()
         {
             var c = site.NewClient(); c.LoginAdmin();
             Assert.Contains("<a href=\"/Training/Learn/Learn_Custom_Sys.aspx\">新增</a>", c.Get("/Training/Learn/LearnModel_List.aspx"));

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J34 直播: 建直播 (开始时间不能早于现在), 列表, 直播间, 在线名单, 互动记录, 主讲页, 删除</summary>
+    /// <summary>直播: 建直播 (开始时间不能早于现在), 列表, 直播间, 在线名单, 互动记录, 主讲页, 删除</summary>
     [Collection("Site")]
     public class LiveTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>商城会员 (J45 圈子与分享, J47 学员后台, J48 学分/评价/资料中心): 以注册会员的身份使用</summary>
+    /// <summary>商城会员 (圈子与分享, 学员后台, 学分/评价/资料中心): 以注册会员的身份使用</summary>
     [Collection("Site")]
     public class MallMemberTests
     {
@@ -14,7 +14,7 @@ namespace GARMEREL.Tests.Site
         public MallMemberTests(SiteFixture site) { this.site = site; }
 
         [Fact]
-        public void J45_Circle_ShowsTheSignedInUsersOwnProfile_AndMyShareLeadsToIt()
+        public void Circle_ShowsTheSignedInUsersOwnProfile_AndMyShareLeadsToIt()
         {
             var m = site.NewMember("circleuser", "Circle Member");
             string circle = m.Get("/Mall/QZ/quanzi_Index.aspx");
@@ -31,7 +31,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J47_UserData_IsServedByTheBackstageHandler_OnlyToTheSignedInUser()
+        public void UserData_IsServedByTheBackstageHandler_OnlyToTheSignedInUser()
         {
             var m = site.NewMember("datauser", "Data Member");
             Assert.Contains("/Mall/Backstage/User_Data.aspx", m.Get("/Mall/Backstage/BackstageIndex.aspx"));
@@ -46,7 +46,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J48_CreditsShowInMyCreditsAndRanking_AndACourseEvaluationIsStoredAndListed()
+        public void CreditsShowInMyCreditsAndRanking_AndACourseEvaluationIsStoredAndListed()
         {
             var m = site.NewMember("credituser", "Credit Member");
             string uid = Regex.Match(m.Get("/Mall/Backstage/BackstageGet.ashx?action=Guser"), "\"User_ID\":\"([^\"]+)\"").Groups[1].Value;

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>商城 (J38-J48): 店面、订单、支付、商品管理、商城后台、广告、问答、圈子、后台、学分与数据中心</summary>
+    /// <summary>商城: 店面、订单、支付、商品管理、商城后台、广告、问答、圈子、后台、学分与数据中心</summary>
     [Collection("Site")]
     public class MallTests
     {
@@ -40,7 +40,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J38_Storefront_ShowsAProductInListSearchAndInfo()
+        public void Storefront_ShowsAProductInListSearchAndInfo()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
@@ -68,7 +68,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J39_Order_IsListedUnpaidWithAPayLink_AndNeedsSignIn()
+        public void Order_IsListedUnpaidWithAPayLink_AndNeedsSignIn()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
@@ -90,7 +90,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J39_BalancePayment_FromTheMobileOrderPageAndTheOrderList_NeedsEnoughBalance()
+        public void BalancePayment_FromTheMobileOrderPageAndTheOrderList_NeedsEnoughBalance()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
@@ -118,7 +118,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J40_AlipayNotify_RefusedWhileUnpaid_CompletesTheOrderOncePaid()
+        public void AlipayNotify_RefusedWhileUnpaid_CompletesTheOrderOncePaid()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
@@ -152,7 +152,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J41_ShopItemAndProduct_AreSavedAndListedInAdminAndShop()
+        public void ShopItemAndProduct_AreSavedAndListedInAdminAndShop()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
@@ -227,7 +227,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J42_News_NeedsTitle_IsListedInAdminAndStorefront()
+        public void News_NeedsTitle_IsListedInAdminAndStorefront()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
@@ -250,7 +250,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J43_Advert_IsListed_AndEachClickIsCountedAndRedirected()
+        public void Advert_IsListed_AndEachClickIsCountedAndRedirected()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
@@ -270,7 +270,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J44_QAType_RefusesSpecialCharacters_IsListed_AndAnsweringNeedsSignIn()
+        public void QAType_RefusesSpecialCharacters_IsListed_AndAnsweringNeedsSignIn()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();

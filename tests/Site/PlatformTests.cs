@@ -9,7 +9,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J2 主框架和菜单, J3 注册, J4 学员, J5 可配置的表单和列表, J46 会员中心, J52 错误页: 都通过站点的页面和 handler</summary>
+    /// <summary>主框架和菜单, 注册, 学员, 可配置的表单和列表, 会员中心, 错误页: 都通过站点的页面和 handler</summary>
     [Collection("Site")]
     public class PlatformTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>题库 (J12)、试卷 (J13)、考试计划 (J14): 试题 -> 试卷 -> 考试计划 -> 我的考试</summary>
+    /// <summary>题库、试卷、考试计划: 试题 -> 试卷 -> 考试计划 -> 我的考试</summary>
     [Collection("Site")]
     public class QuestionPaperPlanTests
     {
@@ -30,11 +30,11 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J12_QuestionBank_AddEditTagAndSearch()
+        public void QuestionBank_AddEditTagAndSearch()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
-            string title = "J12题" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string title = "题库题" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string paper = AddQuestions(admin, title);
             // 题库查询 (编辑器页 "从题库选题": 关键字、分类、难度、题型、标签, 第 1 页)
             Assert.Contains("/Training/TrainingTest/GetQuestionList.ashx?", admin.Get("/Training/TrainingTest/TrainingTest_AddQuestions.aspx"));
@@ -59,11 +59,11 @@ namespace GARMEREL.Tests.Site
                     + "\"],\"Option\":[" + options + "],\"Score\":\"" + q.Groups[8].Value + "\"}");
             }
             Assert.Contains("\"success\":\"\"", admin.Post("/Training/TrainingTest/SaveQuestionByEdit.ashx", new Dictionary<string, string> { { "array", "[" + string.Join(",", sent) + "]" }, { "pageType", "false" }, { "exKey", paper } }));
-            Assert.Contains("操作成功", admin.PostBack("/Training/TrainingTest/Questions_Tags.aspx?key=" + id, "Save", new Dictionary<string, string> { { "txtResult_Discription", "代数,J12" } }));
+            Assert.Contains("操作成功", admin.PostBack("/Training/TrainingTest/Questions_Tags.aspx?key=" + id, "Save", new Dictionary<string, string> { { "txtResult_Discription", "代数,几何" } }));
 
-            string byTag = admin.Get(bank + "&kW=&items_tag=J12");
+            string byTag = admin.Get(bank + "&kW=&items_tag=几何");
             Assert.Contains("\"Questions_Title\":\"" + title + "改\",\"Questions_Answer\":\"C\"", byTag);
-            Assert.Contains("value=\\u0027J12\\u0027", admin.Get("/Training/TrainingTest/GetQuestionList.ashx?aT=4"));
+            Assert.Contains("value=\\u0027几何\\u0027", admin.Get("/Training/TrainingTest/GetQuestionList.ashx?aT=4"));
             string inPaper = admin.Get("/Training/TrainingTest/Question_List.aspx?examId=" + paper);
             Assert.Contains("<td>" + title + "改</td><td>单选题</td><td>60</td>", inPaper);
             Assert.Contains("<td>" + title + " 对吗</td>", inPaper);
@@ -72,11 +72,11 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J13_Papers_NamedListedRandomAndRulesChecked()
+        public void Papers_NamedListedRandomAndRulesChecked()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
-            string name = "J13卷" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = "组卷" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string paper = AddQuestions(admin, name + "题");
             Assert.Contains("操作成功", SavePaper(admin, paper, name, "60"));
             string list = admin.Get("/Training/TrainingTest/ExaminationPaper_List.aspx");
@@ -158,11 +158,11 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J14_ExamPlan_AssignsPaperToUser_ShownInMyExams()
+        public void ExamPlan_AssignsPaperToUser_ShownInMyExams()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
-            string name = "J14卷" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = "计划卷" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string paper = AddQuestions(admin, name + "题");
             Assert.Contains("操作成功", SavePaper(admin, paper, name, "60"));
             // 计划表单按名称找试卷 (GetExamPrompt.ashx), 点中的试卷进 checkbox_cs / checkbox_name_序号
@@ -191,7 +191,7 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("\"User_Account\":\"admin\"", admin.Get("/Training/ExamPlan/NewGetExamPlanUserList.ashx?status=0&key=" + plan + "&examid=" + paper));
 
             // 学员看到指派给他的部门 (注册时选的部门) 的计划; 两份试卷的计划也在 APP 的考试计划里
-            var student = site.NewMember("j14student", "J14学员");
+            var student = site.NewMember("planstudent", "计划学员");
             var org = Regex.Match(orgs, "\"Obj1\":\"([^\"]+)\",\"Obj2\":\"([^\"]+)\"");
             string second = AddQuestions(admin, name + "题二");
             admin.PostBack("/Training/ExamPlan/ExamPlan_Form.aspx", null, new Dictionary<string, string> {
@@ -199,7 +199,7 @@ namespace GARMEREL.Tests.Site
                 { "checkbox_cs", "0|" + paper + ",1|" + second }, { "checkbox_name_0", name }, { "checkbox_name_1", "新建试卷" } });
             foreach (string list in new[] { student.Get("/Training/ExamPlan/MyExamPlan_List.aspx"), student.Get("/Mall/Exam/MyExamList.aspx") })
                 Assert.Contains(name + "学员计划</td>", list);
-            string studentId = Regex.Match(student.Get("/APP/userlogin.ashx?action=login&user_name=j14student&user_pwd=abc123"), "\"UserId\":\"([^\"]+)\"").Groups[1].Value;
+            string studentId = Regex.Match(student.Get("/APP/userlogin.ashx?action=login&user_name=planstudent&user_pwd=abc123"), "\"UserId\":\"([^\"]+)\"").Groups[1].Value;
             Assert.Single(Regex.Matches(student.Get("/APP/task.ashx?action=examplan&openzu=0&pagesize=5&pagenum=1&userid=" + studentId), "\"ExamPlan_Name\":\"" + name + "学员计划\""));
             string tasks = student.Get("/APP/task.ashx?action=examtask&key=0&pagesize=5&pagenum=1&userid=" + studentId);
             Assert.Contains("\"Examination_EpId\":\"" + paper + "\"", tasks);

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J20 问卷: 编辑器生成问卷 (AddQuestions.ashx pageType=true), 命名, 列表, 答卷, 统计, 答卷人</summary>
+    /// <summary>问卷: 编辑器生成问卷 (AddQuestions.ashx pageType=true), 命名, 列表, 答卷, 统计, 答卷人</summary>
     [Collection("Site")]
     public class QuestionnaireTests
     {

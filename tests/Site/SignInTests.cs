@@ -3,7 +3,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J1 登录: 登录页提交给 /Mall/MallLogin.ashx, 成功后会话里有用户, 后台框架页可以打开</summary>
+    /// <summary>登录: 登录页提交给 /Mall/MallLogin.ashx, 成功后会话里有用户, 后台框架页可以打开</summary>
     [Collection("Site")]
     public class SignInTests
     {

@@ -22,7 +22,7 @@ namespace GARMEREL.Tests.Site
         public readonly string Root;
         public readonly string SiteRoot;
         private readonly Process start;
-        /// <summary>微信设置文件 (J49 的测试会写入 AppId), 测试后还原</summary>
+        /// <summary>微信设置文件 (微信的测试会写入 AppId), 测试后还原</summary>
         private readonly string weixinConfig, weixinConfigText;
 
         public SiteFixture()

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J36 T1 学员门户: 学校库 (T1 替身) 里的学员登录后看首页、学费、课程、考试, 改联系方式, 退出; 未登录转到 /Mall/Slogin.aspx</summary>
+    /// <summary>T1 学员门户: 学校库 (T1 替身) 里的学员登录后看首页、学费、课程、考试, 改联系方式, 退出; 未登录转到 /Mall/Slogin.aspx</summary>
     [Collection("Site")]
     public class T1PortalTests
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J21 培训计划: 表单保存 (参训人员, 课程), 列表, 报告, 参训学员; 没有参训人员不保存</summary>
+    /// <summary>培训计划: 表单保存 (参训人员, 课程), 列表, 报告, 参训学员; 没有参训人员不保存</summary>
     [Collection("Site")]
     public class TrainingPlanTests
     {

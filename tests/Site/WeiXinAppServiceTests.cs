@@ -11,7 +11,7 @@ using Xunit;
 
 namespace GARMEREL.Tests.Site
 {
-    /// <summary>J49 微信菜单与图片, J50 APP 接口 (登录, 考试), J51 T3 接口 WebService</summary>
+    /// <summary>微信菜单与图片, APP 接口 (登录, 考试), T3 接口 WebService</summary>
     [Collection("Site")]
     public class WeiXinAppServiceTests
     {
@@ -19,7 +19,7 @@ namespace GARMEREL.Tests.Site
         public WeiXinAppServiceTests(SiteFixture site) { this.site = site; }
 
         [Fact]
-        public void J49_WeiXinMenu_CreatedReadBackAndDeleted()
+        public void WeiXinMenu_CreatedReadBackAndDeleted()
         {
             var c = site.NewClient();
             c.LoginAdmin();
@@ -35,7 +35,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J49_CustomerMessagesPage_SavesTheAccount_SyncsTheUsers_AndCountsASpeedyAnswerSent()
+        public void CustomerMessagesPage_SavesTheAccount_SyncsTheUsers_AndCountsASpeedyAnswerSent()
         {
             // 关注用户和他发来的消息来自微信 (程序里没有接收消息的代码): 由测试写进微信服务器替身和消息表
             StandInFile.Use<WeixinState, int>(new object(), Path.Combine(site.SiteRoot, "App_Data", "WeixinServer.json"), s =>
@@ -59,7 +59,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J49_WeiXinPageImage_IsStoredAndServed_NonImageRefused()
+        public void WeiXinPageImage_IsStoredAndServed_NonImageRefused()
         {
             var c = site.NewClient();
             c.LoginAdmin();
@@ -77,11 +77,11 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J50_AppExam_TakenThroughTheAppApi_IsScoredIntoExamHistory()
+        public void AppExam_TakenThroughTheAppApi_IsScoredIntoExamHistory()
         {
             var admin = site.NewClient();
             admin.LoginAdmin();
-            string name = "J50卷" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = "APP卷" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string paper = QuestionPaperPlanTests.AddQuestions(admin, name);
             Assert.Contains("操作成功", QuestionPaperPlanTests.SavePaper(admin, paper, name, "60"));
 
@@ -110,7 +110,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J51_T3Interface_AddsMemberFinance_OnlyWithAFreshStamp()
+        public void T3Interface_AddsMemberFinance_OnlyWithAFreshStamp()
         {
             var c = site.NewClient();
             string member = "<Member_ID>t3-m1</Member_ID><Member_CODE>T3001</Member_CODE><Member_Name>张三</Member_Name><FIN_BillCount>2</FIN_BillCount>"
@@ -125,7 +125,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J51_Iboxpay_ExchangesAnAuthorizationCodeForAToken()
+        public void Iboxpay_ExchangesAnAuthorizationCodeForAToken()
         {
             // 授权那一步在程序之外 (授权码从外面来): iboxpay.ashx 拿授权码向 iboxpay 换 access_token, 答令牌
             string code = "code" + Guid.NewGuid().ToString("N");
@@ -133,7 +133,7 @@ namespace GARMEREL.Tests.Site
         }
 
         [Fact]
-        public void J51_T3Interface_PushedUserOrgCourseAndPlan_ReachTheUserThroughTheDepartment()
+        public void T3Interface_PushedUserOrgCourseAndPlan_ReachTheUserThroughTheDepartment()
         {
             var c = site.NewClient();
             Func<string, string, string> call = (m, body) => Regex.Match(Soap(c, m, body), "<" + m + "Result>([^<]*)<").Groups[1].Value;
