@@ -79,18 +79,18 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("操作成功", c.PostBack("/Training/Review/PRINOVIO_Review_WA_Form.aspx", "Save", new Dictionary<string, string> { { "RWorksAttribute_name", "摄影作品" }, { "RWorksAttribute_format", "jpg" } }));
             Assert.Contains("摄影作品", c.Get("/Training/Review/PRINOVIO_Review_WA_List.aspx"));
             string form = c.Get("/Training/Review/PRINOVIO_Review_Form.aspx");
-            string wa = Regex.Match(form, "<option value=\"([^\"]+)\">摄影作品</option>").Groups[1].Value;
+            string worksAttributeId = Regex.Match(form, "<option value=\"([^\"]+)\">摄影作品</option>").Groups[1].Value;
             // 作业人由表单的人员选择加入 users ("编号|类别|名称", 类别 所属部门); 没选作业人也照样保存
             // 作业只按部门、角色、用户组找到作业人 (PRINOVIO_Review.GetAll), 人员选择不给单个用户
             Assert.Contains("<option>所属部门</option>", form);
             Assert.DoesNotContain("<option>用户</option>", form);
             Assert.Contains("操作成功", c.PostBack("/Training/Review/PRINOVIO_Review_Form.aspx", "Save", new Dictionary<string, string> {
                 { "PRINOVIO_Review_Name", "春季摄影" }, { "PRINOVIO_Review_sudate", "2020-01-01" }, { "PRINOVIO_Review_eudate", "2099-01-01" },
-                { "PRINOVIO_Review_rdate", "2099-02-01" }, { "RWorksAttribute_id", wa }, { "users", Org + "|所属部门|总部" } }));
+                { "PRINOVIO_Review_rdate", "2099-02-01" }, { "RWorksAttribute_id", worksAttributeId }, { "users", Org + "|所属部门|总部" } }));
             Assert.Contains("春季摄影", c.Get("/Training/Review/PRINOVIO_Review_List.aspx"));
             Assert.Contains("操作成功", c.PostBack("/Training/Review/PRINOVIO_Review_Form.aspx", "Save", new Dictionary<string, string> {
                 { "PRINOVIO_Review_Name", "秋季摄影" }, { "PRINOVIO_Review_sudate", "2020-01-01" }, { "PRINOVIO_Review_eudate", "2099-01-01" },
-                { "PRINOVIO_Review_rdate", "2099-02-01" }, { "RWorksAttribute_id", wa } }));
+                { "PRINOVIO_Review_rdate", "2099-02-01" }, { "RWorksAttribute_id", worksAttributeId } }));
 
             // 作业人 (本部门的管理员) 看到作业, 上传作品文件再提交
             var up = Regex.Match(c.Get("/Training/Review/StuReview_Up.aspx"), "uplaod\\('([^']+)','([^']+)'\\)");

@@ -20,32 +20,32 @@ namespace GARMEREL.Tests.Site
                 Assert.Contains("操作成功", admin.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> {
                     { "CoursewareType_CtName", name }, { "CoursewareType_ParentId", "" }, { "CoursewareType_SortCode", "1" }, { "isChapter", "on" }, { "isTrial", "on" } }));
             string types = admin.Get("/Training/Courseware/CoursewareType_Get.ashx");
-            string ct = Regex.Match(types, "<CoursewareType_CtId>([^<]+)</CoursewareType_CtId>\\s*<CoursewareType_ParentId>0</CoursewareType_ParentId>\\s*<CoursewareType_CtName>Chapter Arithmetic<").Groups[1].Value;
-            string ct2 = Regex.Match(types, "<CoursewareType_CtId>([^<]+)</CoursewareType_CtId>\\s*<CoursewareType_ParentId>0</CoursewareType_ParentId>\\s*<CoursewareType_CtName>Chapter Geometry<").Groups[1].Value;
-            Assert.NotEqual("", ct);
+            string arithmeticTypeId = Regex.Match(types, "<CoursewareType_CtId>([^<]+)</CoursewareType_CtId>\\s*<CoursewareType_ParentId>0</CoursewareType_ParentId>\\s*<CoursewareType_CtName>Chapter Arithmetic<").Groups[1].Value;
+            string geometryTypeId = Regex.Match(types, "<CoursewareType_CtId>([^<]+)</CoursewareType_CtId>\\s*<CoursewareType_ParentId>0</CoursewareType_ParentId>\\s*<CoursewareType_CtName>Chapter Geometry<").Groups[1].Value;
+            Assert.NotEqual("", arithmeticTypeId);
             string r = admin.Post("/Training/TrainingTest/AddQuestions.ashx", new Dictionary<string, string> { { "pageType", "false" }, { "array",
                 "[{\"Id\":\"\",\"Type\":\"单选题\",\"Score\":\"50\",\"Dis\":\"\",\"Title\":[\"3+4=?\"],\"Answer\":[\"B\"],\"Option\":[\"6\",\"7\",\"8\"]}," +
                 "{\"Id\":\"\",\"Type\":\"判断题\",\"Score\":\"50\",\"Dis\":\"\",\"Title\":[\"Zero is even\"],\"Answer\":[\"对\"],\"Option\":[]}]" } });
             string ep = Regex.Match(r, "\"epId\":\"([^\"]+)\"").Groups[1].Value;
             // 试卷列表: 勾选试卷, 知识点选该章节, "设置知识点" (GETSETExamType uptype)
-            Assert.Equal("2", admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=" + ct + "&examid=" + ep).Trim());
+            Assert.Equal("2", admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=" + arithmeticTypeId + "&examid=" + ep).Trim());
             admin.Get("/Training/Courseware/GetTypeQs.ashx");
 
             var u = site.NewMember("chapteruser", "chapteruser");
             Assert.Contains("Chapter Arithmetic（共2题", u.Get("/Training/Chapter/Que_home.aspx"));
-            string page = u.Get("/Training/Chapter/ChapterList.aspx?action=chapter&id=" + ct);
+            string page = u.Get("/Training/Chapter/ChapterList.aspx?action=chapter&id=" + arithmeticTypeId);
             Assert.Contains("Zero is even", page);
             string q = Regex.Match(page, "name=\"([0-9a-f-]{36})\" id=\"[0-9a-f-]{36}_Y\"").Groups[1].Value;
             Assert.Contains("3+4=?", page);
             // 判断题答对 (页面送 Y, 答案存 对): 记入答题记录, 但不进错题回顾; 单选题答错
-            u.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "action", "chapte" }, { "ansNum", "0" }, { "chapteid", ct }, { "queKey", q }, { "replay", "Y" } });
+            u.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "action", "chapte" }, { "ansNum", "0" }, { "chapteid", arithmeticTypeId }, { "queKey", q }, { "replay", "Y" } });
             string wrong = Regex.Match(page, "name=\"([0-9a-f-]{36})\" id=\"[0-9a-f-]{36}_A\"").Groups[1].Value;
             Assert.NotEqual("", wrong);
-            u.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "action", "chapte" }, { "ansNum", "0" }, { "chapteid", ct }, { "queKey", wrong }, { "replay", "A" } });
+            u.Post("/Training/Exam/ReplyQuesion.ashx", new Dictionary<string, string> { { "action", "chapte" }, { "ansNum", "0" }, { "chapteid", arithmeticTypeId }, { "queKey", wrong }, { "replay", "A" } });
 
             Assert.Contains("Chapter Arithmetic（共2题,正确率50%", u.Get("/Training/Chapter/Que_home.aspx"));
             Assert.Contains("Chapter Arithmetic（1题）", u.Get("/Training/Chapter/Que_home.aspx?action=cthg"));
-            string review = u.Get("/Training/Chapter/ChapterList.aspx?action=cishu&courtypename=" + ct);
+            string review = u.Get("/Training/Chapter/ChapterList.aspx?action=cishu&courtypename=" + arithmeticTypeId);
             Assert.Contains("3+4=?", review);
             Assert.DoesNotContain("Zero is even", review);
             Assert.Contains("Chapter Arithmetic( 1 题 )", u.Get("/Training/Chapter/errlist.aspx"));
@@ -53,16 +53,16 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("1 题</p><p> Chapter Arithmetic </p>", u.Get("/Training/tiku/chapter.aspx?type=2&key="));
 
             // 智能出题: 只要单选题
-            string smart = u.Get("/Training/Chapter/ChapterList.aspx?action=znct&ctid=" + ct + "&items_type=1&rank=&tags=&queNum=10");
+            string smart = u.Get("/Training/Chapter/ChapterList.aspx?action=znct&ctid=" + arithmeticTypeId + "&items_type=1&rank=&tags=&queNum=10");
             Assert.Contains("3+4=?", smart);
             Assert.DoesNotContain("Zero is even", smart);
 
             // 手机 APP 的章节题目 (Exam.ashx chaptinfo, 章节编号带引号): 一个接一个打开两个章节, 各是自己的题
-            admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=" + ct2 + "&examid=" + QuestionPaperPlanTests.AddQuestions(admin, "Angle sum"));
-            Assert.Contains("3+4=?", u.Get("/WebService/APP/Exam.ashx?action=chaptinfo&cid='" + ct + "'"));
-            string app2 = u.Get("/WebService/APP/Exam.ashx?action=chaptinfo&cid='" + ct2 + "'");
-            Assert.Contains("\"Questions_Title\":\"Angle sum\"", app2);
-            Assert.DoesNotContain("3+4=?", app2);
+            admin.Get("/Training/TrainingTest/GETSETExamType.ashx?action=uptype&typeid=" + geometryTypeId + "&examid=" + QuestionPaperPlanTests.AddQuestions(admin, "Angle sum"));
+            Assert.Contains("3+4=?", u.Get("/WebService/APP/Exam.ashx?action=chaptinfo&cid='" + arithmeticTypeId + "'"));
+            string geometryChapter = u.Get("/WebService/APP/Exam.ashx?action=chaptinfo&cid='" + geometryTypeId + "'");
+            Assert.Contains("\"Questions_Title\":\"Angle sum\"", geometryChapter);
+            Assert.DoesNotContain("3+4=?", geometryChapter);
         }
 
         [Fact]
