@@ -473,8 +473,8 @@ namespace GARMEREL.Web.APPH5.API
                 {
                     boolIsin = 1;
                 }
-                API.ResultIdIsIn<string, int> dd = new API.ResultIdIsIn<string, int>(resultid, boolIsin);
-                html = jss.Serialize(dd);
+                API.ResultIdIsIn<string, int> reply = new API.ResultIdIsIn<string, int>(resultid, boolIsin);
+                html = jss.Serialize(reply);
             }
             catch (Exception)
             {
