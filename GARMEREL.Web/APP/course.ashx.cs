@@ -27,11 +27,17 @@ namespace GARMEREL.Web.APP
     /// <summary>
     /// course 的摘要说明
     /// </summary>
-    public class course : IHttpHandler
+    public class course : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         public void ProcessRequest(HttpContext context)
         {
             context.Response.ContentType = "text/plain";
+            //带 userid 的请求: 只取、只写 APP 登录 (userlogin.ashx) 的用户自己的数据
+            if (!string.IsNullOrEmpty(context.Request["userid"]) && (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null || RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId != context.Request["userid"]))
+            {
+                context.Response.StatusCode = 401;
+                return;
+            }
             JavaScriptSerializer json = new JavaScriptSerializer();
             LogHelper lg = new LogHelper("APP");
             try

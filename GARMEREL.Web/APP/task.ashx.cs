@@ -8,7 +8,7 @@ using System.Web.UI;
 
 namespace GARMEREL.Web.APP
 {
-    public class task : IHttpHandler
+    public class task : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
 
         /// <summary>
@@ -23,6 +23,12 @@ namespace GARMEREL.Web.APP
         public void ProcessRequest(HttpContext context)
         {
             context.Response.ContentType = "text/plain";
+            //带 userid 的请求: 只取、只写 APP 登录 (userlogin.ashx) 的用户自己的数据
+            if (!string.IsNullOrEmpty(context.Request["userid"]) && (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null || RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId != context.Request["userid"]))
+            {
+                context.Response.StatusCode = 401;
+                return;
+            }
             System.Web.Script.Serialization.JavaScriptSerializer objSerializer = new System.Web.Script.Serialization.JavaScriptSerializer();
 
 

@@ -93,6 +93,11 @@ namespace GARMEREL.Web.Mall
             }
             else if (status == "2")
             {
+                if (!RM.Common.DotNetData.StringStatic.IsPlainWhere(sqlwhere))
+                {
+                    context.Response.StatusCode = 400;
+                    return;
+                }
                 IList<PRINOVIO_Evaluation> evaluation = dal.GetAll(sqlwhere, field, order, page, pagesize, ref TotalCount);
                 if (evaluation != null)
                 {

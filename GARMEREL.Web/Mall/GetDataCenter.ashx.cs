@@ -33,6 +33,11 @@ namespace GARMEREL.Web.Mall
                 _strWhere = _strWhere + "and Shares_FileName like '%" + strSearch.Replace("'", "''") + "%'";
             }
             string date = context.Request["date"];
+            if (!RM.Common.DotNetData.StringStatic.IsPlainWhere(date))
+            {
+                context.Response.StatusCode = 400;
+                return;
+            }
             if (!string.IsNullOrEmpty(date))
             {
                 _strWhere += date;

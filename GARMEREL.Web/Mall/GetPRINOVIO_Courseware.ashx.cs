@@ -35,6 +35,11 @@ namespace GARMEREL.Web.Mall
             string Order = context.Request["Order"];
             string Desc = context.Request["Desc"];
             string where = context.Request["sqlwhere"];
+            if (!RM.Common.DotNetData.StringStatic.IsPlainWhere(where))
+            {
+                context.Response.StatusCode = 400;
+                return;
+            }
             int recordCount = 0;
             ADOTKS_Courseware adocourse = new ADOTKS_Courseware();
             IList<PRINOVIO_Courseware> list = adocourse.GetUserCSList(

@@ -61,7 +61,7 @@ namespace GARMEREL.Web.Mall
                 {
                     if (Server.HtmlEncode(Request["typeid"]) != null)
                     {
-                        sql = " and user_id in (select Courseware_CsTeacherId from PRINOVIO_Courseware where DeleteMark=1 and Courseware_CtId  ='" + Server.HtmlEncode(Request["typeid"]) + "')";
+                        sql = " and user_id in (select Courseware_CsTeacherId from PRINOVIO_Courseware where DeleteMark=1 and Courseware_CtId  ='" + Server.HtmlEncode(Request["typeid"]).Replace("'", "''") + "')";
                     }
                     DataTable dt = dal.GetTeacherList(sql, Convert.ToInt16(page), PageSize, out   count, "");
                     //开始拼接
@@ -109,7 +109,7 @@ namespace GARMEREL.Web.Mall
                     string teacherSql = "";
                     if (Server.HtmlEncode(Request["typeid"]) != null)
                     {
-                        teacherSql = " and user_id in (select Courseware_CsTeacherId from PRINOVIO_Courseware where DeleteMark=1 and Courseware_CtId  ='" + Server.HtmlEncode(Request["typeid"]) + "')";
+                        teacherSql = " and user_id in (select Courseware_CsTeacherId from PRINOVIO_Courseware where DeleteMark=1 and Courseware_CtId  ='" + Server.HtmlEncode(Request["typeid"]).Replace("'", "''") + "')";
                     }
                     if (Server.HtmlEncode(Request["order"]) != null)
                     {

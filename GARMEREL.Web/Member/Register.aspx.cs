@@ -185,7 +185,7 @@ namespace GARMEREL.Web.Member
                         string itemValue = "";
                         if (!string.IsNullOrEmpty(Request.Form["z_Org"]))
                         {
-                            itemValue += Request.Form["z_Org"];
+                            itemValue += RegisterPick(Request.Form["z_Org"]);
                         }
                         if (!string.IsNullOrEmpty(Request.Form["z_Role"]))
                         {
@@ -193,7 +193,7 @@ namespace GARMEREL.Web.Member
                             {
                                 itemValue += ",";
                             }
-                            itemValue += Request.Form["z_Role"];
+                            itemValue += RegisterPick(Request.Form["z_Role"]);
                         }
                         else
                         {
@@ -387,6 +387,14 @@ namespace GARMEREL.Web.Member
         }
         #endregion
         #region 添加组织机构
+        /// <summary>
+        /// 注册人自己选的组织: 只收注册页可选的部门和工作组 ("编号|所属部门", "编号|用户工作组"), 不收角色和权限
+        /// </summary>
+        private static string RegisterPick(string value)
+        {
+            return string.Join(",", Array.FindAll(value.Split(','), v => System.Text.RegularExpressions.Regex.IsMatch(v, @"^[^|]*\|(所属部门|用户工作组)$")));
+        }
+
         /// <summary>
         /// 添加组织机构。
         /// </summary>

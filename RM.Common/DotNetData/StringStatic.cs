@@ -1,3 +1,5 @@
+using System.Text.RegularExpressions;
+
 namespace RM.Common.DotNetData
 {
     /// <summary>
@@ -15,6 +17,14 @@ namespace RM.Common.DotNetData
                 return text ?? "";
             }
             return text.Substring(0, length) + "...";
+        }
+
+        /// <summary>
+        /// 客户端传来的查询条件是否只是 " and 列 比较 值" 的并列 (值为 '...' 文字或数字), 没有别的 SQL; 空条件也算
+        /// </summary>
+        public static bool IsPlainWhere(string where)
+        {
+            return Regex.IsMatch(where ?? "", @"^(\s*and\s+[\w\.\[\]]+\s*(=|<>|>=|<=|>|<|like)\s*(N?'([^']|'')*'|-?\d+(\.\d+)?))*\s*$", RegexOptions.IgnoreCase);
         }
     }
 }

@@ -1,5 +1,5 @@
 // 替身 (plain stand-in): 代替 PayPal 的 IPN 校验地址 https://www.paypal.com/cgi-bin/webscr, 不是 PayPal 的代码。
-// 调用方: Mall/Alipay/notify_url_paypal.aspx 把收到的 IPN 回调正文加上 "&cmd=_notify-validate" POST 到这个地址,
+// 调用方: Mall/Alipay/notify_url_paypal.aspx 把收到的 IPN 回调正文 (returnurl_paypail.aspx 把返回的参数) 加上 "&cmd=_notify-validate" POST 到这个地址,
 // 回答 "VERIFIED" 才记为已付。PayPal 对不是它发出的通知回答 "INVALID"; 这个替身不发通知, 所以都回答 "INVALID",
 // 只有测试自己用 Com.Alipay.PaymentLedger.MarkPaid(invoice) 标为已付的订单回答 "VERIFIED"。
 // Web.config: httpModules 加 PayPal.PayPalIpnModule (把该网址接管到本站的 /PayPal/webscr),

@@ -219,6 +219,7 @@ namespace GARMEREL.Tests.Site
             string form = c.Get("/Training/UserCE/UserRightCE_Form.aspx?key=" + uid);
             Assert.Contains("AddUserCE.ashx?status=0&userkey=", form);
             Assert.Contains("value=\"" + cs + "\" name=\"checkbox\" /></td><td>Rights Course</td>", form);
+            Assert.NotEqual("1", site.NewClient().Get("/Training/UserCE/AddUserCE.ashx?status=0&userkey=" + uid + "&key=" + cs).Trim()); // 没登录: 不改
             Assert.Equal("1", c.Get("/Training/UserCE/AddUserCE.ashx?status=0&userkey=" + uid + "&key=" + cs).Trim());
             string exams = c.Get("/Training/UserCE/UserRightExam.aspx?key=" + uid);
             Assert.Contains("href=\"UserRightExam.aspx?key=" + uid + "\">考试权限</a>", form);

@@ -139,7 +139,9 @@ namespace GARMEREL.Tests.Site
             Assert.EndsWith("ok", c.Get("/Training/Learn/Interacts.ashx?Key=" + id + "&pid=" + part + "&Time=0&ChartText=question+one").Trim());
             Assert.Contains("question one", c.Get("/Training/Learn/GetInteracts.ashx?action=Interacts&key=" + id + "&pid=" + part));
             Assert.Equal("ok", c.Get("/Training/Learn/notes.ashx?action=save&Key=" + id + "&pid=" + part + "&Time=7&Text=remember+this").Trim());
-            Assert.Contains("remember this", c.Get("/Training/Learn/notes.ashx?action=getnotes&pid=" + part));
+            string note = Regex.Match(c.Get("/Training/Learn/notes.ashx?action=getnotes&pid=" + part), "<li id='([^']+)'[^>]*>.*remember this").Groups[1].Value;
+            Assert.Equal("no", site.NewClient().Get("/Training/Learn/notes.ashx?action=del&Key=" + note).Trim()); // 别人删不了
+            Assert.Equal("ok", c.Get("/Training/Learn/notes.ashx?action=del&Key=" + note).Trim());
 
             // 文档课的学习页 (Learn_FenWen): 脚本经 Learn_FilesInteracts.ashx 发表 (action=0) 和读取 (action=1) 这门课的互动; 空的不收 (4)
             Assert.Contains("/Training/Learn/Learn_FilesInteracts.ashx?action=", c.Get("/Training/Learn/Learn_FenWen.aspx?key=" + id));
@@ -199,6 +201,8 @@ namespace GARMEREL.Tests.Site
                 string row = Regex.Escape("name=\"checkbox\" /></td><td>Closed Course</td><td>选课学员(selectuser)</td>");
                 string held = Regex.Match(c.Get("/Training/LearnToSet/Courseware_ToExamineList.aspx"), "value=\"([^\"]+)\" " + row + "<td>[^<]*</td><td>待审核</td>").Groups[1].Value;
                 Assert.NotEqual("", held);
+                site.NewClient().Post("/Training/LearnToSet/Coursware_ToExamin.ashx", new Dictionary<string, string> { { "key", held } }); // 没登录: 不审核
+                Assert.Matches(row + "<td>[^<]*</td><td>待审核</td>", c.Get("/Training/LearnToSet/Courseware_ToExamineList.aspx"));
                 Assert.Equal("1", c.Post("/Training/LearnToSet/Coursware_ToExamin.ashx", new Dictionary<string, string> { { "key", held } }));
                 Assert.Matches(row + "<td>[^<]*</td><td>已审核</td>", c.Get("/Training/LearnToSet/Courseware_ToExamineList.aspx"));
                 string pc = m.Get("/Training/Learn/LearnPC.aspx?key=" + id);
@@ -245,6 +249,8 @@ namespace GARMEREL.Tests.Site
             // "删除": 勾选行的主键 (编号`文件地址) 交给 ResourceLibrary_Delete.ashx, 答删除的条数
             Assert.Contains("/Training/ResourceLibrary/ResourceLibrary_Delete.ashx", lib);
             Assert.EndsWith("`/Resources/SharesFiles/handbook.pdf", row.Groups[1].Value);
+            site.NewClient().Post("/Training/ResourceLibrary/ResourceLibrary_Delete.ashx", new Dictionary<string, string> { { "key", row.Groups[1].Value } }); // 没登录: 不删
+            Assert.Contains("<td>Handbook</td>", c.Get("/Training/ResourceLibrary/ResourceLibrary_List.aspx"));
             Assert.Equal("1", c.Post("/Training/ResourceLibrary/ResourceLibrary_Delete.ashx", new Dictionary<string, string> { { "key", row.Groups[1].Value } }).Trim());
             Assert.Contains("暂无数据", c.Get("/Training/ResourceLibrary/ResourceLibrary_List.aspx"));
         }

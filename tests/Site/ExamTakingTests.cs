@@ -148,6 +148,7 @@ namespace GARMEREL.Tests.Site
             // 导出与打印一份答过的试卷
             string resultKey; string[] q;
             TakeExam(admin, NewPaper(admin), out resultKey, out q);
+            Assert.DoesNotContain("1+1=?", site.NewClient().Get("/Training/Exam/ExamExport.ashx?key=" + resultKey)); // 没登录: 不导出
             var export = admin.Http.GetAsync("/Training/Exam/ExamExport.ashx?key=" + resultKey).Result; // 字符集写作 "UTF8", 按字节读
             Assert.Equal("application/ms-excel", export.Content.Headers.ContentType.MediaType);
             string xls = System.Text.Encoding.UTF8.GetString(export.Content.ReadAsByteArrayAsync().Result);

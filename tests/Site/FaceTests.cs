@@ -52,6 +52,7 @@ namespace GARMEREL.Tests.Site
             Assert.Equal("1", c.Get("/Training/Face/SaveUserFace.ashx?action=savefacelog&f2=" + same + "&purl=Resources/Face/" + id + "_1.jpg").Trim());
             Assert.Contains("/Resources/Face/" + id + ".jpg", c.Get("/Training/Face/Face_List.aspx"));
             Assert.Contains(id + "_1.jpg", c.Get("/Training/Face/SaveUserFace.ashx?action=getfaceimg&userid=48f3889c-af8d-401f-ada2-c383031af92d"));
+            Assert.DoesNotContain(id, site.NewMember("facestudent", "Face Student").Get("/Training/Face/SaveUserFace.ashx?action=getfaceimg&userid=48f3889c-af8d-401f-ada2-c383031af92d")); // 学员看别人的
 
             c.PostBack("/RMBase/SysConfig/face_configform.aspx", "Save", new Dictionary<string, string> { { "cblisVali", "1" }, { "txtFace_Like", "85" } });
             Assert.Contains("value=\"85\"", c.Get("/RMBase/SysConfig/face_configform.aspx"));

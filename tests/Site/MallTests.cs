@@ -114,6 +114,8 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("Gobuy.aspx?oid=" + unpaid + "'/><strong>去付款</strong></a> <a href=\"javascript:onclickbtn(120.00);\" >余额付款</a>", orders);
             Assert.DoesNotContain("Gobuy.aspx?oid=" + paid, orders);
             Assert.Equal("5", m.Post("/Mall/Order/AddOrder.ashx", new Dictionary<string, string> { { "status", "6" }, { "oid", unpaid } }).Trim());
+            // 订单总价按产品价格算, 不按页面传来的金额 (0 元的订单也要付 120)
+            Assert.Equal("5", m.Post("/Mall/Order/AddOrder.ashx", new Dictionary<string, string> { { "status", "6" }, { "oid", Order(m, id, "0") } }).Trim());
             Assert.Contains("Gobuy.aspx?oid=" + unpaid, m.Get("/Mall/Order/Mall_Finarlce_OrderIList.aspx"));
         }
 
@@ -138,9 +140,14 @@ namespace GARMEREL.Tests.Site
             Assert.StartsWith("fail", gateway.Post("/Mall/Alipay/notify_url.aspx", notify));
             // PayPal 的通知: PayPal 没发过它, 校验 (替身 stubs/PayPal) 答 INVALID, 不记付款
             gateway.Post("/Mall/Alipay/notify_url_paypal.aspx", new Dictionary<string, string> { { "invoice", "A" + oid }, { "mc_fee", "60" }, { "payment_fee", "60" } });
+            // PayPal 带买家回来的返回页: PayPal 校验不过, 不记付款
+            Assert.DoesNotContain("付款成功", gateway.Get("/Mall/Alipay/returnurl_paypail.aspx?order_id=A" + oid + "&responseEnvelope.ack=Success&total_fee=60"));
             Assert.Contains("/Mall/Alipay/Gobuy.aspx?oid=" + oid, admin.Get("/Mall/Order/Mall_Finarlce_OrderIList.aspx"));
 
             Com.Alipay.PaymentLedger.MarkPaid("A" + oid);
+            // 校验通过但付款未完成 (Pending) 的 PayPal 通知: 不记付款
+            gateway.Post("/Mall/Alipay/notify_url_paypal.aspx", new Dictionary<string, string> { { "invoice", "A" + oid }, { "mc_fee", "60" }, { "payment_fee", "60" }, { "payment_status", "Pending" }, { "receiver_email", "" } });
+            Assert.Contains("/Mall/Alipay/Gobuy.aspx?oid=" + oid, admin.Get("/Mall/Order/Mall_Finarlce_OrderIList.aspx"));
             Assert.Equal("success", gateway.Post("/Mall/Alipay/notify_url.aspx", notify).Trim());
             string orders = admin.Get("/Mall/Order/Mall_Finarlce_OrderIList.aspx");
             Assert.Contains("Flute Course", orders);
@@ -201,6 +208,7 @@ namespace GARMEREL.Tests.Site
             // 物品表单列出已有图片, 删除: 页面脚本把图片编号 (Key) 发给 DeleteAppendPhoto.ashx (答 1); 店面不再显示它
             string shopEdit = admin.Get("/Mall/AppendShop/AppendShopForm.aspx?Key=" + key);
             string photoId = Regex.Match(shopEdit, "onclick=\"return delPhoto\\('(\\d+)'\\)\">删除</a>").Groups[1].Value;
+            Assert.NotEqual("1", site.NewClient().Post("/Mall/AppendShop/DeleteAppendPhoto.ashx", new Dictionary<string, string> { { "Key", photoId } }).Trim()); // 没登录: 不删
             Assert.Equal("1", admin.Post("/Mall/AppendShop/DeleteAppendPhoto.ashx", new Dictionary<string, string> { { "Key", photoId } }).Trim());
             info = site.NewClient().Get("/Mall/Mall_AppendShopInfo.aspx?id=" + key);
             Assert.Contains("Music Stand", info);

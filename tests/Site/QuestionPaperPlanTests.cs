@@ -202,8 +202,11 @@ namespace GARMEREL.Tests.Site
             string studentId = Regex.Match(student.Get("/APP/userlogin.ashx?action=login&user_name=planstudent&user_pwd=abc123"), "\"UserId\":\"([^\"]+)\"").Groups[1].Value;
             Assert.Single(Regex.Matches(student.Get("/APP/task.ashx?action=examplan&openzu=0&pagesize=5&pagenum=1&userid=" + studentId), "\"ExamPlan_Name\":\"" + name + "学员计划\""));
             string tasks = student.Get("/APP/task.ashx?action=examtask&key=0&pagesize=5&pagenum=1&userid=" + studentId);
+            Assert.DoesNotContain("\"result\"", student.Get("/APP/task.ashx?action=examtask&key=0&pagesize=5&pagenum=1&userid=48f3889c-af8d-401f-ada2-c383031af92d")); // 别人 (admin) 的
             Assert.Contains("\"Examination_EpId\":\"" + paper + "\"", tasks);
             Assert.Contains("\"Examination_EpId\":\"" + second + "\"", tasks);
+            student.Get("/Training/ExamPlan/ExamPlan_List.aspx?action=delete&planid=" + plan); // 学员删不了管理员的计划
+            Assert.Contains("value=\"" + plan + "\"", admin.Get("/Training/ExamPlan/ExamPlan_List.aspx"));
         }
     }
 }

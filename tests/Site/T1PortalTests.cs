@@ -62,6 +62,7 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("Ohm law", c.Get("/T1/ChapterList.aspx?action=chapter&id=" + ct));
             Assert.Contains("2024-JD01-机电专业( 1 题 )", c.Get("/T1/errlist.aspx"));
 
+            Assert.Equal("101", c.Post("/T1/Handler/StuUpdatePwdHandler.ashx", new Dictionary<string, string> { { "txtoldpwd", "d3Jvbmc=" }, { "txtnewpwd", "cHc5bmV3" } }).Trim()); // 旧密码不对
             Assert.Equal("100", c.Post("/T1/Handler/StuUpdatePwdHandler.ashx", new Dictionary<string, string> { { "txtoldpwd", "cHc5" }, { "txtnewpwd", "cHc5bmV3" } }).Trim());
             Assert.Equal("3", site.NewClient().Post("/T1/StudentLogin.aspx", new Dictionary<string, string> { { "username", "S9001" }, { "pwd", "pw9new" } }).Trim());
 

@@ -94,6 +94,9 @@ namespace GARMEREL.Tests.Site
                 app.Get("/WebService/APP/Exam.ashx?action=reportque&replay=B&overplus=100&resultKey=" + result + "&queKey=" + q.Groups[1].Value);
             Assert.Contains("\"Result_SumScore\":60", app.Get("/WebService/APP/Exam.ashx?action=report&exam=1&examkey=" + result + "&userid=" + user + "&epkey="));
             Assert.Contains("<td>" + name + "</td><td>统考</td><td>60</td><td>50</td><td>通过</td>", admin.Get("/Training/Exam/ExamHistory.aspx"));
+            // 别人 (没登录的) 存不了这份答卷, 也不能给别的用户选课
+            Assert.Contains("\"retString\":\"-1\"", site.NewClient().Get("/WebService/APP/Exam.ashx?action=saveexam&resultkey=" + result + "&examcontext=x"));
+            Assert.DoesNotContain("\"state\"", app.Get("/APP/course.ashx?action=selcourse&userid=t3-u&shopid=" + paper + "&shopname=x"));
             // H5 页由 AppH5Location 按本机 SERVER_PORT 回取本站的页面 (UTF-8, 响应头不写字符集)
             string h5 = app.Get("/APPH5/AppH5Location.ashx?tabname=MyExamPlan");
             Assert.Contains("/APPH5/API/Home.ashx?action=GetMyExamPlanList", h5);

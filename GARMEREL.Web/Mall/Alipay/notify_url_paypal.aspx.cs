@@ -59,8 +59,9 @@ namespace GARMEREL.Web.Mall.Alipay
                 string mc_fee = htInput["mc_fee"].ToString();
                 //f付返回的金额
                 string payment_fee = htInput["payment_fee"].ToString();
-                //保存
-                Pay.SaveTradeOrder(trade_no, mc_fee, payment_fee, "2");
+                //保存: 只记已完成、付给本站账号 (PAYPAL_USERNAME) 的付款
+                if (Convert.ToString(htInput["payment_status"]) == "Completed" && HttpUtility.UrlDecode(Convert.ToString(htInput["receiver_email"])) == System.Configuration.ConfigurationManager.AppSettings["PAYPAL_USERNAME"])
+                    Pay.SaveTradeOrder(trade_no, mc_fee, payment_fee, "2");
                 LogHelper log_My = new LogHelper(DateTime.Now.ToString("yyyyMMddHHmmss"));
 
                 //本地记录日志

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Net;
 
 using System.Web;
 using System.Web.UI;
@@ -22,7 +23,7 @@ namespace GARMEREL.Web.Mall.Alipay
                 //交易状态
                 string result = Request.QueryString["responseEnvelope.ack"];
 
-                if (Request.QueryString["responseEnvelope.ack"] == "Success")
+                if (Request.QueryString["responseEnvelope.ack"] == "Success" && PayPalVerified(Request.Url.Query.TrimStart('?')))
                 {
                     //贝宝返回的价格为美圆 
                     string total_fee = Request.QueryString["total_fee"];
@@ -42,6 +43,18 @@ namespace GARMEREL.Web.Mall.Alipay
             else
             {
                 Response.Write("无返回参数");
+            }
+        }
+
+        /// <summary>
+        /// 向 PayPal 校验返回的参数 (同 notify_url_paypal: 原参数加 cmd=_notify-validate), 答 VERIFIED 才记付款
+        /// </summary>
+        private static bool PayPalVerified(string query)
+        {
+            using (WebClient client = new WebClient())
+            {
+                client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                return client.UploadString("https://www.paypal.com/cgi-bin/webscr", query + "&cmd=_notify-validate") == "VERIFIED";
             }
         }
 

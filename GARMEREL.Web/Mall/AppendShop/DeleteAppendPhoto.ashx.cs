@@ -4,11 +4,16 @@ using CalroTra.Dal;
 
 namespace GARMEREL.Web.Mall.AppendShop
 {
-    public class DeleteAppendPhoto : IHttpHandler
+    public class DeleteAppendPhoto : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
 
         public void ProcessRequest(HttpContext context)
         {
+            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null || !RM.Common.DotNetBean.RequestSession.GetSessionUser().IsManager)
+            {
+                context.Response.StatusCode = 401;
+                return;
+            }
             string key = context.Request["Key"];
 
             if (key != null && key != "")

@@ -175,7 +175,7 @@ namespace GARMEREL.Web.Mall.Order
                 {
                     Order_ID = orderid,
                     Order_UserID = member,
-                    Order_Together = countmoney,
+                    Order_Together = OrderMoney(shopitem, cwcountitem, appendiem, prcountitem),
                     Order_MemberID = member,
                     Order_Date = DateTime.Now,
                     Order_Phone = phone,
@@ -464,6 +464,31 @@ namespace GARMEREL.Web.Mall.Order
                     context.Response.End();
                 }
             }
+        }
+
+        /// <summary>
+        /// 订单总价: 按库里课程和产品的价格乘数量算 (同下单时写的订单明细), 不用客户端传来的金额
+        /// </summary>
+        private static double OrderMoney(string shopitem, string cwcountitem, string appendiem, string prcountitem)
+        {
+            double money = 0;
+            int i = 0;
+            if (shopitem != "''")
+            {
+                foreach (PRINOVIO_Courseware sho in new ADOTKS_Courseware().GetCwByKey(shopitem) ?? new List<PRINOVIO_Courseware>())
+                {
+                    money += (double)sho.Courseware_Price * Convert.ToInt32(cwcountitem.Split(',')[i++]);
+                }
+            }
+            i = 0;
+            if (appendiem != "''")
+            {
+                foreach (Base_AppendProduct sho in new ADOBase_AppendProduct().GetAppendByKey(appendiem) ?? new List<Base_AppendProduct>())
+                {
+                    money += sho.AppendProduct_Price * int.Parse(prcountitem.Split(',')[i++]);
+                }
+            }
+            return money;
         }
 
         public int AddOrderFunction(Finance_Order order, string coulmu)

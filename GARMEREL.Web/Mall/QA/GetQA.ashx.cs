@@ -21,6 +21,11 @@ namespace GARMEREL.Web.Mall.QA
             string ordertype = context.Request["ordertype"];
             int count = 0;
             string sqlwhere = context.Request["sqlwhere"];
+            if (!RM.Common.DotNetData.StringStatic.IsPlainWhere(sqlwhere))
+            {
+                context.Response.StatusCode = 400;
+                return;
+            }
 
             IList<PRINOVIO_QA> qalist = new ADOTKS_QA().GetAll(sqlwhere, jclx, ordertype, pageIndex, pageSize, ref count);
 

@@ -22,7 +22,9 @@ namespace GARMEREL.Web.T1.Handler
                 }
                 string mynewpwd = mybase64.base64Decode(context.Request["txtoldpwd"]);
                 string mynewpwd2 = mybase64.base64Decode(context.Request["txtnewpwd"]);
-                if (studentInfo.UpdatePwd(mynewpwd2, userpinyin))
+                //旧密码对了才改
+                System.Data.DataTable old = studentInfo.StuLogin(userpinyin, mynewpwd);
+                if (old != null && old.Rows.Count > 0 && studentInfo.UpdatePwd(mynewpwd2, userpinyin))
                 {
                     context.Response.Write("100");
                 }

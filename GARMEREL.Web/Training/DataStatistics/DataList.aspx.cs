@@ -168,7 +168,7 @@ namespace GARMEREL.Web.Training.DataStatistics
                     if (DataTableHelper.IsExistRows(orglist))
                     {
                         DataView orgdv = new DataView(orglist);
-                        orgdv.RowFilter = "Organization_ID = '" + org + "'";
+                        orgdv.RowFilter = "Organization_ID = '" + SqlEscape(org) + "'";
 
                         if (orgdv != null && orgdv.Count > 0)
                         {
@@ -559,7 +559,7 @@ where b1.Organization_ID ='" + org1.ExamPlanUsers_ClassId + @"' and b3.user_name
             }
             if (!string.IsNullOrEmpty(ClassInfo.SelectedValue))
             {
-                sqlstr += " and Base_StaffOrganize.organization_id='" + ClassInfo.SelectedValue.Trim() + "'";
+                sqlstr += " and Base_StaffOrganize.organization_id='" + SqlEscape(ClassInfo.SelectedValue.Trim()) + "'";
             }
             if (!string.IsNullOrEmpty(Uname.Value))
             {

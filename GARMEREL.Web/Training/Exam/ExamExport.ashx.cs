@@ -16,7 +16,7 @@ using System.Web.UI.WebControls;
 
 namespace GARMEREL.Web.Training.Exam
 {
-    public class ExamExport : System.Web.UI.Page, IHttpHandler
+    public class ExamExport : System.Web.UI.Page, IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         public void ProcessRequest(HttpContext context)
         {
@@ -43,6 +43,12 @@ namespace GARMEREL.Web.Training.Exam
             try
             {
                 trm = trd.GetByKey(key);
+                //学员只导出自己的答卷
+                if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null || (!RM.Common.DotNetBean.RequestSession.GetSessionUser().IsManager && trm.Result_ResultToMember != RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId))
+                {
+                    context.Response.StatusCode = 401;
+                    return;
+                }
                 if (DirFileHelper.IsExistFile(Server.MapPath(string.Format("~/Resources/ExamXml/{0}", trm.Result_FilePath))))
                 {
                     var xdoc = XMLHelper.ReadXml(Server.MapPath(string.Format("~/Resources/ExamXml/{0}", trm.Result_FilePath)));

@@ -31,7 +31,12 @@ namespace GARMEREL.Web.Training.ExamPlan
         {
             if (Request["action"] == "delete")
             {
-                delete(Request["planid"]);
+                //管理员和教师才能删; 部门级管理员 (2) 只删自己的计划, 同列表
+                PRINOVIO_ExamPlan plan = new ADOTKS_ExamPlan().GetByKey(Request["planid"]);
+                if (plan != null && RequestSession.GetSessionUser().IsManager && (RequestSession.GetSessionUser().RoleType != "2" || plan.ExamPlan_UserId == RequestSession.GetSessionUser().UserId))
+                {
+                    delete(Request["planid"]);
+                }
             }
             PageControl1.pageHandler += new EventHandler(PageControl1_pageHandler);
         }

@@ -56,11 +56,16 @@ namespace GARMEREL.Web.Training.Face
                     var result = "";
                     var userid = context.Request["userid"];
                     var list = new CalroTra.Dal.ADOBase_FaceLog().GetAll(5, userid);
+                    //学员只看自己的人脸记录
+                    if (RequestSession.GetSessionUser() == null || (!RequestSession.GetSessionUser().IsManager && RequestSession.GetSessionUser().UserId != userid))
+                    {
+                        list = null;
+                    }
                     if (list != null && list.Count > 0)
                     {
                         foreach (CalroTra.Models.Base_FaceLog user in list)
                         {
-                            result = result + "<img src=\"/" + user.ImgSrc + "\" title=\"" + user.FaceDate + "\" alt=\"" + user.FaceDate + "\" />";
+                            result = result + "<img src=\"/" + HttpUtility.HtmlAttributeEncode(user.ImgSrc) + "\" title=\"" + user.FaceDate + "\" alt=\"" + user.FaceDate + "\" />";
                         }
                     }
                     context.Response.Write(result);

@@ -95,7 +95,9 @@ namespace GARMEREL.Web.Training.Learn
                     string key = context.Request.QueryString["Key"].ToString();
                     if (!string.IsNullOrEmpty(key))
                     {
-                        if (ado.Delete(key) > 0)
+                        //只删自己的笔记
+                        PRINOVIO_notes old = ado.GetByKey(key);
+                        if (old != null && RequestSession.GetSessionUser() != null && old.Notes_AnswerId == RequestSession.GetSessionUser().UserId && ado.Delete(key) > 0)
                         {
                             context.Response.Write("ok");
                             context.Response.End();
@@ -120,7 +122,9 @@ namespace GARMEREL.Web.Training.Learn
                         PRINOVIO_notes model=new PRINOVIO_notes();
                         model.Shares_AnswerContext=Text;
                         model.Notes_ItId=key;
-                        if (ado.updateContext(model) > 0)
+                        //只改自己的笔记
+                        PRINOVIO_notes old = ado.GetByKey(key);
+                        if (old != null && RequestSession.GetSessionUser() != null && old.Notes_AnswerId == RequestSession.GetSessionUser().UserId && ado.updateContext(model) > 0)
                         {
                             context.Response.Write("ok");
                             context.Response.End();

@@ -8,11 +8,16 @@ using System.Web.UI;
 
 namespace GARMEREL.Web.Training.LearnToSet
 {
-    public class Coursware_ToExamin : IHttpHandler
+    public class Coursware_ToExamin : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         CalroTra.Dal.ADOTKS_LearnToSet adott = new CalroTra.Dal.ADOTKS_LearnToSet();
         public void ProcessRequest(HttpContext context)
         {
+            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null || !RM.Common.DotNetBean.RequestSession.GetSessionUser().IsManager)
+            {
+                context.Response.StatusCode = 401;
+                return;
+            }
             string key = context.Request["key"];
             //审核课件
             string action = context.Request["action"];

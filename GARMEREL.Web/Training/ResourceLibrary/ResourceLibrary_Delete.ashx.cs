@@ -16,11 +16,16 @@ namespace GARMEREL.Web.Training.ResourceLibrary
     /// <summary>
     /// ResourceLibrary_Delete 的摘要说明
     /// </summary>
-    public class ResourceLibrary_Delete : IHttpHandler
+    public class ResourceLibrary_Delete : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
 
         public void ProcessRequest(HttpContext context)
         {
+            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null || !RM.Common.DotNetBean.RequestSession.GetSessionUser().IsManager)
+            {
+                context.Response.StatusCode = 401;
+                return;
+            }
             string key = context.Request["key"];
             if (!string.IsNullOrEmpty(key))
             {
@@ -38,7 +43,8 @@ namespace GARMEREL.Web.Training.ResourceLibrary
                     }
                     try
                     {
-                        File.Delete(context.Request.MapPath(d[i].Split('`')[1]));
+                        //删除库里记下的该资源文件 (不按客户端传来的地址)
+                        File.Delete(context.Request.MapPath(new CalroTra.Dal.ADOTKS_ResourceLibrary().GetByKey(d[i].Split('`')[0]).Resource_Url));
                     }
                     catch (Exception)
                     {

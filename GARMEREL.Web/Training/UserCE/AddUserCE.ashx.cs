@@ -13,11 +13,16 @@ namespace GARMEREL.Web.Training.UserCE
     /// <summary>
     /// AddUserCE 的摘要说明
     /// </summary>
-    public class AddUserCE : IHttpHandler
+    public class AddUserCE : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
 
         public void ProcessRequest(HttpContext context)
         {
+            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null || !RM.Common.DotNetBean.RequestSession.GetSessionUser().IsManager)
+            {
+                context.Response.StatusCode = 401;
+                return;
+            }
             CalroTra.Dal.ADOTKS_UserRightCE UserRightBLL = new CalroTra.Dal.ADOTKS_UserRightCE();
             string id = context.Request["key"];
             string userkey = context.Request["userkey"];

@@ -21,7 +21,7 @@ namespace GARMEREL.Web.WebService.APP
     /// <summary>
     /// Exam 的摘要说明
     /// </summary>
-    public class Exam : IHttpHandler
+    public class Exam : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
 
         public List<ChapterPlanChap> GetTreeNode(string parentID, DataTable dtNode)
@@ -875,7 +875,10 @@ namespace GARMEREL.Web.WebService.APP
                 {
                     string resultKey = context.Request["resultkey"];
                     string text8 = context.Request["examcontext"];
-                    if (string.IsNullOrEmpty(resultKey) || !DirFileHelper.IsExistFile(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", resultKey))))
+                    //答卷文件取该考试记录自己的 (Result_FilePath), 只许答题的学员本人 (APP 登录) 保存
+                    PRINOVIO_Result saveResult = string.IsNullOrEmpty(resultKey) ? null : new ADOTKS_Result().GetByKey(resultKey);
+                    string xmlPath = saveResult == null || RM.Common.DotNetBean.RequestSession.GetSessionUser() == null || saveResult.Result_ResultToMember != RM.Common.DotNetBean.RequestSession.GetSessionUser().UserId ? null : context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}", saveResult.Result_FilePath));
+                    if (xmlPath == null || !DirFileHelper.IsExistFile(xmlPath))
                     {
                         context.Response.Write(javaScriptSerializer.Serialize(new
                         {
@@ -888,7 +891,7 @@ namespace GARMEREL.Web.WebService.APP
                     {
                         try
                         {
-                            StreamWriter streamWriter = new StreamWriter(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", resultKey)), false);
+                            StreamWriter streamWriter = new StreamWriter(xmlPath, false);
                             streamWriter.WriteLine(text8);
                             streamWriter.Flush();
                             streamWriter.Close();
@@ -926,7 +929,7 @@ namespace GARMEREL.Web.WebService.APP
                     hashtable3.Add("queKey", text9);
                     hashtable3.Add("overplusDate", context.Request["overplus"]);
                     hashtable3.Add("answerData", DateTime.Now.ToString());
-                    int score = XMLHelper.SetXmlNode(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", resultKey)), "Quesion", hashtable3, arg, string.Format("/Exam/Quesion[@queKey='{0}']", text9), "/Exam/Quesion[@answerData!='']");
+                    int score = XMLHelper.SetXmlNode(context.Server.MapPath(string.Format("~/Resources/ExamXml/{0}.xml", Path.GetFileName(resultKey))), "Quesion", hashtable3, arg, string.Format("/Exam/Quesion[@queKey='{0}']", text9), "/Exam/Quesion[@answerData!='']");
                     string text10 = score.ToString();
                     context.Response.Write(javaScriptSerializer.Serialize(new
                     {
