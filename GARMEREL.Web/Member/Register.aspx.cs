@@ -140,7 +140,8 @@ namespace GARMEREL.Web.Member
                         ht["DeleteMark"] = 2;
                     }
 
-                    if (Request.Form["i_User_RoleType"] != null)
+                    //注册人不能自己定后台管理的角色类型
+                    if (Request.Form["i_User_RoleType"] != null && !SessionUser.IsManagerRole(Request.Form["i_User_RoleType"]))
                     {
                         ht["User_RoleType"] = Request.Form["i_User_RoleType"];
                     }

@@ -21,7 +21,12 @@ namespace RM.Common.DotNetBean
         /// <summary>角色类型 (User_RoleType)</summary>
         public string RoleType { get; set; }
         /// <summary>后台管理的角色: 管理员 (1), 教师/部门管理员 (2, 4); 学员等别的角色不是</summary>
-        public bool IsManager { get { return RoleType == "1" || RoleType == "2" || RoleType == "4"; } }
+        public bool IsManager { get { return IsManagerRole(RoleType); } }
+        /// <summary>角色类型是否后台管理的角色 (1, 2, 4)</summary>
+        public static bool IsManagerRole(string roleType)
+        {
+            return roleType == "1" || roleType == "2" || roleType == "4";
+        }
         /// <summary>外部单位库标记 (空: 本系统用户)</summary>
         public string Open { get; set; }
         /// <summary>人脸识别编号</summary>
