@@ -55,12 +55,8 @@ namespace GARMEREL.Web.Training.Face
                 {
                     var result = "";
                     var userid = context.Request["userid"];
-                    var list = new CalroTra.Dal.ADOBase_FaceLog().GetAll(5, userid);
                     //学员只看自己的人脸记录
-                    if (RequestSession.GetSessionUser() == null || (!RequestSession.GetSessionUser().IsManager && RequestSession.GetSessionUser().UserId != userid))
-                    {
-                        list = null;
-                    }
+                    var list = RequestSession.GetSessionUser() == null || (!RequestSession.GetSessionUser().IsManager && RequestSession.GetSessionUser().UserId != userid) ? null : new CalroTra.Dal.ADOBase_FaceLog().GetAll(5, userid);
                     if (list != null && list.Count > 0)
                     {
                         foreach (CalroTra.Models.Base_FaceLog user in list)
