@@ -173,12 +173,22 @@ namespace CalroTra.Dal
 
         public List<Base_AppendProduct> GetAppendByKey(string key)
         {
-            StringBuilder str = new StringBuilder(@"select * from Base_AppendProduct where AppendProduct_ID in(" + key + ")  and deletemark=1");
-            return idb.GetDataListBySQL<Base_AppendProduct>(str);
+            //主键串 ('产品1','产品2','') 逐个作参数
+            string[] keys = (key ?? "").Split(',');
+            SqlParam[] paras = new SqlParam[keys.Length];
+            StringBuilder names = new StringBuilder();
+            for (int i = 0; i < keys.Length; i++)
+            {
+                names.Append(i == 0 ? "" : ",").Append("@key" + i);
+                paras[i] = new SqlParam("@key" + i, keys[i].Trim().Trim('\''));
+            }
+            StringBuilder str = new StringBuilder(@"select * from Base_AppendProduct where AppendProduct_ID in(" + names + ")  and deletemark=1");
+            return idb.GetDataListBySQL<Base_AppendProduct>(str, paras);
         }
 
         public IList GetAppendExam(string size)
         {
+            size = Convert.ToInt32(size).ToString();
             StringBuilder str = new StringBuilder("select * from (select top "+size+" * from Base_AppendProduct where  AppendProduct_Type='0f3c4d55-78bd-4a1b-a703-effbd461b152' order by AppendProduct_CreateDate desc ) as a union all select * from (select top  "+size+" * from Base_AppendProduct where AppendProduct_Type='ff658054-39c9-49a1-82e0-ae8b808b1d22'  order by AppendProduct_CreateDate desc) as b  union all select * from (select top  "+size+" * from Base_AppendProduct where AppendProduct_Type='edf93e79-b529-471c-b4e2-6eec69ac1c27' order by AppendProduct_CreateDate desc ) as c");
             return idb.GetDataListBySQL<Base_AppendProduct>(str);
         }
@@ -187,8 +197,9 @@ namespace CalroTra.Dal
         public DataTable GetAppendKemu(string typename)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select distinct(AppendProduct_Specialty) from Base_AppendProduct where deletemark=1 and AppendProduct_Type='" + typename + "' order by  AppendProduct_Specialty asc ");
-            return idb.GetDataTableBySQL(strSql);
+            strSql.Append("select distinct(AppendProduct_Specialty) from Base_AppendProduct where deletemark=1 and AppendProduct_Type=@typename order by  AppendProduct_Specialty asc ");
+            SqlParam[] paras = { new SqlParam("@typename", typename) };
+            return idb.GetDataTableBySQL(strSql, paras);
         }
 
         public int UpdateUrlhtml(string id,string url)

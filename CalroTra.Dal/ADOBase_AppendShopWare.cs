@@ -164,8 +164,17 @@ namespace CalroTra.Dal
 		/// </summary>
 		public System.Collections.Generic.List<Base_AppendShopWare> GetBwapBykey(string key)
 		{
-			StringBuilder strSql = new StringBuilder("select * from Base_AppendShopWare where ShopWare_ID in (" + key + ") and deletemark=1");
-			return idb.GetDataListBySQL<Base_AppendShopWare>(strSql, "", "", 300);
+			//主键串 ('商品1','商品2','') 逐个作参数
+			string[] keys = (key ?? "").Split(',');
+			SqlParam[] paras = new SqlParam[keys.Length];
+			StringBuilder names = new StringBuilder();
+			for (int i = 0; i < keys.Length; i++)
+			{
+				names.Append(i == 0 ? "" : ",").Append("@key" + i);
+				paras[i] = new SqlParam("@key" + i, keys[i].Trim().Trim('\''));
+			}
+			StringBuilder strSql = new StringBuilder("select * from Base_AppendShopWare where ShopWare_ID in (" + names + ") and deletemark=1");
+			return idb.GetDataListBySQL<Base_AppendShopWare>(strSql, paras);
 
 
 		}

@@ -109,6 +109,7 @@ namespace GARMEREL.Tests.Site
             Assert.Equal(2, works.Count);
             string uploadId = works[works[0].Groups[2].Value == "晨光" ? 0 : 1].Groups[1].Value;
             Assert.Contains(url, pending);
+            Assert.NotEqual("2", site.NewClient().Get("/Training/Review/StuReview_Add.ashx?action=sh&key=" + works[0].Groups[1].Value + "','" + works[1].Groups[1].Value).Trim()); // 没登录: 不审核
             Assert.Equal("2", c.Get("/Training/Review/StuReview_Add.ashx?action=sh&key=" + works[0].Groups[1].Value + "','" + works[1].Groups[1].Value).Trim());
             Assert.Contains("晨光", c.Get("/Training/Review/PYStuReview.aspx"));
             Assert.Contains("操作成功", c.PostBack("/Training/Review/PRINOVIO_Review_UE_Form.aspx?id=" + uploadId + "&tid=" + up.Groups[1].Value, "Save",
@@ -201,6 +202,7 @@ namespace GARMEREL.Tests.Site
             Assert.Matches("<td>二班</td>(<td>[^<]*</td>){11}<td>150</td><td>2</td></tr>", result);
             Assert.Matches("<td>三班</td>(<td>[^<]*</td>){11}<td>90</td><td>3</td></tr>", result);
             Assert.Contains("\"ToolResuSou_Chinese\":100", c.Get("/Training/Tool/GetStudentResult.ashx?key=" + Uri.EscapeDataString("一班-1")));
+            Assert.DoesNotContain("ToolResuSou_Chinese", site.NewClient().Get("/Training/Tool/GetStudentResult.ashx?key=" + Uri.EscapeDataString("一班-1"))); // 没登录
             Assert.Contains("学生二班0", c.Get("/Training/Tool/StudentResultQuery.aspx?eK=" + exam + "&cK=" + Uri.EscapeDataString("二班")));
         }
 
@@ -230,6 +232,7 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("\"CEId\":\"" + cs + "\"", courses);
             Assert.DoesNotContain(ep, courses);
             Assert.Contains("\"CEId\":\"" + ep + "\"", c.Get("/Training/UserCE/GetUserCE.ashx?status=1&key=" + uid));
+            Assert.DoesNotContain(ep, site.NewClient().Get("/Training/UserCE/GetUserCE.ashx?status=1&key=" + uid)); // 没登录
             // 再次保存替换原有课程权限, 考试权限不受影响
             string cs2 = LearnPagesTests.NewCourse(c, "Rights Course Two", "/Resources/Video/intro.mp4", "");
             c.Get("/Training/UserCE/AddUserCE.ashx?status=0&userkey=" + uid + "&key=" + cs2);

@@ -42,6 +42,10 @@ namespace GARMEREL.Tests.Site
             Assert.Equal("1", c.Post("/Training/CustomGroup/CustomDist.aspx?action=savecustom", new Dictionary<string, string> { { "cgid", cgid }, { "csid", "cs-1,cs-2,cs-3" } }));
             Assert.Matches("仓储岗位</span></td><td style='display:none'>" + cgid + "</td><td[^>]*>入职课程</td><td[^>]*>3</td>", c.Get("/Training/CustomGroup/CustomGroup_List.aspx"));
             Assert.Contains("getppinfo('" + cgid + "')", c.Get("/Training/CustomGroup/postprogre.aspx"));
+            // 子组的一行与顶层组同列: 说明在课程数前
+            fields["CGName"] = "仓储子岗位"; fields["ddlCGName"] = cgid; fields["CGDescr"] = "子组说明";
+            Assert.Contains("操作成功", MultipartPostBack.Send(c, "/Training/CustomGroup/CustomGroup_Form.aspx", "Save", fields, "FileUpload1", "icon.png", Icon));
+            Assert.Matches("仓储子岗位</span></td><td style='display:none'>[^<]+</td><td[^>]*>子组说明</td><td[^>]*>2</td>", c.Get("/Training/CustomGroup/CustomGroup_List.aspx"));
         }
     }
 }

@@ -81,6 +81,7 @@ namespace GARMEREL.Tests.Site
             foreach (var p in upload.Headers.ContentType.Parameters) if (p.Name == "boundary") p.Value = p.Value.Trim('"');
             upload.Add(new System.Net.Http.ByteArrayContent(Encoding.ASCII.GetBytes(rtf.Append("}").ToString())), "fillName", "questions.doc");
             string path = admin.Post("/Member/UploadFile.ashx", upload).Split(',')[0];
+            Assert.DoesNotContain("SuccessList", site.NewClient().Post("/Training/ExamImportWord/ExamImportWordSever_.ashx", new Dictionary<string, string> { { "PathArray", path + "|questions.doc" } })); // 没登录
             string converted = admin.Post("/Training/ExamImportWord/ExamImportWordSever_.ashx", new Dictionary<string, string> { { "PathArray", path + "|questions.doc" } });
             string dir = Regex.Match(converted, "\"SuccessList\":\\[\"([^\"]+)\"\\]").Groups[1].Value;
             Assert.NotEqual("", dir);

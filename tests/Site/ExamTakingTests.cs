@@ -179,6 +179,7 @@ namespace GARMEREL.Tests.Site
             Assert.Contains("正确率: 50", admin.Get("/Training/Exam/Exam_PersonalData.aspx?HashKey=" + resultKey));
             Assert.Contains("<a href=\"/Training/DataStatistics/ExamPlan_PersonalData.aspx?EPkey=" + plan + "\">考试计划个人成绩</a>", report);
             Assert.Contains("<h3>Stats plan - 系统管理员</h3>", admin.Get("/Training/DataStatistics/ExamPlan_PersonalData.aspx?EPkey=" + plan));
+            Assert.Contains("<h3>Stats plan - Stats Student</h3>", site.NewMember("statsstudent", "Stats Student").Get("/Training/DataStatistics/ExamPlan_PersonalData.aspx?EPkey=" + plan + "&UserId=48f3889c-af8d-401f-ada2-c383031af92d"));
             // 手机: 主页的底部菜单 -> 个人 -> 我的考试 列出计划里的试卷, 开始考试进入手机版考试说明
             Assert.Contains("href='/Training/Exam/ExamIntroduceMoblie.aspx?ExamKey=" + paper + "&EPKey=" + plan + "'", admin.Get("/Training/ExamPlan/MyExamPlan_ListMoblie.aspx"));
 

@@ -113,9 +113,9 @@ select @UserID ");
                 stringBuilder.Append("<tr id='" + thisTreeID + "' class='child-of-" + parentTRID + "'>");
                 stringBuilder.Append("<td style='padding-left:20px;'><span class=\"folder\">" + HttpUtility.HtmlEncode(row["CGName"].ToString()) + "</span></td>");
                 stringBuilder.Append("<td style='display:none'>" + row["CGID"].ToString() + "</td>");
+                stringBuilder.Append("<td  style=\"padding-left:20px;\">" + row["CGDescr"].ToString() + "</td>");
                 stringBuilder.Append("<td style=\"padding-left:20px;\">" + row["CustomGroup_Count"].ToString() + "</td>");
                 stringBuilder.Append("<td style=\"padding-left:20px;\">" + row["CustomGroup_Organize"].ToString() + "</td>");
-                stringBuilder.Append("<td  style=\"padding-left:20px;\">" + row["CGDescr"].ToString() + "</td>");
                 stringBuilder.Append("</tr>");
                 //递归下一层
                 stringBuilder.Append(GetTableTreeNode(row["CGID"].ToString(), dtMenu, thisTreeID, ""));

@@ -47,7 +47,8 @@ namespace GARMEREL.Web.Training.DataStatistics
             string epkey = Request["EPkey"];
 
             userid = Request["UserId"];
-            if(string.IsNullOrEmpty(userid))
+            //非管理员只看自己的成绩
+            if(string.IsNullOrEmpty(userid) || !RequestSession.GetSessionUser().IsManager)
             {
                 userid = RequestSession.GetSessionUser().UserId + "";
                 StudentName = RequestSession.GetSessionUser().UserName + "";

@@ -30,7 +30,6 @@ namespace GARMEREL.Web.Training.Exam
         /// <param name="e"></param>
         protected void Page_Load(object sender, EventArgs e)
         {
-            DataBindGrid(Request["isThrough"]);
             PageControl1.pageHandler += new EventHandler(PageControl1_pageHandler);
             if (!IsPostBack)
             {
@@ -43,6 +42,7 @@ namespace GARMEREL.Web.Training.Exam
                 this.Searchwhere.Items.Add(new ListItem(LanguageHelper.GetKey("DataList_ExamPlan"), "ExamPlan_Name"));
                 this.Searchwhere.Items.Add(new ListItem(LanguageHelper.GetKey("MyExamPlan-sjm"), "Examination_Name"));
             }
+            DataBindGrid(Request["isThrough"]);
         }
         #endregion
         /// <summary>

@@ -222,7 +222,7 @@ namespace GARMEREL.Web.Training.Exam
                 att.Add("answerData", System.DateTime.Now.ToString());
 
                 context.Response.Write(
-                    XMLHelper.SetXmlNode(context.Server.MapPath(String.Format("~/Resources/ExamXml/{0}.xml", resultKey)),
+                    XMLHelper.SetXmlNode(context.Server.MapPath(String.Format("~/Resources/ExamXml/{0}.xml", System.IO.Path.GetFileName(resultKey))),
                 "Quesion", att, replay
                 , string.Format("/Exam/Quesion[@queKey='{0}']", queKey), "/Exam/Quesion[@answerData!='']")
             .ToString() + "," + index);

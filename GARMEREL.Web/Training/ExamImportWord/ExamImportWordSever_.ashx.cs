@@ -11,11 +11,16 @@ using System.Web.Script.Serialization;
 
 namespace GARMEREL.Web.Training.ExamImportWord
 {
-public class ExamImportWordSever_ : IHttpHandler
+public class ExamImportWordSever_ : IHttpHandler, System.Web.SessionState.IRequiresSessionState
 {
     JavaScriptSerializer jss = new JavaScriptSerializer();
     public void ProcessRequest(HttpContext context)
     {
+        if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null || !RM.Common.DotNetBean.RequestSession.GetSessionUser().IsManager)
+        {
+            context.Response.StatusCode = 401;
+            return;
+        }
         string PathArray = context.Request["PathArray"];
         string FilePath = "";
         //记录失败转换
@@ -29,7 +34,8 @@ public class ExamImportWordSever_ : IHttpHandler
             
             foreach (var item in paths)
             {
-                string path = item.Split('|')[0];
+                //只转换上传 (/Member/UploadFile.ashx) 目录里的文件
+                string path = "/Resources/SharesFiles/" + Path.GetFileName(item.Split('|')[0]);
                 FilePath = item.Split('|')[1];
                 string pathResult = "";
 

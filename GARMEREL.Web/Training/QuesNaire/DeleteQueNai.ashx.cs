@@ -11,11 +11,16 @@ namespace GARMEREL.Web.Training.QuesNaire
     /// <summary>
     /// DeleteQueNai 的摘要说明
     /// </summary>
-    public class DeleteQueNai : IHttpHandler
+    public class DeleteQueNai : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         public void ProcessRequest(HttpContext context)
         {
             context.Response.ContentType = "text/plain";
+            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null || !RM.Common.DotNetBean.RequestSession.GetSessionUser().IsManager)
+            {
+                context.Response.StatusCode = 401;
+                return;
+            }
             ADOTKS_Questions dal = new ADOTKS_Questions();
             string pV = context.Request["pV"];
             

@@ -8,13 +8,18 @@ using RM.Common.DotNetConfig;  //调用语言方法
 
 namespace GARMEREL.Web.Training.Review
 {
-    public class StuReview_Add : IHttpHandler
+    public class StuReview_Add : IHttpHandler, IRequiresSessionState
     {
         public void ProcessRequest(HttpContext context)
         {
             string action = context.Request["action"];
             if (action == "sh")
             {
+                if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null || !RM.Common.DotNetBean.RequestSession.GetSessionUser().IsManager)
+                {
+                    context.Response.StatusCode = 401;
+                    return;
+                }
                 string rukid = context.Request["key"];
                 ADOTKS_Review_Upload dal = new ADOTKS_Review_Upload();
                 context.Response.Write(dal.UpdateDeletemark(rukid));

@@ -11,12 +11,17 @@ namespace GARMEREL.Web.Training.Tool
     /// <summary>
     /// GetStudentResult 的摘要说明
     /// </summary>
-    public class GetStudentResult : IHttpHandler
+    public class GetStudentResult : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
 
         public void ProcessRequest(HttpContext context)
         {
             context.Response.ContentType = "text/plain";
+            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null)
+            {
+                context.Response.StatusCode = 401;
+                return;
+            }
             //取得页面的key值
             string key = context.Request["key"];
             //判断key值是否为空

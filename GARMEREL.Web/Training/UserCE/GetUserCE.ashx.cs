@@ -4,10 +4,15 @@ using System.Web;
 
 namespace GARMEREL.Web.Training.UserCE
 {
-    public class GetUserCE : System.Web.IHttpHandler
+    public class GetUserCE : System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         public void ProcessRequest(System.Web.HttpContext context)
         {
+            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null || !RM.Common.DotNetBean.RequestSession.GetSessionUser().IsManager)
+            {
+                context.Response.StatusCode = 401;
+                return;
+            }
             CalroTra.Dal.ADOTKS_UserRightCE a = new CalroTra.Dal.ADOTKS_UserRightCE();
             string key = context.Request["key"];
             if (key != null)
