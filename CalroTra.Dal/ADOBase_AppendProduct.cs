@@ -174,15 +174,8 @@ namespace CalroTra.Dal
         public List<Base_AppendProduct> GetAppendByKey(string key)
         {
             //主键串 ('产品1','产品2','') 逐个作参数
-            string[] keys = (key ?? "").Split(',');
-            SqlParam[] paras = new SqlParam[keys.Length];
-            StringBuilder names = new StringBuilder();
-            for (int i = 0; i < keys.Length; i++)
-            {
-                names.Append(i == 0 ? "" : ",").Append("@key" + i);
-                paras[i] = new SqlParam("@key" + i, keys[i].Trim().Trim('\''));
-            }
-            StringBuilder str = new StringBuilder(@"select * from Base_AppendProduct where AppendProduct_ID in(" + names + ")  and deletemark=1");
+            SqlParam[] paras;
+            StringBuilder str = new StringBuilder(@"select * from Base_AppendProduct where AppendProduct_ID in(" + SqlParam.InList(key, "@key", out paras) + ")  and deletemark=1");
             return idb.GetDataListBySQL<Base_AppendProduct>(str, paras);
         }
 

@@ -165,15 +165,8 @@ namespace CalroTra.Dal
 		public System.Collections.Generic.List<Base_AppendShopWare> GetBwapBykey(string key)
 		{
 			//主键串 ('商品1','商品2','') 逐个作参数
-			string[] keys = (key ?? "").Split(',');
-			SqlParam[] paras = new SqlParam[keys.Length];
-			StringBuilder names = new StringBuilder();
-			for (int i = 0; i < keys.Length; i++)
-			{
-				names.Append(i == 0 ? "" : ",").Append("@key" + i);
-				paras[i] = new SqlParam("@key" + i, keys[i].Trim().Trim('\''));
-			}
-			StringBuilder strSql = new StringBuilder("select * from Base_AppendShopWare where ShopWare_ID in (" + names + ") and deletemark=1");
+			SqlParam[] paras;
+			StringBuilder strSql = new StringBuilder("select * from Base_AppendShopWare where ShopWare_ID in (" + SqlParam.InList(key, "@key", out paras) + ") and deletemark=1");
 			return idb.GetDataListBySQL<Base_AppendShopWare>(strSql, paras);
 
 

@@ -278,15 +278,8 @@ namespace CalroTra.Dal
         public DataTable GetCredidByOrgidTop(string size, string orgid)
         {
             //部门主键串 ('部门1','部门2') 逐个作参数
-            string[] ids = (orgid ?? "").Split(',');
-            SqlParam[] parameters = new SqlParam[ids.Length];
-            StringBuilder names = new StringBuilder();
-            for (int i = 0; i < ids.Length; i++)
-            {
-                names.Append(i == 0 ? "" : ",").Append("@orgid" + i);
-                parameters[i] = new SqlParam("@orgid" + i, ids[i].Trim().Trim('\''));
-            }
-            StringBuilder strSql = new StringBuilder("select TOP " + Convert.ToInt32(size) + " ISNULL(Credit,0) as  Credit,User_Name from Base_UserInfo aa left join (select user_id,sum(Credit) as Credit  from PRINOVIO_Credit group by user_id) bb on aa.user_id =bb.user_id WHERE AA.DeleteMark=1 and aa.User_ID in(select user_id from Base_StaffOrganize where Organization_ID in (" + names + "))  ORDER by Credit DESC");
+            SqlParam[] parameters;
+            StringBuilder strSql = new StringBuilder("select TOP " + Convert.ToInt32(size) + " ISNULL(Credit,0) as  Credit,User_Name from Base_UserInfo aa left join (select user_id,sum(Credit) as Credit  from PRINOVIO_Credit group by user_id) bb on aa.user_id =bb.user_id WHERE AA.DeleteMark=1 and aa.User_ID in(select user_id from Base_StaffOrganize where Organization_ID in (" + SqlParam.InList(orgid, "@orgid", out parameters) + "))  ORDER by Credit DESC");
             return idb.GetDataTableBySQL(strSql, parameters);
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Text;
 
 namespace RM.Common.DotNetCode
 {
@@ -44,5 +45,21 @@ namespace RM.Common.DotNetCode
         /// 数据类型 (不指定时由提供程序按值推断)
         /// </summary>
         public DbType? DbType { get; set; }
+
+        /// <summary>
+        /// 主键串 ("'主键1','主键2',''") 转成 IN (...) 里的参数名串 ("@key0,@key1,@key2"), 每个主键 (去掉引号) 作一个参数
+        /// </summary>
+        public static string InList(string keys, string name, out SqlParam[] parameters)
+        {
+            string[] ids = (keys ?? "").Split(',');
+            parameters = new SqlParam[ids.Length];
+            StringBuilder names = new StringBuilder();
+            for (int i = 0; i < ids.Length; i++)
+            {
+                names.Append(i == 0 ? "" : ",").Append(name + i);
+                parameters[i] = new SqlParam(name + i, ids[i].Trim().Trim('\''));
+            }
+            return names.ToString();
+        }
     }
 }
