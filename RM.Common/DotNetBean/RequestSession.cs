@@ -41,6 +41,15 @@ namespace RM.Common.DotNetBean
         }
 
         /// <summary>
+        /// 登录着的是否后台管理的角色 (SessionUser.IsManager); 未登录为 false
+        /// </summary>
+        public static bool IsManager()
+        {
+            SessionUser user = GetSessionUser();
+            return user != null && user.IsManager;
+        }
+
+        /// <summary>
         /// 退出: 删除登录用户
         /// </summary>
         public static void DelSessionUser()

@@ -9,7 +9,7 @@ namespace GARMEREL.Web.Mall.AppendShop
 
         public void ProcessRequest(HttpContext context)
         {
-            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null || !RM.Common.DotNetBean.RequestSession.GetSessionUser().IsManager)
+            if (!RM.Common.DotNetBean.RequestSession.IsManager())
             {
                 context.Response.StatusCode = 401;
                 return;

@@ -16,7 +16,7 @@ public class ExamImportWordSever_ : IHttpHandler, System.Web.SessionState.IRequi
     JavaScriptSerializer jss = new JavaScriptSerializer();
     public void ProcessRequest(HttpContext context)
     {
-        if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null || !RM.Common.DotNetBean.RequestSession.GetSessionUser().IsManager)
+        if (!RM.Common.DotNetBean.RequestSession.IsManager())
         {
             context.Response.StatusCode = 401;
             return;

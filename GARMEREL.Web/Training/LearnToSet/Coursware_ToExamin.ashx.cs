@@ -13,7 +13,7 @@ namespace GARMEREL.Web.Training.LearnToSet
         CalroTra.Dal.ADOTKS_LearnToSet adott = new CalroTra.Dal.ADOTKS_LearnToSet();
         public void ProcessRequest(HttpContext context)
         {
-            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null || !RM.Common.DotNetBean.RequestSession.GetSessionUser().IsManager)
+            if (!RM.Common.DotNetBean.RequestSession.IsManager())
             {
                 context.Response.StatusCode = 401;
                 return;

@@ -16,7 +16,7 @@ namespace GARMEREL.Web.Training.QuesNaire
         public void ProcessRequest(HttpContext context)
         {
             context.Response.ContentType = "text/plain";
-            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null || !RM.Common.DotNetBean.RequestSession.GetSessionUser().IsManager)
+            if (!RM.Common.DotNetBean.RequestSession.IsManager())
             {
                 context.Response.StatusCode = 401;
                 return;

@@ -15,7 +15,7 @@ namespace GARMEREL.Web.Training.Review
             string action = context.Request["action"];
             if (action == "sh")
             {
-                if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null || !RM.Common.DotNetBean.RequestSession.GetSessionUser().IsManager)
+                if (!RM.Common.DotNetBean.RequestSession.IsManager())
                 {
                     context.Response.StatusCode = 401;
                     return;

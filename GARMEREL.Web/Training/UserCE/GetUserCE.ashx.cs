@@ -8,7 +8,7 @@ namespace GARMEREL.Web.Training.UserCE
     {
         public void ProcessRequest(System.Web.HttpContext context)
         {
-            if (RM.Common.DotNetBean.RequestSession.GetSessionUser() == null || !RM.Common.DotNetBean.RequestSession.GetSessionUser().IsManager)
+            if (!RM.Common.DotNetBean.RequestSession.IsManager())
             {
                 context.Response.StatusCode = 401;
                 return;
