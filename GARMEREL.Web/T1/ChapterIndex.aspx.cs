@@ -149,6 +149,7 @@ namespace GARMEREL.Web.T1
 
                 }
             }
+            htmlBuilder.Replace("<$chapter $>", sValue);
             Response.Write(t.TemplateOver(htmlBuilder.ToString()));
             Response.End();
         }

@@ -45,6 +45,7 @@ namespace GARMEREL.Tests.Site
             foreach (string name in new[] { "2024-JD01-机电专业", "2024-DQ02-电气专业" })
                 admin.PostBack("/Training/Courseware/CoursewareType_Form.aspx", "Save", new Dictionary<string, string> {
                     { "CoursewareType_CtName", name }, { "CoursewareType_ParentId", "" }, { "CoursewareType_SortCode", "1" }, { "isChapter", "on" }, { "isTrial", "on" } });
+            Assert.Contains("2024-JD01-机电专业", site.NewClient().Get("/T1/ChapterIndex.aspx")); // 未登录的访客看试用的章节
             string paper = QuestionPaperPlanTests.AddQuestions(admin, "Ohm law"), paper2 = QuestionPaperPlanTests.AddQuestions(admin, "Kirchhoff law");
             Assert.Contains("/T1/Chapter_left.aspx", c.Get("/T1/ChapterIndex.aspx"));
             string left = c.Get("/T1/Chapter_left.aspx");

@@ -27,7 +27,6 @@ namespace GARMEREL.Web.Training.Exam
             }
             else
             {
-                DataBindGrid(Request["isThrough"]);
                 this.PageControl1.pageHandler += new System.EventHandler(PageControl1_pageHandler);
                 if (!this.Page.IsPostBack)
                 {
@@ -36,6 +35,7 @@ namespace GARMEREL.Web.Training.Exam
                     this.ddl_PpType.Items.Add(new ListItem(RM.Common.DotNetConfig.LanguageHelper.GetKey("CorrectExam_list_qbsj"), "2"));
                     this.Searchwhere.Items.Add(new ListItem(RM.Common.DotNetConfig.LanguageHelper.GetKey("ExamBusyworkCorrect_Name"), "Examination_Name"));
                 }
+                DataBindGrid(Request["isThrough"]);
             }
         }
 
