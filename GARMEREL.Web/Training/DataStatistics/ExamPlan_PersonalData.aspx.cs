@@ -48,7 +48,7 @@ namespace GARMEREL.Web.Training.DataStatistics
 
             userid = Request["UserId"];
             //非管理员只看自己的成绩
-            if(string.IsNullOrEmpty(userid) || !RequestSession.GetSessionUser().IsManager)
+            if(string.IsNullOrEmpty(userid) || !RequestSession.IsManager())
             {
                 userid = RequestSession.GetSessionUser().UserId + "";
                 StudentName = RequestSession.GetSessionUser().UserName + "";
